@@ -1,0 +1,7 @@
+namespace Infragistics.UltraGauge.Resources
+{
+	public interface IHaveAxis
+	{
+		Axis					GetAxis();
+	}
+}

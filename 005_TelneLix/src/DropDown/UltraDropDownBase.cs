@@ -1,0 +1,3236 @@
+namespace Infragistics.Win.UltraWinGrid
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Drawing;
+    using System.Drawing.Design;
+    using System.Windows.Forms;
+    using Infragistics.Shared;
+    using Infragistics.Win;
+    using Infragistics.Win.UltraWinGrid.Design;
+    using Infragistics.Win.AppStyling;
+    using System.Reflection;
+    using Infragistics.Win.AppStyling.Runtime;
+
+    /// <summary>
+    /// Summary description for UltraDropDownBase.
+    /// </summary>
+    public abstract class UltraDropDownBase : 
+        UltraGridBase,
+		IFilterableValueList,		
+		Infragistics.Win.ISelectionManager,
+		IValueList,
+		IProvideItemImageSize,
+		IDropDownResizeHandleOwner
+    {
+		#region IDropDownResizeHandleOwner Implementation
+
+		#region Events
+
+		/// <summary>
+		/// Occurs before a dropdown resize operation has been initiated.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">This is a good time to make any preparations to the dropdown such as setting the <see cref="UltraDropDownBase.PreferredDropDownSize"/> before the resize begins.</p>
+		/// </remarks>
+		public event System.EventHandler BeforeDropDownResizeStart;
+
+		/// <summary>
+		/// Occurs after the dropdown has been resized.
+		/// </summary>
+		/// <remarks>
+		/// <p class="body">This is a good time to determine if the new size is satisfactory or not based upon <see cref="GridUIElement.LastElementSize"/></p>
+		/// </remarks>
+		public event System.EventHandler AfterDropDownResize;
+
+		/// <summary>
+		/// <seealso cref="BeforeDropDownResizeStart"/>
+		/// Raises the <see cref="BeforeDropDownResizeStart"/> event.
+		/// </summary>
+		/// <param name="e">Event data.</param>
+		protected virtual void OnBeforeDropDownResizeStart(EventArgs e)
+		{
+			if (this.BeforeDropDownResizeStart != null)
+				this.BeforeDropDownResizeStart(this, e);
+		}
+
+		/// <summary>
+		/// <seealso cref="AfterDropDownResize"/>
+		/// Raises the <see cref="AfterDropDownResize"/> event.
+		/// </summary>
+		/// <param name="e">Event data.</param>
+		protected virtual void OnAfterDropDownResize(EventArgs e)
+		{
+			if (this.AfterDropDownResize != null)
+				this.AfterDropDownResize(this, e);
+		}
+		#endregion // Events
+
+		#region IDropDownResizeHandleOwner.FireBeforeDropDownResizeStart
+
+		void IDropDownResizeHandleOwner.FireBeforeDropDownResizeStart()
+		{
+			this.OnBeforeDropDownResizeStart(EventArgs.Empty);
+		}
+		#endregion //IDropDownResizeHandleOwner.FireBeforeDropDownResizeStart
+
+		#region IDropDownResizeHandleOwner.FireAfterDropDownResize
+
+		void IDropDownResizeHandleOwner.FireAfterDropDownResize()
+		{
+			this.OnAfterDropDownResize( EventArgs.Empty );
+		}
+		#endregion //IDropDownResizeHandleOwner.FireAfterDropDownResize
+
+		#region IDropDownResizeHandleOwner.ResolveDropDownResizeHandleAppearance
+
+		/// <summary>
+		/// Resolves the appearance to use for the dropdown resize handle.
+		/// </summary>
+		/// <param name="appearanceData">Structure to fill in with appearance info.</param>
+		/// <param name="appearancePropFlags">Flags identifying the properties that need to be resolved.</param>
+		void IDropDownResizeHandleOwner.ResolveDropDownResizeHandleAppearance(ref AppearanceData appearanceData, ref Infragistics.Win.AppearancePropFlags appearancePropFlags)
+		{
+			ResolutionOrderInfo order;
+			UIRole role = StyleUtils.GetRole(
+				this.DisplayLayout,
+				StyleUtils.Role.DropDownDropDownResizeHandle,
+				out order);
+			
+			if (order.UseStyleBefore && null != role)
+				role.ResolveAppearance(ref appearanceData, ref appearancePropFlags, RoleState.Normal);
+			
+			if (this.HasDropdownResizeHandleAppearance &&
+				order.UseControlInfo)
+				this.DropDownResizeHandleAppearance.MergeData(ref appearanceData, ref appearancePropFlags);
+			
+			if (order.UseStyleAfter && null != role)
+				role.ResolveAppearance(ref appearanceData, ref appearancePropFlags, RoleState.Normal);
+		}
+		#endregion // IDropDownResizeHandleOwner.ResolveDropDownResizeHandleAppearance
+
+		#endregion // IDropDownResizeHandleOwner Implementation
+        #region Constants
+
+        internal const ValueListItemMatchingMode defaultItemMatchingMode = default(ValueListItemMatchingMode);
+
+        #endregion // Constants
+
+	    #region Private Members
+        private string displayMember = string.Empty;
+        private int dropDownWidth = -1;
+        private int maxDropDownItems = 8;
+        private int minDropDownItems = 1;
+        private string valueMember = string.Empty;
+
+        // This is the rectangle of the edit area as specified in ShowDropDown
+        // method
+        //
+        private System.Drawing.Rectangle lastEditAreaInScreenCoords =
+            System.Drawing.Rectangle.Empty;
+        internal UltraGridRow selectedRow;    
+
+	    // used to see if our drop down list is current, or if we need
+	    // to rebuild it. The version number used below is generated by
+        // adding up the values of VerifyVersion, sortVersion and the list
+        // version since all three of these indicate changes in this list.
+        //
+        private int sortedDisplayMemberListVersion = -2147483648; 
+        private int sortedValueMemberListVersion = -2147483648;        
+        private int lastFailedPartialMatchVersion = -2147483648;        
+	    private Infragistics.Win.IValueListOwner owner = null;
+        private bool canDoBinarySearch = true;        
+        private bool dropdownEventFired = false;
+        private bool clickedOnColumnHeader = false;
+        private Infragistics.Win.ToolTip toolTip;
+
+        // Properties containing which state include scrollbars or not to save state between 
+        // grid sizing calls and row counts, etc.
+        private bool includeVerticalScrollbar = false;
+        private bool includeHorizontalScrollbar = false;
+        
+        // when a value list is initialized with a datasource, we store the row of
+        // display and value members sorted for fast lookup speed.
+        private List<UltraGridRow> sortedDisplayMemberList;
+        private List<UltraGridRow> sortedValueMemberList;
+
+        // The last values and texts that failed to match are stored together with
+        // the list version at that time so repeated failing lookups can be skipped.
+        // Since the value can be null, a marker object is used for "nothing stored".
+        //
+        private string lastFailedPartialMatch = null; 
+        private Type lastValueMemberListType = null;
+        private static readonly object notSet = new object(); 
+        private int listVersion = int.MinValue;
+        private object lastFailedValueMatch = notSet; // no setting as of yet
+        private int lastFailedValueMatchVersion = int.MinValue;
+        private object lastFailedTextMatch = notSet; // no setting as of yet
+        private int lastFailedTextMatchVersion = int.MinValue;
+        private Infragistics.Win.ValueListItemMatchingMode itemMatchingMode =  defaultItemMatchingMode;
+        private BindingContext bindingContext;
+        private bool clickedOnDisabledRow = false;
+        private Rectangle lastRequestedRect;
+        private bool isDropDownAlignedRight = false;
+        private DropDownSearchMethod dropDownSearchMethod = Infragistics.Win.UltraWinGrid.DropDownSearchMethod.Default;
+
+        private EditAreaDisplayStyle editAreaDisplayStyle = Infragistics.Win.UltraWinGrid.EditAreaDisplayStyle.Default;
+
+        private bool isActivatingRowByMouse = false;
+
+        private int itemImageSizeVersion = int.MinValue;
+        private int lastVerifiedItemImageSizeVersion = int.MaxValue;
+        private Size itemImageSize = Size.Empty;
+
+        private DropDownResizeHandleStyle dropDownResizeHandleStyle = DropDownResizeHandleStyle.Default;
+		private AppearanceHolder dropdownResizeHandleAppearanceHolder;
+		private Size preferredDropDownSize = Size.Empty;
+        #endregion // Private Members
+
+		#region Event Firing
+
+		/// <summary>
+		/// Fires the before dropdown event. Returns true if it was cancelled.
+		/// </summary>
+		protected abstract bool FireBeforeDropDown();
+
+		/// <summary>
+		/// Fires the after close up event.
+		/// </summary>
+		protected abstract void FireAfterCloseUp();
+
+		/// <summary>
+		/// Fires the after dropdown event.
+		/// </summary>
+		protected abstract void FireAfterDropDown();
+
+		/// <summary>
+		/// Fires the row selected event.
+		/// </summary>
+		/// <param name="e">Event data.</param>
+		protected virtual void FireRowSelected(RowSelectedEventArgs e)
+		{
+		}
+
+		#endregion // Event Firing
+
+		#region IValueList Implementation
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public event ValueListChangedEventHandler ListChanged;
+
+		private void OnCloseUp(object sender, EventArgs e)
+		{
+			// fire an after dropdown event when the dropdown closes up. we will
+			// only fire this notification if a dropdown event was previously
+			// fired before hand.
+			//
+			if (this.dropdownEventFired)
+			{
+				this.dropdownEventFired = false;
+				this.FireAfterCloseUp();
+			}
+
+			if ( this.owner != null )
+				this.owner.OnCloseUp();
+		}
+
+		internal IValueListOwner Owner
+		{
+			get	{ return this.owner; }
+		}
+
+		// used by ValueObects to Clear cached Items
+		internal virtual void FireListChanged()
+		{
+			this.BumpListVersion();
+
+			if (this.ListChanged == null)
+				return;
+
+            this.ListChanged(this, new ValueListChangedEventArgs());
+		}
+
+        bool IValueList.SortByValue
+        {
+            get
+            {
+                // What we want to prevent is sorting in the dropdown if
+                // the user has selected a ValueMember to use instead
+                // of just sorting by firstColumn.  This was confusing
+                // because you wouldn't know which column they were sorting by
+                bool displayMemberExists = (this.DisplayMember != null && this.DisplayMember.Length > 0);
+                bool valueMemberExists = (this.ValueMember != null && this.ValueMember.Length > 0);
+
+                if (displayMemberExists && valueMemberExists && !this.DisplayMember.Equals(this.ValueMember))
+                    return false;
+            
+                return true;
+            }
+        }
+
+		/// <summary>
+		/// This notification is sent when the dropdown's current selection
+		/// is to be moved to either the next or previous item in the list
+		/// </summary>
+		/// <param name="previous">If true then the previous item should 
+		/// be made current</param>
+		void IValueList.MoveNextItemPreviousItem(bool previous)
+		{
+			try	
+			{
+				if (this.IsReadOnly)
+					return;
+
+				IValueList list = this;
+				UltraGridRow row = null;
+            
+				// if the SelectedItemIndex is not a valid index to the
+				// Rows, default to the first visible row.
+				//
+				if ( list.SelectedItemIndex >= 0 &&
+					list.SelectedItemIndex < this.Rows.Count)
+					row = this.Rows[list.SelectedItemIndex];
+            
+				UltraGridRow nextRow = null;
+			
+				if ( null == row )
+					nextRow = this.Rows.GetRowAtVisibleIndex(0 );
+				else
+					nextRow = this.Rows.GetRowAtVisibleIndexOffset(
+						row, previous ? -1 : 1 );	
+
+				// if we have a next row and it is part of the nonhidden internal
+				// collection (not in the collection only if it is a hidden group by row)
+				// then set the SelectedItemIndex property,
+				//
+				if ( nextRow != null && nextRow.Index >= 0 )					
+					list.SelectedItemIndex = nextRow.Index;
+			} 
+			catch( Exception )
+			{
+			}
+		}
+
+		void IValueList.Activate(Infragistics.Win.IValueListOwner owner)
+		{
+			// if its the same owner then leave.
+			//
+			if ( this.owner == owner )
+				return;
+
+			if ( this.owner != null && ((IValueList)this).IsDroppedDown )
+				((IValueList)this).CloseUp();
+
+			this.owner = owner;
+		}
+
+		/// <summary>
+		/// Called by owner to notify that the dropdown should be closed
+		/// </summary>
+		void IValueList.CloseUp()
+		{
+			// make sure the drop down is closed....
+			//
+			if ( this.IsDroppedDown )
+				Infragistics.Win.DropDownManager.CloseDropDown( owner != null ? owner.Control : null );
+		}
+
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		void IValueList.DeActivate(Infragistics.Win.IValueListOwner owner)
+		{
+			// if its the same owner then leave.
+			//
+			if ( this.owner == owner )
+			{
+				// close the dropdown.
+				//
+				if ( ((IValueList)this).IsDroppedDown )
+					((IValueList)this).CloseUp();
+
+
+				this.owner = null;
+			}
+		}
+
+		string IValueList.GetText(int index)
+		{
+			// if we are asking for data that we don't have
+			// then throw an exception. the grid doesn't do
+			// lazy loading, so we want the data source to
+			// accurately represent the data that exists.
+			// The subscript exception is thrown even if
+			// we don't have a data source.
+			//
+			if ( index >= this.Rows.Count )
+				throw new IndexOutOfRangeException(SR.GetString("LE_Exception_273"));
+
+			// if the index is not valid, return an empty string. e.g. it 
+			// could be -1
+			//
+			if ( index < 0 || !this.IsInitializedWithDataSource)
+				return string.Empty;
+
+			// get the row that we are looking for. we will use the displaymember
+			// in this case and get the string representation of that column
+			//
+			UltraGridColumn column = this.GetDisplayMemberColumnResolved();
+
+			return this.Rows[index].GetCellText(column);
+		}
+
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		/// <param name="pageUp"></param>
+		void IValueList.ScrollPageUpPageDown(bool pageUp)
+		{
+			if ( this.IsReadOnly )
+				return;
+
+			if ( this.DisplayLayout.BandZero == null )
+				return;
+
+			if ( !this.IsDroppedDown )
+				return;
+			
+			UltraGridRow newRow = null;
+
+			newRow = this.DisplayLayout.PerformPageUpDownHelper( 
+				pageUp ? UltraGridAction.PageUpRow : UltraGridAction.PageDownRow,
+				this.SelectedRow );
+
+			if ( newRow != null && this.SelectedRow != newRow )
+			{
+				this.SelectedRow = newRow;
+				this.owner.OnSelectedItemChanged();
+			}
+		}
+
+
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		void IValueList.MoveFirstItemLastItem(bool last)
+		{
+			if ( this.IsReadOnly )
+				return;
+
+			if ( this.Rows.Count == 0 )
+				return;
+			
+			if ( last )
+				this.SelectedRow = this.Rows.GetLastVisibleRow();
+			else
+				this.SelectedRow = this.Rows.GetFirstVisibleRow();
+		}
+
+		internal void InitializeValueMemberIfToFirstColumn()
+		{
+			// only do proper value member initialization if we are not initializing the grid
+			// and there is no binding manager on the combo/dropdown
+            //
+			if ( !this.Initializing && this.BindingManager == null && this.DataSource != null && BindingContext != null )
+				this.DataBind();
+		}
+
+        internal bool IsInitializedWithDataSource
+        {
+            get { return !this.Initializing && this.BindingContext != null && this.DisplayLayout.SortedBands.Count > 0 && this.DisplayLayout.SortedBands[0].Columns.Count > 0;}
+        }
+		
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		string IValueList.GetText(object dataValue, ref int index)
+		{
+			string text = GetTextHelper(dataValue, ref index);
+
+			// after we've performed the search, set our last failed match
+            if (index == -1)
+                this.lastFailedValueMatch = dataValue;
+            else
+                this.lastFailedValueMatch = UltraDropDownBase.notSet;
+
+            this.lastFailedValueMatchVersion = this.GetSortedListVersion();
+
+			return text;
+		}
+
+		private string GetTextHelper(object dataValue, ref int index)
+		{
+            UltraCombo ultraCombo = this as UltraCombo;
+            
+            if (null != ultraCombo && ultraCombo.dontLoadDataSource &&
+                DoesDataValueMatch(dataValue, ultraCombo.dontLoadDataSource_initialDataValue, this.ItemMatchingMode))
+            {
+                index = -1;
+                return ultraCombo.dontLoadDataSource_initialDisplayText;
+            }
+            
+            // If the dataValue is null/DBNull/string empty and we have AllowNull, don't actually do a lookup since
+            // what we really want is the NullText, not the DisplayText of the null/"" value
+            if (null != ultraCombo && ultraCombo.AllowNull == DefaultableBoolean.True)
+            {
+                if (null == dataValue || dataValue is DBNull || dataValue as string != null && ((string)dataValue).Length == 0)
+                {
+                    index = -1;
+                    return null;
+                }
+            }
+
+			if (this.lastFailedValueMatch != UltraDropDownBase.notSet &&
+                this.lastFailedValueMatchVersion == this.GetSortedListVersion() &&
+				object.Equals(this.lastFailedValueMatch, dataValue))
+			{
+                index = -1;
+                return null;
+			}
+			// Reset the state just so there are less quirks with saving
+			// because the Equals test won't test for the general case.
+			//
+			this.lastFailedValueMatch = UltraDropDownBase.notSet;
+		
+			UltraGridColumn column = this.GetValueMemberColumnResolved();
+			
+			if (column != null)
+            {
+				// if we know that the index we're trying to get is the right one, we can use it
+				if (index >= 0 && index < this.Rows.Count && DoesDataValueMatch(this.Rows[index].GetCellValue(column), dataValue, this.ItemMatchingMode))
+					return ((IValueList)this).GetText(index);
+
+            	if (this.CanDoBinarySearch)
+				{
+					bool canDoSorted = (null != this.lastValueMemberListType);
+
+					if (dataValue != null && canDoSorted)
+					{
+						dataValue = ValueConstraint.ValueToDataValue(dataValue, this.lastValueMemberListType, column.FormatInfo, column.Format);
+
+						// ValueToDataValue can return null for a variety of reasons.
+						//
+						if (null == dataValue)
+							canDoSorted = false;
+					}
+
+					if (canDoSorted)
+					{
+						object text = this.PerformBinarySearch(dataValue, ref index, false);
+
+						if (index != -1)
+							return (string)text;
+
+						index = -1;
+						return null;
+					}
+				}
+
+                RowsCollection rows = this.Rows;
+                int count = rows.Count;
+
+                for (int i=0; i<count;i++)
+                {
+                    if (DoesDataValueMatch(rows[i].GetCellValue(column), dataValue, this.ItemMatchingMode))
+                    {
+                        index = i;
+                        return ((IValueList)this).GetText(i);
+                    }
+                }
+			}
+			
+			index = -1;
+			return null;
+		}
+		
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		object IValueList.GetValue(int index)
+		{
+			// if we are asking for data that we don't have
+			// then throw an exception. the grid doesn't do
+			// lazy loading, so we want the data source to
+			// accurately represent the data that exists.
+			// The subscript exception is thrown even if
+			// we don't have a data source.
+			//
+			if ( index >= this.Rows.Count )
+				throw new IndexOutOfRangeException(SR.GetString("LE_Exception_273"));
+
+			// if the index is not valid, return null. e.g. it 
+			// could be -1
+			//
+			if ( index < 0 || !this.IsInitializedWithDataSource)
+				return null;
+
+			// get the row that we are looking for. we will use the valuemember
+			// in this case and get the value of that column
+			//
+			UltraGridColumn column = this.GetValueMemberColumnResolved();
+
+			return this.Rows[index].GetCellValue(column);
+	
+		}
+
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		object IValueList.GetValue(string text, ref int index)
+		{
+			object returnValue = this.GetValueHelper(text, ref index);
+
+			// after we've performed the search, set our last failed match
+            if (index == -1)
+               this.lastFailedTextMatch = text; 
+            else
+                this.lastFailedTextMatch = UltraDropDownBase.notSet;
+
+            this.lastFailedTextMatchVersion = this.GetSortedListVersion();
+
+			return returnValue;
+		}
+
+		private object GetValueHelper(string text, ref int index)
+		{
+			UltraGridColumn column = null;
+
+			if (this.DisplayLayout == null)
+			{
+				index = -1;
+				return null;
+			}
+
+            UltraCombo ultraCombo = this as UltraCombo;
+
+            if (null != ultraCombo && ultraCombo.dontLoadDataSource &&
+                DoesTextMatch(text, ultraCombo.dontLoadDataSource_initialDisplayText, false))
+            {
+                index = -1;
+                return ultraCombo.dontLoadDataSource_initialDataValue;
+            }
+
+            // If the text is null/empty/NullText and we have AllowNull, don't actually do a lookup since
+            // what we really want is the null value, not the value of the null/""/NullText text
+            if (null != ultraCombo && ultraCombo.AllowNull == DefaultableBoolean.True)
+            {
+                if (null == text || text.Length == 0 || text == ultraCombo.NullText)
+                {
+                    index = -1;
+                    return null;
+                }
+            }
+
+			// We need to make sure we have a valid column before performing the search.
+			//
+			column = this.GetDisplayMemberColumnResolved();
+			if ( null != column )
+			{
+				if (this.lastFailedTextMatch != UltraDropDownBase.notSet && 
+                    this.lastFailedTextMatchVersion == this.GetSortedListVersion() &&
+					object.Equals(text, this.lastFailedTextMatch))
+				{
+                    index = -1;
+                    return null;
+				}
+
+				// Reset the state just so there are less quirks with saving
+				// because the Equals test won't test for the general case.
+				// 
+				this.lastFailedTextMatch = UltraDropDownBase.notSet;
+
+				if (index >= 0 && index < this.Rows.Count &&
+					DoesTextMatch(this.Rows[index].GetCellText(column), text, false))
+					return ((IValueList)this).GetValue(index);
+      
+				if (this.DropDownSearchMethod != Infragistics.Win.UltraWinGrid.DropDownSearchMethod.Linear)
+				{
+					if (this.DoesSortedDisplayMemberListNeedRebuilding())
+                        this.BuildSortedDisplayMemberList();
+          
+					object retVal = this.PerformBinarySearch(text, ref index, true);
+
+					if (index != -1)
+						return retVal;
+
+					index = -1;
+					return null;
+				}
+
+                RowsCollection rows = this.Rows;
+                int count = rows.Count;
+
+                for (int i=0; i<count; i++)
+				{
+					if (DoesTextMatch(rows[i].GetCellText(column), text, false))
+					{
+						index = i;
+						return ((IValueList)this).GetValue(i);
+					}
+				}
+			}
+
+			index = -1;
+			return null;
+		}
+
+		object IValueList.GetValue(string text, ref int index, int beginAtIndex, bool partial)
+		{
+			if (!partial)
+				return ((IValueList)this).GetValue(text, ref index);
+
+            UltraCombo combo = this as UltraCombo;
+
+            if (null != combo && combo.AllowNull == DefaultableBoolean.True)
+            {
+                if (null == text || text.Length == 0 || text == combo.NullText)
+                {
+					index = -1;
+                    return null;
+                }
+            }
+            
+			UltraGridColumn column = this.GetDisplayMemberColumnResolved();
+
+			if (this.Rows.Count <= 0)
+			{
+				index = -1;
+				return null;
+			}
+
+			// if the last failed partial match string is the begining of the new
+			// search string, then this search is guaranteed to fail because the
+			// new search string is longer than the one that failed
+			if (null != this.lastFailedPartialMatch &&
+				this.lastFailedPartialMatchVersion == this.GetSortedListVersion() &&
+				text.StartsWith(this.lastFailedPartialMatch))
+			{
+				// the search is guaranteed to fail, so no point in doing it again
+				index = -1;
+				return null;
+			}
+			// reset the last failed partial match
+			this.lastFailedPartialMatch = null;
+			
+			if (beginAtIndex < 0)
+				beginAtIndex = 0;
+			if (beginAtIndex >= this.Rows.Count)
+				throw new IndexOutOfRangeException(SR.GetString("LE_Exception_277"));
+
+			string rowText;
+
+			if ( index > 0 && index >= beginAtIndex && index < this.Rows.Count )
+			{	
+				// In a filter-as-you-type dropdown, we only want to match
+				// the string with the visible items
+				//
+				if ( !partial || !this.Rows[index].HiddenInternal)
+				{
+					rowText = this.Rows[index].GetCellText(column);
+					if (DoesTextMatch(text, rowText, partial))
+						return ((IValueList)this).GetValue(index);
+				}
+			}
+                
+			for (int i = beginAtIndex; i < this.Rows.Count; i++)
+			{
+				// In a filter-as-you-type dropdown, we only want to match
+				// the string with the visible items
+				//
+				if ( !partial || !this.Rows[i].HiddenInternal)
+				{
+					rowText = this.Rows[i].GetCellText(column);         
+					
+					if (DoesTextMatch(text, rowText, partial))
+					{
+						index = i;
+						return ((IValueList)this).GetValue(i);
+					}
+				}
+			}
+
+			if (beginAtIndex == 0)
+			{
+                if (text != null && text.Length == 0)
+                {
+                    // If we are attempting to match every item, don't set this flag
+                    // Otherwise, we will never match any item in the list.
+                    //
+                    this.lastFailedPartialMatch = null;
+                }
+                else
+                {
+                    this.lastFailedPartialMatch = text;
+                }
+                this.lastFailedPartialMatchVersion = this.GetSortedListVersion();
+            }
+
+			index = -1;
+			return null;
+		}
+
+		internal bool DoesTextMatch(string partialText, string fullText, bool partial)
+		{
+			if (partialText == null || (partial && partialText.Length == 0))
+				return false;
+
+			if (!partial)
+				return 0 == string.Compare(partialText, fullText, true, System.Globalization.CultureInfo.CurrentCulture);			
+			
+			int partialLength = partialText.Length;
+			int fullLength = fullText.Length;
+
+			if ( partialLength == fullLength )
+				return this.DoesTextMatch(partialText, fullText, false);
+
+			if ( partialLength < fullLength )
+				return 0 == string.Compare(fullText, 0, partialText, 0, partialLength, true, System.Globalization.CultureInfo.CurrentCulture);
+
+			return false;
+		}
+
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		bool IValueList.IsDroppedDown
+		{
+			get
+			{
+				return this.IsDroppedDown;
+			}
+		}
+
+		/// <summary>
+		/// Called by the owner to determine the appearances to use for the passed row.
+		/// </summary>
+		/// <param name="itemIndex">The index of the item for which we should resolve the appearance</param>
+		/// <param name="appData">The appearance data object to which to merge the data</param>
+		/// <param name="flags">The appearance prop flags used to determine what props need to be resolved.</param>
+		/// <param name="componentRole">The role used to resolve styles against.</param>
+		void IValueList.ResolveItemAppearance(int itemIndex, ref Infragistics.Win.AppearanceData appData,ref Infragistics.Win.AppearancePropFlags  flags, Infragistics.Win.AppStyling.ComponentRole componentRole )
+		{
+			RowsCollection rows = this.DisplayLayout.Rows;
+			
+			if ( itemIndex < 0 || itemIndex >= rows.Count )
+				throw new ArgumentOutOfRangeException(SR.GetString("LE_ArgumentOutOfRangeException_278"), 
+					SR.GetString("LE_ArgumentOutOfRangeException_364") );
+
+			UltraGridRow row = this.DisplayLayout.Rows[itemIndex];
+            
+			UltraGridColumn column = this.GetDisplayMemberColumnResolved();
+
+			Infragistics.Win.Appearance appearance = null;
+
+			// Get external appearance for the cell in this item
+			// that corresponds to the current displaymember column
+			// that is being used
+			//	
+			if ( column != null )
+			{
+				bool hasAppearance = this.GetExternalCellAppearance( column, row, out appearance);
+
+				// if we got the appearance then merge its data
+				//
+				if ( hasAppearance )
+					appearance.MergeData(ref appData, ref flags);
+
+				// If the row has a cell with an appearance for the current
+				// displaymember column merge that in
+				//
+				UltraGridCell cell = row.Cells[column];
+
+				if ( cell.HasAppearance)
+					cell.Appearance.MergeData(ref appData, ref flags);
+			}
+			
+			// Get external appearance for this item/row
+			//	
+			appearance = null;
+			bool hasRowAppearance = this.GetExternalRowAppearance( row, out appearance );
+
+			// if we got the appearance then merge its data
+			//
+			if ( hasRowAppearance )
+				appearance.MergeData(ref appData, ref flags);
+
+			// If the row has an appearance merge that in
+			//
+			if ( row.HasAppearance)
+				row.Appearance.MergeData(ref appData, ref flags);
+                
+		}
+
+		/// <summary>
+		/// IValueLIst method for getting the SelectedItemIndex.
+		/// </summary>
+		int IValueList.SelectedItemIndex
+		{
+			get
+			{
+				// if we have a selected item then return its index
+				//
+				if ( this.selectedRow != null )
+					return this.selectedRow.Index;
+				
+				// otherwise return -1 to indicate that nothing is 
+				// selected
+				//
+				return -1;
+			}
+			set
+			{
+				// set the selected row which in turn will set the
+				// SelectedItemIndex
+				//
+				this.SelectedItemChangeHelper(ComboSelectedItemChangeContext.SelectedIndex, value);
+			}
+
+		}
+
+		/// <summary>
+		/// IValueLIst method for getting the ItemCount.
+		/// </summary>
+		int IValueList.ItemCount
+		{
+			get
+			{
+				// return the number of rows as the item count
+				//
+				return this.Rows.Count;
+			}
+		}
+
+		/// <summary>
+		/// IValueLIst method
+		/// </summary>
+		bool IValueList.DropDown(System.Drawing.Rectangle editAreaInScreenCoords, int index, string text)
+		{
+			// fire the before dropdown event. if it was cancelled then
+			// return false to indicate failure and prevent the drop
+			// down from the opening.
+			//
+			if ( this.FireBeforeDropDown() )
+				return false;
+			
+			this.InitializeValueMemberIfToFirstColumn();
+
+			this.ResetFirstDrawFlag();
+
+			// set the flag to indicate that we fired the dropdown event
+			//
+			this.dropdownEventFired = true;
+
+            EditorWithCombo.AutoCompleteInfo autoCompleteInfo = this.AutoCompleteInfo; 
+			bool isFilterAsYouType = null != autoCompleteInfo && autoCompleteInfo.IsFilteredDropDownVisible;
+
+            IValueList list = this;
+
+            if (null != list && !isFilterAsYouType)
+                this.SetSelectedIndexBeforeDroppingDown(text, ref index);
+
+            this.ControlForGridDisplay.Font = this.Font;
+
+            // save the edit area in ltoal so it can be retrieved later when
+            // we call DropDownManager.DropDown.
+            //
+            this.lastEditAreaInScreenCoords = editAreaInScreenCoords;
+
+            bool resizeHint = false;
+            
+            Size dropDownSize = CalculateDropDownSize(editAreaInScreenCoords, true, ref resizeHint);
+
+            if (resizeHint)
+                dropDownSize = CalculateDropDownSize(editAreaInScreenCoords, false, ref resizeHint);
+
+            bool adjustX = dropDownSize.Width < editAreaInScreenCoords.Width;
+            Point location = adjustX ?
+                new Point(editAreaInScreenCoords.Right, editAreaInScreenCoords.Bottom) :
+                new Point(editAreaInScreenCoords.Left, editAreaInScreenCoords.Bottom);
+
+            this.lastRequestedRect = new Rectangle(location, dropDownSize);
+            this.isDropDownAlignedRight = adjustX;
+
+			DropDownManagerParameters parameters = new DropDownManagerParameters(
+				this.owner.Control,
+				this.ControlForGridDisplay,
+				this.owner.EditControl,
+				new EventHandler(this.OnCloseUp),
+				editAreaInScreenCoords,
+				dropDownSize,
+				location,
+				adjustX);
+            
+            // Should we always assume that we are dropping down the form?
+            //
+            parameters.ClearExisting = true;
+
+            // If the mouse moves out of the dropdown's bounds, automatically close it up.
+            //
+            parameters.AutoCloseUp = true;
+
+            // If the user clicks in an area that is excluded from the dropdown region,
+            // allow it to close up without preventing the mouse click.
+            //
+            parameters.IgnoreClicksInExclusionArea = false;
+
+            parameters.DropDownPosition = default(DropDownPosition);
+            
+            parameters.EatMouseMessageOnAutoCloseup = true;
+
+			parameters.DropDownResizeHandleOwner = this;
+			
+			Infragistics.Win.DropDownManager.DropDown( parameters );
+
+            if (this.DisplayLayout != null)
+				this.DisplayLayout.GetUIElement( true, true );
+           
+            if (null != this.DisplayLayout && null != this.owner)
+            {
+                for (int i = 0; i < this.DisplayLayout.ColScrollRegions.Count; i++)
+                {
+                    this.DisplayLayout.ColScrollRegions[i].ScrollBarInfo.ViewStyle = owner.ScrollBarViewStyle;
+                }
+                for (int i = 0; i < this.DisplayLayout.RowScrollRegions.Count; i++)
+                {
+                    this.DisplayLayout.RowScrollRegions[i].ScrollBarInfo.ViewStyle = owner.ScrollBarViewStyle;
+                }
+            }
+            
+			if (null != list && !isFilterAsYouType)
+			{
+				try
+				{
+					// keep the grid from painting while we perform some action.
+					this.BeginUpdate();
+
+					// Call our internal method using the text we got from
+					// the editor
+					//
+					this.SetSelectedIndexBeforeDroppingDown(text, ref index);
+
+					this.ScrollSelectedRowIntoView(true);
+				}
+				finally
+				{
+					// make sure we restore the update state
+					this.EndUpdate();
+				}
+			}
+
+			// fire the after dropdown event
+			this.FireAfterDropDown();
+
+			// return true to indicate success
+			return true;
+		}
+
+		/// <summary>
+		/// IValueList._ShouldDisplayText method
+		/// </summary>
+		bool IValueList.ShouldDisplayText 
+		{
+			get	{ return true; }
+		}
+
+		bool IValueList.ShouldDisplayImage
+		{
+			get	{ return this.EditAreaDisplayStyle != EditAreaDisplayStyle.DisplayText; }
+		}
+
+		#region ValueList Helper Methods
+
+		#region CalculateDropDownSize
+
+		internal void ReCalculateDropDownSize(bool resizeDropDownForm)
+		{
+			ReCalculateDropDownSize(resizeDropDownForm, true);
+		}
+        
+		internal void ReCalculateDropDownSize(bool resizeDropDownForm, bool dirtyMetrics)
+		{
+			if (!this.IsDroppedDown)
+				return;
+
+			bool resizeHint = false;
+            
+			Size newDropDownSize = CalculateDropDownSize(this.lastEditAreaInScreenCoords, true, ref resizeHint, dirtyMetrics);
+
+			if (resizeDropDownForm)
+			{
+				Control parent = this.owner != null ? this.owner.Control : null;
+                
+				if (null != parent)
+				{
+                    // Account for the alignment of the dropdown so we use the correct coords to
+                    // position it
+                    Point dropDownLocation = !this.isDropDownAlignedRight ?
+                        new Point(this.lastEditAreaInScreenCoords.Left, this.lastEditAreaInScreenCoords.Bottom) :
+                        new Point(this.lastEditAreaInScreenCoords.Right, this.lastEditAreaInScreenCoords.Bottom);
+                    
+					Rectangle oldRect = this.lastRequestedRect;
+                    this.lastRequestedRect = new Rectangle(dropDownLocation, newDropDownSize);
+
+                    if (this.lastRequestedRect != oldRect && !this.lastEditAreaInScreenCoords.IsEmpty)
+					{
+						Infragistics.Win.DropDownManager.ResetDropDownPositionAndSize( parent, this.lastRequestedRect, this.lastEditAreaInScreenCoords );
+					}
+				}
+			}
+		}
+
+		private Size CalculateDropDownSize(System.Drawing.Rectangle editAreaInScreenCoords, bool determineScrollBarVisibility, ref bool isRecalcRequired)
+		{
+			return this.CalculateDropDownSize(editAreaInScreenCoords, determineScrollBarVisibility, ref isRecalcRequired, true);
+		}
+
+		private Size CalculateDropDownSize(System.Drawing.Rectangle editAreaInScreenCoords, bool determineScrollBarVisibility, ref bool isRecalcRequired, bool dirtyMetrics)
+		{
+            if (dirtyMetrics)
+                this.DisplayLayout.ColScrollRegions.DirtyMetrics();
+
+			// get the work area of the monitor
+			//
+            Rectangle monitorWorkArea = Infragistics.Win.UIElement.GetDeskTopWorkArea(editAreaInScreenCoords);
+
+			// get the amount of space below our drop down position
+			//
+			int monitorSpaceBelow = Math.Max( monitorWorkArea.Bottom - editAreaInScreenCoords.Bottom, 
+				editAreaInScreenCoords.Top - monitorWorkArea.Top );
+		
+			// by default create a size of 0 width and 0 height
+			//
+			Size dropDownSize = new Size(0,0);
+			
+			if (determineScrollBarVisibility)
+			{
+				// assume that we dont have a vertical scrollbar
+				//
+				this.includeVerticalScrollbar = false;
+				this.includeHorizontalScrollbar = false;
+
+				// if we have scrollbars set to vertical or both, 
+				// then add a vertical scrollbar
+				//
+				if (this.DisplayLayout.Scrollbars == Scrollbars.Vertical || this.DisplayLayout.Scrollbars == Scrollbars.Both)
+					this.includeVerticalScrollbar = true;
+
+				// if we have scrollbars set to horizontal or both,
+				// then add a horizontal scrollbar
+				//
+				if (this.DisplayLayout.Scrollbars == Scrollbars.Horizontal || this.DisplayLayout.Scrollbars == Scrollbars.Both)
+					this.includeHorizontalScrollbar = true;
+
+			}
+
+			int itemCount = ((IValueList)this).ItemCount;
+
+			// get the count of items in our list
+			//
+			UltraGridRow previousRow = null;
+			int numNonFixedSpecialRows;
+
+            // The special rows are stored in a temporary list.
+            //
+			List<UltraGridRow> specialRows = CalculateSpecialRowsInDropDown(ref previousRow, out numNonFixedSpecialRows);
+
+            itemCount += numNonFixedSpecialRows;
+
+			// ensure the number of items we want shown in the drop down is within 
+			// the range that we have set for min and max
+			//
+			itemCount = Math.Min( itemCount, this.MaxDropDownItems );
+			itemCount = Math.Max( itemCount, this.MinDropDownItems );
+
+			// if the item count we want and what we actually have are not the same
+			// and we have automatic scrollbars, then we will last need to have a
+			// vertical scrollbar
+			//
+			if ( ((IValueList)this).ItemCount > itemCount && 
+				this.DisplayLayout.Scrollbars == Scrollbars.Automatic &&
+				determineScrollBarVisibility )
+				this.includeVerticalScrollbar = true;
+
+			this.DisplayLayout.ColScrollRegions.InitializeMetrics();
+
+            // calculate the drop down width from the grid's overall extent
+            //
+            int gridWidth = this.DisplayLayout.SortedBands[0].Header.OverallExtent;
+
+            // add in the vertical scrollbar width as necessary
+            //
+            if ( this.includeVerticalScrollbar )
+                gridWidth += SystemInformation.VerticalScrollBarWidth;
+
+            // add in the size for the border
+            //
+            gridWidth += 2 * this.DisplayLayout.GetBorderThickness(this.DisplayLayout.BorderStyleResolved);
+
+            // set the drop down to the requested drop down width if one was
+            // specified. otherwise use the grid's width
+            //
+            if ( this.DropDownWidth > 0 )
+                dropDownSize.Width = this.DropDownWidth;
+            else if( this.DropDownWidth == 0 )
+                dropDownSize.Width =editAreaInScreenCoords.Width;
+            else
+			{
+                dropDownSize.Width =gridWidth;
+
+				// dont let a dropdown list be tiny
+				//
+                if (gridWidth <= 4 && this is UltraCombo)
+				{
+                    dropDownSize.Width = this.Width;
+				}
+			}
+                
+
+			// don't size bigger than our monitor
+			//
+			if ( dropDownSize.Width > monitorWorkArea.Width )
+				dropDownSize.Width = monitorWorkArea.Width;
+
+			
+			// if we have automatic scrollbars and our size is smaller than our preferred size, 
+			// then we will need a horizontal scrollbar
+			//
+			if ( determineScrollBarVisibility &&
+				this.DisplayLayout.Scrollbars == Scrollbars.Automatic &&
+				dropDownSize.Width < gridWidth )
+			{
+				this.includeHorizontalScrollbar = true;
+				isRecalcRequired = true;
+			}
+
+			// height of all rows
+			//
+			int totalHeight = 0;
+
+			// whether or not row widths are all equal 
+			//
+			bool rowWidthsAreEqual = true;
+
+			// Check for row spacing between rows
+			//
+			UIElementBorderStyle borderStyleRow = this.DisplayLayout.SortedBands[0].BorderStyleRowResolved;
+			int borderWidth = this.DisplayLayout.GetBorderThickness(borderStyleRow);
+			
+			
+			int	numRowsShown = 0;
+
+            // Start measuring from a row near the selected one so that the selected
+            // row stays visible when the dropdown is shown.
+            //
+            int selRowIndex = ((IValueList)this).SelectedItemIndex;
+            if (selRowIndex < 0)
+                selRowIndex = 0;
+            else if (selRowIndex >= this.Rows.Count)
+                selRowIndex = Math.Max(0, this.Rows.Count - 1);
+
+            // If we have selected one of the last rows and we haven't displayed enough rows, we should use an 
+            // earlier row as our starting position since it would otherwise result in a rendering where
+            // the selected row is at the top of the UI
+            if (selRowIndex >= 0 && selRowIndex < this.Rows.Count)
+            {
+                UltraGridRow selectedRow = this.Rows[selRowIndex];
+
+                int selectedRowVisibleIndex = selectedRow.VisibleIndex;
+
+                // Also try to use the next or previous row if the selected one is not visible.
+                // 
+                if ( selectedRowVisibleIndex < 0 )
+                {
+                    if ( null != selectedRow.ParentCollection )
+                    {
+                        UltraGridRow tmpRow = selectedRow.ParentCollection.GetRowAtVisibleIndexOffset( selectedRow, 1 );
+                        if ( null != tmpRow )
+                            selectedRow = tmpRow;
+                        else
+                            selectedRow = selectedRow.ParentCollection.GetRowAtVisibleIndexOffset( selectedRow, -1 );
+                    }
+
+                    if ( null != selectedRow )
+                        selectedRowVisibleIndex = selectedRow.VisibleIndex;
+                }
+
+                if ( this.Rows.VisibleRowCount - selectedRowVisibleIndex < itemCount )
+                {
+                    selectedRow = this.Rows.GetRowAtVisibleIndex( Math.Max( 0, this.Rows.VisibleRowCount - itemCount ) );
+                    selRowIndex = null == selectedRow ? Math.Max( 0, this.Rows.Count - itemCount ) : selectedRow.Index;
+                }
+            }
+
+            selRowIndex = Math.Max(selRowIndex, 0);
+
+            int count = this.Rows.Count;
+
+            // If we have enough rows then start with the first row, otherwise, 
+            // the logic immmediately above will have picked the starting row.
+            //
+            if (itemCount <= count)
+                selRowIndex = 0;
+
+            for (int i = selRowIndex; i < count && numRowsShown < itemCount; i++)
+            {
+                UltraGridRow row = this.Rows[i];
+
+                // only those rows that are visible are displayed
+                //
+                if (row.HiddenResolved)
+                    continue;
+
+                totalHeight += row.TotalHeight;
+
+                // If there is a border between rows
+                // make sure we subtract off its thickness so that
+                // adjacent rows get merged together.
+                //
+                if (previousRow != null)
+                {
+                    if (previousRow.RowSpacingAfterResolved <= 0 && 
+                        row.RowSpacingBeforeResolved <= 0 &&
+                        this.DisplayLayout.CanMergeAdjacentBorders( borderStyleRow ))
+                    {
+                        totalHeight -= borderWidth;
+                    }
+                }
+                else if (row.RowSpacingBeforeResolved > 0)
+                    rowWidthsAreEqual = false;
+
+                previousRow = row;
+          
+                numRowsShown++;
+            }
+
+            // use sensible results for a height if nothing was displayed
+            //
+            if (totalHeight <= 0)
+            {
+                totalHeight = itemCount * this.DisplayLayout.SortedBands[0].RowHeightResolved;
+
+                // If there are are no borders between rows then
+                // the total height is just the number of rows times row height.
+                // If there are borders between rows then there is one border thickness
+                // more than the number of rows.
+                //
+                if (this.DisplayLayout.CanMergeAdjacentBorders( borderStyleRow ) &&
+                    this.DisplayLayout.SortedBands[0].RowSpacingBeforeDefault < 1 &&
+                    this.DisplayLayout.SortedBands[0].RowSpacingAfterDefault < 1 )
+                {
+                    totalHeight += borderWidth * (itemCount + 1 );
+                }
+                else
+                {
+                    totalHeight += borderWidth * 2 * itemCount;
+                }
+                        
+            }
+
+            // add the colHeadersVisible area
+            //
+            if ( this.DisplayLayout.SortedBands[0].Columns != null &&
+                this.DisplayLayout.SortedBands[0].Columns.Count > 0 )
+            {
+                // Account for independently sizeable header rows
+                //
+                totalHeight += this.DisplayLayout.SortedBands[0].GetTotalHeaderHeight( !rowWidthsAreEqual );
+            }
+
+            bool hasNonFixedRows = this.CalculateSpecialRowsSize(specialRows, itemCount, ref totalHeight, ref numRowsShown);
+
+            // height of drop down is based on number of rows, header height and border widths
+			//
+			dropDownSize.Height = totalHeight;
+
+			// add in the borders
+			dropDownSize.Height += 2 * this.DisplayLayout.GetBorderThickness(this.DisplayLayout.BorderStyleResolved);
+
+			// Add in the border for horizontal scroller - not overall because we already accounted for vertical scroll state earlier to
+			// calc the dropdown width correctly
+			//
+			if ( this.includeHorizontalScrollbar )
+				dropDownSize.Height += SystemInformation.HorizontalScrollBarHeight;
+
+			// compare to the space available on the monitor
+			if ( dropDownSize.Height > monitorSpaceBelow )
+			{
+				// if so, limit the drop down height to the available space
+				//
+				dropDownSize.Height = monitorSpaceBelow;
+
+				this.CalculateDropDownSizeAutoScrollbarHelper( determineScrollBarVisibility, monitorWorkArea, ref dropDownSize, ref isRecalcRequired );
+			}
+			else if (hasNonFixedRows)
+            {
+                this.CalculateDropDownSizeAutoScrollbarHelper( determineScrollBarVisibility, monitorWorkArea, ref dropDownSize, ref isRecalcRequired );
+			}
+
+			return dropDownSize;
+		}
+
+        private void CalculateDropDownSizeAutoScrollbarHelper(bool determineScrollBarVisibility, Rectangle monitorWorkArea, ref Size dropDownSize, ref bool isRecalcRequired)
+        {
+            if (this.DisplayLayout.Scrollbars == Scrollbars.Automatic && !this.includeVerticalScrollbar && determineScrollBarVisibility)
+            {
+                dropDownSize.Width += SystemInformation.VerticalScrollBarWidth;
+                this.includeVerticalScrollbar = true;
+                isRecalcRequired = true;
+
+                // if supposedly we don't need a horizontal scrollbar, but our size is now bigger than our monitor, then we will need a horizontal scrollbar
+                //
+                if (dropDownSize.Width > monitorWorkArea.Width)
+                {
+                    dropDownSize.Width = monitorWorkArea.Width;
+
+                    this.includeHorizontalScrollbar = true;
+                }
+
+            }
+        }
+
+		#region CalculateSpecialRowsSize
+		private bool CalculateSpecialRowsSize(List<UltraGridRow> specialRows, int itemsToDisplay, ref int totalHeight, ref int itemsCount)
+		{
+			if (null == specialRows)
+				return false;
+
+			bool retVal = false;
+
+			for (int i = 0; i < specialRows.Count; i++)
+			{
+				UltraGridRow row = specialRows[i];
+				int rowHeight = row.TotalHeight;
+
+				if (itemsCount < itemsToDisplay)
+				{
+					totalHeight += rowHeight;
+					itemsCount++;
+				}
+				else
+				{
+					// since we've already shown the last row then do not
+					// increment the items count.
+					//
+					if (row.IsFixedBottom || row.IsFixedTop)
+					{
+						totalHeight += rowHeight;
+					}
+					else
+					{
+						retVal = true;	
+					}
+				}
+			}
+
+			return retVal;
+		}
+		#endregion //CalculateSpecialRowsSize
+
+        #region CalculateSpecialRowsInDropDown
+        private List<UltraGridRow> CalculateSpecialRowsInDropDown(ref UltraGridRow previousRow, out int numNonFixedRows)
+        {
+            numNonFixedRows = 0;
+
+            // The special rows are stored in a temporary list. 
+            //
+            List<UltraGridRow> rows = new List<UltraGridRow>( );
+            
+            this.CalculateSpecialRowsInDropDownHelper(this.Rows.GetBottomSpecialRows(), false, ref numNonFixedRows, ref previousRow, ref rows);
+            this.CalculateSpecialRowsInDropDownHelper(this.Rows.GetTopSpecialRows(), true, ref numNonFixedRows, ref previousRow, ref rows);
+
+            return rows;
+        }
+
+        private static void CalculateSpecialRowsInDropDownHelper( UltraGridRow[] specialRows, bool setPreviousRow, ref int numNonFixedRows, ref UltraGridRow previousRow, ref List<UltraGridRow> rows )
+        {
+            if (null == specialRows)
+                return;
+
+            foreach (UltraGridRow row in specialRows)
+            {
+                if (!row.HiddenResolved)
+                {
+                    if (!row.IsFixedBottom && !row.IsFixedTop)
+                        numNonFixedRows++;
+
+                    if (setPreviousRow)
+                        previousRow = row;
+
+                    rows.Add(row);
+                }
+            }
+        }
+        #endregion //CalculateSpecialRowsInDropDown
+
+		#endregion // CalculateDropDownSize
+
+		#endregion // ValueList Helper Methods
+
+		#endregion IValueList Implementation
+
+		#region IFilterableValueList Implementation
+
+		/// <summary>
+		/// Invoked by the AutoCompleteManager or owner to determine if an item is still
+		/// valid or should be hidden based on how the filter user has typed so far.
+		/// </summary>
+		/// <param name="index">The index of the item being evaluated.</param>
+		/// <returns>True if the item with the given index should be visible.</returns>
+		bool IFilterableValueList.IsItemVisible(int index)
+		{
+			if ( index >= this.Rows.Count )
+				throw new IndexOutOfRangeException(SR.GetString("LE_Exception_273"));
+
+			return false == this.Rows[index].HiddenResolved;
+		}
+
+		/// <summary>
+		/// Invoked by the AutoCompleteManager to apply the filter.
+		/// </summary>
+		/// <param name="value">The value after the last keystroke that the user typed.</param>
+		/// <param name="filterMode">Indicates how the value should be compared to the list items.</param>
+		int IFilterableValueList.ApplyFilter(object value, Infragistics.Win.AutoSuggestFilterMode filterMode)
+		{
+			return this.FilterAutoCompleteItems(value as string, filterMode, true);			
+		}
+
+		/// <summary>
+		/// Invoked by the AutoCompleteManager to remove the filter and make all items visible.
+		/// </summary>
+		void IFilterableValueList.RemoveFilter()
+		{
+			this.FilterAutoCompleteItems(null, default(AutoSuggestFilterMode), false);			
+		}
+
+		#endregion //IFilterableValueList Implementation
+
+		#region ISelectionManager Implementation 
+
+		bool ISelectionManager.ActivateItem(ISelectableItem item)
+		{
+			if (item is ColumnHeader)
+			{
+				this.clickedOnColumnHeader = true;
+				return false;
+			}
+
+			if (this.IsReadOnly)
+				return true;
+
+			UltraGridRow row = item as UltraGridRow;
+
+            try
+            {
+                this.isActivatingRowByMouse = true;
+			
+                if ( row == null || row.IsDisabled )
+                {
+                    this.clickedOnDisabledRow = true;
+				
+				    return true;
+                }
+			
+                this.ActiveRow = row;
+
+                // If the row could not be activated, the item is not handled here.
+                //
+                if (this.ActiveRow != row)
+                    return true;
+            }
+            finally { this.isActivatingRowByMouse = false; }
+
+            return false;
+		}
+
+		void ISelectionManager.ClearInitialSelection()
+		{
+		}
+
+		void ISelectionManager.DoDragScrollHorizontal(int timerInterval)
+		{
+			System.Drawing.Point mouseLoc = new System.Drawing.Point( 0, 0 );
+
+            if ( this.ContinueScrolling( ref mouseLoc ) )
+                this.ActiveColScrollRegion.DoDragScroll( mouseLoc, timerInterval );
+		}
+
+		bool ISelectionManager.DoesDragNeedScrollHorizontal(System.Drawing.Point mouseLoc, ref int timerInterval)
+		{            
+            return clickedOnColumnHeader ? false : this.ActiveColScrollRegion.DoesDragNeedScroll( mouseLoc, ref timerInterval );
+		}
+
+		bool ISelectionManager.DoesDragNeedScrollVertical(System.Drawing.Point mouseLoc, ref int timerInterval)
+		{
+            return clickedOnColumnHeader ? false : this.ActiveRowScrollRegion.DoesDragNeedScroll( mouseLoc, ref timerInterval );
+		}
+
+		void ISelectionManager.DoDragScrollVertical(int timerInterval)
+		{
+            System.Drawing.Point mouseLoc = new System.Drawing.Point( 0, 0 );
+
+            if ( this.ContinueScrolling( ref mouseLoc ) )
+                this.ActiveRowScrollRegion.DoDragScroll( mouseLoc, timerInterval );
+		}
+
+		void ISelectionManager.EnterSnakingMode(ISelectableItem item)
+		{
+		}
+
+		System.Windows.Forms.Control ISelectionManager.GetControl()
+		{   
+            return this.ControlForGridDisplay;
+		}
+
+		ISelectableItem ISelectionManager.GetPivotItem(ISelectableItem item)
+		{
+			return null;
+		}
+
+		ISelectionStrategy ISelectionManager.GetSelectionStrategy(ISelectableItem item)
+		{
+			if (!(item is UltraGridRow))
+				return new SelectionStrategyNone(this);
+
+			// only allow them to select a single row all the time
+			return new SelectionStrategySingle(this);
+		}
+
+		bool ISelectionManager.IsItemSelectableWithCurrentSelection(ISelectableItem item)
+		{
+            // no matter what, we want to allow selection from the dropdown the first time.
+			return true;
+		}
+
+		bool ISelectionManager.IsMaxSelectedItemsExceeded(ISelectableItem item)
+		{
+			return false;
+		}
+
+		ISelectableItem ISelectionManager.ItemNearestPoint(System.Drawing.Point point, ISelectableItem lastItem)
+		{
+			// if we don't have a last item, then leave
+			//
+			if ( lastItem == null )
+				return null;
+
+			// get its type
+			//
+			Type itemType = lastItem.GetType();
+
+			VisibleRow vr = new VisibleRow( this.ActiveRowScrollRegion );
+            
+			// if the last item is a row or a cell then get the closest visible row 
+			// to the given point
+			//
+            if (GridUtils.IsObjectOfType(itemType, typeof(UltraGridRow))
+                || GridUtils.IsObjectOfType(itemType, typeof(UltraGridCell)))
+            {
+                if (this.ActiveRowScrollRegion == null)
+                    return lastItem;
+
+                vr = this.ActiveRowScrollRegion.GetNearestSameBandRow(point, (GridItemBase)lastItem);
+            }
+
+			// if what we are looking for is a row and we found one then
+			// return it.
+            if ((itemType == typeof(UltraGridRow) ||
+                typeof(UltraGridRow).IsAssignableFrom(itemType)))
+            {
+                return vr == null ? lastItem : vr.Row;
+            }
+
+			return lastItem;
+		}
+
+		void ISelectionManager.OnDragEnd(bool cancelled)
+		{            
+		}
+
+		void ISelectionManager.OnDragMove(ref MouseMessageInfo msginfo)
+		{	
+		}
+
+		bool ISelectionManager.OnDragStart(ISelectableItem item, System.Drawing.Point mousePosition)
+		{
+			// Allow the user to drag the headers (in order to resize/move them).
+			//
+			if (item is ColumnHeader)
+				return true;
+
+			return false;
+		}
+
+		void ISelectionManager.OnMouseUp(ref MouseMessageInfo msginfo)
+		{
+            // If we clicked on the header or a disabled row, do not close the drop down.
+			//
+            if (this.clickedOnColumnHeader || this.clickedOnDisabledRow)
+            {
+                if (this.clickedOnColumnHeader)
+                    this.clickedOnColumnHeader = false;
+                    
+                if (this.clickedOnDisabledRow)
+                    this.clickedOnDisabledRow = false;
+
+				return;
+            }
+
+            bool closeDropDown = true;
+            this.ProcessMouseUp(msginfo, out closeDropDown);
+
+	
+			if ( closeDropDown )
+                ((IValueList)this).CloseUp();
+		}
+
+		bool ISelectionManager.SelectItem(ISelectableItem item, bool clearExistingSelection)
+		{
+			// if this is the first item, then return false to indicate
+			// that the OnSelectionCompleted should not be fired
+			//
+			if (this.SelectedRow == item as UltraGridRow)
+				return false;
+
+			// otherwise, select the row.
+			//
+			this.SelectedRow = item as UltraGridRow;
+
+			return false;
+		}
+
+		bool ISelectionManager.SelectRange(ISelectableItem item, bool clearExistingSelection)
+		{
+			return false;
+		}
+
+		void ISelectionManager.SetInitialSelection(ISelectableItem item)
+		{
+		}
+
+		void ISelectionManager.SetPivotItem(ISelectableItem item, bool IsRangeSelect)
+		{
+		}
+
+		void ISelectionManager.TranslateItem(ref ISelectableItem item)
+		{
+			// for now we just want the cell objects to be
+			// translated to their rows
+			//
+			item = ((UltraGridCell)item).Row;
+		}
+
+		bool ISelectionManager.UnselectItem(ISelectableItem item, bool clearExistingSelection)
+		{
+			return false;
+		}
+
+		bool ISelectionManager.UnselectRange(ISelectableItem item, bool clearExistingSelection)
+		{
+			return false;
+		}
+
+		#endregion
+
+		#region Properties
+
+		#region IncludeVerticalScrollbar
+
+		internal bool IncludeVerticalScrollbar { get { return this.includeVerticalScrollbar; } }
+
+		#endregion //IncludeVerticalScrollbar
+
+		#region IncludeHorizontalScrollbar
+
+		internal bool IncludeHorizontalScrollbar { get { return this.includeHorizontalScrollbar; } }
+
+		#endregion //IncludeHorizontalScrollbar
+
+		#region DisplayMember
+
+		/// <summary>
+		/// Gets/Sets the member name of the data source that displays the text portion of the combo box
+		/// </summary>
+		/// <remarks>
+		/// <P>Unlike the ValueListItems based valuelists this value is only used when the user is binding the dropdown list to an external data source.</P>
+		/// </remarks>
+		[ LocalizedCategory("LC_Data") ]
+		[LocalizedDescription("LD_UltraDropDownBase_P_DisplayMember")]
+		[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
+		[DefaultValue( "" )]
+		public string DisplayMember
+		{
+			get
+			{
+				return this.displayMember;
+			}
+			set
+			{
+				string strippedDisplayMember = StripMember(value);
+				if (this.displayMember != strippedDisplayMember)
+				{
+					this.displayMember = strippedDisplayMember;
+					this.NotifyPropChange( PropertyIds.DisplayMember );
+					this.BumpListVersion();
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Returns the resolved Member from which the DisplayText is returned. It returns the DisplayMember, and if unset, the ValueMember, and if unset, the Key/Caption/Header Text of the first column.
+		/// </summary>		
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public string DisplayMemberResolved
+		{
+			get
+			{
+				if ( this.displayMember != null && this.displayMember.Length > 0 )
+					return this.displayMember;
+
+				return this.ValueMemberResolved;
+			}
+		}
+
+
+		/// <summary>
+		/// Indicates whether the DisplayMember property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's DisplayMember has been modified; otherwise false.</returns>
+		/// <seealso cref="DisplayMember"/>
+		/// <seealso cref="ResetDisplayMember"/>		
+		protected bool ShouldSerializeDisplayMember()
+		{
+			return this.displayMember != string.Empty;
+		}
+
+		/// <summary>
+		/// Resets the DisplayMember property to its default value of an empty string "".
+		/// </summary>
+		public void ResetDisplayMember()
+		{
+			this.DisplayMember = string.Empty;
+		}
+
+		#endregion // DisplayMember
+
+        #region TooltipTool
+
+        /// <summary>
+        /// Returns the tooltip manager.
+        /// </summary>
+        /// <seealso cref="UltraGridBase.TooltipTool"/>
+        /// <seealso cref="UltraGridLayout.TooltipTool"/>
+        internal protected override Infragistics.Win.ToolTip TooltipTool
+        {
+            get
+            {
+                if ( this.DesignMode )
+                    return null;
+
+                if ( this.toolTip == null )
+                    this.toolTip = new Infragistics.Win.ToolTip(this);
+
+                return this.toolTip;
+            }
+        }
+
+        #endregion //TooltipTool
+
+		#region DropDownWidth
+
+		/// <summary>
+		///  Gets/sets the drop down list width.
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraDropDownBase_P_DropDownWidth")]
+		
+		public int DropDownWidth
+		{
+			get
+			{
+				return this.dropDownWidth ;
+			}
+			set
+			{
+				if(value != this.dropDownWidth)
+				{
+					this.dropDownWidth = value;
+
+					this.NotifyPropChange( PropertyIds.DropDownWidth );
+				}
+			}
+		}
+		
+		/// <summary>
+		/// /// Indicates whether the DropDownWidth property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's DropDownWidth has been modified; otherwise false.</returns>
+		/// <seealso cref="DropDownWidth"/>
+		/// <seealso cref="ResetDropDownWidth"/>		
+		protected bool ShouldSerializeDropDownWidth()
+		{
+			return this.dropDownWidth != -1;
+		}
+		
+		/// <summary>
+		/// Resets the DropDownWidth property to its default value of -1 (to used the grid's width).
+		/// </summary>
+		public void ResetDropDownWidth()
+		{
+			this.DropDownWidth = -1;
+		}
+
+		#endregion // DropDownWidth
+
+		#region MaxDropDownItems
+
+		/// <summary>
+		/// Gets/sets the maximum number of items to display in the dropdown
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraDropDownBase_P_MaxDropDownItems")]
+		
+		public int MaxDropDownItems
+		{
+			get
+			{
+				return this.maxDropDownItems;
+			}
+
+			set	
+			{
+				if ( this.maxDropDownItems != value )
+				{
+					// if its 0 then throw an exception since this value has
+					// no meaning unless it is greater than 0
+					//
+					if ( value == 0 )
+						throw new ArgumentOutOfRangeException(SR.GetString("LE_ArgumentOutOfRangeException_281"), SR.GetString("LE_ArgumentOutOfRangeException_365"));
+
+					// if the value being set is greater than the current min
+					// drop down items value then allow it.
+					//
+					if ( value >= this.minDropDownItems )
+						this.maxDropDownItems = value;
+					else
+						throw new ArgumentOutOfRangeException(SR.GetString("LE_ArgumentOutOfRangeException_281"), SR.GetString("LE_ArgumentOutOfRangeException_283") );
+
+					this.NotifyPropChange( PropertyIds.MaxDropDownItems );
+				}
+			}
+		}
+
+		/// <summary>
+		/// /// Indicates whether the MaxDropDownItems property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's MaxDropDownItems has been modified; otherwise false.</returns>
+		/// <seealso cref="MaxDropDownItems"/>
+		/// <seealso cref="ResetMaxDropDownItems"/>		
+		protected bool ShouldSerializeMaxDropDownItems()
+		{
+			return this.maxDropDownItems != 8;
+		}
+		
+		/// <summary>
+		/// Resets the MaxDropDownItems property to its default value of 8
+		/// </summary>
+		public void ResetMaxDropDownItems()
+		{
+			this.MaxDropDownItems = 8;
+		}
+
+		#endregion
+
+		#region MinDropDownItems
+
+		/// <summary>
+		/// Gets/sets the minimum number of items to display in the dropdown
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraDropDownBase_P_MinDropDownItems")]
+
+		public int MinDropDownItems
+		{
+			get
+			{
+				return this.minDropDownItems;
+			}
+
+			set	
+			{
+				if ( this.minDropDownItems != value )
+				{
+					// if its less then zero then throw an exception
+					//
+					if ( value < 0 )
+						throw new ArgumentOutOfRangeException(SR.GetString("LE_ArgumentOutOfRangeException_284"), SR.GetString("LE_ArgumentOutOfRangeException_366") );
+
+					// if the value being set is less than the 
+					// drop down items value then allow it.
+					//
+					if ( value <= this.maxDropDownItems )
+						this.minDropDownItems = value;
+					else
+						throw new ArgumentOutOfRangeException(SR.GetString("LE_ArgumentOutOfRangeException_284"), SR.GetString("LE_ArgumentOutOfRangeException_286") );
+
+					this.NotifyPropChange( PropertyIds.MinDropDownItems );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether the MinDropDownItems property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's MinDropDownItems has been modified; otherwise false.</returns>
+		/// <seealso cref="MinDropDownItems"/>
+		/// <seealso cref="ResetMinDropDownItems"/>		
+		protected bool ShouldSerializeMinDropDownItems()
+		{
+			return this.minDropDownItems != 1;
+		}
+		
+		/// <summary>
+		/// Resets the MinDropDownItems property to its default value of 1
+		/// </summary>
+		public void ResetMinDropDownItems()
+		{
+			this.MinDropDownItems = 1;
+		}
+		#endregion // MinDropDownItems
+
+		#region SelectedRow
+
+		/// <summary>
+		/// Returns a reference to the selected row in the layout
+		/// </summary>
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public UltraGridRow SelectedRow
+		{
+			get
+			{
+				return this.selectedRow;
+			}
+			set
+			{
+				this.SelectedItemChangeHelper(ComboSelectedItemChangeContext.SelectedRow, value);
+			}
+		}
+
+		#endregion
+
+		#region IsDroppedDown
+		/// <summary>
+		/// Returns whether the dropdown is currently dropped down
+		/// </summary>
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]		
+		public bool IsDroppedDown 
+		{ 
+			get
+			{
+				// If we don't have an editor, we cannot possibly be dropped down.
+				//
+				if (null != this.owner &&
+					null != this.owner.Control)
+				{
+					// if the current dropdown is not us, then we aren't dropped
+					// down
+					//
+					if (this.ControlForGridDisplay != Infragistics.Win.DropDownManager.GetCurrentDropDownControl(this.owner.Control))
+						return false;
+
+					// otherwise ask the dropdown manager
+					//
+					return Infragistics.Win.DropDownManager.IsDroppedDown( this.owner.Control );
+				}
+
+				return false;
+			} 
+		}
+
+		#endregion //IsDroppedDown
+
+		#region ValueMember
+
+		/// <summary>
+		///  Gets/sets the member name of the data source that specifies the Values portion of the drop down's items.
+		/// </summary>
+		/// <remarks>
+		/// <p>When the user sets a Data Source, the first possible column to use as the DisplayMember is the first column in the top band.  If the first column in the top band does not exist, there is no candidate to use as the DisplayMember.</p>
+		/// </remarks>
+		
+		[Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
+		
+		[LocalizedCategory("LC_Data")]
+		[LocalizedDescription("LD_UltraDropDownBase_P_ValueMember")]
+		[DefaultValue( "" )]
+		public string ValueMember
+		{
+			get
+			{
+				return this.valueMember;
+			}
+			set
+			{
+				string strippedValueMember = StripMember(value);
+				if (this.valueMember != strippedValueMember)
+				{
+					this.VerifyValueMember( strippedValueMember );
+
+					this.valueMember = strippedValueMember;
+					this.NotifyPropChange( PropertyIds.ValueMember );
+					this.BumpListVersion();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns the resolved Member from which the DisplayText is returned. If ValueMember is blank, it returns the value of the DisplayMember or if blank, the Key/Caption/Header Text of the first column.
+		/// </summary>		
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public string ValueMemberResolved
+		{
+			get
+			{
+				if ( this.valueMember != null && this.valueMember.Length > 0 )
+					return this.valueMember;
+
+				if ( this.displayMember != null && this.displayMember.Length > 0 )
+					return this.displayMember;
+
+				UltraGridBand band = this.DisplayLayout.SortedBands[0];
+				if ( 0 != band.Columns.Count)
+					return band.Columns[0].Key;
+
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether the ValueMember property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's ValueMember has been modified; otherwise false.</returns>
+		/// <seealso cref="ValueMember"/>
+		/// <seealso cref="ResetValueMember"/>		
+		protected bool ShouldSerializeValueMember()
+		{
+			return this.valueMember != string.Empty;
+		}
+		
+		/// <summary>
+		/// Resets the ValueMember property to its default value of an empty string.
+		/// </summary>
+		public void ResetValueMember()
+		{
+			this.valueMember = string.Empty;
+		}
+
+		#endregion //ValueMember
+
+		#region StripMember
+
+		private static string StripMember(string text)
+		{
+			if (text == null)
+				return null;
+
+			string[] newString = text.Split(new char[] { '.' });
+			return newString[newString.Length - 1];
+		}
+		#endregion // StripMember
+
+		#region DoesDataValueMatch
+		
+		internal static bool DoesDataValueMatch(object dataValue1, object dataValue2,
+			Infragistics.Win.ValueListItemMatchingMode itemMatchingMode)
+		{
+			return CompareDataValue(dataValue1, dataValue2, itemMatchingMode) == 0;			
+		}
+
+		private bool ContinueScrolling( ref Point mouseLoc )
+		{
+            if ((Control.MouseButtons & System.Windows.Forms.MouseButtons.Left) != System.Windows.Forms.MouseButtons.Left)
+                return false;
+
+            mouseLoc = this.ControlForGridDisplay.PointToClient( System.Windows.Forms.Cursor.Position );
+
+            return true;
+		}
+
+		#endregion // DoesDataValueMatch
+
+		#region IsReadOnly
+		
+		// Virtual to allow the derived classes to restrict selection.
+		//
+		protected virtual bool IsReadOnly
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		#endregion //IsReadOnly
+
+		#region DefaultSize
+
+		// Overrode the defaultSize property to adjust the default
+		// height to accomodate the best ui for the control.
+		//
+		protected override Size DefaultSize
+		{
+			get 
+			{
+				return new Size( 424, 80 );
+			}
+		}
+
+		#endregion //DefaultSize
+
+        #region HeaderClickActionDefault
+        /// <summary>
+        /// Returns HeaderClickAction.Select
+        /// </summary>
+        [Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		internal override HeaderClickAction HeaderClickActionDefault
+        {
+            get
+            {
+                // This should default to Select otherwise if someone
+                // were to explicitly set the value to sort single col
+                // then the user would not be able to select a row with
+                // the mouse.
+                //
+                return HeaderClickAction.Select;
+            }
+        }
+		#endregion  // HeaderClickActionDefault
+
+		#region SortedDisplayMemberList
+		//should be readonly and not settable.
+		internal List<UltraGridRow> SortedDisplayMemberList
+		{
+			get
+			{
+				if (null == this.sortedDisplayMemberList || this.DoesSortedDisplayMemberListNeedRebuilding())
+					this.BuildSortedDisplayMemberList();
+
+				return this.sortedDisplayMemberList;
+			}
+		}
+		#endregion //SortedDisplayMemberList
+
+		#region SortedValueMemberList
+
+		internal List<UltraGridRow> SortedValueMemberList
+		{
+			get
+			{
+				if (null == this.sortedValueMemberList || this.DoesSortedValueMemberListNeedRebuilding() )
+					this.BuildSortedValueMemberList();
+
+				return this.sortedValueMemberList;
+			}
+		}
+
+		#endregion //SortedValueMemberList
+
+		#region BuildSortedDisplayMemberList
+
+		private void BuildSortedDisplayMemberList()
+		{
+			this.sortedDisplayMemberList = new List<UltraGridRow>();
+
+			int count = this.Rows.Count;
+
+			for ( int i = 0; i < count; i++)
+				this.sortedDisplayMemberList.Add( this.Rows[i] );
+			
+			Infragistics.Win.Utilities.SortMergeGeneric(this.sortedDisplayMemberList, new BinarySearchSortComparer(this, true));
+
+			this.UpdateSortedDisplayMemberListVersion();
+		}
+
+		#endregion //BuildSortedDisplayMemberList
+
+		#region BuildSortedValueMemberList
+
+		private void BuildSortedValueMemberList()
+		{
+			this.sortedValueMemberList = new List<UltraGridRow>();
+			
+			this.canDoBinarySearch = true;
+			UltraGridColumn column = this.GetValueMemberColumnResolved();			
+			this.lastValueMemberListType = null;
+
+			int count = this.Rows.Count;
+
+			for (int i=0; i < count; i++)
+			{
+				UltraGridRow row = this.Rows[i];
+				this.sortedValueMemberList.Add(row);
+				
+				if (null != column)
+				{
+					object value = row.GetCellValue(column);
+					if (null != value && value != DBNull.Value)
+					{
+						if (value is IComparable == false)
+						{
+							// can't do binary search, so exit
+							canDoBinarySearch = false;
+							return;
+						}
+
+						Type type = value.GetType();
+
+						if ( this.lastValueMemberListType == null )
+							this.lastValueMemberListType = type;
+						else if ( this.lastValueMemberListType != type )
+						{
+							this.canDoBinarySearch = false;
+							return;
+						}
+					}
+				}
+            }
+
+			Infragistics.Win.Utilities.SortMergeGeneric(this.sortedValueMemberList, new BinarySearchSortComparer(this, false));
+            
+			this.UpdateSortedValueMemberListVersion();
+		}
+
+		#endregion //BuildSortedValueMemberList
+
+        #region UpdateSortedDisplayMemberListVersion
+        private void UpdateSortedDisplayMemberListVersion()
+        {
+            this.sortedDisplayMemberListVersion = this.GetSortedListVersion();
+        }
+        #endregion //UpdateSortedDisplayMemberListVersion
+
+        #region UpdateSortedValueMemberListVersion
+        private void UpdateSortedValueMemberListVersion()
+        {
+            this.sortedValueMemberListVersion = this.GetSortedListVersion();
+        }
+        #endregion //UpdateSortedValueMemberListVersion
+
+        #region GetSortedListVersion
+        private int GetSortedListVersion()
+        {
+            RowsCollection rows = this.Rows;
+            return rows.VerifyVersion + rows.sortVersion + this.listVersion;
+        }
+        #endregion //GetSortedListVersion
+            
+		#region DoesSortedDisplayMemberListNeedRebuilding
+
+        internal bool DoesSortedDisplayMemberListNeedRebuilding()
+        {            
+            return (this.sortedDisplayMemberListVersion != this.GetSortedListVersion());
+		}
+
+		#endregion //DoesSortedDisplayMemberListNeedRebuilding
+
+		#region DoesSortedValueMemberListNeedRebuilding
+
+		internal bool DoesSortedValueMemberListNeedRebuilding()
+		{
+			return (this.sortedValueMemberListVersion != this.GetSortedListVersion());
+		}
+
+		#endregion //DoesSortedValueMemberListNeedRebuilding
+
+		#region CompareDataValue
+
+		// The DataValue can be of a different type and can even be different format than what the grid is bound to.
+		// Do a string comparison if the objects passed in have different types. However if the type
+		// is the same, use the default comparison.
+		//
+		private static int CompareDataValue(object dataValue1, object dataValue2,
+			Infragistics.Win.ValueListItemMatchingMode itemMatchingMode)
+		{
+			if (dataValue1 == dataValue2)
+				return 0;
+
+			if (dataValue1 == null)
+				return -1;
+
+			if (dataValue2 == null)
+				return 1;
+
+			if (dataValue1 is System.DBNull)
+				return -1;
+            
+			if (dataValue2 is System.DBNull)
+				return 1;
+
+			System.Type type = dataValue1.GetType();
+
+			if ( type == dataValue2.GetType() )
+			{
+				// Call a common method since its the same code as that used
+				// by the RowsSortComparer.
+                return RowsCollection.RowsSortComparer.DefaultCompare(dataValue1, dataValue2, false, false);
+			}
+
+			if (itemMatchingMode != defaultItemMatchingMode)
+				return -1;
+
+			string strDataValue1 = dataValue1.ToString();
+			string strDataValue2 = dataValue2.ToString();
+			return string.Compare( strDataValue1, strDataValue2, true, System.Globalization.CultureInfo.CurrentCulture );
+		}
+
+		#endregion //CompareDataValue
+
+		#region GetDisplayMemberColumnResolved
+
+		/// <summary>
+		/// Resolves the DisplayMemberColumn
+		/// </summary>
+		/// <returns></returns>
+		internal UltraGridColumn GetDisplayMemberColumnResolved() 
+		{            
+			this.InitializeValueMemberIfToFirstColumn();
+            
+			UltraGridColumn column = null;
+
+			ColumnsCollection columns = this.DisplayLayout.SortedBands[0].Columns;			
+            string resolvedMember = this.DisplayMemberResolved;
+
+			if(columns.Exists( resolvedMember ) )
+				column = columns[ resolvedMember ];
+
+            // We're going to check that the member name can be resolved, since, if we have a 
+            // blank value, it will consider the first column of the first band
+            if (null == column && 
+                resolvedMember != null &&
+                resolvedMember.Length > 0 &&
+                this.IsInitializedWithDataSource)
+            {
+                throw new ArgumentException(SR.GetString("LER_Exception_324", resolvedMember), resolvedMember);
+            }
+
+			return column;
+		}
+
+		#endregion // GetDisplayMemberColumnResolved
+
+		#region GetValueMemberColumnResolved
+
+        private UltraGridColumn GetValueMemberColumnResolved()
+		{
+			this.InitializeValueMemberIfToFirstColumn();
+            
+			UltraGridColumn column = null;
+
+			ColumnsCollection columns = this.DisplayLayout.SortedBands[0].Columns;			
+            string resolvedMember = this.ValueMemberResolved;			
+			
+			if(columns.Exists( resolvedMember ))
+				column = columns[ resolvedMember ];
+
+            // We're going to check that the member name can be resolved, since, if we have a 
+            // blank value, it will consider the first column of the first band
+            if (null == column && 
+                resolvedMember != null &&
+                resolvedMember.Length > 0 &&
+                this.IsInitializedWithDataSource)
+            {
+                throw new ArgumentException(SR.GetString("LER_Exception_324", resolvedMember), resolvedMember);
+            }
+
+			return column;
+		}
+
+		#endregion // GetValueMemberColumnResolved
+
+		#region PerformBinarySearch
+
+		private object PerformBinarySearch(object dataValue, ref int index, bool getValue)
+		{
+			UltraGridColumn column;
+
+			if ( !getValue )
+				column = this.GetValueMemberColumnResolved();
+			else
+				column = this.GetDisplayMemberColumnResolved();
+
+			BinarySearchSortComparer comparer = new BinarySearchSortComparer(this, getValue);
+
+			int i = !getValue ? 
+				comparer.BinarySearchValues(this.SortedValueMemberList, dataValue):
+				comparer.BinarySearchValues(this.SortedDisplayMemberList, (string)dataValue);
+
+			if (i >= 0)
+			{
+				// We want to find the first index that matches as we move 
+				// backwards through the list until we hit a non-match or we find the first index
+				while( i-- > 0 && 
+					(
+						(!getValue && DoesDataValueMatch(this.SortedValueMemberList[i].GetCellValue(column), dataValue, this.ItemMatchingMode)) || 
+						(getValue && this.DoesTextMatch(this.SortedDisplayMemberList[i].GetCellText(column), (string)dataValue, false))
+						)
+					);
+
+				// At this point we are 1 index before the matching index. Since we're getting the row,
+				// we must increment it
+				//
+				UltraGridRow row = !getValue ? this.SortedValueMemberList[++i] : this.SortedDisplayMemberList[++i];
+
+				index = row.Index;
+
+                if (!getValue)
+                    return ((IValueList)this).GetText(row.Index);                
+
+                return ((IValueList)this).GetValue(row.Index);
+			}
+			
+			index = -1;
+			return null;
+		}
+
+		#endregion //PerformBinarySearch
+
+		#region CanDoBinarySearch
+		private bool CanDoBinarySearch
+		{
+			get
+			{
+				// Do linear search if DropDownSearchMethod is set to linear.
+				//
+				if ( DropDownSearchMethod.Linear == this.DropDownSearchMethod )
+					return false;
+		
+				if (null == this.GetValueMemberColumnResolved())
+					return false;
+
+				// Rebuild the list if necessary and check the flag.
+				//
+				if (null == this.sortedValueMemberList || this.DoesSortedValueMemberListNeedRebuilding() )
+					this.BuildSortedValueMemberList();
+				
+				return this.canDoBinarySearch;
+			}
+		}
+		#endregion //CanDoBinarySearch
+
+		#region BindingContext
+
+		/// <summary>
+		/// Overrides the BindingContext to ensure a binding context is always returned so the grid
+		/// can properly apply the list's ConnectionsChanged event.
+		/// </summary>
+		public override BindingContext BindingContext
+		{
+            get
+            {                
+				BindingContext bc = this.bindingContext;
+
+				if ( null == bc )
+				{
+					bc = base.BindingContext;
+
+					if (null == bc && this.inSet_ListManager)
+						bc = this.bindingContext = new BindingContext();
+	            }
+
+                return bc;
+            }
+            set
+            {
+				// Discard old custom binding context. We don't need it.
+				this.bindingContext = null;
+
+				base.BindingContext = value;
+			}
+		}
+
+		#endregion // BindingContext
+
+		#region DropDownSearchMethod
+
+		/// <summary>
+		/// Determines if the drop down list should perform binary searches if it can do it or 
+		/// just always do linear search. Linear search is slower, however it is very low in
+		/// memory since it doesn't need to sort the combo list in memory.
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[LocalizedDescription("LD_UltraDropDownBase_P_DropDownSearchMethod")]
+		public DropDownSearchMethod DropDownSearchMethod 
+		{
+			get 
+			{
+				return this.dropDownSearchMethod;
+			}
+			
+			set
+			{
+				if (this.dropDownSearchMethod != value)
+				{
+					GridUtils.ValidateEnum("DropDownSearchMethod", typeof(DropDownSearchMethod), value);
+
+					this.dropDownSearchMethod = value;
+
+					this.NotifyPropChange( PropertyIds.DropDownSearchMethod );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether the DropDownSearchMethod property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's DropDownSearchMethod has been modified; otherwise false.</returns>
+		/// <seealso cref="DropDownSearchMethod"/>
+		/// <seealso cref="ResetDropDownSearchMethod"/>		
+		protected bool ShouldSerializeDropDownSearchMethod()
+		{
+			return this.dropDownSearchMethod != DropDownSearchMethod.Default;
+		}
+		
+		/// <summary>
+		/// Resets the DropDownSearchMethod property to its default value Default.
+		/// </summary>
+		public void ResetDropDownSearchMethod()
+		{
+			this.DropDownSearchMethod = DropDownSearchMethod.Default;
+		}
+
+		#endregion	//DropDownSearchMethod
+
+		#region EditAreaDisplayStyle
+
+		/// <summary>
+		/// Determines how the edit area is to be formatted.
+		/// </summary>
+		[LocalizedDescription("LD_UltraDropDownBase_P_EditAreaDisplayStyle")]
+		[LocalizedCategory("LC_Behavior")]
+		public EditAreaDisplayStyle EditAreaDisplayStyle
+		{
+			get
+			{
+				return this.editAreaDisplayStyle;
+			}
+
+			set 
+			{
+				if ( this.editAreaDisplayStyle != value )
+				{
+					GridUtils.ValidateEnum( "EditAreaDisplayStyle", typeof(EditAreaDisplayStyle), value );
+
+					this.editAreaDisplayStyle = value;
+					
+					if (this.IsHandleCreated)
+						this.DisplayLayout.UIElementInternal.DirtyChildElements( );
+
+					this.NotifyPropChange( PropertyIds.EditAreaDisplayStyle );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether the EditAreaDisplayStyle property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's EditAreaDisplayStyle has been modified; otherwise false.</returns>
+		/// <seealso cref="EditAreaDisplayStyle"/>
+		/// <seealso cref="ResetEditAreaDisplayStyle"/>		
+		protected bool ShouldSerializeEditAreaDisplayStyle()
+		{
+			return this.editAreaDisplayStyle != EditAreaDisplayStyle.Default;
+		}
+		
+		/// <summary>
+		/// Resets the EditAreaDisplayStyle property to its default value Default.
+		/// </summary>
+		public void ResetEditAreaDisplayStyle()
+		{
+			this.EditAreaDisplayStyle = EditAreaDisplayStyle.Default;
+		}
+
+		#endregion // EditAreaDisplayStyle
+		
+		#endregion // Properties
+
+		#region Methods
+
+		#region Dispose
+
+		/// <summary>
+		/// Releases the resources used by the control.
+		/// </summary>
+		/// <param name="disposing">True if called from Dispose.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (this.toolTip != null)
+				{
+					this.toolTip.Dispose();
+					this.toolTip = null;
+				}
+
+				if (this.dropdownResizeHandleAppearanceHolder != null)
+				{
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder = null;
+				}
+			}
+
+			base.Dispose(disposing);
+		}
+
+		#endregion // Dispose
+
+		#region BumpListVersion
+		private void BumpListVersion()
+		{
+			if (this.listVersion < int.MaxValue)
+				this.listVersion++;
+			else
+				this.listVersion = int.MinValue;
+		}
+		#endregion // BumpListVersion
+
+		#region FilterAutoCompleteItems
+		internal virtual int FilterAutoCompleteItems(string text, AutoSuggestFilterMode filterMode, bool apply)
+		{
+			return -1;
+		}
+		#endregion //FilterAutoCompleteItems
+
+		#region AutoCompleteInfo
+		internal virtual EditorWithCombo.AutoCompleteInfo AutoCompleteInfo
+		{
+			get { return null; }
+		}
+
+		#endregion //AutoCompleteInfo
+
+		#region ProcessMouseUp
+		/// <summary>
+		/// Allows the derived combo to specify what it should do after the mouse is let up.
+		/// </summary>
+		internal virtual void ProcessMouseUp(MouseMessageInfo msgInfo, out bool closeDropDown)
+		{
+			closeDropDown = true;
+		}
+		#endregion //ProcessMouseUp
+
+		#region SetSelectedIndexBeforeDroppingDown
+		/// <summary>
+		/// Resolves the selected index when displaying the dropdown
+		/// </summary>
+		/// <param name="text"></param>
+		/// <param name="index"></param>
+		internal virtual void SetSelectedIndexBeforeDroppingDown( string text, ref int index )
+		{	
+			IValueList list = this;
+
+			if (null == list)
+				return;
+
+			if (null != list.GetValue( text, ref index ))
+				list.SelectedItemIndex = index;
+			else
+				list.SelectedItemIndex = -1;
+		}
+
+		#endregion //SetSelectedIndexBeforeDroppingDown
+
+		#region ScrollSelectedRowIntoView
+
+		internal void ScrollSelectedRowIntoView(bool force)
+		{
+			if (!this.IsDroppedDown || force)
+			{
+				try
+				{
+					this.BeginUpdate();
+
+					UltraGridRow row = this.SelectedRow != null ? this.SelectedRow : this.ActiveRowScrollRegion.FirstRow;
+
+					if (this.ActiveRowScrollRegion != null && row != null)
+					{
+						this.ActiveRowScrollRegion.ScrollRowIntoView(row);
+
+						// if the last row is visible, scroll to the top first so that
+						// the row is scrolled into view from the top
+						//
+						if (this.ActiveRowScrollRegion.IsLastScrollableRowVisible(false))
+						{
+							this.ActiveRowScrollRegion.Scroll(RowScrollAction.Top);
+							this.ActiveRowScrollRegion.ScrollRowIntoView(row);
+						}
+					}
+				}
+				finally
+				{
+					this.EndUpdate();
+				}
+			}
+		}
+
+		#endregion //ScrollSelectedRowIntoView
+
+		#region SelectedItemChangeHelper
+
+		internal virtual void SelectedItemChangeHelper(ComboSelectedItemChangeContext context, object newData)
+		{
+			EditorWithCombo.AutoCompleteInfo info = this.AutoCompleteInfo;
+			
+			if (null != info && info.IsFilteredDropDownVisible && info.IsProcessingTextChanged)
+				return;
+
+			// declared here so we can check to see if row is null later
+			//
+			int index = -1;
+			UltraGridRow newRow = null;
+
+			switch(context)
+			{
+				case ComboSelectedItemChangeContext.SelectedIndex:
+					index = (int)newData;
+					// Do nothing if the same selected index is being set again.
+					if ( index == ((IValueList)this).SelectedItemIndex )
+						return;
+
+					// if its a valid index then get the row
+					//
+					if ( index >= 0 && index < this.Rows.Count )
+						newRow = this.Rows[ index ];
+						
+					break;
+				case ComboSelectedItemChangeContext.SelectedRow:
+					newRow = newData as UltraGridRow;
+
+					// Do nothing if the same row is selected again.
+					if ( newRow == this.selectedRow )
+						return;
+					
+					// determine the index based on the row
+					//
+					index = null == newRow ? -1 : this.Rows.IndexOf( newRow );
+						
+
+					break;
+			}
+
+			// if we have a row but the index is not valid
+			//
+			if ( newRow != null && index < 0 )
+				// since the row passed in is not part of the rows
+				// collection, throw an exception
+				//
+				throw new ArgumentException(SR.GetString("LE_ArgumentException_287"), SR.GetString("LE_ArgumentException_367") );
+
+			// if we have a selected row, then
+			// deselect it
+			//
+			if ( this.selectedRow != null )
+				this.selectedRow.Selected = false;
+
+			// set the row (or null)
+			//
+			this.selectedRow =  newRow;
+
+			// activate the row
+			//
+			this.ActiveRow = newRow;
+
+			// if we have a row object then set Selected property
+			//
+			if ( this.selectedRow != null )
+				this.selectedRow.Selected = true;
+
+			// set the SelectedItemIndex
+			//
+			((IValueList)this).SelectedItemIndex  = index;
+
+			// scroll the row into view
+			//
+			if( this.selectedRow != null && ((IValueList)this).IsDroppedDown )
+				this.ActiveRowScrollRegion.ScrollRowIntoView( this.selectedRow );
+
+			if ( null != this.owner )
+				this.owner.OnSelectedItemChanged();
+			
+			RowSelectedEventArgs rse = new RowSelectedEventArgs( this, this.selectedRow );
+			this.FireRowSelected( rse );
+		}
+		#endregion //SelectedItemChangeHelper
+
+		#region VerifyValueMember
+
+		/// <summary>
+		/// Allows derived classes to do any verification.
+		/// </summary>
+		/// <param name="newValue"></param>
+		internal virtual void VerifyValueMember( string newValue )
+		{
+		}
+
+		#endregion // VerifyValueMember
+
+		#endregion // Methods
+
+		#region IsActivatingRowByMouse
+
+		internal bool IsActivatingRowByMouse { get { return this.isActivatingRowByMouse; } }
+		#endregion //IsActivatingRowByMouse
+
+		#region IProvideItemImageSize Members
+
+		Size IProvideItemImageSize.GetItemImageSize(AppStyling.ComponentRole componentRole, System.Windows.Forms.ImageList imageList)
+		{
+			this.VerifyItemImageSize(componentRole, imageList);
+			return this.itemImageSize;
+		}
+
+		private void VerifyItemImageSize(AppStyling.ComponentRole componentRole, System.Windows.Forms.ImageList imageList)
+		{
+            // Only recalculate when the item image size version or the list version
+            // has changed since the last check.
+            //
+            if (lastVerifiedItemImageSizeVersion == (itemImageSizeVersion + listVersion))
+				return;
+
+            lastVerifiedItemImageSizeVersion = (itemImageSizeVersion + listVersion);
+		    IValueList list = (IValueList)this;
+            
+			int itemCount = list.ItemCount;
+			Image checkedImage = null;
+			Size imageSize = Size.Empty;
+
+			for (int i = 0; i < itemCount; i++)
+			{
+				// Resolve the image of the item's appearance
+				//
+                AppearanceData appData = new AppearanceData();
+                AppearancePropFlags flags = AppearancePropFlags.Image;
+
+				ComponentRole itemComponentRole = null;
+
+				list.ResolveItemAppearance(i, ref appData, ref flags, itemComponentRole);
+
+                checkedImage = appData.GetImage(imageList);
+
+				if (null != checkedImage)
+				{
+					imageSize.Width = Math.Max(imageSize.Width, checkedImage.Size.Width);
+					imageSize.Height = Math.Max(imageSize.Height, checkedImage.Size.Height);
+				}
+			}
+
+            itemImageSize = imageSize;
+		}
+
+        internal void BumpItemImageSizeVersion()
+        {
+            if (itemImageSizeVersion == Int32.MaxValue)
+                itemImageSizeVersion = Int32.MinValue;
+            else
+                itemImageSizeVersion++;
+        }
+		#endregion //IProvideItemImageSize
+
+        #region ItemMatchingMode
+        public ValueListItemMatchingMode ItemMatchingMode
+        {
+            get { return this.itemMatchingMode; }
+            set { this.itemMatchingMode = value; }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        protected bool ShouldSerializeItemMatchingMode()
+        {
+            return this.itemMatchingMode != defaultItemMatchingMode;
+        }
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        public void ResetItemMatchingMode()
+        {
+            this.ItemMatchingMode = defaultItemMatchingMode;
+        }
+        #endregion // ItemMatchingMode
+
+		#region DropDownResizeHandle properties
+
+		#region DropDownResizeHandleStyle
+
+		/// <summary>
+		/// Returns or sets the presence of a resize handle on a dropdown.
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+		[LocalizedDescription("LD_UltraDropDownBase_P_DropDownResizeHandleStyle")]
+		public DropDownResizeHandleStyle DropDownResizeHandleStyle
+		{
+			get
+			{
+				return this.dropDownResizeHandleStyle;
+			}
+			set
+			{
+				if ( this.dropDownResizeHandleStyle != value )
+				{
+					if ( !Enum.IsDefined( typeof(DropDownResizeHandleStyle), value ) )
+
+						throw new InvalidEnumArgumentException("DropDownResizeHandleStyle",
+							(int)value, typeof( DropDownResizeHandleStyle ));
+
+                    this.dropDownResizeHandleStyle = value;
+
+                    this.NotifyPropChange( PropertyIds.DropDownResizeHandleStyle );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether the DropDownResizeHandleStyle property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's DropDownResizeHandleStyle has been modified; otherwise false.</returns>
+		/// <seealso cref="DropDownResizeHandleStyle"/>
+		/// <seealso cref="ResetDropDownResizeHandleStyle"/>		
+		protected bool ShouldSerializeDropDownResizeHandleStyle()
+		{
+			return this.dropDownResizeHandleStyle != DropDownResizeHandleStyle.Default;
+		}
+		
+		/// <summary>
+		/// Resets the DropDownResizeHandleStyle property to its default value Default.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		public void ResetDropDownResizeHandleStyle()
+		{
+			this.DropDownResizeHandleStyle = DropDownResizeHandleStyle.Default;
+		}
+		#endregion // DropDownResizeHandleStyle
+
+		#region DropDownResizeHandleStyleResolved
+		/// <summary>
+		/// Returns the resolved DropDownResizeHandleStyle. Never returns Default.
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[Browsable(false)]
+		[LocalizedDescription("LD_UltraDropDownBase_P_DropDownResizeHandleStyleResolved")]
+		public DropDownResizeHandleStyle DropDownResizeHandleStyleResolved
+		{
+			get
+			{
+				return DropDownManager.GetResolvedDropDownHandleStyle(this.DropDownResizeHandleStyle);
+			}
+		}
+		#endregion // DropDownResizeHandleStyleResolved
+
+		#region DropDownResizeHandleAppearance
+
+		/// <summary>
+		/// Returns or sets the Drop Down Resize Handle Appearance
+		/// </summary>
+		[LocalizedCategory("LC_DropDownResizeHandleAppearance")]
+		[LocalizedDescription("LD_UltraDropDownBase_P_DropDownResizeHandleAppearance")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
+		public AppearanceBase DropDownResizeHandleAppearance
+		{
+			get
+			{
+            	// Lazy create the AppearanceHolder
+				//
+				if ( null == this.dropdownResizeHandleAppearanceHolder )
+				{
+					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				}
+
+				return this.dropdownResizeHandleAppearanceHolder.Appearance;
+			}
+			set
+			{
+				if ( null == this.dropdownResizeHandleAppearanceHolder )
+				{
+					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				}
+
+				this.dropdownResizeHandleAppearanceHolder.Appearance = value;
+				
+				this.NotifyPropChange( PropertyIds.DropDownResizeHandleAppearance, null );
+				
+            }
+		}
+
+		/// <summary>
+		/// Resets the DropDown Resize Handle Appearance to new Appearance
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		public void ResetDropDownResizeHandleAppearance()
+		{
+			if ( this.HasDropdownResizeHandleAppearance )
+			{
+				this.dropdownResizeHandleAppearanceHolder.Reset();
+				this.NotifyPropChange( PropertyIds.DropDownResizeHandleAppearance );
+			}
+		}
+
+		
+		/// <summary>
+		/// Returns true if Appearance properties have non-default values set.
+		/// </summary>
+		/// <returns></returns>
+		protected bool ShouldSerializeDropDownResizeHandleAppearance()
+		{
+			if ( this.HasDropdownResizeHandleAppearance )
+			{
+				return this.dropdownResizeHandleAppearanceHolder.ShouldSerialize();
+			}
+
+			return false;
+		}
+
+		/// <summary>
+		/// Indicates if the Appearance object has been created
+		/// </summary>
+		[Browsable( false )]
+		public bool HasDropdownResizeHandleAppearance
+		{
+			get 
+			{
+				if ( null != this.dropdownResizeHandleAppearanceHolder )
+				{
+					return this.dropdownResizeHandleAppearanceHolder.HasAppearance;
+				}
+				
+				return false; 
+			}
+		}
+
+		#endregion // DropDownResizeHandleAppearance
+
+		#region PreferredDropDownSize
+
+		/// <summary>
+		/// Returns or sets the dropdown size to use when dropping down.
+		/// </summary>
+		public Size PreferredDropDownSize
+		{
+			get
+			{
+				return this.preferredDropDownSize;
+			}
+			set
+			{
+				if (this.preferredDropDownSize != value)
+				{
+					this.preferredDropDownSize = value;
+
+					this.NotifyPropChange(ValueListPropIds.PreferredDropDownSize);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Indicates whether the PreferredDropDownSize property has been modified by the user.
+		/// </summary>
+		/// <returns>Returns true if the control's PreferredDropDownSize has been modified; otherwise false.</returns>
+		/// <seealso cref="PreferredDropDownSize"/>
+		/// <seealso cref="ResetPreferredDropDownSize"/>		
+		protected bool ShouldSerializePreferredDropDownSize()
+		{
+			return this.preferredDropDownSize != Size.Empty;
+		}
+
+		/// <summary>
+		/// Resets the PreferredDropDownSize property to its default value of Size.Empty.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		public void ResetPreferredDropDownSize()
+		{
+			this.PreferredDropDownSize = Size.Empty;
+		}
+		#endregion // PreferredDropDownSize
+
+		#endregion // DropDownResizeHandle properties
+
+		#region BinarySearchSortComparer
+
+	    /// <summary>
+	    /// Compares rows based on either Value Member text or data. It is used by 
+		/// binary search routine.
+		/// </summary>
+		private class BinarySearchSortComparer : IComparer<UltraGridRow>
+		{
+			private UltraGridColumn column;
+			private bool useText = true;
+
+			public BinarySearchSortComparer(UltraDropDownBase ultraDropDownBase, bool useText)
+			{
+				this.column = !useText ? 
+					ultraDropDownBase.GetValueMemberColumnResolved() :
+					ultraDropDownBase.GetDisplayMemberColumnResolved(  );
+
+				this.useText = useText;
+			}
+
+			public int BinarySearchValues(List<UltraGridRow> rows, object value)
+			{
+				int min = 0;
+				int max = rows.Count - 1;
+
+				while(min <= max)
+				{
+					int pivot = min + (max-min)/2;
+					int value2 = this.CompareHelper( this.GetValue( rows[pivot] ), value );
+
+					if (value2 == 0)
+						return pivot;
+					if (value2 < 0)
+						min = pivot + 1;
+					else
+						max = pivot - 1;
+				}
+
+				return ~min;
+			}
+
+			private object GetValue(UltraGridRow x)
+			{
+				return this.useText ? 	x.GetCellText( this.column ) : x.GetCellValue(column );
+			}
+
+			public int Compare(UltraGridRow x, UltraGridRow y)
+			{
+				if (x == y)
+					return 0;
+
+				object xValue = null;
+				if ( x != null )
+					xValue = this.GetValue( x );
+
+				object yValue = null;
+				if ( y != null )
+					yValue = this.GetValue( y );
+
+				return this.CompareHelper( xValue, yValue );
+			}
+
+			private int CompareHelper( object xObj, object yObj )
+			{
+				if( this.useText )
+					return string.Compare((string)xObj, (string)yObj, true, System.Globalization.CultureInfo.CurrentCulture);
+	            
+				int result = UltraDropDownBase.CompareDataValue(xObj,yObj, UltraDropDownBase.defaultItemMatchingMode);
+
+				return result;
+			}
+		}
+
+		#endregion // BinarySearchSortComparer
+    }
+}

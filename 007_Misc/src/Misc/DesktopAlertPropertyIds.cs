@@ -1,0 +1,51 @@
+namespace Infragistics.Win.Misc
+{
+    /// <summary>
+    /// An enumeration of the properties of the <see cref="DesktopAlert"/>.
+    /// </summary>
+    public enum DesktopAlertPropertyIds
+    {
+        Undefined,
+        AllowMove,
+        AnimationSpeed,
+        AnimationScrollDirectionShow,
+        AnimationScrollDirectionAutoClose,
+        AnimationStyleShow,
+        AnimationStyleAutoClose,
+        AutoClose,
+        AutoCloseDelay,
+        ButtonImageSize,
+        ButtonStyle,
+        CloseButtonVisible,
+        DropDownButtonVisible,
+        FixedSize,
+        Opacity,
+        ImageSize,
+        Style,
+        Appearance,
+        ButtonAppearance,
+        ButtonHotTrackAppearance,
+        ButtonPressedAppearance,
+        CaptionAppearance,
+        TextAppearance,
+        FooterTextAppearance,
+        CaptionHotTrackAppearance,
+        TextHotTrackAppearance,
+        FooterTextHotTrackAppearance,
+        CaptionAreaAppearance,
+        CaptionAreaImageSize,
+        GripAreaAppearance,
+        Enabled,
+        ToolTipText,
+        Visible,
+        AlertButtonAdded,
+        AlertButtonRemoved,
+        AlertButtonsCleared,
+        AlertButtons,
+        MainImageAreaBorderColor,
+        MultipleWindowDisplayStyle,
+        TreatCaptionAsLink,
+        TreatTextAsLink,
+        TreatFooterTextAsLink,
+    }
+}

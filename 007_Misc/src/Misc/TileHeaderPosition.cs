@@ -1,0 +1,13 @@
+namespace Infragistics.Win.Misc
+{
+    /// <summary>
+    /// Determines where the tile header is displayed.
+    /// </summary>
+    public enum TileHeaderPosition
+    {
+        Default,
+        Top,
+        Bottom,
+        Hidden,
+    }
+}

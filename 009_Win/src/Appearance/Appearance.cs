@@ -1,0 +1,345 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	/// <summary>
+	/// Enumeration used to specify a combination of appearance properties
+	/// </summary>
+	[System.Flags][ComVisible(false)]
+	public enum AppearancePropFlags : long
+	{
+		/// <summary>
+		/// BackColor
+		/// </summary>
+		BackColor          = 0x01,
+		/// <summary>
+		/// ForeColor
+		/// </summary>
+		ForeColor          = 0x02,
+		/// <summary>
+		/// BorderColor
+		/// </summary>
+		BorderColor        = 0x04,
+		/// <summary>
+		/// FontName
+		/// </summary>
+		FontName           = 0x08,
+		/// <summary>
+		/// TextHAlign
+		/// </summary>
+		TextHAlign         = 0x10,
+		/// <summary>
+		/// TextVAlign
+		/// </summary>
+		TextVAlign         = 0x20,
+		/// <summary>
+		/// ImageHAlign
+		/// </summary>
+		ImageHAlign        = 0x40,
+		/// <summary>
+		/// ImageVAlign
+		/// </summary>
+		ImageVAlign        = 0x80,
+		/// <summary>
+		/// Image
+		/// </summary>
+		Image              = 0x100,
+		/// <summary>
+		/// ImageBackgroundOrigin
+		/// </summary>
+		ImageBackgroundOrigin = 0x400,
+		/// <summary>
+		/// ImageBackgroundStyle
+		/// </summary>
+		ImageBackgroundStyle = 0x800,
+		/// <summary>
+		/// ImageBackground
+		/// </summary>
+		ImageBackground    = 0x1000,
+		/// <summary>
+		/// ImageBackgroundAlpha
+		/// </summary>
+		ImageBackgroundAlpha = 0x2000,
+		/// <summary>
+		/// ImageAlpha
+		/// </summary>
+		ImageAlpha         = 0x4000,
+		/// <summary>
+		/// AlphaLevel
+		/// </summary>
+		AlphaLevel         = 0x8000,
+		/// <summary>
+		/// BackColorAlpha
+		/// </summary>
+		BackColorAlpha     = 0x10000,
+		/// <summary>
+		/// ForegroundAlpha
+		/// </summary>
+		ForegroundAlpha    = 0x20000,
+		/// <summary>
+		/// BorderAlpha
+		/// </summary>
+		BorderAlpha        = 0x40000,
+		/// <summary>
+		/// ForeColorDisabled
+		/// </summary>
+		ForeColorDisabled  = 0x80000,
+		/// <summary>
+		/// BackColorDisabled
+		/// </summary>
+		BackColorDisabled  = 0x100000,
+		/// <summary>
+		/// FontBold
+		/// </summary>
+		FontBold             = 0x200000,
+		/// <summary>
+		/// FontItalic
+		/// </summary>
+		FontItalic           = 0x400000,
+		/// <summary>
+		/// FontUnderline
+		/// </summary>
+		FontUnderline        = 0x800000,
+		/// <summary>
+		/// FontStrikeout
+		/// </summary>
+		FontStrikeout        = 0x1000000,
+		/// <summary>
+		/// FontSize
+		/// </summary>
+		FontSize             = 0x2000000,
+		/// <summary>
+		/// Entire group of Font properties.
+		/// </summary>
+		FontData           = FontName | FontSize | FontBold | FontItalic | FontUnderline | FontStrikeout,
+		/// <summary>
+		/// BackColor2
+		/// </summary>
+		BackColor2                   = 0x4000000,
+		/// <summary>
+		/// BackColorDisabled2
+		/// </summary>
+		BackColorDisabled2           = 0x8000000,
+		/// <summary>
+		/// BackGradientStyle
+		/// </summary>
+		BackGradientStyle            = 0x10000000,
+		/// <summary>
+		/// TextTrimming
+		/// </summary>
+		TextTrimming                 = 0x20000000,
+		/// <summary>
+		/// BorderColor3DBase
+		/// </summary>
+		BorderColor3DBase            = 0x40000000,
+		/// <summary>
+		/// ThemedElementAlpha
+		/// </summary>
+		ThemedElementAlpha           = 0x80000000, 
+		/// <summary>
+		/// BackHatchStyle
+		/// </summary>
+		BackHatchStyle               = 0x100000000,
+		/// <summary>
+		/// BackGradientAlignment
+		/// </summary>
+		BackGradientAlignment        = 0x200000000,
+		/// <summary>
+		/// ImageBackgroundStretchMargins
+		/// </summary>
+		ImageBackgroundStretchMargins = 0x400000000,
+		/// <summary>
+		/// ImageBackgroundDisabled
+		/// </summary>
+		ImageBackgroundDisabled      = 0x800000000,
+		/// <summary>
+		/// BorderColor2
+		/// </summary>
+		BorderColor2                 = 0x1000000000,
+		/// <summary>
+		/// The group of properties that describe the image
+		/// </summary>
+		AllImageProps = Image | ImageHAlign | ImageVAlign | ImageAlpha | ThemedElementAlpha,
+		/// <summary>
+		/// The group of properties that describe the image background
+		/// </summary>
+		AllImageBackgroundProps = ImageBackground | ImageBackgroundOrigin 
+			| ImageBackgroundStyle | ImageBackgroundStretchMargins | ImageBackgroundDisabled | ImageBackgroundAlpha,
+		/// <summary>
+		/// The group of properties that describe the render
+		/// </summary>
+		AllRender = 0x1FFFFFFFFF,
+		/// <summary>
+		/// Cursor
+		/// </summary>
+		Cursor                       = 0x2000000000,
+		/// <summary>
+		/// The group of properties that describe the render and Cursor properties.
+		/// </summary>
+		AllRenderAndCursor = AllRender | Cursor,
+	}
+
+	/// <summary>
+    /// Enumeration for the Appearance Property Ids.
+	/// </summary>
+	public enum AppearancePropIds
+	{
+		/// <summary>
+		/// Property id for Appearance.BackColor property.
+		/// </summary>
+		BackColor          = 1,
+		/// <summary>
+		/// Property id for Appearance.ForeColor property.
+		/// </summary>
+		ForeColor          = 2,
+		/// <summary>
+		/// Property id for Appearance.BorderColor property.
+		/// </summary>
+		BorderColor        = 3,
+		/// <summary>
+		/// Property id for Appearance.FontData property.
+		/// </summary>
+		FontData           = 4,
+		/// <summary>
+		/// Property id for Appearance.TextHAlign property.
+		/// </summary>
+		TextHAlign         = 5,
+		/// <summary>
+		/// Property id for Appearance.TextVAlign property.
+		/// </summary>
+		TextVAlign         = 6,
+		/// <summary>
+		/// Property id for Appearance.ImageHAlign property.
+		/// </summary>
+		ImageHAlign        = 7,
+		/// <summary>
+		/// Property id for Appearance.ImageVAlign property.
+		/// </summary>
+		ImageVAlign        = 8,
+		/// <summary>
+		/// Property id for Appearance.Image property.
+		/// </summary>
+		Image              = 9,
+		/// <summary>
+		/// Property id for Appearance.ImageBackgroundOrigin property.
+		/// </summary>
+		ImageBackgroundOrigin = 11,
+		/// <summary>
+		/// Property id for Appearance.ImageBackgroundStyle property.
+		/// </summary>
+		ImageBackgroundStyle = 12,
+		/// <summary>
+		/// Property id for Appearance.ImageBackground property.
+		/// </summary>
+		ImageBackground    = 13,
+		/// <summary>
+		/// Property id for Appearance.ImageBackgroundAlpha property.
+		/// </summary>
+		ImageBackgroundAlpha = 14,
+		/// <summary>
+		/// Property id for Appearance.ImageAlpha property.
+		/// </summary>
+		ImageAlpha         = 15,
+		/// <summary>
+		/// Property id for Appearance.AlphaLevel property.
+		/// </summary>
+		AlphaLevel         = 16,
+		/// <summary>
+		/// Property id for Appearance.BackColorAlpha property.
+		/// </summary>
+		BackColorAlpha     = 17,
+		/// <summary>
+		/// Property id for Appearance.ForegroundAlpha property.
+		/// </summary>
+		ForegroundAlpha    = 18,
+		/// <summary>
+		/// Property id for Appearance.BorderAlpha property.
+		/// </summary>
+		BorderAlpha        = 19,
+		/// <summary>
+		/// Property id for Appearance.Cursor property.
+		/// </summary>
+		Cursor             = 20,
+		/// <summary>
+		/// Property id for Appearance.ForeColorDisabled property.
+		/// </summary>
+		ForeColorDisabled  = 21,
+		/// <summary>
+		/// Property id for Appearance.BackColorDisabled property.
+		/// </summary>
+		BackColorDisabled  = 22,
+		/// <summary>
+		/// Property id for Appearance.BackColor2 property.
+		/// </summary>
+		BackColor2               = 23,
+		/// <summary>
+		/// Property id for Appearance.BackColorDisabled2 property.
+		/// </summary>
+		BackColorDisabled2       = 24,
+		/// <summary>
+		/// Property id for Appearance.BackGradientStyle property.
+		/// </summary>
+		BackGradientStyle        = 25,
+		/// <summary>
+		/// Property id for Appearance.TextTrimming property.
+		/// </summary>
+		TextTrimming             = 26,
+		/// <summary>
+		/// Property id for Appearance.BorderColor3DBase property.
+		/// </summary>
+		BorderColor3DBase        = 27,
+		/// <summary>
+		/// Property id for Appearance.ThemedElementAlpha property.
+		/// </summary>
+		ThemedElementAlpha       = 28,
+        
+		/// <summary>
+		/// Property id for Appearance.BackHatchStyle property.
+		/// </summary>
+		BackHatchStyle           = 29,
+
+		/// <summary>
+		/// Property id for Appearance.BackGradientAlignment property.
+		/// </summary>
+		BackGradientAlignment    = 30,
+
+		/// <summary>
+		/// Property id for Appearance.ImageBackgroundStretchMargins property.
+		/// </summary>
+		ImageBackgroundStretchMargins = 31,
+
+		/// <summary>
+		/// Property id for Appearance.ImageBackgroundDisabled property.
+		/// </summary>
+		ImageBackgroundDisabled = 32,
+
+		/// <summary>
+		/// Property id for Appearance.BorderColor2 property.
+		/// </summary>
+		BorderColor2              = 33,
+
+        /// <summary>
+        /// Property id for Appearance.AppearancesCollection property.
+        /// </summary>
+        AppearancesCollection    = 1000,
+
+        /// <summary>
+        /// Property id for Appearance.Appearance property.
+        /// </summary>
+        Appearance	= 1001,
+
+        /// <summary>
+        /// Property id for Appearance.StyleLibraryName property.
+        /// </summary>
+        StyleLibraryName	= 1002,
+
+        /// <summary>
+        /// Property id for Appearance.StyleResourceName property.
+        /// </summary>
+        StyleResourceName	= 1003
+	}
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Win.FormattedLinkLabel
+{
+	// ------------------------------------------------------
+	internal class NodeUnknown : NodeBase
+	{
+	} // NodeUnknown
+}

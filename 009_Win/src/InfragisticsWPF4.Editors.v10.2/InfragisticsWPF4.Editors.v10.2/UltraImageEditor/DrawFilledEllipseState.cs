@@ -1,0 +1,25 @@
+using System;
+using System.Drawing;
+
+namespace Infragistics.Win.UltraImageEditor
+{
+    internal class DrawFilledEllipseState : DrawShapeBase
+    {
+        public DrawFilledEllipseState(UltraImageEditor owner)
+            : base(owner)
+        {
+        }
+
+        protected override void DrawShape(Point virtualPosition)
+        {
+            this.owner.DrawFilledEllipseOnEditImage(this.drawingColor, new Rectangle(Math.Min(virtualPosition.X, this.mouseDownPosition.X),
+                Math.Min(virtualPosition.Y, this.mouseDownPosition.Y),
+                Math.Abs(virtualPosition.X - this.mouseDownPosition.X) + 1, Math.Abs(virtualPosition.Y - this.mouseDownPosition.Y) + 1));
+        }
+
+        public override ImageEditMode EditMode
+        {
+            get { return ImageEditMode.DrawFilledEllipse; }
+        }
+    }
+}

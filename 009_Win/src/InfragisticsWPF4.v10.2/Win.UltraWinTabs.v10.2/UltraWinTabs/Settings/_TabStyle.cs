@@ -1,0 +1,69 @@
+namespace Infragistics.Win.UltraWinTabs
+{
+
+	/// <summary>
+	/// Enumeration used to set the style of the tab
+	/// </summary>
+	public enum TabStyle
+	{
+		/// <summary>
+		/// If the TabStyle of the SelectedTab is Default or any other tab has its TabStyle set to Default the UltraTabControl is drawn in "IE" default style
+		/// </summary>
+		Default = 0,
+
+		/// <summary>
+		/// Displays "Windows XP Style" In rounded mode the style will appear like the "Microsoft Windows Explorer" in Preview mode until the selected Tab is mouse'd over.  Once the Selected Tab is moused over then it appears exactly like that of "Microsoft Windows Explorer".
+		/// </summary>
+		PropertyPage = 1,
+
+        /// <summary>
+        /// Displays "Windows XP Style" In rounded mode the style will appear exactly like that of the "Microsoft Windows Explorer".
+        /// </summary>
+        PropertyPageSelected = 2,
+
+		/// <summary>
+		/// Displays in "Cell/Button" style
+		/// </summary>
+		StateButtons  = 3,
+
+		/// <summary>
+		/// Displays as tabs similar to "Microsoft Visual Studio .Net"
+		/// </summary>
+		VisualStudio = 4,
+
+		/// <summary>
+		/// Displays in "flat" mode
+		/// </summary>
+		Flat = 5,
+
+		/// <summary>
+		/// Displays with a wizard type interface
+		/// </summary>
+		Wizard = 6,
+
+		/// <summary>
+		/// Displays as tabs similar to "Microsoft Excel"
+		/// </summary>
+		Excel = 7,
+
+        /// <summary>
+        /// Displays "Windows XP Style" In non-rounded mode the style will appear exactly like that of the "Microsoft Windows Explorer".
+        /// </summary>
+        PropertyPageFlat = 8,
+
+		/// <summary>
+		/// Displays as property page tabs in the "Office 2003" manner.
+		/// </summary>
+		PropertyPage2003 = 9,
+
+		/// <summary>
+		/// Displays as tabs similar to "Microsoft Visual Studio .Net 2005".
+		/// </summary>
+		VisualStudio2005 = 10,
+
+        /// <summary>
+        /// Displays in "Office 2007" mode
+        /// </summary>
+        Office2007Ribbon = 11
+    }
+}

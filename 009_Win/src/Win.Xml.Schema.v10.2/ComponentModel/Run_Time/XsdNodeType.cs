@@ -1,0 +1,16 @@
+using System;
+
+namespace Infragistics.Win.Xml.Schema
+{
+    internal enum XsdNodeType
+    {
+        Attribute,
+        AttributeGroup,
+        ComplexType,
+        Element,
+        Extension,
+        Group,
+        Restriction,
+        SimpleType
+    }
+}

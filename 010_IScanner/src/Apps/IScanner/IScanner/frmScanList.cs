@@ -1,0 +1,239 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using IScanner.My;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+using Ralritec;
+
+namespace IScanner
+{
+    public partial class frmScanList : Form
+    {
+        private void LoadComboSearch()
+        {
+            this.UltraComboEditor1.Items.Clear();
+            this.UltraComboEditor1.Items.Add((object)"Description", "Description");
+            this.UltraComboEditor1.Items.Add((object)"Name", "Name");
+            if (this.mScanHeaders.EntityNumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"EntityNumber", this.mScanHeaders.EntityNumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"EntityNumber", "Entity Number");
+            if (this.mScanHeaders.StockNumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"StockNumber", this.mScanHeaders.StockNumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"StockNumber", "Stock Number");
+            if (this.mScanHeaders.PONumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PONumber", this.mScanHeaders.PONumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"PONumber", "PO Number");
+            if (this.mScanHeaders.PartNumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PartNumber", this.mScanHeaders.PartNumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"PartNumber", "Part Number");
+            if (this.mScanHeaders.RentalInvoiceCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"RentalInvoice", this.mScanHeaders.RentalInvoiceCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"RentalInvoice", "Rental Number");
+            if (this.mScanHeaders.EntityReferenceCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"EntityReference", this.mScanHeaders.EntityReferenceCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"EntityReference", "Entity Ref");
+            if (this.mScanHeaders.DealNumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"DealNumber", this.mScanHeaders.DealNumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"DealNumber", "Deal Number");
+            if (this.mScanHeaders.PartsInvoiceCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PartsInvoice", this.mScanHeaders.PartsInvoiceCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"PartsInvoice", "Parts Inv. Number");
+            if (this.mScanHeaders.ServiceInvoiceCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"ServiceInvoice", this.mScanHeaders.ServiceInvoiceCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"ServiceInvoice", "Service Inv. Number");
+            if (this.mScanHeaders.RENumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"RENumber", this.mScanHeaders.RENumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"RENumber", "Receiver Number");
+            if (this.mScanHeaders.ARInvoiceCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"ARInvoice", this.mScanHeaders.ARInvoiceCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"ARInvoice", "AR Inv. Number");
+            if (this.mScanHeaders.GLReferenceNumberCaption.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"GLReferenceNumber", this.mScanHeaders.GLReferenceNumberCaption);
+            else
+                this.UltraComboEditor1.Items.Add((object)"GLReferenceNumber", "Acct Ref. Number");
+            this.UltraComboEditor1.Value = (object)"Name";
+            if (this.mScanHeaders.PreDefCaption1.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef1", this.mScanHeaders.PreDefCaption1);
+            if (this.mScanHeaders.PreDefCaption2.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef2", this.mScanHeaders.PreDefCaption2);
+            if (this.mScanHeaders.PreDefCaption3.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef3", this.mScanHeaders.PreDefCaption3);
+            if (this.mScanHeaders.PreDefCaption4.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef4", this.mScanHeaders.PreDefCaption4);
+            if (this.mScanHeaders.PreDefCaption5.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef5", this.mScanHeaders.PreDefCaption5);
+            if (this.mScanHeaders.PreDefCaption6.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef6", this.mScanHeaders.PreDefCaption6);
+            if (this.mScanHeaders.PreDefCaption7.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef7", this.mScanHeaders.PreDefCaption7);
+            if (this.mScanHeaders.PreDefCaption8.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef8", this.mScanHeaders.PreDefCaption8);
+            if (this.mScanHeaders.PreDefCaption9.Length > 0)
+                this.UltraComboEditor1.Items.Add((object)"PreDef9", this.mScanHeaders.PreDefCaption9);
+            if (this.mScanHeaders.PreDefCaption10.Length <= 0)
+                return;
+            this.UltraComboEditor1.Items.Add((object)"PreDef10", this.mScanHeaders.PreDefCaption10);
+        }
+
+        private void UltraGrid1_BeforeRowsDeleted(object sender, Infragistics.Win.UltraWinGrid.BeforeRowsDeletedEventArgs e)
+        {
+            int index = 0;
+            while (!(index >= e.Rows.Length))
+            {
+                string path = TempFolder + e.Rows[index].Cells["ScanSequence"].Value.ToString();
+                if (System.IO.File.Exists(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)path, e.Rows[index].Cells["ImagePath"].Value), (object)@"\"), e.Rows[index].Cells["Name"].Value))))
+                {
+                    System.IO.File.SetAttributes(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)path, e.Rows[index].Cells["ImagePath"].Value), (object)@"\"), e.Rows[index].Cells["Name"].Value)), FileAttributes.Normal);
+                    System.IO.File.Delete(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)path, e.Rows[index].Cells["ImagePath"].Value), (object)@"\"), e.Rows[index].Cells["Name"].Value)));
+                }
+                checked { ++index; }
+            }
+            e.DisplayPromptMsg = false;
+        }
+
+        private void UltraGrid1_ClickCellButton(object sender, Infragistics.Win.UltraWinGrid.CellEventArgs e)
+        {
+            if (AccountInfo.OnHold != (short) 0)
+            {
+                Interaction.MsgBox((object)"Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Software, Inc. at 555-010-0100 to continue using the software.", MsgBoxStyle.Critical, (object)"Past Due");
+            }
+            else
+            {
+                if (Operators.CompareString(e.Cell.Text, "View", false) == 0)
+                {
+                    int index = 0;
+                    while (true)
+                    {
+                        if (index < mScans.Count)
+                        {
+                            if (Operators.ConditionalCompareObjectEqual((object)mScans[index].Id, e.Cell.Row.Cells["ID"].Value, false) && System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\ScannerUploads\" + mScans[index].ScanSequence.ToString() + "\\" + mScans[index].ImagePath + "\\" + mScans[index].Name))
+                            {
+                                OpenThisFile(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\ScannerUploads\" + mScans[index].ScanSequence.ToString() + "\\" + mScans[index].ImagePath + "\\" + mScans[index].Name);
+                                break;
+                            }
+                            checked { ++index; }
+                        }
+                        else
+                        {
+                            mSize = Conversions.ToDouble(e.Cell.Row.Cells["ImageFileSize"].Value);
+                            mName = Conversions.ToString(e.Cell.Row.Cells["Name"].Value);
+                            mID = Conversions.ToInteger(e.Cell.Row.Cells["ID"].Value);
+                            Enabled = false;
+                            UltraPanel1.Visible = true;
+                            int num1 = checked((int)Math.Round(Height / 2.0 - UltraPanel1.Height / 2.0));
+                            int num2 = checked((int)Math.Round(Width / 2.0 - UltraPanel1.Width / 2.0));
+                            if (System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt"))
+                            {
+                                string text = IScanner.My.MyProject.Computer.FileSystem.ReadAllText(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt");
+                                mspeed = text.Length <= 10 ? Conversions.ToDouble(text) * 10.0 : Conversions.ToDouble(text.Substring(0, 9)) * 10.0;
+                                UltraPanel1.Location = new Point(num2, num1);
+                                UltraProgressBar1.Maximum = !Versioned.IsNumeric(mspeed) ? 100 : checked((int)Math.Round(mSize + 0.0001 / (1.0 / mspeed)));
+                                UltraProgressBar1.Value = 0;
+                                mspeed = 1.0;
+                            }
+                            LblDir.Text = "";
+                            lblFile.Text = "Download Files";
+                            TimerBrowser.Enabled = true;
+                            bwDownloadFile.RunWorkerAsync();
+                            break;
+                        }
+                    }
+                }
+                else if (Operators.CompareString(e.Cell.Text, "Delete", false) == 0)
+                {
+                    if (Interaction.MsgBox((object) "Are you sure you want to delete this item?", MsgBoxStyle.YesNo, (object) "Delete") != MsgBoxResult.Yes)
+                        return;
+                    e.Cell.Row.Delete();
+                }
+                else
+                {
+                    if (Operators.CompareString(e.Cell.Text, "Edit", false) != 0)
+                        return;
+                    UltraGrid1.Selected.Rows.Clear();
+                    e.Cell.Row.Selected = true;
+                    ChangeFieldValues();
+                }
+            }
+        }
+
+        private void bwDownloadFile_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            double num1 = mSize;
+            Stopwatch stopwatch = new Stopwatch();
+            stopwatch.Start();
+            RO_DocScan docScan = RO_DocScan.GetRO_DocScan(mID);
+            stopwatch.Stop();
+            double num2 = stopwatch.ElapsedMilliseconds / 1000.0;
+            double num3 = num2 + 0.0001 / num1 + 0.0001;
+            if (num3 != Conversions.ToDouble("Infinity"))
+                IScanner.My.MyProject.Computer.FileSystem.WriteAllText(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt", Conversions.ToString(num3), false);
+            OpenFile(docScan.ImageFile, docScan.ImageFileType, mName);
+        }
+
+        private void bwDownloadFile_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            Enabled = true;
+            UltraPanel1.Visible = false;
+        }
+
+        private void OpenFile(byte[] ImageFile, string ImageType, string Name)
+        {
+            MemoryStream memoryStream = new MemoryStream(ImageFile, 0, ImageFile.Length);
+            if (!Directory.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\"))
+                Directory.CreateDirectory(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\");
+            int num = 0;
+            bool flag = false;
+            while (!flag)
+            {
+                if (!System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(num) + ImageType))
+                {
+                    flag = true;
+                    IScanner.My.MyProject.Computer.FileSystem.WriteAllBytes(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(num) + ImageType, ImageFile, false);
+                    OpenThisFile(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(num) + ImageType);
+                }
+                checked { ++num; }
+            }
+        }
+
+        private void OpenThisFile(string File)
+        {
+            try
+            {
+                Process.Start(File);
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        private void UltraGrid1_DragDrop(object sender, DragEventArgs e)
+        {
+            if (AccountInfo.OnHold != (short) 0)
+            {
+                Interaction.MsgBox((object)"Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Software, Inc. at 555-010-0100 to continue using the software.", MsgBoxStyle.Critical, (object)"Past Due");
+            }
+            else
+            {
+                if (!e.Data.GetDataPresent(DataFormats.FileDrop))
+                    return;
+                AddFiles((string[])e.Data.GetData(DataFormats.FileDrop), false);
+            }
+        }
+    }
+}

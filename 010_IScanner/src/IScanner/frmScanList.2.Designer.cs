@@ -1,0 +1,780 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace IScanner
+{
+    public partial class frmScanList : global::System.Windows.Forms.Form
+    {
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.ComponentModel.BackgroundWorker bwBrowser
+        {
+            get
+            {
+                return _bwBrowser;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                global::System.ComponentModel.RunWorkerCompletedEventHandler val = new global::System.ComponentModel.RunWorkerCompletedEventHandler(bwBrowser_RunWorkerCompleted);
+                global::System.ComponentModel.ProgressChangedEventHandler val2 = new global::System.ComponentModel.ProgressChangedEventHandler(bwBrowser_ProgressChanged);
+                global::System.ComponentModel.DoWorkEventHandler val3 = new global::System.ComponentModel.DoWorkEventHandler(bwBrowser_DoWork);
+                if (_bwBrowser != null)
+                {
+                    _bwBrowser.RunWorkerCompleted -= val;
+                    _bwBrowser.ProgressChanged -= val2;
+                    _bwBrowser.DoWork -= val3;
+                }
+                _bwBrowser = value;
+                if (_bwBrowser != null)
+                {
+                    _bwBrowser.RunWorkerCompleted += val;
+                    _bwBrowser.ProgressChanged += val2;
+                    _bwBrowser.DoWork += val3;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.Windows.Forms.Timer TimerBrowser
+        {
+            get
+            {
+                return _TimerBrowser;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(TimerBrowser_Tick);
+                if (_TimerBrowser != null)
+                {
+                    _TimerBrowser.Tick -= val;
+                }
+                _TimerBrowser = value;
+                if (_TimerBrowser != null)
+                {
+                    _TimerBrowser.Tick += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.ComponentModel.BackgroundWorker BWSave
+        {
+            get
+            {
+                return _BWSave;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                global::System.ComponentModel.RunWorkerCompletedEventHandler val = new global::System.ComponentModel.RunWorkerCompletedEventHandler(BWSave_RunWorkerCompleted);
+                global::System.ComponentModel.ProgressChangedEventHandler val2 = new global::System.ComponentModel.ProgressChangedEventHandler(BWSave_ProgressChanged);
+                global::System.ComponentModel.DoWorkEventHandler val3 = new global::System.ComponentModel.DoWorkEventHandler(BWSave_DoWork);
+                if (_BWSave != null)
+                {
+                    _BWSave.RunWorkerCompleted -= val;
+                    _BWSave.ProgressChanged -= val2;
+                    _BWSave.DoWork -= val3;
+                }
+                _BWSave = value;
+                if (_BWSave != null)
+                {
+                    _BWSave.RunWorkerCompleted += val;
+                    _BWSave.ProgressChanged += val2;
+                    _BWSave.DoWork += val3;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.ComponentModel.BackgroundWorker bwDownloadFile
+        {
+            get
+            {
+                return _bwDownloadFile;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                global::System.ComponentModel.RunWorkerCompletedEventHandler val = new global::System.ComponentModel.RunWorkerCompletedEventHandler(bwDownloadFile_RunWorkerCompleted);
+                global::System.ComponentModel.DoWorkEventHandler val2 = new global::System.ComponentModel.DoWorkEventHandler(bwDownloadFile_DoWork);
+                if (_bwDownloadFile != null)
+                {
+                    _bwDownloadFile.RunWorkerCompleted -= val;
+                    _bwDownloadFile.DoWork -= val2;
+                }
+                _bwDownloadFile = value;
+                if (_bwDownloadFile != null)
+                {
+                    _bwDownloadFile.RunWorkerCompleted += val;
+                    _bwDownloadFile.DoWork += val2;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.UltraWinEditors.UltraComboEditor cmbSGroups
+        {
+            get
+            {
+                return _cmbSGroups;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _cmbSGroups = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton txtAI
+        {
+            get
+            {
+                return _txtAI;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(UltraButton4_Click_1);
+                if (_txtAI != null)
+                {
+                    _txtAI.Click -= val;
+                }
+                _txtAI = value;
+                if (_txtAI != null)
+                {
+                    _txtAI.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraLabel lblAccount
+        {
+            get
+            {
+                return _lblAccount;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _lblAccount = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraLabel LblDir
+        {
+            get
+            {
+                return _LblDir;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _LblDir = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton UltraButton6
+        {
+            get
+            {
+                return _UltraButton6;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(UltraButton6_Click);
+                if (_UltraButton6 != null)
+                {
+                    _UltraButton6.Click -= val;
+                }
+                _UltraButton6 = value;
+                if (_UltraButton6 != null)
+                {
+                    _UltraButton6.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.Windows.Forms.OpenFileDialog OpenFileDialog1
+        {
+            get
+            {
+                return _OpenFileDialog1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _OpenFileDialog1 = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton UltraButton7
+        {
+            get
+            {
+                return _UltraButton7;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(UltraButton7_Click);
+                if (_UltraButton7 != null)
+                {
+                    _UltraButton7.Click -= val;
+                }
+                _UltraButton7 = value;
+                if (_UltraButton7 != null)
+                {
+                    _UltraButton7.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraLabel UltraLabel2
+        {
+            get
+            {
+                return _UltraLabel2;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _UltraLabel2 = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.UltraWinEditors.UltraTextEditor txtDesc
+        {
+            get
+            {
+                return _txtDesc;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _txtDesc = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton btnPS1
+        {
+            get
+            {
+                return _btnPS1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(btnPurchase_Click);
+                if (_btnPS1 != null)
+                {
+                    _btnPS1.Click -= val;
+                }
+                _btnPS1 = value;
+                if (_btnPS1 != null)
+                {
+                    _btnPS1.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton btnHelp1
+        {
+            get
+            {
+                return _btnHelp1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(btnHelp_Click);
+                if (_btnHelp1 != null)
+                {
+                    _btnHelp1.Click -= val;
+                }
+                _btnHelp1 = value;
+                if (_btnHelp1 != null)
+                {
+                    _btnHelp1.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton txtAI2
+        {
+            get
+            {
+                return _txtAI2;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(UltraButton4_Click_1);
+                if (_txtAI2 != null)
+                {
+                    _txtAI2.Click -= val;
+                }
+                _txtAI2 = value;
+                if (_txtAI2 != null)
+                {
+                    _txtAI2.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton btnHelp2
+        {
+            get
+            {
+                return _btnHelp2;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(btnHelp_Click);
+                if (_btnHelp2 != null)
+                {
+                    _btnHelp2.Click -= val;
+                }
+                _btnHelp2 = value;
+                if (_btnHelp2 != null)
+                {
+                    _btnHelp2.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton btnPS2
+        {
+            get
+            {
+                return _btnPS2;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(btnPurchase_Click);
+                if (_btnPS2 != null)
+                {
+                    _btnPS2.Click -= val;
+                }
+                _btnPS2 = value;
+                if (_btnPS2 != null)
+                {
+                    _btnPS2.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.Windows.Forms.ImageList ImageList1
+        {
+            get
+            {
+                return _ImageList1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _ImageList1 = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.Windows.Forms.FolderBrowserDialog FolderBrowserDialog1
+        {
+            get
+            {
+                return _FolderBrowserDialog1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _FolderBrowserDialog1 = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.UltraWinToolTip.UltraToolTipManager UltraToolTipManager1
+        {
+            get
+            {
+                return _UltraToolTipManager1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _UltraToolTipManager1 = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.Windows.Forms.Timer TimerUpload
+        {
+            get
+            {
+                return _TimerUpload;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _TimerUpload = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton btnClearQuick
+        {
+            get
+            {
+                return _btnClearQuick;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(UltraButton5_Click);
+                if (_btnClearQuick != null)
+                {
+                    _btnClearQuick.Click -= val;
+                }
+                _btnClearQuick = value;
+                if (_btnClearQuick != null)
+                {
+                    _btnClearQuick.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.Misc.UltraButton UltraButton4
+        {
+            get
+            {
+                return _UltraButton4;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(UltraButton4_Click_2);
+                if (_UltraButton4 != null)
+                {
+                    _UltraButton4.Click -= val;
+                }
+                _UltraButton4 = value;
+                if (_UltraButton4 != null)
+                {
+                    _UltraButton4.Click += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.UltraWinProgressBar.UltraProgressBar PBUpload
+        {
+            get
+            {
+                return _PBUpload;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _PBUpload = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::System.Windows.Forms.Timer Timer1
+        {
+            get
+            {
+                return _Timer1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                EventHandler val = new EventHandler(Timer1_Tick);
+                if (_Timer1 != null)
+                {
+                    _Timer1.Tick -= val;
+                }
+                _Timer1 = value;
+                if (_Timer1 != null)
+                {
+                    _Timer1.Tick += val;
+                }
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        internal virtual global::Infragistics.Win.UltraWinStatusBar.UltraStatusBar UltraStatusBar1
+        {
+            get
+            {
+                return _UltraStatusBar1;
+            }
+            [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+            set
+            {
+                _UltraStatusBar1 = value;
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerStepThrough()]
+        private void Form1_FormClosing(object sender, global::System.Windows.Forms.FormClosingEventArgs e)
+        {
+            int num = default;
+            global::System.Collections.Generic.IEnumerator<string> enumerator = default;
+            string text7;
+            global::Infragistics.Win.UltraWinGrid.UltraGridLayout ultraGridLayout;
+            try
+            {
+                text7 = My.MyProject.Computer.FileSystem.SpecialDirectories.CurrentUserApplicationData;
+                text7 = Strings.Replace(text7, "\\" + My.MyProject.Application.Info.Version.ToString(), "", 1, -1, CompareMethod.Binary).Replace(My.MyProject.Application.Info.CompanyName.Replace(".", ""), "") + "\\IScanner\\";
+                ultraGridLayout = new global::Infragistics.Win.UltraWinGrid.UltraGridLayout();
+                ultraGridLayout = UltraGrid1.DisplayLayout.Clone();
+                UltraGrid1.DisplayLayout.Save(text7 + "\\ScanLayout.XML");
+                UltraGrid1.DisplayLayout.CopyFrom(ultraGridLayout);
+                mScanHeaders.ApplyEdit();
+                mScanHeaders.JalmebexNum = Principal.JalmebexNumber;
+                mScanHeaders.Save();
+            }
+            catch (global::System.Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                ProjectData.ClearProjectError();
+            }
+            string text;
+            string text3;
+            global::System.Exception ex3;
+            MsgBoxResult msgBoxResult;
+            global::System.IO.DirectoryInfo[] directories;
+            string[] array;
+            global::System.IO.DirectoryInfo directoryInfo;
+            try
+            {
+                text = My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Scan\\";
+                try
+                {
+                    var files = My.MyProject.Computer.FileSystem.GetFiles(text, global::Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories, new[] { "*.*" });
+                    enumerator = files.GetEnumerator();
+                    while (enumerator.MoveNext())
+                    {
+                        text3 = enumerator.Current;
+
+                        try
+                        {
+                            FileSystem.Kill(text3);
+                        }
+                        catch (global::System.Exception ex4)
+                        {
+                            ProjectData.SetProjectError(ex4);
+                            ex3 = ex4;
+                            ProjectData.ClearProjectError();
+                        }
+                    }
+                }
+                finally
+                {
+                    if (enumerator != null)
+                    {
+                        enumerator.Dispose();
+                    }
+                }
+            }
+            catch (global::System.Exception ex5)
+            {
+                ProjectData.SetProjectError(ex5);
+                ProjectData.ClearProjectError();
+            }
+            UltraButton1.Focus();
+            try
+            {
+                if (mScans.IsDirty)
+                {
+                    msgBoxResult = Interaction.MsgBox("Do you want to save changes you have made to the screen?", MsgBoxStyle.YesNoCancel, "Save Changes");
+                    if (msgBoxResult == MsgBoxResult.Yes)
+                    {
+                        SaveScans();
+                        while (BWSave.IsBusy)
+                        {
+                            global::System.Windows.Forms.Application.DoEvents();
+                        }
+                    }
+                    else if (msgBoxResult == MsgBoxResult.No)
+                    {
+                        if (global::System.IO.Directory.Exists(TempFolder))
+                        {
+                            directoryInfo = new global::System.IO.DirectoryInfo(TempFolder);
+                            array = new[] { TempFolder };
+                            directories = directoryInfo.GetDirectories();
+                            for (; num < directories.Length; num = checked(num + 1))
+                            {
+                                deleteFolderAndFiles(directories[num].FullName);
+                            }
+                        }
+                    }
+                    else if (msgBoxResult == MsgBoxResult.Cancel)
+                    {
+                        e.Cancel = true;
+                    }
+                }
+            }
+            catch (global::System.Exception ex6)
+            {
+                ProjectData.SetProjectError(ex6);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        private void frmScanList_KeyUp(object sender, global::System.Windows.Forms.KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return && txtQSearch.Focused)
+            {
+                QSearch();
+            }
+        }
+
+        [global::System.Diagnostics.DebuggerStepThrough()]
+        private void Form1_Load(object sender, global::System.EventArgs e)
+        {
+            Font = new global::System.Drawing.Font("Microsoft Sans Serif", 11f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Pixel, 0);
+            try
+            {
+                try
+                {
+                    My.MyProject.Computer.Network.DownloadFile("http://updates.example/FileManagement/Version.txt", My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\WebVersion.txt", "", "", false, 5000, true);
+                }
+                catch (global::System.Exception ex)
+                {
+                    ProjectData.SetProjectError(ex);
+                    ProjectData.ClearProjectError();
+                }
+                if (global::System.IO.File.Exists(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\WebVersion.txt"))
+                {
+                    string text = My.MyProject.Computer.FileSystem.ReadAllText(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\WebVersion.txt");
+                    string text2 = global::System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                    if (Operators.CompareString(text, text2, false) != 0)
+                    {
+                        if (Interaction.MsgBox("There is a new version of the Cloud Scan." + global::System.Environment.NewLine + "You must complete the update before continuing usage of the software." + global::System.Environment.NewLine + global::System.Environment.NewLine + "Would you like to do the update now?", MsgBoxStyle.YesNo, "New Version Update") == MsgBoxResult.Yes)
+                        {
+                            try
+                            {
+                                FileSystem.Kill(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Cloud Scan Setup.exe");
+                            }
+                            catch (global::System.Exception ex3)
+                            {
+                                ProjectData.SetProjectError(ex3);
+                                global::System.Exception ex2 = ex3;
+                                ProjectData.ClearProjectError();
+                            }
+                            My.MyProject.Computer.Network.DownloadFile("http://updates.example/FileManagement/Cloud Scan Setup.exe", My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Cloud Scan Setup.exe", "", "", true, 5000, true);
+                            global::System.Diagnostics.Process.Start(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Cloud Scan Setup.exe");
+                        }
+                        Close();
+                        return;
+                    }
+                }
+            }
+            catch (global::System.Exception ex4)
+            {
+                ProjectData.SetProjectError(ex4);
+                ProjectData.ClearProjectError();
+            }
+            if (My.MyProject.Application.CommandLineArgs.Count > 0)
+            {
+                string text3 = "";
+                int num = 0;
+                checked
+                {
+                    while (num < My.MyProject.Application.CommandLineArgs.Count)
+                    {
+                        text3 = text3 + My.MyProject.Application.CommandLineArgs[num] + " ";
+                        num++;
+                    }
+                    if (Strings.InStr(text3, "[StockNumber=", CompareMethod.Text) > 0)
+                    {
+                        SN = Infinity.Common.StringFunctions.QueryString("StockNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[ARInvoiceNumber=", CompareMethod.Text) > 0)
+                    {
+                        ARInvoiceNumber = Infinity.Common.StringFunctions.QueryString("ARInvoiceNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[RENumber=", CompareMethod.Text) > 0)
+                    {
+                        ReceiverNumber = Infinity.Common.StringFunctions.QueryString("RENumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[PONumber=", CompareMethod.Text) > 0)
+                    {
+                        PONumber = Infinity.Common.StringFunctions.QueryString("PONumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[ServiceInvoice=", CompareMethod.Text) > 0)
+                    {
+                        ServiceInvoice = Infinity.Common.StringFunctions.QueryString("ServiceInvoice", text3);
+                    }
+                    if (Strings.InStr(text3, "[PartsInvoice=", CompareMethod.Text) > 0)
+                    {
+                        PartsInvoiceNumber = Infinity.Common.StringFunctions.QueryString("PartsInvoice", text3);
+                    }
+                    if (Strings.InStr(text3, "[AcctRefNumber=", CompareMethod.Text) > 0)
+                    {
+                        AcctRefNumber = Infinity.Common.StringFunctions.QueryString("AcctRefNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[DealNumber=", CompareMethod.Text) > 0)
+                    {
+                        DealNumber = Infinity.Common.StringFunctions.QueryString("DealNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[PartNumber=", CompareMethod.Text) > 0)
+                    {
+                        PartNumber = Infinity.Common.StringFunctions.QueryString("PartNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[RentalNumber=", CompareMethod.Text) > 0)
+                    {
+                        RentalNumber = Infinity.Common.StringFunctions.QueryString("RentalNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[EntityRef=", CompareMethod.Text) > 0)
+                    {
+                        EntityRef = Infinity.Common.StringFunctions.QueryString("EntityRef", text3);
+                    }
+                    if (Strings.InStr(text3, "[EntityNumber=", CompareMethod.Text) > 0)
+                    {
+                        EntityNumber = Infinity.Common.StringFunctions.QueryString("EntityNumber", text3);
+                    }
+                    if (Strings.InStr(text3, "[Action=", CompareMethod.Text) > 0)
+                    {
+                        Action = Infinity.Common.StringFunctions.QueryString("Action", text3);
+                    }
+                    txtStockNumber.Text = SN;
+                    txtServiceNumber.Text = ServiceInvoice;
+                    txtPONumber.Text = PONumber;
+                    txtPartNumber.Text = PartNumber;
+                    txtRentalNumber.Text = RentalNumber;
+                    txtEntityRef.Text = EntityRef;
+                    txtDealNumber.Text = DealNumber;
+                    txtPartsInvNumber.Text = PartsInvoiceNumber;
+                    txtRENumber.Text = ReceiverNumber;
+                    txtARInvNumber.Text = ARInvoiceNumber;
+                    txtAcctRefNumber.Text = AcctRefNumber;
+                    txtEntityNumber.Text = EntityNumber;
+                }
+            }
+            TempFolder = My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\ScannerUploads\\";
+            LoadTimer.Enabled = true;
+        }
+    }
+}
