@@ -1,0 +1,13 @@
+using Xunit;
+
+namespace IScanner.Tests
+{
+    public class BuildSmokeTests
+    {
+        [Fact]
+        public void RunnerRuns()
+        {
+            Assert.True(true);
+        }
+    }
+}
