@@ -113,6 +113,11 @@ namespace Infragistics.Win.CalcEngine
 			/// would encounter this value as it is set when parsing a string.
 			/// </summary>
 			Unknown = 3,
+			/// <summary>
+			/// Identifies an index standing without an identifier, as the leading "[0]" of a
+			/// relative reference of the form [0]/SOME_REF.
+			/// </summary>
+			ImplicitIndex = 4,
 		}
 
 		#endregion // RefType enum

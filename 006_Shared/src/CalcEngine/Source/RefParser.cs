@@ -615,7 +615,7 @@ namespace Infragistics.Win.CalcEngine
 					// reference, only copy the name over. Otherwise respect the indices.
 					if ( mergeRefMarked )
 						this.tuples.Add( new RefTuple( mergeRT.Name ) );
-					else if ( RefTuple.RefScope.Name == mergeRT.Scope )
+					else if ( RefTuple.RefScope.Any == mergeRT.Scope )
 						this.tuples.Add( new RefTuple( baseRT ) );
 					else
 						this.tuples.Add( new RefTuple( mergeRT ) );

@@ -14,7 +14,11 @@ namespace Infragistics.Shared
 	{
 		WinFormsComponent,
 		WebFormsComponent,
-		WpfComponent
+		WpfComponent,
+		NETAdvantage,
+		// the same product kind under the names other assemblies' UltraLicenseAttribute tables use
+		Assembly = NETAdvantage,
+		Normal = NETAdvantage
 	}
 	#endregion //ProductType
 	#region LicenseStatus

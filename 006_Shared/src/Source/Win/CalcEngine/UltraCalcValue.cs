@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.ComponentModel;
 using Infragistics.Win.CalcEngine.Functions;
-using Infragistics.Win.CalcEngine.Facade;
 using System.Resources;
 using Infragistics.Shared;
 using System.Windows.Forms;

@@ -235,7 +235,7 @@ namespace Infragistics.Shared.Serialization
 			if (objectValue is Cursor)
 				return objectValue as Cursor;
 
-			SystemCursors value = (SystemCursors)Infragistics.Shared.Utils.ConvertEnum(objectValue, SystemCursors.Default);
+			SystemCursors value = (SystemCursors)Infragistics.Shared.Serialization.Utils.ConvertEnum(objectValue, SystemCursors.Default);
 
 			switch(value)
 			{
