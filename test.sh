@@ -3,6 +3,13 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build IScanner.sln -c Debug -nologo -v q
+# the stand-in servers (SQL Server over TDS and the Cloud Scan web service, stubs/SqlServer), on a new data file
+data=$(mktemp -d)
+python3 stubs/SqlServer/server.py --db "$data/iscanner.db" > "$data/server.log" 2>&1 &
+server=$!
+trap 'kill $server 2>/dev/null || true; rm -rf "$data"' EXIT
+for i in $(seq 1 50); do grep -q "stand-in on" "$data/server.log" && break; sleep 0.2; done
+grep -q "stand-in on" "$data/server.log" || { cat "$data/server.log"; exit 1; }
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 log=$(mktemp)
 status=0

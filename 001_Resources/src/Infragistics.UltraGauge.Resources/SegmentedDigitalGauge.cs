@@ -230,7 +230,7 @@ namespace Infragistics.UltraGauge.Resources
         /// (Infrastructure) For a given '<see cref="PrimitiveCollection"/> object representing a scene graph, returns the collection of instructions on how to draw the gauge.
         /// </summary>
         /// <exclude />
-        public override void FillSceneGraph(Infragistics.Win.UltraWinGauge.PrimitiveCollection scene)
+        public override void FillSceneGraph(Infragistics.UltraGauge.Resources.PrimitiveCollection scene)
         {
             base.FillSceneGraph(scene);
 

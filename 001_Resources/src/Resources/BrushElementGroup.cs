@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Infragistics.UltraGauge.Util;
 using Infragistics.Win.UltraWinGauge;
 using System.Drawing;
 

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using Infragistics.UltraGauge.Util;
 
 namespace Infragistics.UltraGauge.Resources
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using Infragistics.UltraGauge.Util;
 using Infragistics.Win.UltraWinGauge;
 
 namespace Infragistics.UltraGauge.Resources

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 
-using Infragistics.UltraGauge.Util;
 using Infragistics.Win.UltraWinGauge;
 using System.Drawing;
 

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 
-using Infragistics.UltraGauge.Util;
 using Infragistics.Win.UltraWinGauge;
 
 namespace Infragistics.UltraGauge.Resources

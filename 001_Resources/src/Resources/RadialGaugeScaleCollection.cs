@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Infragistics.UltraGauge.Util;
 
 namespace Infragistics.UltraGauge.Resources
 {

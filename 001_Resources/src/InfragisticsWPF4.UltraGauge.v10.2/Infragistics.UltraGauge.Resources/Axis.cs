@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinGauge;
 using Resources = Infragistics.UltraGauge.Resources;
-using Utility = Infragistics.UltraGauge.Util;
 
 
 namespace Infragistics.UltraGauge.Resources

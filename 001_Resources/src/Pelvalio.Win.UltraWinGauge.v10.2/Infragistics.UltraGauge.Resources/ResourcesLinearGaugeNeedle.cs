@@ -73,7 +73,7 @@ namespace Infragistics.UltraGauge.Resources
 			if (null == gauge)
 				return;
 
-			if ( gauge.Orientation == LinearGaugeOrientation.Horizontal )
+			if ( gauge.Orientation == LinearOrientation.Horizontal )
 			{
 				float x = (float)this.Map(this.Value);
 				float startY = (float)(gaugeBounds.Bottom - gaugeBounds.Height * (this.StartExtent/100));

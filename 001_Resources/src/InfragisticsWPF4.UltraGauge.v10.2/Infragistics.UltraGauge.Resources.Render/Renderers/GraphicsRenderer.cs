@@ -30,7 +30,7 @@ namespace Infragistics.UltraGauge.Resources.Render
 			{
 				#region UltraGauge and SelectedPrimitive
 
-				UltraGauge ultraGauge = scene.GaugeComponent as UltraGauge;
+				Infragistics.Win.UltraWinGauge.UltraGauge ultraGauge = scene.GaugeComponent as Infragistics.Win.UltraWinGauge.UltraGauge;
 				Primitive selectedPrimitive = null;
 
 				#endregion UltraGauge and SelectedPrimitive

@@ -11,7 +11,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Reflection;
 using System.Text;
-using Infragistics.Framework;
 using System.Collections.Generic;
 
 #endregion // Using directives

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 
-using Infragistics.Drawing;
 
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinGauge;

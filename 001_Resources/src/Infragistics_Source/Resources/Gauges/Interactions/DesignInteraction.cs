@@ -2,7 +2,6 @@ using System;
 
 using System.ComponentModel;
 
-using Infragistics.Drawing;
 
 using Infragistics.Shared;
 

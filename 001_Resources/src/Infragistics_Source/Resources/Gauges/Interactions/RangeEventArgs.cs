@@ -1,7 +1,6 @@
 using System;
 
 
-using Infragistics.Drawing;
 
 using Infragistics.Shared;
 

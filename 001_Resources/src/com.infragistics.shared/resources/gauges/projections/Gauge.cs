@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 
-using Infragistics.Drawing;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinGauge;
 

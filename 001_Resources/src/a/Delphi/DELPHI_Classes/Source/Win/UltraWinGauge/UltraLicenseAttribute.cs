@@ -1,4 +1,4 @@
-namespace Infragistics.Win.UltraWinGauge
+namespace Infragistics.Shared
 {
 	using System;
 	using Infragistics.Shared;
