@@ -551,7 +551,7 @@ namespace IScanner
                 UltraGrid1.DisplayLayout.Save(text7 + "\\ScanLayout.XML");
                 UltraGrid1.DisplayLayout.CopyFrom(ultraGridLayout);
                 mScanHeaders.ApplyEdit();
-                mScanHeaders.JalmebexNum = Principal.JalmebexNumber;
+                mScanHeaders.Sys2kNum = Principal.Sys2kNumber;
                 mScanHeaders.Save();
             }
             catch (global::System.Exception ex)

@@ -240,7 +240,7 @@ namespace IScanner
 					mScans[mScans.Count - 1].ImageFileType = xFI.Extension;
 					mScans[mScans.Count - 1].ImageFileSize = (int)System.Math.Round(xFI.Length / 1000d);
 					mScans[mScans.Count - 1].Sys2kNum = Principal.Sys2kNumber;
-					mScans[mScans.Count - 1].SecurityGroup = myGroups[0].a;
+					mScans[mScans.Count - 1].SecurityGroup = myGroups[0].GroupName;
 					mScans[mScans.Count - 1].ScanSequence = mySequenceNumber;
 					mScans[mScans.Count - 1].EntityNumber = xfrmSetValue.txtEntityNumber.Text;
 					mScans[mScans.Count - 1].GLReferenceNumber = xfrmSetValue.txtAcctRefNumber.Text;

@@ -43,7 +43,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.StockNumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -86,7 +86,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.PONumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -139,7 +139,7 @@ namespace IScanner
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.PartsInvoice = objfile.Directory.Name;
 					id.ServiceInvoice = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -183,7 +183,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.ARInvoice = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -226,7 +226,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.RENumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -269,7 +269,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.GLReferenceNumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -312,7 +312,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.StockNumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -355,7 +355,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.StockNumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -398,7 +398,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.DealNumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -441,7 +441,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.RentalInvoice = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -484,7 +484,7 @@ namespace IScanner
 					id.ImageFileType = objfile.Extension;
 					id.ImageFileSize = (int)System.Math.Round(objfile.Length / (double)1000);
 					id.PartNumber = objfile.Directory.Name;
-					id.JalmebexNum = Principal.JalmebexNumber;
+					id.Sys2kNum = Principal.Sys2kNumber;
 					var bytes = System.IO.File.ReadAllBytes(arrFiles[i]);
 					id.ImageFile = bytes;
 					mMemoryUsed = (int)System.Math.Round(mMemoryUsed + objfile.Length / (double)1000);
@@ -533,7 +533,7 @@ namespace IScanner
 			var spaceForm = new frmSpace();
 			spaceForm.UserInfo = UserInfo;
 			spaceForm.AccountInfo = AccountInfo;
-			spaceForm.JalmebexNum = Principal.JalmebexNumber;
+			spaceForm.Sys2kNum = Principal.Sys2kNumber;
 			spaceForm.ShowDialog(this);
 			AccountInfo = spaceForm.AccountInfo;
 			UserInfo = spaceForm.UserInfo;

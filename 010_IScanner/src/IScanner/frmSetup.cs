@@ -1022,7 +1022,7 @@ namespace IScanner
                 try
                 {
                     var ws = new PasswordSVC.SyncSoapClient();
-                    string retSTR = Conversions.ToString(ws.CheckJalmebexNumberExists(jalmebexTmp));
+                    string retSTR = Conversions.ToString(ws.CheckSys2kNumberExists(jalmebexTmp));
                     if (!Conversions.ToBoolean(retSTR))
                     {
                         Interaction.MsgBox("The Cloud ID you entered does not exist.", MsgBoxStyle.Critical, "No Account");

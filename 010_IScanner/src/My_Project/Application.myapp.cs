@@ -19,5 +19,11 @@ namespace IScanner.My {
                 }
             }
         }
+
+        // Main's catch: raises the application framework's UnhandledException event for the exception;
+        // true when no handler took it, so that Main throws it on.
+        internal new bool UnhandledException(global::System.Exception Exception) {
+            return !this.OnUnhandledException(new global::Microsoft.VisualBasic.ApplicationServices.UnhandledExceptionEventArgs(true, Exception));
+        }
     }
 }

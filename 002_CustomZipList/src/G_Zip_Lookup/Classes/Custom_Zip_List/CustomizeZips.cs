@@ -177,7 +177,7 @@ namespace Infinity.ZipLookup
         // called when the collection is updated
         protected override void DataPortal_Update()
         {
-            using (var connection = new SqlConnection(CSLA15.Common.DB("GalaxyFiance", "DB:")))
+            using (var connection = new SqlConnection(CSLA15.Common.DB("GalaxyFinance", "DB:")))
             using (var cmd = new SqlCommand())
             {
                 connection.Open();

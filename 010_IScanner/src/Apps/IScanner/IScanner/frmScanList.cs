@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using IScanner.My;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using Ralritec;
 
 namespace IScanner
 {

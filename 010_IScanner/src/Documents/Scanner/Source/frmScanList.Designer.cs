@@ -34,7 +34,7 @@ public partial class frmScanList : System.Windows.Forms.Form
 			if (Principal.Sys2kNumber.Length == 0) {
                 frmSetup FS = new frmSetup();
 				FS.ShowDialog();
-				Principal.Sys2kNumber = FS.Sys2k;
+				Principal.Sys2kNumber = FS.Jalmebex;
 			}
 		}
 		if (My.MyProject.Application.CommandLineArgs.Count > 0) {
@@ -54,8 +54,8 @@ public partial class frmScanList : System.Windows.Forms.Form
 			if (GroupList.Length > 1) {
 				GroupList = GroupList + ",";
 			}
-			GroupList = GroupList + "'" + myGroups[i].SGroup + "'";
-			cmbSGroups.Items.Add(myGroups[i].SGroup);
+			GroupList = GroupList + "'" + myGroups[i].GroupName + "'";
+			cmbSGroups.Items.Add(myGroups[i].GroupName);
 		}
 		GroupList = GroupList + ")";
 

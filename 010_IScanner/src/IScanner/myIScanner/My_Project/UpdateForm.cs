@@ -65,7 +65,7 @@ namespace IScanner
 
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 11F, FontStyle.Regular, GraphicsUnit.Pixel, 0);
 
-            txtAccount.Text = AccountInfo.Sys2kNum;
+            txtAccount.Text = AccountInfo.JalmebexNum;
             txtCompany.Text = AccountInfo.DealerName;
             txtCity.Text = AccountInfo.City;
             txtContact.Text = AccountInfo.ContactPerson;
@@ -75,10 +75,10 @@ namespace IScanner
             txtVerifyPassword.Text = Infinity.Security.modPassEncryption.DecryptUserPassword(UserInfo.Password);
             txtState.Text = AccountInfo.State;
             txtStreet.Text = AccountInfo.Street;
-            txtUser.Text = UserInfo.Username.Replace(AccountInfo.Sys2kNum + "-", "");
+            txtUser.Text = UserInfo.Username.Replace(AccountInfo.JalmebexNum + "-", "");
             txtZip.Text = AccountInfo.Zip;
             txtUserEmailAddress.Text = UserInfo.EmailAddress;
-            txtBilling.Text = AccountInfo.Sys2kBillingNumber;
+            txtBilling.Text = AccountInfo.JalmebexBillingNumber;
 
             objDataUsed = Doc_SpaceUsed.GetDoc_SpaceUsed(Sys2kNum);
             objDataAllowed = Doc_SpaceAllowed.GetDoc_SpaceAllowed(Sys2kNum);
