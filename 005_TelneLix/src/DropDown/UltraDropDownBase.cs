@@ -2679,7 +2679,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if (this.dropdownResizeHandleAppearanceHolder != null)
 				{
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.dropdownResizeHandleAppearanceHolder = null;
 				}
 			}
@@ -3046,7 +3046,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.dropdownResizeHandleAppearanceHolder )
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.dropdownResizeHandleAppearanceHolder.Appearance;
@@ -3056,7 +3056,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.dropdownResizeHandleAppearanceHolder )
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder();
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.dropdownResizeHandleAppearanceHolder.Appearance = value;

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinGrid
     public partial class UltraGridLayout 
         : Infragistics.Shared.KeyedSubObjectBase  
         , System.ICloneable
-        , Infragistics.Win.ISelectionStrategyProvider
+        , Infragistics.Win.UltraWinGrid.ISelectionStrategyProvider
         , System.Runtime.Serialization.ISerializable
         , Infragistics.Win.IImageListProvider
         , Infragistics.Win.ISupportPresets

@@ -750,7 +750,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (null == this.rowSelectorImages)
                 {
                     this.rowSelectorImages = new RowSelectorImageInfo(this);
-                    this.rowSelectorImages.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.rowSelectorImages.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.rowSelectorImages;

@@ -836,7 +836,7 @@ namespace Infragistics.Win.UltraWinGrid
 				//
 				if ( null != this.columns )
 				{
-					this.columns.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.columns.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.columns = null;
 				}
@@ -872,7 +872,7 @@ namespace Infragistics.Win.UltraWinGrid
 					//
 					this.columns = columnsTemp;
 
-					this.columns.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.columns.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					// Reset the properties and binding to the underlying list
 					//
@@ -1165,7 +1165,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.columns )
 				{
 					this.columns = new ColumnsCollection( this );
-					this.columns.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.columns.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.columns;

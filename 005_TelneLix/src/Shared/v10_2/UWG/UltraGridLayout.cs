@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public partial class UltraGridLayout : 
 		Infragistics.Shared.KeyedSubObjectBase,
 		ICloneable,
-		Infragistics.Win.ISelectionStrategyProvider,
+		Infragistics.Win.UltraWinGrid.ISelectionStrategyProvider,
 		System.Runtime.Serialization.ISerializable,		
 		Infragistics.Win.IImageListProvider,
 		Infragistics.Win.ISupportPresets

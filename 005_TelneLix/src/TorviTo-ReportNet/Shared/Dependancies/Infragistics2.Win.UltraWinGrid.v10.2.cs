@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// call dispose on each group in the collection.
 			foreach (UltraGridGroup item in this)
 			{
-				item.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler); 
+				item.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler); 
 				item.Dispose();
 			}
 
@@ -347,7 +347,7 @@ namespace Infragistics.Win.UltraWinGrid
             // Hook the PropChange event of the group so we will be 
 			// notified of changes to the item's properties
 			//
-			uGroup.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			uGroup.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			// While initializing from another collection or adding a cloned group
 			// the group header is not added to the ordered group headers.
@@ -410,7 +410,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			// Remove the hook, reset the group and remove it from the list.
 			//
-			group.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			group.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			group.Reset( );
 
 			// Clear the group from any RowLayoutColumnInfo's that may be using it as their parent. 
@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( uGroup == null )
 				throw new System.ArgumentException( SR.GetString("LER_Exception_340", value.GetType().Name ) );
 
-			uGroup.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			uGroup.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			this.InternalRemove( uGroup );
 		}
@@ -468,7 +468,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.BumpGroupsVersion();
 
 			if ( uGroup != null )
-				uGroup.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				uGroup.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 		}
 
 		#endregion RemoveAt
@@ -485,7 +485,7 @@ namespace Infragistics.Win.UltraWinGrid
 			while ( enumerator.MoveNext( ) )
 			{
 				group = enumerator.Current;
-				group.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				group.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				group.Reset();
 
@@ -525,7 +525,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				// Unhook the PropChange event of the group.
 				//
-				group.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				group.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
 			this.InternalClear( );
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinGrid
 			else
 				uGroup = new UltraGridGroup( band, key );
 			
-			uGroup.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			uGroup.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			
             this.InternalInsert( index, uGroup );
 
@@ -598,7 +598,7 @@ namespace Infragistics.Win.UltraWinGrid
 							throw new System.ArgumentException( SR.GetString("LE_ArgumentException_159") );
 						}
 
-						uGroup.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						uGroup.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
                         if (this.Count == 0)   // If it is first group being added we need to dirty the scroll region metrics
 						{

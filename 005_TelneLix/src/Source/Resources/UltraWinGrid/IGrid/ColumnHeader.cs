@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.visiblePos = -1;
 
 			if ( this.column != null )
-				this.column.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.column.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 		}
 
 		private ColumnHeader( SerializationInfo info, StreamingContext context )

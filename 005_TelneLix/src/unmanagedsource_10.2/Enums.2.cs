@@ -1,0 +1,999 @@
+// The grid's enumerations from GridEventIds on: Enums.cs holds those up to GridCellProxyPropertyIds;
+// the members are the ones the grid's files name.
+using System;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public enum ColumnStyle
+	{
+		Default,
+		Edit,
+		EditButton,
+		CheckBox,
+		TriStateCheckBox,
+		DropDown,
+		DropDownList,
+		DropDownValidate,
+		Button,
+		DropDownCalendar,
+		Date,
+		DateWithoutDropDown,
+		DateWithSpin,
+		DateTime,
+		DateTimeWithoutDropDown,
+		DateTimeWithSpin,
+		DateTimeNonAdaptive,
+		DateTransition,
+		DateUnchanged,
+		Color,
+		Currency,
+		CurrencyNonNegative,
+		CurrencyPositive,
+		Double,
+		DoubleNonNegative,
+		DoubleNonNegativeWithSpin,
+		DoublePositive,
+		DoublePositiveWithSpin,
+		DoubleWithSpin,
+		DoubleWithSpinNonNegative,
+		DoubleWithSpinPositive,
+		FontName,
+		FormattedText,
+		FormattedTextEditor,
+		Image,
+		ImageWithShadow,
+		Integer,
+		IntegerNonNegative,
+		IntegerNonNegativeWithSpin,
+		IntegerPositive,
+		IntegerPositiveWithSpin,
+		IntegerWithSpin,
+		MaskedInput,
+		Number,
+		NumberNonNegative,
+		NumberPositive,
+		NumberWithSpin,
+		NumberWithSpinNonNegative,
+		NumberWithSpinPositive,
+		Time,
+		TimeWithSpin,
+		TimeZone,
+		TrackBar,
+		URL,
+		Boolean,
+		BooleanWithTriState
+	}
+
+	public enum AllowAddNew
+	{
+		Default,
+		No,
+		Yes,
+		TabRepeat,
+		FixedAddRowOnTop,
+		FixedAddRowOnBottom,
+		TemplateOnTopWithTabRepeat
+	}
+
+	public enum GridEventIds
+	{
+		AfterCardCompressedStateChanged,
+		AfterCardsScroll,
+		AfterCellUpdate,
+		AfterColRegionScroll,
+		AfterColRegionSize,
+		AfterRowInsert,
+		AfterRowLayoutItemResized,
+		AfterRowRegionSize,
+		AfterRowResize,
+		AfterRowsDeleted,
+		AfterSelectChange,
+		AfterSortChange,
+		AfterSummaryDialog,
+		BeforeCardCompressedStateChanged,
+		BeforeCellUpdate,
+		BeforeColRegionScroll,
+		BeforeColRegionSplit,
+		BeforeDisplayDataErrorTooltip,
+		BeforeMultiCellOperation,
+		BeforePrint,
+		BeforeRowInsert,
+		BeforeRowLayoutItemResized,
+		BeforeRowRegionSplit,
+		BeforeRowResize,
+		BeforeRowsDeleted,
+		BeforeSelectChange,
+		BeforeSortChange,
+		BeforeSummaryDialog,
+		ClickCell,
+		DoubleClickCell,
+		DoubleClickHeader,
+		DoubleClickRow,
+		Error,
+		InitializeLayout,
+		InitializeLogicalPrintPage,
+		InitializeTemplateAddRow,
+		SummaryValueChanged
+	}
+
+	public enum ComboEventIds
+	{
+		InitializeLayout,
+		ValueChanged
+	}
+
+	public enum DropDownEventIds
+	{
+		InitializeLayout
+	}
+
+	public enum GroupByBoxStyle
+	{
+		Full,
+		DetailedHeight
+	}
+
+	public enum GroupByMode
+	{
+		Value,
+		Date,
+		First2Characters,
+		First3Characters,
+		First4Characters,
+		FirstCharacter,
+		Hour,
+		Minute,
+		Month,
+		OutlookDate,
+		Quarter,
+		Second,
+		Text,
+		Year
+	}
+
+	public enum GroupByRowExpansionStyle
+	{
+		Default,
+		Disabled,
+		DoubleClick,
+		ExpansionIndicator,
+		ExpansionIndicatorAndDoubleClick
+	}
+
+	public enum GroupByRowInitialExpansionState
+	{
+		Default,
+		Collapsed,
+		Expanded
+	}
+
+	public enum GroupBySummaryDisplayStyle
+	{
+		Text,
+		SummaryCells,
+		SummaryCellsAlwaysBelowDescription
+	}
+
+	public enum HeaderCheckBoxAlignment
+	{
+		Default,
+		Bottom,
+		Center,
+		Left,
+		Right,
+		Top
+	}
+
+	public enum HeaderCheckBoxSynchronization
+	{
+		Default,
+		Band,
+		None,
+		Rows,
+		RowsCollection,
+		SyncWithCurrency
+	}
+
+	public enum HeaderCheckBoxVisibility
+	{
+		Default,
+		Always,
+		Never,
+		WhenUsingCheckEditor
+	}
+
+	public enum HeaderClickAction
+	{
+		Default,
+		ExternalSortMulti,
+		ExternalSortSingle,
+		Select,
+		SortMulti,
+		SortSingle
+	}
+
+	public enum HeaderPlacement
+	{
+		Default,
+		FixedOnTop,
+		OncePerGroupedRowIsland,
+		OncePerRowIsland,
+		RepeatOnBreak
+	}
+
+	public enum IncludeRowTypes
+	{
+		DataRowsOnly,
+		SpecialRows
+	}
+
+	public enum LabelPosition
+	{
+		Default,
+		Bottom,
+		LabelOnly,
+		Left,
+		None,
+		Right,
+		Top
+	}
+
+	public enum MultiCellOperation
+	{
+		Copy,
+		Cut,
+		Delete,
+		Paste,
+		Redo,
+		Undo
+	}
+
+	public enum MultiCellSelectionMode
+	{
+		Inherit,
+		Snaking,
+		Standard
+	}
+
+	public enum NavigateType
+	{
+		First,
+		Last,
+		Next,
+		Prev,
+		Above,
+		Below,
+		Topmost,
+		Bottommost
+	}
+
+	public enum NewBandLoadStyle
+	{
+		Show,
+		Hide
+	}
+
+	public enum NewColumnLoadStyle
+	{
+		Show,
+		Hide
+	}
+
+	public enum Nullable
+	{
+		Automatic,
+		Null,
+		EmptyString,
+		Nothing,
+		Disallow
+	}
+
+	public enum PerformAutoSizeType
+	{
+		None,
+		AllRowsInBand,
+		VisibleRows
+	}
+
+	public enum PosChanged
+	{
+		NoChange,
+		Moved,
+		Sized,
+		Swapped
+	}
+
+	public enum PositionDimensions
+	{
+		InsidePreRowSelectors,
+		CellTextAndPicture
+	}
+
+	[Flags]
+	public enum PropertyCategories
+	{
+		None = 0,
+		AppearanceCollection = 1 << 0,
+		Bands = 1 << 1,
+		ColScrollRegions = 1 << 2,
+		ColumnFilters = 1 << 3,
+		General = 1 << 4,
+		Groups = 1 << 5,
+		RowScrollRegions = 1 << 6,
+		SortedColumns = 1 << 7,
+		Summaries = 1 << 8,
+		ValueLists = 1 << 9,
+		All = AppearanceCollection | Bands | ColScrollRegions | ColumnFilters | General | Groups | RowScrollRegions | SortedColumns | Summaries | ValueLists
+	}
+
+	public enum PropertyIds
+	{
+		Activation,
+		ActiveCardCaptionAppearance,
+		Add,
+		AddButtonCaption,
+		AddNewBox,
+		AddNewBoxStyle,
+		AllowColMoving,
+		AllowFixing,
+		AllowGroupBy,
+		AllowRowFiltering,
+		AllowRowSummaries,
+		Appearance,
+		AutoPreviewEnabled,
+		AutoPreviewField,
+		AutoPreviewHidden,
+		AutoPreviewMaxLines,
+		Band,
+		BandLabelAppearance,
+		BandLabelBorderStyle,
+		Bands,
+		BorderStyle,
+		BorderStyleCell,
+		BorderStyleRow,
+		ButtonAppearance,
+		ButtonDisplayStyle,
+		ButtonStyle,
+		Caption,
+		CardCaptionAppearance,
+		CardSettings,
+		CardView,
+		Case,
+		Cell,
+		CellAppearance,
+		CellButtonAppearance,
+		CellDisplayStyle,
+		CellMultiLine,
+		CellPadding,
+		CellSpacing,
+		Cells,
+		CharacterCasing,
+		CheckBoxAlignment,
+		CheckBoxSynchronization,
+		CheckBoxVisibility,
+		CheckStateMember,
+		Clear,
+		ClearUnbound,
+		ColHeaderLines,
+		ColHeadersVisible,
+		ColScrollRegions,
+		ColSpan,
+		Column,
+		ColumnFilters,
+		ColumnFormat,
+		Columns,
+		CompareValue,
+		ComparisionOperator,
+		DataChanged,
+		DefaultSelectedBackColor,
+		DefaultSelectedForeColor,
+		Description,
+		DisplayMember,
+		DropDownResizeHandleAppearance,
+		DropDownResizeHandleStyle,
+		DropDownSearchMethod,
+		DropDownWidth,
+		EditAreaDisplayStyle,
+		Editor,
+		EditorMaskForEditOnly,
+		EmptyRowSettings,
+		ExcludeFromColumnChooser,
+		ExclusiveColScrollRegion,
+		Expandable,
+		Expanded,
+		ExpansionIndicator,
+		FilterCellAppearance,
+		FilterConditions,
+		FilterDropDownButtonImage,
+		FilterDropDownButtonImageActive,
+		FilterOperandDropDownItems,
+		FilterOperandStyle,
+		FilterOperatorAppearance,
+		FilterOperatorDefaultValue,
+		FilterOperatorDropDownItems,
+		FilterOperatorLocation,
+		FilterOperatorsValueList,
+		FixOnRight,
+		Fixed,
+		FormulaErrorAppearance,
+		Group,
+		GroupByBox,
+		GroupByBoxStyle,
+		GroupByColumnHeaderAppearance,
+		GroupByHierarchicalMode,
+		GroupByRowAppearance,
+		GroupByRowConnectorAppearance,
+		GroupBySummaryValueAppearance,
+		GroupHeaderLines,
+		GroupHeadersVisible,
+		Groups,
+		Header,
+		HeaderAppearance,
+		HeaderCheckBoxAlignment,
+		HeaderCheckBoxSynchronization,
+		HeaderCheckBoxVisibility,
+		HeaderStyle,
+		HeaderVisible,
+		Height,
+		Hidden,
+		HiddenWhenGroupBy,
+		ImeMode,
+		Indentation,
+		IndentationGroupByRow,
+		IndentationGroupByRowExpansionIndicator,
+		IsCardCompressed,
+		IsGroupByColumn,
+		Key,
+		LabelPosition,
+		Level,
+		LevelCount,
+		MaskDisplayMode,
+		MaskLiteralsAppearance,
+		MaxBandDepth,
+		MaxDropDownItems,
+		MaxRows,
+		MaxWidth,
+		MergedCellAppearance,
+		MergedCellContentArea,
+		MergedCellEvaluationType,
+		MergedCellEvaluator,
+		MergedCellStyle,
+		MinDropDownItems,
+		MinRows,
+		MinWidth,
+		Override,
+		Position,
+		PriorityScrolling,
+		Prompt,
+		PromptAppearance,
+		PromptStyle,
+		Remove,
+		ReserveSortIndicatorSpaceWhenAutoSizing,
+		RowEditTemplate,
+		RowEditTemplateUIType,
+		RowLayoutColumnInfo,
+		RowLayoutStyle,
+		RowPreviewAppearance,
+		RowScrollRegions,
+		RowSelectorAppearance,
+		RowSelectorHeaderStyle,
+		RowSelectorImages,
+		RowSelectorStyle,
+		RowSpacingAfter,
+		RowSpacingBefore,
+		ScrollBarLook,
+		Selected,
+		SelectedCardCaptionAppearance,
+		SelectionOverlayBorderColor,
+		SelectionOverlayBorderThickness,
+		SelectionOverlayColor,
+		ShowBandLabels,
+		ShowInkButton,
+		SortComparer,
+		SpecialRowPromptField,
+		SpecialRowSeparator,
+		SpecialRowSeparatorHeight,
+		Style,
+		Summaries,
+		SummaryButtonImage,
+		SummaryFooterCaption,
+		SummaryValue,
+		SupportThemes,
+		TabStop,
+		ToolTipText,
+		UseCustomTextRendering,
+		UseEditorMaskSettings,
+		UseFixedHeaders,
+		UseScrollWindow,
+		ValueBasedAppearance,
+		ValueList,
+		ValueLists,
+		ValueMember,
+		VisiblePosition,
+		Width
+	}
+
+	public enum ProcessMode
+	{
+		Synchronous,
+		Lazy
+	}
+
+	public enum ReserveSortIndicatorSpaceWhenAutoSizing
+	{
+		Default,
+		Sortable,
+		SortedColumns,
+		WhenVisible
+	}
+
+	public enum RowArea
+	{
+		Cell,
+		CellArea,
+		GroupByRowArea,
+		RowPreviewArea,
+		RowSelectorArea
+	}
+
+	public enum RowConnectorStyle
+	{
+		None
+	}
+
+	public enum RowEditTemplateDisplayMode
+	{
+		Modal,
+		Modeless
+	}
+
+	public enum RowEditTemplateUIType
+	{
+		Default,
+		OnDoubleClickRow,
+		OnEnterEditMode,
+		RowSelectorImage
+	}
+
+	public enum RowFilterAction
+	{
+		HideFilteredOutRows
+	}
+
+	public enum RowFilterMode
+	{
+		AllRowsInBand,
+		SiblingRowsOnly
+	}
+
+	public enum RowLayoutCellNavigation
+	{
+		Default,
+		Adjacent,
+		Snaking
+	}
+
+	public enum RowLayoutColumnInfoContext
+	{
+		Column,
+		Group
+	}
+
+	public enum RowLayoutItemResizeType
+	{
+		SizeChange,
+		SpanXChange,
+		SpanYChange
+	}
+
+	public enum RowLayoutLabelStyle
+	{
+		Separate,
+		WithCellData
+	}
+
+	public enum RowLayoutSizing
+	{
+		None,
+		Both,
+		Horizontal,
+		Vertical
+	}
+
+	public enum RowLayoutStyle
+	{
+		None,
+		ColumnLayout,
+		GroupLayout
+	}
+
+	[Flags]
+	public enum RowPropertyCategories
+	{
+		None = 0,
+		Appearance = 1 << 0,
+		CellActivation = 1 << 1,
+		Description = 1 << 2,
+		Editor = 1 << 3,
+		Expanded = 1 << 4,
+		Height = 1 << 5,
+		Hidden = 1 << 6,
+		IsCardCompressed = 1 << 7,
+		Misc = 1 << 8,
+		RowSpacingBeforeAfter = 1 << 9,
+		UserData = 1 << 10,
+		Value = 1 << 11,
+		All = Appearance | CellActivation | Description | Editor | Expanded | Height | Hidden | IsCardCompressed | Misc | RowSpacingBeforeAfter | UserData | Value
+	}
+
+	public enum RowScrollAction
+	{
+		Bottom,
+		LineDown,
+		LineUp,
+		PageDown,
+		PageUp,
+		Top
+	}
+
+	public enum RowSelectorNumberStyle
+	{
+		Default,
+		None
+	}
+
+	public enum RowSizing
+	{
+		Fixed,
+		AutoFixed,
+		AutoFree,
+		Free,
+		Sychronized
+	}
+
+	public enum RowSizingArea
+	{
+		Default,
+		RowSelectorsOnly,
+		RowBordersOnly
+	}
+
+	public enum Scrollbar
+	{
+		ShowIfNeeded,
+		Hide,
+		Show
+	}
+
+	public enum ScrollbarVisibility
+	{
+		Check,
+		Hidden,
+		Visible
+	}
+
+	public enum Scrollbars
+	{
+		Automatic,
+		Both,
+		Horizontal,
+		None,
+		Vertical
+	}
+
+	public enum ScrollBounds
+	{
+		ScrollToLastItem,
+		ScrollToFill
+	}
+
+	public enum ScrollStyle
+	{
+		Deferred,
+		Immediate
+	}
+
+	public enum SelectChange
+	{
+		Band,
+		Col,
+		Group
+	}
+
+	public enum SelectType
+	{
+		Default,
+		Extended,
+		ExtendedAutoDrag,
+		None,
+		Single,
+		SingleAutoDrag,
+		UseOwnerCellValue
+	}
+
+	public enum ShowBandLabels
+	{
+		Default,
+		All,
+		FirstBandWithSpecifiedGroupByColumnsOnly,
+		IntermediateBandsOnly,
+		None
+	}
+
+	public enum ShowExpansionIndicator
+	{
+		Default,
+		Always,
+		CheckOnDisplay,
+		CheckOnExpand,
+		Never
+	}
+
+	public enum SiblingRow
+	{
+		First,
+		Last,
+		Next,
+		Previous
+	}
+
+	public enum SizingMode
+	{
+		Free,
+		Fixed
+	}
+
+	public enum SortComparisonType
+	{
+		Default,
+		CaseInsensitive
+	}
+
+	public enum SortIndicator
+	{
+		None,
+		Ascending,
+		Descending,
+		Disabled
+	}
+
+	public enum SpecialRowSeparator
+	{
+		None,
+		AfterHeaders,
+		BeforeEmptyRow,
+		FilterRow,
+		TemplateAddRow
+	}
+
+	[Flags]
+	public enum SummaryDisplayAreas
+	{
+		None = 0,
+		Top = 1 << 0,
+		TopFixed = 1 << 1,
+		Bottom = 1 << 2,
+		BottomFixed = 1 << 3,
+		InGroupByRows = 1 << 4,
+		GroupByRowsFooter = 1 << 5,
+		RootRowsFootersOnly = 1 << 6
+	}
+
+	public enum SummaryPosition
+	{
+		Left,
+		Center,
+		Right,
+		UseSummaryPositionColumn
+	}
+
+	public enum SummaryType
+	{
+		Sum,
+		Average,
+		Minimum,
+		Maximum,
+		Count,
+		Formula,
+		Custom
+	}
+
+	public enum SupportDataErrorInfo
+	{
+		None,
+		CellsOnly,
+		RowsAndCells,
+		RowsOnly
+	}
+
+	public enum TabNavigation
+	{
+		NextCell,
+		NextControl,
+		NextControlOnLastCell
+	}
+
+	public enum TemplateAddRowLocation
+	{
+		None,
+		Bottom,
+		Top
+	}
+
+	public enum TipStyle
+	{
+		Default,
+		Show,
+		Hide
+	}
+
+	[Flags]
+	public enum UltraComboState : long
+	{
+		None = 0,
+		Row = 1 << 0,
+		IsDroppedDown = 1 << 1,
+		HasEdit = 1 << 2,
+		ValueProvidedByCheckedItemList = 1 << 3
+	}
+
+	public enum UltraComboAction
+	{
+		CloseDropdown,
+		FirstRow,
+		LastRow,
+		NextRow,
+		PageDown,
+		PageUp,
+		PrevRow,
+		ToggleDropdown
+	}
+
+	public enum UltraGridAction
+	{
+		AboveCell,
+		AboveRow,
+		ActivateCell,
+		BelowCell,
+		BelowRow,
+		CloseDropdown,
+		CollapseRow,
+		CommitRow,
+		Copy,
+		Cut,
+		DeactivateCell,
+		DeleteCells,
+		DeleteRows,
+		EnterEditMode,
+		EnterEditModeAndDropdown,
+		ExitEditMode,
+		ExpandRow,
+		FirstCellInBand,
+		FirstCellInGrid,
+		FirstCellInRow,
+		FirstRowInBand,
+		FirstRowInGrid,
+		LastCellInBand,
+		LastCellInGrid,
+		LastCellInRow,
+		LastRowInBand,
+		LastRowInGrid,
+		NextCell,
+		NextCellByTab,
+		NextCellInBand,
+		NextRegion,
+		NextRow,
+		NextRowByTab,
+		PageDownCell,
+		PageDownRow,
+		PageUpCell,
+		PageUpRow,
+		Paste,
+		PrevCell,
+		PrevCellByTab,
+		PrevCellInBand,
+		PrevRegion,
+		PrevRow,
+		PrevRowByTab,
+		Redo,
+		ToggleCellSel,
+		ToggleCheckbox,
+		ToggleDropdown,
+		ToggleEditMode,
+		ToggleRowSel,
+		Undo,
+		UndoCell,
+		UndoRow
+	}
+
+	[Flags]
+	public enum UltraGridState : long
+	{
+		AddRow = 1L << 0,
+		CanCopy = 1L << 1,
+		CanCut = 1L << 2,
+		CanDeleteCells = 1L << 3,
+		CanPaste = 1L << 4,
+		CanRedo = 1L << 5,
+		CanUndo = 1L << 6,
+		Cell = 1L << 7,
+		CellFirst = 1L << 8,
+		CellLast = 1L << 9,
+		CellMultiline = 1L << 10,
+		FilterDroppedDown = 1L << 11,
+		FilterRow = 1L << 12,
+		FirstRowInGrid = 1L << 13,
+		GroupByRow = 1L << 14,
+		HasDropdown = 1L << 15,
+		InEdit = 1L << 16,
+		IsCheckbox = 1L << 17,
+		IsDroppedDown = 1L << 18,
+		LastRowInGrid = 1L << 19,
+		Row = 1L << 20,
+		RowDirty = 1L << 21,
+		RowExpandable = 1L << 22,
+		RowExpanded = 1L << 23,
+		SwapDroppedDown = 1L << 24
+	}
+
+	public enum UpdateMode
+	{
+		OnRowChangeOrLostFocus,
+		OnCellChange,
+		OnCellChangeOrLostFocus,
+		OnRowChange,
+		OnUpdate
+	}
+
+	public enum UseScrollWindow
+	{
+		None,
+		Both,
+		HorizontalOnly,
+		VerticalOnly
+	}
+
+	public enum ViewStyle
+	{
+		MultiBand,
+		SingleBand
+	}
+
+	public enum ViewStyleBand
+	{
+		Vertical,
+		Horizontal,
+		OutlookGroupBy
+	}
+
+	[Flags]
+	internal enum ViewStyleSpecialFlags
+	{
+		None = 0,
+		SkipTopBorder = 1 << 0,
+		DrawShortParentConnector = 1 << 1,
+		DrawLongParentConnector = 1 << 2
+	}
+
+	public enum VisibleRelation
+	{
+		First,
+		Last,
+		Next,
+		Previous
+	}
+
+	public enum VisibleRowDimensions
+	{
+		OutsideRow
+	}
+
+	[Flags]
+	public enum XsdConstraintFlags
+	{
+		None = 0,
+		Enumeration = 1 << 0,
+		MaxRows = 1 << 1,
+		MinRows = 1 << 2
+	}
+}
