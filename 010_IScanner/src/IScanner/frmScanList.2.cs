@@ -358,6 +358,64 @@ namespace IScanner
 			return strSearch;
 		}
 
+		// Quick search: the documents of the account and the user's groups whose field chosen in UltraComboEditor1
+		// holds the text of txtQSearch (all of them when the text is empty).
+		private void QSearch()
+		{
+			mScans = Doc_Scans.GetDoc_Scans(CreateSearchStringForQuickSearch(), Principal.Sys2kNumber + "-" + Principal.mUsername, Principal.Sys2kNumber, GroupList);
+			BindUI(false);
+		}
+
+		// Advanced search: the documents of the account and the user's groups whose fields hold the text of each
+		// filled box of PnlAS.
+		private void Search()
+		{
+			string[] columns = { "Name", "Description", "EntityNumber", "EntityReference", "StockNumber", "DealNumber", "ServiceInvoice", "PartsInvoice", "PONumber", "RENumber", "RentalInvoice", "PartNumber", "ARInvoice", "GLReferenceNumber", "PreDef1", "PreDef2", "PreDef3", "PreDef4", "PreDef5", "PreDef6", "PreDef7", "PreDef8", "PreDef9", "PreDef10" };
+			Infragistics.Win.UltraWinEditors.UltraTextEditor[] boxes = { txtName, txtDesc, txtEntityNumber, txtEntityRef, txtStockNumber, txtDealNumber, txtServiceNumber, txtPartsInvNumber, txtPONumber, txtRENumber, txtRentalNumber, txtPartNumber, txtARInvNumber, txtAcctRefNumber, txtPreDef1, txtPreDef2, txtPreDef3, txtPreDef4, txtPreDef5, txtPreDef6, txtPreDef7, txtPreDef8, txtPreDef9, txtPreDef10 };
+			string strSearch = "";
+			for (int i = 0; i <= columns.Length - 1; i++)
+			{
+				if (boxes[i].Text.Length > 0)
+				{
+					if (strSearch.Length > 0)
+					{
+						strSearch = strSearch + " and ";
+					}
+					strSearch = strSearch + columns[i] + " like '%" + boxes[i].Text.Replace("'", "''") + "%'";
+				}
+			}
+			mScans = Doc_Scans.GetDoc_Scans(strSearch, Principal.Sys2kNumber + "-" + Principal.mUsername, Principal.Sys2kNumber, GroupList);
+			BindUI(false);
+		}
+
+		private void btnSearch_Click(object sender, System.EventArgs e)
+		{
+			Search();
+		}
+
+		private void UltraButton3_Click_1(object sender, System.EventArgs e)
+		{
+			QSearch();
+		}
+
+		// btnScan
+		private void UltraButton3_Click(object sender, System.EventArgs e)
+		{
+			if (AccountInfo.OnHold != 0)
+			{
+				Interaction.MsgBox("Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Support, Inc. at 555-010-0199 to continue using the software.", MsgBoxStyle.Critical, "Past Due");
+				return;
+			}
+
+			Scan();
+		}
+
+		// the caption of txtName
+		private void UltraLabel1_Click(object sender, System.EventArgs e)
+		{
+			txtName.Focus();
+		}
+
 		private void btnAS_Click(object sender, System.EventArgs e)
 		{
 			setAS();

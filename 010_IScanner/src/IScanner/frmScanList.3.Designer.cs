@@ -583,5 +583,59 @@ namespace IScanner
         {
             System.Diagnostics.Process.Start("http://helpdesk.example/help.aspx");
         }
+
+		/// <summary>
+		/// Handles the Click event of the UltraButton1 control: uploads the new documents and saves the changes of the list.
+		/// </summary>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+		private void UltraButton1_Click(object sender, System.EventArgs e)
+		{
+			SaveScans();
+		}
+
+		/// <summary>
+		/// Handles the Click event of the UltraButton2 control: closes the window (Form1_FormClosing offers the unsaved changes).
+		/// </summary>
+		/// <param name="sender">The source of the event.</param>
+		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
+		private void UltraButton2_Click(object sender, System.EventArgs e)
+		{
+			Close();
+		}
+
+		/// <summary>
+		/// Shows the list mScans in the grid; with RefreshOnly, shows again the list the grid is bound to.
+		/// </summary>
+		/// <param name="RefreshOnly">True when the list stayed the same and only its documents changed.</param>
+		private void BindUI(bool RefreshOnly)
+		{
+			if (RefreshOnly)
+			{
+				Doc_ScansBindingSource.ResetBindings(false);
+				return;
+			}
+
+			Doc_ScansBindingSource.DataSource = mScans;
+
+			// The grid's layout until a saved one (ScanLayout.xml, made by the grid's own Save) is loaded over it:
+			// the cell buttons UltraGrid1_ClickCellButton acts on, and the columns kept from view.
+			Infragistics.Win.UltraWinGrid.UltraGridBand band = UltraGrid1.DisplayLayout.Bands[0];
+			if (band.Columns.Exists("View") && band.Columns["View"].Style != Infragistics.Win.UltraWinGrid.ColumnStyle.Button)
+			{
+				foreach (string key in new string[] { "View", "Edit", "Delete" })
+				{
+					band.Columns[key].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Button;
+					band.Columns[key].ButtonDisplayStyle = Infragistics.Win.UltraWinGrid.ButtonDisplayStyle.Always;
+				}
+				foreach (string key in new string[] { "Id", "ImagePath", "SecurityLevel", "ImageFile", "ImageFileThumb", "ScanSequence", "Sys2kNum" })
+				{
+					if (band.Columns.Exists(key))
+					{
+						band.Columns[key].Hidden = true;
+					}
+				}
+			}
+		}
 	}
 }

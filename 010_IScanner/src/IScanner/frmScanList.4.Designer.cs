@@ -9,43 +9,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 namespace IScanner {
-    [DesignerGenerated()]
     public partial class frmScanList : Form {
-        private string ServiceInvoice;
-        private string PONumber;
-        private string PartNumber;
-        private string DealNumber;
-        private string EntityNumber;
-
-        internal virtual UltraGrid UltraGrid1 { get; set; }
-        internal virtual UltraTextEditor txtEntityNumber { get; set; }
-        internal virtual UltraTextEditor txtEntityRef { get; set; }
-        internal virtual UltraTextEditor txtStockNumber { get; set; }
-        internal virtual UltraTextEditor txtDealNumber { get; set; }
-        internal virtual UltraTextEditor txtServiceNumber { get; set; }
-        internal virtual UltraTextEditor txtPartsInvNumber { get; set; }
-        internal virtual UltraTextEditor txtPONumber { get; set; }
-        internal virtual UltraTextEditor txtRENumber { get; set; }
-        internal virtual UltraTextEditor txtRentalNumber { get; set; }
-        internal virtual UltraTextEditor txtPartNumber { get; set; }
-        internal virtual UltraTextEditor txtARInvNumber { get; set; }
-        internal virtual UltraTextEditor txtAcctRefNumber { get; set; }
-        internal virtual UltraTextEditor txtPreDef10 { get; set; }
-        internal virtual UltraTextEditor txtPreDef9 { get; set; }
-        internal virtual UltraTextEditor txtPreDef8 { get; set; }
-        internal virtual UltraTextEditor txtPreDef7 { get; set; }
-        internal virtual UltraTextEditor txtPreDef6 { get; set; }
-        internal virtual UltraTextEditor txtPreDef5 { get; set; }
-        internal virtual UltraTextEditor txtPreDef4 { get; set; }
-        internal virtual UltraTextEditor txtPreDef3 { get; set; }
-        internal virtual UltraTextEditor txtPreDef2 { get; set; }
-        internal virtual UltraTextEditor txtPreDef1 { get; set; }
-        internal virtual BackgroundWorker BWSave { get; set; }
-
-        private Doc_ScanPreDefColumns mScanHeaders;
-        public Groups myGroups;
-        public string DefaultGroup;
-
         private void btnPurchase_Click(object sender, EventArgs e) {
             Process.Start("http://vendor-store.example/purchase.aspx?cid=" + My.MyProject.User.Name);
         }
@@ -265,8 +229,6 @@ namespace IScanner {
             }
         }
 
-        private string mIPAddress;
-        private string mPort;
         private void LoadIPScannerAddress() {
             string mConnectionString = CSLA15.Common.DB("Security", "DB:");
 

@@ -234,5 +234,197 @@ namespace IScanner
                 AddFiles((string[])e.Data.GetData(DataFormats.FileDrop), false);
             }
         }
+
+        private void UltraGrid1_DragEnter(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+                e.Effect = DragDropEffects.Copy;
+            else
+                e.Effect = DragDropEffects.None;
+        }
+
+        // Shows the thumbnail of each document in the Preview column (Thumb), which LoadScreen adds to the grid.
+        private void UltraGrid1_InitializeRow(object sender, Infragistics.Win.UltraWinGrid.InitializeRowEventArgs e)
+        {
+            if (!e.Row.Band.Columns.Exists("Thumb") || !(e.Row.ListObject is Doc_Scan))
+                return;
+            byte[] thumb = ((Doc_Scan)e.Row.ListObject).ImageFileThumb;
+            if (thumb.Length > 0)
+                e.Row.Cells["Thumb"].Value = new Bitmap(new MemoryStream(thumb));
+        }
+
+        // The cell or column header under the mouse, for the tool tip and the right-click menus.
+        private void ugrid_MouseEnterElement(object sender, Infragistics.Win.UIElementEventArgs e)
+        {
+            Infragistics.Win.UltraWinGrid.UltraGridCell cell = e.Element.GetContext(typeof(Infragistics.Win.UltraWinGrid.UltraGridCell)) as Infragistics.Win.UltraWinGrid.UltraGridCell;
+            if (cell != mCell)
+                UltraToolTipManager1.HideToolTip();
+            mCell = cell;
+            mOverGridCells = cell != null;
+            ActiveColumnHeader = e.Element.GetContext(typeof(Infragistics.Win.UltraWinGrid.ColumnHeader)) as Infragistics.Win.UltraWinGrid.ColumnHeader;
+        }
+
+        private void ugrid_MouseLeaveElement(object sender, Infragistics.Win.UIElementEventArgs e)
+        {
+            mOverGridCells = false;
+        }
+
+        // Over a document: its name, description and thumbnail in a tool tip.
+        private void UgridMessages_MouseHover(object sender, EventArgs e)
+        {
+            mGridActive = true;
+            if (!mOverGridCells || mCell == null || !(mCell.Row.ListObject is Doc_Scan))
+                return;
+            Doc_Scan doc = (Doc_Scan)mCell.Row.ListObject;
+            picture = null;
+            if (doc.ImageFileThumb.Length > 0)
+                picture = Image.FromStream(new MemoryStream(doc.ImageFileThumb));
+            Infragistics.Win.UltraWinToolTip.UltraToolTipInfo tipInfo = new Infragistics.Win.UltraWinToolTip.UltraToolTipInfo(doc.Description, Infragistics.Win.ToolTipImage.None, doc.Name, Infragistics.Win.DefaultableBoolean.True);
+            tipInfo.Appearance.Image = picture;
+            UltraToolTipManager1.SetUltraToolTip(UltraGrid1, tipInfo);
+            UltraToolTipManager1.ShowToolTip(UltraGrid1);
+        }
+
+        private void UgridMessages_MouseLeave(object sender, EventArgs e)
+        {
+            mGridActive = false;
+            mOverGridCells = false;
+            UltraToolTipManager1.HideToolTip();
+        }
+
+        // Right click: on a column header the menu to rename its caption, on a document the menu of the selected rows.
+        private void ultragrid1_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right)
+                return;
+            if (ActiveColumnHeader != null)
+            {
+                ((Infragistics.Win.UltraWinToolbars.PopupMenuTool)UltraToolbarsManager1.Tools["HeaderMenu"]).ShowPopup();
+            }
+            else if (mCell != null)
+            {
+                if (!mCell.Row.Selected)
+                {
+                    UltraGrid1.Selected.Rows.Clear();
+                    mCell.Row.Selected = true;
+                }
+                ((Infragistics.Win.UltraWinToolbars.PopupMenuTool)UltraToolbarsManager1.Tools["GridMenu"]).ShowPopup();
+            }
+        }
+
+        private void UltraToolbarsManager1_ToolClick(object sender, Infragistics.Win.UltraWinToolbars.ToolClickEventArgs e)
+        {
+            switch (e.Tool.Key)
+            {
+                case "Edit":
+                    ChangeFieldValues();
+                    break;
+                case "Download":
+                    UltraButton7_Click(sender, EventArgs.Empty);
+                    break;
+                case "Delete":
+                    if (UltraGrid1.Selected.Rows.Count > 0 && Interaction.MsgBox((object)"Are you sure you want to delete the selected item(s)?", MsgBoxStyle.YesNo, (object)"Delete") == MsgBoxResult.Yes)
+                        UltraGrid1.DeleteSelectedRows();
+                    break;
+                case "Caption":
+                    // the dealer's own caption of a column (mScanHeaders, saved when the window closes)
+                    if (ActiveColumnHeader == null)
+                        break;
+                    string key = ActiveColumnHeader.Column.Key;
+                    System.Reflection.PropertyInfo captionProperty = mScanHeaders.GetType().GetProperty(key.StartsWith("PreDef") ? key.Replace("PreDef", "PreDefCaption") : key + "Caption");
+                    if (captionProperty == null)
+                    {
+                        Interaction.MsgBox((object)"The caption of this column can not be changed.", MsgBoxStyle.Exclamation, (object)"Rename Column");
+                        break;
+                    }
+                    string caption = Interaction.InputBox("Enter the caption of this column.", "Rename Column", ActiveColumnHeader.Caption);
+                    if (caption.Length == 0)
+                        break;
+                    captionProperty.SetValue(mScanHeaders, caption, null);
+                    ActiveColumnHeader.Caption = caption;
+                    break;
+            }
+        }
+
+        // Downloads the selected documents into a folder (the one the user picks, else the temporary Scan folder)
+        // and shows the folder in the file browser.
+        private void ShowInBrowserClicked(bool AskForFolder)
+        {
+            if (AskForFolder)
+            {
+                if (FolderBrowserDialog1.ShowDialog(this) != DialogResult.OK)
+                    return;
+                myDownloadFolder = FolderBrowserDialog1.SelectedPath;
+            }
+            else
+            {
+                myDownloadFolder = IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan";
+            }
+
+            System.Collections.Generic.List<Doc_Scan> docs = new System.Collections.Generic.List<Doc_Scan>();
+            for (int index = 0; index < UltraGrid1.Selected.Rows.Count; index++)
+            {
+                if (UltraGrid1.Selected.Rows[index].ListObject is Doc_Scan)
+                    docs.Add((Doc_Scan)UltraGrid1.Selected.Rows[index].ListObject);
+            }
+
+            Enabled = false;
+            lblProgessHeader.Text = "Downloading File(s)";
+            LblDir.Text = myDownloadFolder;
+            lblFile.Text = "";
+            UltraProgressBar1.Maximum = docs.Count;
+            UltraProgressBar1.Value = 0;
+            UltraPanel1.Location = new Point(checked((int)Math.Round(Width / 2.0 - UltraPanel1.Width / 2.0)), checked((int)Math.Round(Height / 2.0 - UltraPanel1.Height / 2.0)));
+            UltraPanel1.Visible = true;
+            bwBrowser.RunWorkerAsync(docs);
+        }
+
+        private void bwBrowser_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            System.Collections.Generic.List<Doc_Scan> docs = (System.Collections.Generic.List<Doc_Scan>)e.Argument;
+            Directory.CreateDirectory(myDownloadFolder);
+            for (int index = 0; index < docs.Count; index++)
+            {
+                bwBrowser.ReportProgress(index, docs[index].Name);
+                byte[] file;
+                if (!docs[index].IsNew)
+                    file = RO_DocScan.GetRO_DocScan(docs[index].Id).ImageFile;
+                else if (docs[index].ImageFile.Length > 0)
+                    file = docs[index].ImageFile;
+                else
+                    file = System.IO.File.ReadAllBytes(TempFolder + docs[index].ScanSequence.ToString() + docs[index].ImagePath + "\\" + docs[index].Name);
+                IScanner.My.MyProject.Computer.FileSystem.WriteAllBytes(myDownloadFolder + "\\" + docs[index].Name, file, false);
+            }
+        }
+
+        private void bwBrowser_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
+        {
+            UltraProgressBar1.Value = e.ProgressPercentage;
+            lblFile.Text = "Downloading " + Conversions.ToString(e.UserState);
+        }
+
+        private void bwBrowser_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            Enabled = true;
+            UltraPanel1.Visible = false;
+            if (e.Error != null)
+            {
+                Interaction.MsgBox((object)("The document(s) could not be downloaded.\r\n\r\n" + e.Error.Message), MsgBoxStyle.Critical, (object)"Download");
+                return;
+            }
+            OpenThisFile(myDownloadFolder);
+        }
+
+        // While bwDownloadFile fetches a document, moves the progress bar on at the speed measured the last time.
+        private void TimerBrowser_Tick(object sender, EventArgs e)
+        {
+            if (!bwDownloadFile.IsBusy)
+            {
+                TimerBrowser.Enabled = false;
+                return;
+            }
+            if (UltraProgressBar1.Value + mspeed <= UltraProgressBar1.Maximum)
+                UltraProgressBar1.Value = checked((int)Math.Round(UltraProgressBar1.Value + mspeed));
+        }
     }
 }

@@ -4,20 +4,6 @@ using Microsoft.VisualBasic;
 namespace IScanner{
 public partial class frmScanList : System.Windows.Forms.Form
 {
-	//Form overrides dispose to clean up the component list.
-	[System.Diagnostics.DebuggerNonUserCode()]
-	protected override void Dispose(bool disposing)
-	{
-		try {
-			if (disposing && components != null) {
-				components.Dispose();
-			}
-		}
-		finally {
-			base.Dispose(disposing);
-		}
-	}
-
 	 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining | System.Runtime.CompilerServices.MethodImplOptions.NoOptimization)] 
 	private void LoadScreen()
 	{
