@@ -38,26 +38,31 @@ namespace Csla.Core
 
         #region State
 
+        [Browsable(false)]
         public virtual bool IsNew
         {
             get { return mIsNew; }
         }
 
+        [Browsable(false)]
         public virtual bool IsDirty
         {
             get { return mIsDirty; }
         }
 
+        [Browsable(false)]
         public virtual bool IsDeleted
         {
             get { return mIsDeleted; }
         }
 
+        [Browsable(false)]
         public bool IsChild
         {
             get { return mIsChild; }
         }
 
+        [Browsable(false)]
         public virtual bool IsValid
         {
             get { return mValidationRules.IsValid; }

@@ -85,6 +85,38 @@ namespace Microsoft.VisualBasic
             return (MsgBoxResult)(int)result;
         }
 
+        /// <summary>Asks for a line of text in a small dialog; returns it, or an empty string when cancelled.</summary>
+        public static string InputBox(string Prompt, string Title = "", string DefaultResponse = "", int XPos = -1, int YPos = -1)
+        {
+            using (Form form = new Form())
+            using (Label label = new Label())
+            using (TextBox text = new TextBox())
+            using (Button ok = new Button())
+            using (Button cancel = new Button())
+            {
+                form.Text = Title;
+                form.FormBorderStyle = FormBorderStyle.FixedDialog;
+                form.StartPosition = XPos < 0 || YPos < 0 ? FormStartPosition.CenterScreen : FormStartPosition.Manual;
+                form.Location = new System.Drawing.Point(XPos, YPos);
+                form.ClientSize = new System.Drawing.Size(360, 110);
+                form.MinimizeBox = form.MaximizeBox = false;
+                label.SetBounds(9, 9, 342, 40);
+                label.Text = Prompt;
+                text.SetBounds(9, 52, 342, 20);
+                text.Text = DefaultResponse;
+                ok.SetBounds(195, 80, 75, 23);
+                ok.Text = "OK";
+                ok.DialogResult = DialogResult.OK;
+                cancel.SetBounds(276, 80, 75, 23);
+                cancel.Text = "Cancel";
+                cancel.DialogResult = DialogResult.Cancel;
+                form.Controls.AddRange(new Control[] { label, text, ok, cancel });
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                return form.ShowDialog() == DialogResult.OK ? text.Text : string.Empty;
+            }
+        }
+
         public static void Beep()
         {
             System.Media.SystemSounds.Beep.Play();
