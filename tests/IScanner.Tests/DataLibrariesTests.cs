@@ -1,12 +1,80 @@
+using System;
 using System.ComponentModel;
+using System.Configuration;
+using System.Data.SqlClient;
 using Infinity.ZipLookup;
+using PartsPermissions;
 using Xunit;
 
 namespace IScanner.Tests
 {
-    // The data libraries' own rules that need no database: 002's custom zip list (CustomizeZips).
+    // The data libraries: 011's GL permissions and role flags, 002's zip lookup and custom zip list, against the
+    // SQL Server stand-in that test.sh starts (connections from the program's App.config).
     public class DataLibrariesTests
     {
+        private static void Execute(string database, string sql, params object[] values)
+        {
+            using (SqlConnection cn = new SqlConnection(ConfigurationManager.AppSettings["DB:" + database]))
+            {
+                cn.Open();
+                SqlCommand cm = cn.CreateCommand();
+                cm.CommandText = sql;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    cm.Parameters.AddWithValue("@p" + i, values[i]);
+                }
+                cm.ExecuteNonQuery();
+            }
+        }
+
+        // Job 13: a user's GL permissions, and the role flags read from them.
+        [Fact]
+        public void PermissionsGiveTheUsersRoleFlags()
+        {
+            string user = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Guid journal = Guid.NewGuid();
+            string insert = "insert into GL_Permissions (Username, System, Role, Permission, Group_Description) values (@p0, 'GL', @p1, 1, @p2)";
+            Execute("InfinityAccounting", insert, user, journal.ToString(), "Journal");
+            Execute("InfinityAccounting", insert, user, "Trial Balance", "Spreadsheet");
+            Execute("InfinityAccounting", insert, "other" + user, "Balance Sheet", "Spreadsheet");
+
+            ROGL_Permissions permissions = ROGL_Permissions.GetROGL_Permissions(user);
+
+            Assert.Equal(2, permissions.Count);
+            Assert.True(permissions.CanViewJournals);
+            Assert.True(permissions[journal]);
+            Assert.False(permissions[Guid.NewGuid()]);
+            Assert.True(permissions.get_AccessToSpreadsheet("Trial Balance"));
+            Assert.False(permissions.get_AccessToSpreadsheet("Balance Sheet"));
+            Assert.Throws<NotSupportedException>(() => permissions.RemoveAt(0));
+        }
+
+        // Job 14: a zip code looks up its city and state; once the dealer keeps its own entry for it, that one comes first.
+        [Fact]
+        public void ZipLookupFallsBackToTheZipListUntilACustomZipIsSaved()
+        {
+            string zip = new Random().Next(10000, 99999).ToString();
+            Execute("GalaxyFinance", "insert into ZipInfo (ZIP_CODE, CITY, STATE, COUNTY) values (@p0, 'Springfield', 'IL', 'Sangamon')", zip);
+
+            CustomizeZips found = CustomizeZips.GetCustomizeZips(zip);
+            Assert.Equal(1, found.Count);
+            Assert.Equal("Springfield", ((CustomizeZip)found[0]).City);
+
+            CustomizeZips custom = CustomizeZips.NewCustomizeZips();
+            CustomizeZip own = CustomizeZip.NewCustomizeZip();
+            own.ZipCode = zip;
+            own.City = "Riverton";
+            own.State = "IL";
+            custom.Add(own);
+            custom.Save();
+
+            found = CustomizeZips.GetCustomizeZips(zip);
+            Assert.Equal(2, found.Count);
+            Assert.Equal("Riverton", ((CustomizeZip)found[0]).City);
+            Assert.NotEqual(0, ((CustomizeZip)found[0]).Id);
+            Assert.Equal(0, ((CustomizeZip)found[1]).Id);
+        }
+
         // Job 14: a zip removed from the custom list goes to the deleted list, so that saving deletes it.
         [Fact]
         public void RemovedZipIsKeptForDeletion()
