@@ -7,10 +7,7 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.EmbeddableElements.Colors;
-using Infragistics.Shared.Collections;
 using Infragistics.Win.UltraWinProgressBar;
-using Infragistics.Shared.Licensing;
 using Infragistics.Win.UltraWinToolTip;
 
 namespace Infragistics.Win.UltraDataGridView

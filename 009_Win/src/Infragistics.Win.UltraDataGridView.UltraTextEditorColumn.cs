@@ -7,11 +7,8 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Shared.Collections;
-using Infragistics.Win.EmbeddableElements.Colors;
 using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinMaskedEdit;
-using Infragistics.Shared.Licensing;
 using Infragistics.Win.UltraWinToolTip;
 
 namespace Infragistics.Win.UltraDataGridView

@@ -391,7 +391,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( ! this.IsStateButtonStyle )
 			{
 				const int margin = 13;
-				GlyphType glyphType = this.IsRadioButtonStyle ? GlyphType.RadioButton : GlyphType.Checkbox;
+				GlyphType glyphType = this.IsRadioButtonStyle ? GlyphType.RadioButton : GlyphType.CheckBox;
 				ControlUIElementBase mainUIElement = buttonInfo.Control as IUltraControlElement != null ?
 					((IUltraControlElement)buttonInfo.Control).MainUIElement : null;
 				Size glyphSize = UIElementDrawParams.GetGlyphSize( glyphType, buttonInfo.Owner,

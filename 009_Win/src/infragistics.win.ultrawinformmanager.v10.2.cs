@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinForm {
     
     using Infragistics.Win.UltraWinToolbars;
 
-    public partial class UltraFormManager : Infragistics.Win.UltraWinForm.UltraComponentControlManagerBase, Infragistics.Win.UltraWinToolbars.IToolbarsManager, IUltraLicensedComponent, ISupportInitialize, IHandleUserPreferenceChanged
+    public partial class UltraFormManager : Infragistics.Win.UltraComponentControlManagerBase, Infragistics.Win.UltraWinToolbars.IToolbarsManager, IUltraLicensedComponent, ISupportInitialize, IHandleUserPreferenceChanged
     {
         private partial class FormSubClasser : NativeWindow
         {			

@@ -1,8 +1,6 @@
 using Infragistics.Win.AppStyling.Runtime;
 using System.Xml;
 using Infragistics.Shared;
-using Infragistics.Win.Resources;
-using Infragistics.Win.AppStyling.Resources;
 using Infragistics.Win.Design;
 
 namespace Infragistics.Win.AppStyling

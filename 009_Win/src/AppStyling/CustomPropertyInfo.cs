@@ -4,7 +4,6 @@ using System.Text;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Shared;
 using System.Xml;
-using Infragistics.Win.Resources;
 using Infragistics.Win.Design;
 using StyleUtilities = Infragistics.Win.AppStyling.StyleUtilities;
 

@@ -12,6 +12,12 @@ namespace Infragistics.Win
 	[System.Flags][ComVisible(false)]
 	public enum AppearancePropFlags : long
 	{
+		/// <summary>No property.</summary>
+		None               = 0x00,
+		/// <summary>No property (same as None).</summary>
+		Empty              = None,
+		/// <summary>No property (same as None).</summary>
+		Default            = None,
 		/// <summary>
 		/// BackColor
 		/// </summary>
@@ -181,6 +187,36 @@ namespace Infragistics.Win
 		/// The group of properties that describe the render and Cursor properties.
 		/// </summary>
 		AllRenderAndCursor = AllRender | Cursor,
+		/// <summary>The height of the font without padding (100% of the font height); requested by the display chars of masks.</summary>
+		FontNoPadding100PctHeight    = 0x4000000000,
+		/// <summary>95% of the font height without padding.</summary>
+		FontNoPadding95PctHeight     = 0x8000000000,
+		/// <summary>90% of the font height without padding.</summary>
+		FontNoPadding90PctHeight     = 0x10000000000,
+		/// <summary>85% of the font height without padding.</summary>
+		FontNoPadding85PctHeight     = 0x20000000000,
+		/// <summary>80% of the font height without padding.</summary>
+		FontNoPadding80PctHeight     = 0x40000000000,
+		/// <summary>75% of the font height without padding.</summary>
+		FontNoPadding75PctHeight     = 0x80000000000,
+		/// <summary>70% of the font height without padding.</summary>
+		FontNoPadding70PctHeight     = 0x100000000000,
+		/// <summary>67% of the font height without padding.</summary>
+		FontNoPadding67PctHeight     = 0x200000000000,
+		/// <summary>65% of the font height without padding.</summary>
+		FontNoPadding65PctHeight     = 0x400000000000,
+		/// <summary>60% of the font height without padding.</summary>
+		FontNoPadding60PctHeight     = 0x800000000000,
+		/// <summary>55% of the font height without padding.</summary>
+		FontNoPadding55PctHeight     = 0x1000000000000,
+		/// <summary>50% of the font height without padding.</summary>
+		FontNoPadding50PctHeight     = 0x2000000000000,
+		/// <summary>45% of the font height without padding.</summary>
+		FontNoPadding45PctHeight     = 0x4000000000000,
+		/// <summary>40% of the font height without padding.</summary>
+		FontNoPadding40PctHeight     = 0x8000000000000,
+		/// <summary>35% of the font height without padding.</summary>
+		FontNoPadding35PctHeight     = 0x10000000000000,
 	}
 
 	/// <summary>

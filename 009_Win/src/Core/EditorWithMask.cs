@@ -17,7 +17,6 @@ using System.Collections.Generic;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
-using Infragistics.Win.AppStyling.Designer;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinEditors;
 
@@ -585,21 +584,21 @@ namespace Infragistics.Win
                 // so we have to be on the last or see foreward navigation
                 if ((keyDataArg & Keys.Shift) == Keys.Shift)
                 {
-                    if (0 != ((int)MaskedEditState.SelectionAtFirstEditSection & 
+                    if (0 != ((int)MaskedEditState.FirstEditSection & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.SelectionAtFirstDisplayChar & 
+                        0 != ((int)MaskedEditState.FirstCharacter & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.SelectionAtFirstEditChar & 
+                        0 != ((int)MaskedEditState.FirstSection & 
                         (int)currentState ) )
                         return false;
                 }
                 else
                 {
-                    if (0 != ((int)MaskedEditState.SelectionAtLastEditSection & 
+                    if (0 != ((int)MaskedEditState.LastEditSection & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.SelectionAtLastDisplayChar & 
+                        0 != ((int)MaskedEditState.LastCharacter & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.SelectionAtLastEditChar & 
+                        0 != ((int)MaskedEditState.AfterLastCharacter & 
                         (int)currentState ) )
                         return false;
                 }
@@ -2231,7 +2230,7 @@ namespace Infragistics.Win
                     count = Decimal.Floor( val );
                     if ( count != val )
                     {
-                        count = Decimal.Increment( count );
+                        count = count + 1;
                         remaining = -val + count;
                     }
 

@@ -1752,9 +1752,9 @@ namespace Infragistics.Win
 						AppearanceData valListAppData = new AppearanceData();
 						AppearancePropFlags requestFlags = AppearancePropFlags.Image;
 
-						UIRole uiRole = StyleUtilities.GetComponentRole( owner, ownerContext );
+						ComponentRole componentRole = StyleUtilities.GetComponentRole( owner, ownerContext );
 
-						valueList.ResolveItemAppearance( i, ref valListAppData, ref requestFlags, uiRole );
+						valueList.ResolveItemAppearance( i, ref valListAppData, ref requestFlags, componentRole );
 
 						img = valListAppData.GetImage(owner.GetImageList(ownerContext));
 

@@ -120,5 +120,15 @@ namespace Infragistics.Win
 			Assist		= 7,
 		}
 		#endregion // EditState
+
+		#region EditParts
+
+		// part ids of the EDIT theme class (vsstyle.h)
+		private enum EditParts
+		{
+			Area = 1
+		}
+
+		#endregion // EditParts
 	}
 }

@@ -77,5 +77,28 @@ namespace Infragistics.Win
 			return DrawThemeBackground( ref drawParams, iPartId, iStateId, rect, clipRect );
 		}
 		#endregion // Public Methods
+
+		#region ToolbarParts / ToolbarStates
+
+		// part and state ids of the TOOLBAR theme class (vsstyle.h)
+		private enum ToolbarParts
+		{
+			Button					= 1,
+			Dropdownbuton			= 2,
+			SplitButton				= 3,
+			SplitButtonDropdown		= 4
+		}
+
+		private enum ToolbarStates
+		{
+			Normal					= 1,
+			Hot						= 2,
+			Press					= 3,
+			Disabled				= 4,
+			Checked					= 5,
+			HotCheck				= 6
+		}
+
+		#endregion // ToolbarParts / ToolbarStates
 	}
 }

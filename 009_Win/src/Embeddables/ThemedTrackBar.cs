@@ -82,5 +82,26 @@ namespace Infragistics.Win
 			return DrawThemeBackground( ref drawParams, iPartId, iStateId, rect, clipRect );
 		}
 		#endregion //Public methods / properties
+
+		#region TrackBarParts / TrackBarThumbStates
+
+		// part and state ids of the TRACKBAR theme class (vsstyle.h)
+		private enum TrackBarParts
+		{
+			Track			= 1,
+			TrackVertical	= 2,
+			ThumbBottom		= 4,
+			ThumbRight		= 8
+		}
+
+		private enum TrackBarThumbStates
+		{
+			Normal			= 1,
+			Hot				= 2,
+			Pressed			= 3,
+			Disabled		= 5
+		}
+
+		#endregion //TrackBarParts / TrackBarThumbStates
 	}
 }

@@ -8,11 +8,8 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
-using Infragistics.Win.EmbeddableElements.Colors;
 using Infragistics.Win.Design;
-using Infragistics.Shared.Collections;
 using Infragistics.Win.Layout;
-using Infragistics.Shared.Licensing;
 using Infragistics.Win.UltraWinToolTip;
 
 namespace Infragistics.Win.UltraDataGridView

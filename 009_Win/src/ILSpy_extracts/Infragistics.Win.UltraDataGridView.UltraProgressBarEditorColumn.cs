@@ -7,11 +7,8 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.EmbeddableElements.Colors;
 using Infragistics.Win.UltraWinProgressBar;
 using Infragistics.Win.Design;
-using Infragistics.Shared.Collections;
-using Infragistics.Shared.Licensing;
 using Infragistics.Win.UltraWinToolTip;
 
 namespace Infragistics.Win.UltraDataGridView

@@ -235,14 +235,14 @@ namespace Infragistics.Win.UltraWinScrollBar
 						this.AddButtonsTopLeft( false, ref rect, btnSize, oldElements, displayMinMax );
 						this.AddButtonsBottomRight( false, ref rect, btnSize, oldElements, displayMinMax );
 						break;
-					case ScrollBarArrowStyle.BothAtBottomRightEnd:
+					case ScrollBarArrowStyle.BothAtRightBottom:
 						this.AddButtonsBottomRight( true, ref rect, btnSize, oldElements, displayMinMax );
 						break;
 					case ScrollBarArrowStyle.BothAtEachEnd:
 						this.AddButtonsTopLeft( true, ref rect, btnSize, oldElements, displayMinMax );
 						this.AddButtonsBottomRight( true, ref rect, btnSize, oldElements, displayMinMax );
 						break;
-					case ScrollBarArrowStyle.BothAtTopLeftEnd:
+					case ScrollBarArrowStyle.BothAtLeftTop:
 						this.AddButtonsTopLeft( true, ref rect, btnSize, oldElements, displayMinMax );
 						break;
 				}
@@ -340,10 +340,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 				switch ( resolvedViewStyle )
 				{
-					case ScrollBarViewStyle.Office2003:
-					case ScrollBarViewStyle.VisualStudio2005:
+					case ScrollBarViewStyle.Outlook2007:
 					case ScrollBarViewStyle.Office2007:
-                    case ScrollBarViewStyle.Office2010:
+                    case ScrollBarViewStyle.ScenicRibbon:
 						return UIElementBorderStyle.Solid;
 					default:
 						return base.BorderStyle;

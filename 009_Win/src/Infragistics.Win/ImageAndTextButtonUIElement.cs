@@ -3,12 +3,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Win.Layout;
 using Infragistics.Shared;
-using Infragistics.Win.DrawFilters;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using Infragistics.Win.Design;
 using System.Drawing.Design;
-using Infragistics.Win.Resources;
 
 namespace Infragistics.Win
 {

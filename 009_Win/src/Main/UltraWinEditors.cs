@@ -387,8 +387,6 @@ namespace Infragistics.Win
                     | AppearancePropFlags.FontSize;
 				valueList.ResolveItemAppearance(i, ref appearance, ref activationFlags, Infragistics.Win.AppStyling.StyleUtilities.GetComponentRole(owner, ownerContext));
 
-                activationFlags &= ~AppearancePropFlags.ForceApply;
-
 				owner.ResolveAppearance(ownerContext, ref appearance, ref activationFlags);
 
 				Font localFont = control.Font;

@@ -796,7 +796,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				}
 			}
 
-			( (Infragistics.Shared.SubObjectBase)this.sections ).SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			( (Infragistics.Shared.SubObjectBase)this.sections ).SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 		}
 
 		internal char PromptChar
@@ -850,7 +850,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		internal void InternalClearSections()
 		{
 			if ( null != sections )
-				( (Infragistics.Shared.SubObjectBase)this.sections ).SubObjectPropChanged -= new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				( (Infragistics.Shared.SubObjectBase)this.sections ).SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 		}
 
 		#endregion // Sections

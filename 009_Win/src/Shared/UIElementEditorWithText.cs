@@ -767,8 +767,8 @@ namespace Infragistics.Win
 					//
 					object resolvedProp;
 
-					if ( !editorWithText.StylePropertyCache.GetCachedProperty( Owner, OwnerContext, EditorWithTextStyleCache.OverflowIndicatorImage, out resolvedProp ) )
-						resolvedProp = editorWithText.StylePropertyCache.CachePropertyValue( Owner, OwnerContext, EditorWithTextStyleCache.OverflowIndicatorImage, overflowIndicatorImage, null, editorWithText.OverflowIndicatorImageDefault );
+					if ( !editorWithText.StylePropertyCache.GetCachedProperty( Owner, OwnerContext, (int)EditorWithText.CachedStyleProperties.OverflowIndicatorImage, out resolvedProp ) )
+						resolvedProp = editorWithText.StylePropertyCache.CachePropertyValue( Owner, OwnerContext, (int)EditorWithText.CachedStyleProperties.OverflowIndicatorImage, overflowIndicatorImage, null, editorWithText.OverflowIndicatorImageDefault );
 
 					overflowIndicatorImage = (System.Drawing.Image)resolvedProp;
 					overflowIndicator.Image = overflowIndicatorImage;

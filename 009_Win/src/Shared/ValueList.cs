@@ -468,9 +468,11 @@ namespace Infragistics.Win
 					switch( vlid ) 
 					{
 						case ValueListPropIds.ValueListItems:
-						case ValueListPropIds.ValueListItemAppearance:
-						case ValueListPropIds.SortedValueListItems:
-						case ValueListPropIds.SubItemsAppearance:
+						case ValueListPropIds.ValueListItem:
+						case ValueListPropIds.Add:
+						case ValueListPropIds.AddRange:
+						case ValueListPropIds.Remove:
+						case ValueListPropIds.Clear:
 							this.BumpContentsVersion();
 							break;
 					}
@@ -542,10 +544,10 @@ namespace Infragistics.Win
 			if (this.valueListItems != null) 
 			{
 				this.valueListItems.InitValueList(this);
-				this.valueListItems.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.valueListItems.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 			if (this.appearanceHolder != null) {				
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 			}
 
 			this.OnDeserialization( sender );			
@@ -606,7 +608,7 @@ namespace Infragistics.Win
 				this.valueListItems = new ValueListItemsCollection(this);
 
                 if (this.valueListItems != null)
-                    this.valueListItems.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.valueListItems.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 				if ( null != this.InitializeValueListItems )
 					this.InitializeValueListItems( this, EventArgs.Empty );
@@ -809,7 +811,7 @@ namespace Infragistics.Win
 				if (null == this.appearanceHolder)
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				
 				if (null != this.appearances)
@@ -827,7 +829,7 @@ namespace Infragistics.Win
 					if (null == this.appearanceHolder)
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					if (null != this.appearances)
@@ -1107,14 +1109,14 @@ namespace Infragistics.Win
 
 			if (null != this.appearanceHolder) 
 			{
-				this.appearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.appearanceHolder.Reset();
 				this.appearanceHolder = null;
 			}
 
 			if ( dropdownResizeHandleAppearanceHolder != null )
 			{
-				this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.dropdownResizeHandleAppearanceHolder = null;
 			}
 
@@ -1658,7 +1660,7 @@ namespace Infragistics.Win
 			// -----------------------------------------------------------------------------
 			if ( this.HasDropDownControlBeenCreated && this.DropDown.IsDroppedDown )
 			{
-				ValueListDropDownAction action = previous ? ValueListDropDownAction.MoveToPreviousItem : ValueListDropDownAction.MoveToNextItem;
+				ValueListDropDownAction action = previous ? ValueListDropDownAction.SelectPreviousItem : ValueListDropDownAction.SelectNextItem;
 
 				// If there is no selection, then select the first item
 				//
@@ -1688,7 +1690,7 @@ namespace Infragistics.Win
 			// -----------------------------------------------------------------------------
 			if ( this.HasDropDownControlBeenCreated && this.DropDown.IsDroppedDown )
 			{
-				ValueListDropDownAction action = last ? ValueListDropDownAction.MoveToLastItem : ValueListDropDownAction.MoveToFirstItem;
+				ValueListDropDownAction action = last ? ValueListDropDownAction.SelectLastItem : ValueListDropDownAction.SelectFirstItem;
 				this.DropDown.PerformAction( action );
 			}
 			else
@@ -3485,7 +3487,7 @@ namespace Infragistics.Win
 				if ( null == this.dropdownResizeHandleAppearanceHolder )
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder( );
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.dropdownResizeHandleAppearanceHolder.Appearance;
@@ -3495,7 +3497,7 @@ namespace Infragistics.Win
 				if ( null == this.dropdownResizeHandleAppearanceHolder )
 				{
 					this.dropdownResizeHandleAppearanceHolder = new AppearanceHolder( );
-					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.dropdownResizeHandleAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				this.dropdownResizeHandleAppearanceHolder.Appearance = value;

@@ -113,7 +113,7 @@ namespace Infragistics.Win
 				&& !Utilities.IsHighContrast )
 			{
 				TabState itemState = this.TabManager.GetTabItemState( this.tab );
-				AppearancePropFlags logicalAppearanceProps = requestedProps & LogicalAppearancePropFlagsEx.AllLogicalProps;
+				AppearancePropFlags logicalAppearanceProps = requestedProps & AppearancePropFlags.Cursor;
 				requestedProps &= ~logicalAppearanceProps;
 
 				this.tab.ResolveAppearance( itemState, ref appearance, ref requestedProps );
@@ -193,8 +193,8 @@ namespace Infragistics.Win
 
 						switch ( orientation )
 						{
-							case TabOrientation.VerticalLeftFixed:
-							case TabOrientation.VerticalLeftFixedLabelsCenter:
+							case TabOrientation.TopLeft:
+							case TabOrientation.TopRight:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -275,8 +275,8 @@ namespace Infragistics.Win
 
 								# region Horizontal Down
 
-							case TabOrientation.HorizontalBottom:
-							case TabOrientation.HorizontalBottomFlippedImages:
+							case TabOrientation.BottomLeft:
+							case TabOrientation.BottomRight:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -351,8 +351,8 @@ namespace Infragistics.Win
 
 								#region VerticalRight
 
-							case TabOrientation.VerticalRight:
-							case TabOrientation.VerticalRightFlippedImages:
+							case TabOrientation.RightTop:
+							case TabOrientation.RightBottom:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -426,8 +426,8 @@ namespace Infragistics.Win
 
 								#region VerticalLeft
 
-							case TabOrientation.VerticalLeft:
-							case TabOrientation.VerticalLeftFlippedImages:
+							case TabOrientation.LeftTop:
+							case TabOrientation.LeftBottom:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -531,8 +531,8 @@ namespace Infragistics.Win
 
 					switch ( orientation )
 					{
-						case TabOrientation.VerticalLeftFixed:
-						case TabOrientation.VerticalLeftFixedLabelsCenter:
+						case TabOrientation.TopLeft:
+						case TabOrientation.TopRight:
 
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Vertical );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Vertical );
@@ -562,8 +562,8 @@ namespace Infragistics.Win
 							break;
 
 						# region Horizontal Down
-						case TabOrientation.HorizontalBottom:
-						case TabOrientation.HorizontalBottomFlippedImages:
+						case TabOrientation.BottomLeft:
+						case TabOrientation.BottomRight:
 							
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Vertical );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Vertical );
@@ -596,8 +596,8 @@ namespace Infragistics.Win
 
 						# region VerticalRight
 
-						case TabOrientation.VerticalRight:
-						case TabOrientation.VerticalRightFlippedImages:
+						case TabOrientation.RightTop:
+						case TabOrientation.RightBottom:
 							
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Horizontal );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Horizontal );
@@ -630,8 +630,8 @@ namespace Infragistics.Win
 
 						# region VerticalLeft
 
-						case TabOrientation.VerticalLeft:
-						case TabOrientation.VerticalLeftFlippedImages:
+						case TabOrientation.LeftTop:
+						case TabOrientation.LeftBottom:
 							
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Horizontal );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Horizontal );

@@ -189,9 +189,9 @@ namespace Infragistics.Win.UltraWinEditors
 	public enum TrackBarButtonLocation
 	{
 		Default = 0,
-		Near = 1,
-		Far = 2,
-		Split = 3
+		LowerRightOrLeft = 1,
+		UpperRightOrLeft = 2,
+		BothSides = 3
 	}
 
 	public enum TrackBarButtonType
@@ -270,7 +270,56 @@ namespace Infragistics.Win.UltraWinEditors
 		Default = 0,
 		Standard = 1,
 		Office2007 = 2,
-		Vista = 3
+		Vista = 3,
+		WindowsVista = Vista,
+		VisualStudio2005 = 4,
+		Unthemed = 5,
+		Oppose = 6,
+		SingleFloating = 7
+	}
+
+	public enum ControlContainerPropertyIds
+	{
+		ApplyOwnerAppearanceToEditingControl = 0,
+		ApplyOwnerAppearanceToRenderingControl = 1,
+		EditingControl = 2,
+		EditingControlPropertyName = 3,
+		EnterEditModeMouseBehavior = 4,
+		RenderingControl = 5,
+		RenderingControlPropertyName = 6
+	}
+
+	public enum EditorButtonPropertyId
+	{
+		AccessibleDescription = 0,
+		AccessibleName = 1,
+		Appearance = 2,
+		Appearances = 3,
+		ButtonsLeft = 4,
+		ButtonsRight = 5,
+		ButtonStyle = 6,
+		CanSpinFirst = 7,
+		CanSpinLast = 8,
+		CanSpinNextItem = 9,
+		CanSpinNextPage = 10,
+		CanSpinPreviousItem = 11,
+		CanSpinPreviousPage = 12,
+		CheckState = 13,
+		Control = 14,
+		DisplayStyle = 15,
+		DropDownResizeHandleAppearance = 16,
+		DropDownResizeHandleStyle = 17,
+		EditorButton = 18,
+		Enabled = 19,
+		InitialDelay = 20,
+		Interval = 21,
+		Orientation = 22,
+		PressedAppearance = 23,
+		RightAlignDropDown = 24,
+		SpinButtonType = 25,
+		Text = 26,
+		Visible = 27,
+		Width = 28
 	}
 
 	public enum TrackClickAction

@@ -28,6 +28,7 @@ namespace Infragistics.Win.UltraWinForm
 	[Flags]
 	internal enum FormCaptionButtons
 	{
+		None = 0,
 		Close = 1,
 		Minimize = 2,
 		Maximize = 4,
@@ -68,6 +69,8 @@ namespace Infragistics.Win.UltraWinForm
 
 	internal enum SystemButtonId
 	{
+		Undefined = 0,
+		None = Undefined,
 		Close = 61536,
 		Minimize = 61472,
 		Restore = 61728,
@@ -97,7 +100,7 @@ namespace Infragistics.Win.UltraWinForm
 
 	internal enum UltraformAccessibleChildItem
 	{
-		UltraFormCaption = 2,
+		FormCaptionArea = 2,
 		MinimizeButton = 3,
 		MaximizeButton = 4,
 		CloseButton = 5

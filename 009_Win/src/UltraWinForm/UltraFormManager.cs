@@ -79,8 +79,8 @@ namespace Infragistics.Win.UltraWinForm
 
 			switch ( displayStyle )
 			{
-				case FormDisplayStyle.WindowsVista:
-				case FormDisplayStyle.OfficeAqua:
+				case FormDisplayStyle.RoundedSizable:
+				case FormDisplayStyle.RoundedFixed:
 				case FormDisplayStyle.Standard:
 					PermissionSet pset = new PermissionSet( null );
 					pset.AddPermission( new SecurityPermission( SecurityPermissionFlag.UnmanagedCode ) );
@@ -118,7 +118,7 @@ namespace Infragistics.Win.UltraWinForm
 					}
 					
 					break;
-				case FormDisplayStyle.ScenicRibbon:
+				case FormDisplayStyle.StandardWithRibbon:
 					if ( ! initializing )
 					{
 						pset = new PermissionSet( null );

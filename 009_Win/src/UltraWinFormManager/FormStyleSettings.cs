@@ -2402,7 +2402,7 @@ namespace Infragistics.Win.UltraWinForm
 
         internal UIElement GetUltraFormCaptionAreaUIElement( Type elementType, object context )
         {
-            ControlUIElementBase mainElement = null != this.CaptionContainer ? this.CaptionContainer.MainUIElement : null;
+            ControlUIElementBase mainElement = null != this.CaptionContainer ? ((IUltraControlElement)this.CaptionContainer).MainUIElement : null;
 
             if ( null == mainElement )
                 return null;
@@ -2705,8 +2705,7 @@ namespace Infragistics.Win.UltraWinForm
 			switch ( inputType )
 			{
 				case UIElementInputType.MouseMove:
-				case UIElementInputType.MouseEnter:
-				case UIElementInputType.MouseLeave:
+				case UIElementInputType.MouseEnterLeave:
 					if ( ! this.IsDesignMode && ! this.FormManager.IsInResize && !this.CanHotTrack( ) )
 						return true;
 					break;
@@ -3691,7 +3690,7 @@ namespace Infragistics.Win.UltraWinForm
 									if ( Utilities.IsHighContrast )
 										this.formCaptionButtonStyle = UIElementButtonStyle.VisualStudio2005Button;
 									else
-										this.formCaptionButtonStyle = UIElementButtonStyle.ImageBackgroundBorderFill;
+										this.formCaptionButtonStyle = UIElementButtonStyle.OfficeXPToolbarButton;
 									break;
 
 								case UltraFormStyle.WindowsVista:

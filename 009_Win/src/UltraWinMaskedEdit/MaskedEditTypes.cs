@@ -20,7 +20,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	{
 		Default = 0,
 		Always = 1,
-		Never = 2
+		Never = 2,
+		KeepInPlace = Default,
+		DropAlways = Never,
+		IncludeIfFilled = 3
 	}
 
 	public enum FilterType
@@ -70,6 +73,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	[Flags]
 	public enum MaskedEditState
 	{
+		None = 0,
 		Character = 1,
 		FirstCharacter = 2,
 		LastCharacter = 4,

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Infragistics.Win.AppStyling;
+using Infragistics.Win.UIElementRoles;
 
 namespace Infragistics.Win.UltraWinProgressBar
 {

@@ -305,7 +305,11 @@ namespace Infragistics.Win.UltraWinTabs
 		LeftTop = 5,
 		LeftBottom = 6,
 		RightTop = 7,
-		RightBottom = 8
+		RightBottom = 8,
+		LeftTopVertical = 9,
+		LeftBottomVertical = 10,
+		RightTopVertical = 11,
+		RightBottomVertical = 12
 	}
 
 	public enum TabPropertyIds

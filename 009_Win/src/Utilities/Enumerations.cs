@@ -122,9 +122,9 @@ namespace Infragistics.Win
 		/// </summary>
 		OfficeXP = 1,
 		/// <summary>
-		/// Office2000
+		/// Office (2000) style: swatches with inset borders and a focus rectangle, without hot tracking.
 		/// </summary>
-		Office2000 = 2,
+		Office = 2,
 		/// <summary>
 		/// Office2003
 		/// </summary>
@@ -136,7 +136,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Office2007
 		/// </summary>
-		Office2007 = 5
+		Office2007 = 5,
+		/// <summary>
+		/// Windows 2000 style: soft popup buttons.
+		/// </summary>
+		Window2000 = 6,
+		/// <summary>
+		/// Default style of the owner (flat, borderless swatches).
+		/// </summary>
+		Default = 7
 	}
 
 	/// <summary>
@@ -503,6 +511,17 @@ namespace Infragistics.Win
 		/// ScenicRibbon
 		/// </summary>
 		ScenicRibbon = 8
+	}
+
+	/// <summary>
+	/// Whether the click of the mouse that puts a control container editor in edit mode is passed on to the editing control.
+	/// </summary>
+	public enum EnterEditModeMouseBehavior
+	{
+		/// <summary>The click only enters edit mode.</summary>
+		EnterEditModeOnly		= 0,
+		/// <summary>The click enters edit mode and is passed on to the editing control.</summary>
+		EnterEditModeAndClick	= 1
 	}
 
 	/// <summary>

@@ -9,27 +9,6 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
 	/// <summary>
-	/// Provides the draw state of a button.
-	/// </summary>
-	public interface IButtonDrawStateSource
-	{
-		/// <summary>
-		/// The button state used for drawing.
-		/// </summary>
-		ButtonState ButtonDrawState { get; }
-
-		/// <summary>
-		/// The check state.
-		/// </summary>
-		CheckState CheckState { get; }
-
-		/// <summary>
-		/// The element button state.
-		/// </summary>
-		UIElementButtonState ElementButtonState { get; }
-	}
-
-	/// <summary>
 	/// Implemented by lists whose items can be checked.
 	/// </summary>
 	public interface ICheckedItemList

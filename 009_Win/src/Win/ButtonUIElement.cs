@@ -48,7 +48,7 @@ namespace Infragistics.Win
 			{
 				UIElementButtonStyle buttonStyle = DrawUtility.AdjustedButtonStyle( this.ButtonStyle, this );
 
-				Size buttonAppearanceOffset = this.DrawCache.GetButtonTextOffset(this.ButtonState, buttonStyle, this.ButtonType);
+				Size buttonAppearanceOffset = DrawCache.GetButtonTextOffset(this.ButtonState, buttonStyle, this.ButtonType);
 
 				Rectangle returnVal = this.RectInsideButtonBorders;
 

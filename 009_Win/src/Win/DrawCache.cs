@@ -153,7 +153,7 @@ namespace Infragistics.Win
 			this.textRenderingMode = controlElement.TextRenderingMode;
 
 			this.colorRenderMode = controlElement.IsPrint ? controlElement.PrintColorMode :
-				ColorRenderMode.Normal;
+				Infragistics.Win.ColorRenderMode.Color;
 
 			// Disable AlphaBlending on printed graphics
 			// since it can cause undesirable pallette issues

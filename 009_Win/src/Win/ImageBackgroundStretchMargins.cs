@@ -17,7 +17,7 @@ namespace Infragistics.Win
 
 
 
-	[Editor( typeof( Infragistics.Win.ImageBackgroundStretchMarginsTypeEditor ), typeof( System.Drawing.Design.UITypeEditor ) )]
+	[Editor( "Infragistics.Win.ImageBackgroundStretchMarginsTypeEditor, " + AssemblyRef.Design, typeof( System.Drawing.Design.UITypeEditor ) )]
 	[ TypeConverter( typeof( ImageBackgroundStretchMargins.ImageBackgroundStretchMarginsConverter ) ) ]
 	[ Serializable( ) ]
 	public class ImageBackgroundStretchMargins : ISerializable

@@ -431,7 +431,7 @@ namespace Infragistics.Win
 			// if necessary add the width of the borders
             //
 			if (sizeInfo.IncludeBorders)
-				DateTimeEditor.AdjustSizeForOwnerBorders(owner, ownerContext, ref size);
+				this.AdjustSizeForOwnerBorders(owner, ownerContext, ref size);
 
             return size;
         }

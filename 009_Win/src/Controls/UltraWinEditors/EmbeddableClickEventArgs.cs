@@ -13,6 +13,16 @@ namespace Infragistics.Win
 		private EmbeddableElementType elementType;
 
 		/// <summary>
+		/// Creates the arguments of a click on the text (isButton false) or on a button (isButton true) of an element.
+		/// </summary>
+		/// <param name="embeddableElement">The element clicked.</param>
+		/// <param name="isButton">True if a button of the element was clicked.</param>
+		public EmbeddableClickEventArgs( EmbeddableUIElementBase embeddableElement, bool isButton )
+			: this( embeddableElement, isButton ? EmbeddableClickEventArgs.EmbeddableElementType.Button : EmbeddableClickEventArgs.EmbeddableElementType.Text )
+		{
+		}
+
+		/// <summary>
 		/// Initializes a new instance of the <b>EmbeddableClickEventArgs</b> class.
 		/// </summary>
 		/// <param name="embeddableElement">EmbeddableUIElement that triggered the Click event.</param>

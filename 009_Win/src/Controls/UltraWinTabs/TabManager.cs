@@ -30,11 +30,10 @@ namespace Infragistics.Win.UltraWinTabs
 
 			switch ( tabStyle )
 			{
-				case TabStyle.XPButtons: 
+				case TabStyle.PropertyPageFlat: 
 					return DrawUtility.CalculateButtonBorderWidths( this.TabButtonStyleResolved, UIElementButtonState.Normal,
 						this.TabBorderSides, null, true );
 				case TabStyle.Excel:
-                case TabStyle.Office2003:
 				case TabStyle.VisualStudio:
 				case TabStyle.StateButtons:
 					break;
@@ -153,7 +152,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 					return ret3;
 				}
-				case TabStyle.VS2005:
+				case TabStyle.VisualStudio2005:
 				{
 					UIElementBorderWidths ret4 = new UIElementBorderWidths( );
 					switch ( this.TabOrientationResolved )
@@ -305,7 +304,7 @@ namespace Infragistics.Win.UltraWinTabs
 					case ScaleImage.Always:
 				        tabMetrics.ImageSize = imageSize;
 				        break;
-					case ScaleImage.DownOnly:
+					case ScaleImage.OnlyWhenNeeded:
 						if (imageSize.Width < tabMetrics.ImageSize.Width ||
 						    imageSize.Height < tabMetrics.ImageSize.Height)
 						{
@@ -343,7 +342,7 @@ namespace Infragistics.Win.UltraWinTabs
 						    // Added isVerticalText argument above.
 						    // 
 						    isVerticalText, g, this.MetricsFont, ref appearance, // 6/11/03 UWT32 - TabCaption requirement 
-						    null, false, this.cachedDrawStringFlags | ( isRotatedText ? GdiDrawStringFlags.RotatedText : GdiDrawStringFlags.None ) );
+						    null, false, this.cachedDrawStringFlags | ( isRotatedText ? GdiDrawStringFlags.DirectionVertical : GdiDrawStringFlags.None ) );
 				    }
 				    else
 				    {
@@ -707,12 +706,12 @@ namespace Infragistics.Win.UltraWinTabs
 		{
 			switch ( spinButtonType )
 			{
-				case SpinButtonTypes.FirstLast:
+				case SpinButtonTypes.FirstOrLast:
 					return this.IsScrollBackButton( direction ) ? ScrollType.First : ScrollType.Last;
 				default:
-				case SpinButtonTypes.Sequential:
+				case SpinButtonTypes.NextOrPreviousItem:
 					return this.IsScrollBackButton( direction ) ? ScrollType.Previous : ScrollType.Next;
-				case SpinButtonTypes.Paging:
+				case SpinButtonTypes.NextOrPreviousPage:
 					return this.IsScrollBackButton( direction ) ? ScrollType.PreviousPage : ScrollType.NextPage;
 			}
 		}
@@ -750,7 +749,7 @@ namespace Infragistics.Win.UltraWinTabs
 				throw new ArgumentNullException( );
 
 			return Size.Ceiling( DrawUtility.MeasureString( g, text, font, PointF.Empty, stringformat,
-				this.cachedDrawStringFlags | ( this.IsRotatedText ? GdiDrawStringFlags.RotatedText : GdiDrawStringFlags.None ) ) );
+				this.cachedDrawStringFlags | ( this.IsRotatedText ? GdiDrawStringFlags.DirectionVertical : GdiDrawStringFlags.None ) ) );
 		}
 		#endregion GetTextSize
 
@@ -910,7 +909,6 @@ namespace Infragistics.Win.UltraWinTabs
 					switch ( multiRowSelectionStyle )
 					{
 						case MultiRowSelectionStyle.ScrollRowWrap:
-						case MultiRowSelectionStyle.ScrollRowSquish:
 							break;
 						default:
 							if ( rowNumber + this.cachedTabRowsVisible - 1 > this.cachedTabRowsTotal )
@@ -1002,10 +1000,10 @@ namespace Infragistics.Win.UltraWinTabs
 				// Fire the BeforeScroll to allow the user to cancel the scrolling.
 				//
 				if ( fireScrollEvents )
-					if ( null != this.Scrolling )
+					if ( null != this.TabScrolling )
 					{
 						TabScrollingEventArgs e = new TabScrollingEventArgs( scrollType, scrollIncrement );
-						this.Scrolling( this, e );
+						this.TabScrolling( this, e );
 
 						
 						if ( e.Cancel )
@@ -1021,7 +1019,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 				this.firstDisplayedTabItem = tab;
 
-				if ( TabScrollButtons.None == this.AreScrollButtonsRequired )
+				if ( DefaultableBoolean.False == this.AreScrollButtonsRequired )
 				{
 					Size availableSize = this.GetTabArea();
 				
@@ -1049,8 +1047,8 @@ namespace Infragistics.Win.UltraWinTabs
 					this.tabGroupUIElement.DirtyChildElements( ! this.tabGroupUIElement.IsDrawing );
 
 				if ( fireScrollEvents )
-					if ( null != this.Scrolled )
-						this.Scrolled( this, new TabScrolledEventArgs( scrollType, scrollIncrement ) );
+					if ( null != this.TabScrolled )
+						this.TabScrolled( this, new TabScrolledEventArgs( scrollType, scrollIncrement ) );
 			}
 			finally
 			{
@@ -1121,7 +1119,6 @@ namespace Infragistics.Win.UltraWinTabs
 						switch ( multiRowSelectionStyle )
 						{
 							case MultiRowSelectionStyle.ScrollRowWrap:
-							case MultiRowSelectionStyle.ScrollRowSquish:
 								end = this.TabRowCount;
 								break;
 							default:

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.CommonResources;
 using Infragistics.Win.CalcEngine;
 
 #endregion // Using directives

@@ -4,8 +4,9 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using Infragistics.Win.Layout;
+using FormattedTextHelpers = Infragistics.Win.FormattedLinkLabel;
 
-namespace Infragistics.Win.FormattedLinkLabel.FormattedTextHelpers
+namespace Infragistics.Win.FormattedLinkLabel
 {
 	/// <summary>
 	/// Holds UI state information for the formatted text. This information includes node that

@@ -178,13 +178,13 @@ namespace Infragistics.Win
 						ImageBackgroundOrigin imageBackgroundOrigin = ImageBackgroundOrigin.Client;
 						switch(gradientAlignment)
 						{
-							case GradientAlignment.Row:
+							case GradientAlignment.Element:
 								imageBackgroundOrigin = ImageBackgroundOrigin.Relative;
 								break;
 							case GradientAlignment.Form:
 								imageBackgroundOrigin = ImageBackgroundOrigin.Form;
 								break;
-							case GradientAlignment.Control:
+							case GradientAlignment.Container:
 								imageBackgroundOrigin = ImageBackgroundOrigin.Container;
 								break;
 						}
@@ -233,7 +233,7 @@ namespace Infragistics.Win
 					case GradientAlignment.Form:
 						imageBackgroundOrigin = ImageBackgroundOrigin.Form;
 						break;
-					case GradientAlignment.Control:
+					case GradientAlignment.Container:
 						imageBackgroundOrigin = ImageBackgroundOrigin.Container;
 						break;
 					case GradientAlignment.Element:
@@ -310,7 +310,7 @@ namespace Infragistics.Win
 							break;
 						#endregion //ForwardDiagonal
 						#region VerticalWithCenter
-						case GradientStyle.VerticalWithCenter:
+						case GradientStyle.VerticalBump:
 							rect.Inflate(1, 1);
 							gradientBrush = new LinearGradientBrush(inset1, backColor, backColor2, 0f, true);
 							((LinearGradientBrush)gradientBrush).SetBlendTriangularShape(.5f, 1f);
@@ -318,7 +318,7 @@ namespace Infragistics.Win
 							break;
 						#endregion //VerticalWithCenter
 						#region HorizontalWithCenter
-						case GradientStyle.HorizontalWithCenter:
+						case GradientStyle.HorizontalBump:
 							rect.Inflate(1, 1);
 							gradientBrush = new LinearGradientBrush(inset1, backColor, backColor2, 90f, true);
 							((LinearGradientBrush)gradientBrush).SetBlendTriangularShape(.5f, 1f);
@@ -328,7 +328,7 @@ namespace Infragistics.Win
 						#region Circular
 						case GradientStyle.Circular:
 						case GradientStyle.Rectangular:
-						case GradientStyle.Diamond:
+						case GradientStyle.Elliptical:
 							pathGradientPath = new System.Drawing.Drawing2D.GraphicsPath();
 
 							switch ( gradientStyle )
@@ -345,7 +345,7 @@ namespace Infragistics.Win
 								case GradientStyle.Rectangular:
 									pathGradientPath.AddRectangle( rect );
 									break;
-								case GradientStyle.Diamond:								
+								case GradientStyle.Elliptical:								
 								{
 									Rectangle rOn = rect;
 									int RectX = (int)( rect.Height * squareRootOfTwo ) + 2;

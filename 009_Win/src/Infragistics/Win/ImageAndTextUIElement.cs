@@ -589,7 +589,7 @@ namespace Infragistics.Win
 					return this.provider.GetBorderSides( this );
 
 				// otherwise return none
-				return Border3DSide.None;
+				return (Border3DSide)0;
 			}
 		}
 

@@ -183,16 +183,16 @@ namespace Infragistics.Win.UltraWinScrollBar
 			UIElementButtonStyle style = this.ButtonStyle;
 			switch ( style )
 			{
-				case UIElementButtonStyle.ThreeD:
-				case UIElementButtonStyle.Wrapped:
+				case UIElementButtonStyle.Button3D:
+				case UIElementButtonStyle.Button:
 				case UIElementButtonStyle.Flat:
-				case UIElementButtonStyle.ThreeDBackground:
-				case UIElementButtonStyle.Windows:
-				case UIElementButtonStyle.WindowsXPCommand:
-				case UIElementButtonStyle.WindowsXPToolbar:
+				case UIElementButtonStyle.Button3DOldStyle:
+				case UIElementButtonStyle.ButtonSoft:
+				case UIElementButtonStyle.WindowsXPCommandButton:
+				case UIElementButtonStyle.OfficeXPToolbarButton:
 					base.InitializeDefaultAppearance( ref appearanceData, ref requestedProps );
 					break;
-				case UIElementButtonStyle.VisualStudio2005Toolbox:
+				case UIElementButtonStyle.VisualStudio2005Button:
 					break;
 			}
 

@@ -74,7 +74,7 @@ namespace Infragistics.Win.Printing
 		{
 			get
 			{
-				return this.section.GetSectionArea(this.SectionRect, PageSectionArea.Overall);
+				return this.section.GetSectionArea(this.SectionRect, PageSectionArea.Total);
 			}
 		}
 

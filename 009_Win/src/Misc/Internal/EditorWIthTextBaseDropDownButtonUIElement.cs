@@ -199,9 +199,9 @@ namespace Infragistics.Win
 
 			if ( e.Button == System.Windows.Forms.MouseButtons.Left )
 			{
-				Infragistics.Win.UltraWinEditors.EditorWithText embeddableEditor
+				Infragistics.Win.EditorWithText embeddableEditor
 
-					= this.editorElement.Editor as Infragistics.Win.UltraWinEditors.EditorWithText;
+					= this.editorElement.Editor as Infragistics.Win.EditorWithText;
 
 				// If the editor is already droppeddown, then close it.
 				//
@@ -1064,7 +1064,7 @@ namespace Infragistics.Win
 				EditorWithTextAndDropDownBase edTextDropDown = this.editorElement.Editor as EditorWithTextAndDropDownBase;
 
 				if ( null != edTextDropDown && edTextDropDown.DisplaysTextBoxWhenInEditMode( this.editorElement ) )
-					Infragistics.Win.UltraWinEditors.EditorWithText.MakeAppearanceOpaque( ref appearance );
+					Infragistics.Win.EditorWithText.MakeAppearanceOpaque( ref appearance );
 			}
 		}
 

@@ -473,17 +473,16 @@ namespace Infragistics.Win.UltraWinTabs
 						else
 							return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != this.TabRowCount;
 					}
-					case MultiRowSelectionStyle.ScrollRowByRow:
+					case MultiRowSelectionStyle.ScrollRow:
 					{
 						switch (spinButtonType)
 						{
-							case SpinButtonTypes.Previous:
+							case SpinButtonTypes.NextOrPreviousItem:
 								if ( scrollBackButton )
 									return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != 1;
 								else
 									return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != this.TabRowCount;
-							case SpinButtonTypes.NextPage:
-							case SpinButtonTypes.PreviousPage:
+							case SpinButtonTypes.NextOrPreviousPage:
 								return this.TabRowCount > this.VisibleTabRowCount;
 						}
 						break;
@@ -959,7 +958,7 @@ namespace Infragistics.Win.UltraWinTabs
 								break;
 						}
 
-						this.DrawBorderForVS2005Tab(ref rect, ref drawParams, ref borders);
+						TabManager.DrawBorderForVS2005Tab(ref rect, ref drawParams, ref borders);
 					}
 
 					return true;
@@ -990,12 +989,12 @@ namespace Infragistics.Win.UltraWinTabs
 					{
 						if (hotTrak)
 						{
-							this.DrawOffice2007RibbonSelectedHotTrackedTab(tabOrientation, tabRect, ref drawParams, tab);
+							TabManager.DrawOffice2007RibbonSelectedHotTrackedTab(tabOrientation, tabRect, ref drawParams, tab);
 						}
 						else
 						{
 							this.DrawVisualStudio2005Tab(tabOrientation, tabRect, ref drawParams, borderColor4, tab, true);
-							this.DrawOffice2007RibbonSelectedInnerBorder(tabOrientation, tabRect, ref drawParams);
+							TabManager.DrawOffice2007RibbonSelectedInnerBorder(tabOrientation, tabRect, ref drawParams);
 						}
 					}
 					else if (hotTrak)

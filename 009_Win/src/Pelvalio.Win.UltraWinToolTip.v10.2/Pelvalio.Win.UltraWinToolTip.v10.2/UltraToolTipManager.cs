@@ -14,8 +14,6 @@ using Infragistics.Win;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Design;
-using Infragistics.Win.DrawFilters;
-using Infragistics.Win.Internal;
 using Infragistics.Win.AppStyling.Runtime;
 
 #endregion // Using directives

@@ -65,12 +65,11 @@ namespace Infragistics.Win.UltraWinScrollBar
 			switch ( buttonStyle )
 			{
 				case UIElementButtonStyle.Button3D :
-				case UIElementButtonStyle.Button3DSquare :
+				case UIElementButtonStyle.Button3DOldStyle :
 				case UIElementButtonStyle.ButtonSoft : 
-				case UIElementButtonStyle.ButtonFlat :
-				case UIElementButtonStyle.ButtonFlatBorderless :
-				case UIElementButtonStyle.ButtonFlatOverlap :
-				case UIElementButtonStyle.ScenicRibbon:
+				case UIElementButtonStyle.Flat :
+				case UIElementButtonStyle.FlatBorderless :
+				case UIElementButtonStyle.ScenicRibbonScrollbarButton:
 					base.InitializeDefaultAppearance( ref appearanceData, ref requestedProps );
 				
 					break;
@@ -360,10 +359,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 				if (isMouseActive)
 					switch ( this.StyleInfo.ViewStyleResolved )
 				{
-					case ScrollBarViewStyle.Oulook2000:
+					case ScrollBarViewStyle.Outlook2007:
 					case ScrollBarViewStyle.ScenicRibbon:
-					case ScrollBarViewStyle.VisualStudio:
-					case ScrollBarViewStyle.Office2003:
 						isMouseActive = true;
 						break;
 				    }

@@ -1651,6 +1651,34 @@ namespace Infragistics.Win.Printing
 			return false;
 		}
 
+		/// <summary>
+		/// Saves the print settings in the format the document loads them from.
+		/// </summary>
+		public void SaveComponentSettings()
+		{
+			using (MemoryStream stream = new System.IO.MemoryStream())
+			{
+				switch (this.saveSettingsFormat)
+				{
+					case SaveSettingsFormat.Binary:
+						this.SaveAsBinary(stream);
+						this.Settings.BinaryData = stream.ToArray();
+						break;
+
+					case SaveSettingsFormat.Xml:
+						this.SaveAsXml(stream);
+						stream.Position = 0;
+						this.Settings.XmlData = new StreamReader(stream).ReadToEnd();
+						break;
+
+					default:
+						return;	// no other settings
+				}
+			}
+
+			this.Settings.Save();
+		}
+
 
 		/// <summary>
 		/// Resets the saved settings.
@@ -1747,7 +1775,7 @@ namespace Infragistics.Win.Printing
 		{
 			System.Collections.IDictionary dictionary = streamer.Dictionary;
 
-			if (this.PrintColorStyle != Infragistics.Win.Printing.ColorRenderMode.Color)
+			if (this.PrintColorStyle != Infragistics.Win.ColorRenderMode.Color)
 				dictionary.Add("PrintColorStyle", PrintColorStyle);
 
 
@@ -1785,7 +1813,7 @@ namespace Infragistics.Win.Printing
 				{
 					#region Compatibility
 
-					printColorKind = (Infragistics.Win.Printing.ColorRenderMode) System.Enum.ToObject(typeof(Infragistics.Win.Printing.ColorRenderMode), entry.Value);
+					printColorKind = (Infragistics.Win.ColorRenderMode) System.Enum.ToObject(typeof(Infragistics.Win.ColorRenderMode), entry.Value);
 
 					#endregion Compatibility
 					break;

@@ -70,6 +70,10 @@ namespace Infragistics.Win.UltraMessageBox
 			catch (System.Security.SecurityException)
 			{
 			}
+			catch (TypeLoadException)
+			{
+				// no user32 (Mono): the system menu keeps its items
+			}
         }
 
 		/// <summary>

@@ -595,7 +595,7 @@ namespace Infragistics.Win
             if (!this.DrawOuterBorders)
                 return false;
 
-            ThemedEdit.EditState state = Infragistics.Win.UltraWinEditors.ThemedEdit.EditState.Normal;
+            ThemedEdit.EditState state = Infragistics.Win.ThemedEdit.EditState.Normal;
 
 			// We need to account for the disabled state, otherwise for combos that in the disabled
             // state and have the ButtonAlignment = Left, the themeded editors will be drawn with

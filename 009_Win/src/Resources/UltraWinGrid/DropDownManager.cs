@@ -2604,6 +2604,10 @@ namespace Infragistics.Win
 					catch (SecurityException)
 					{
 					}
+					catch (TypeLoadException)
+					{
+						// no user32 (Mono): the window belongs to no drop down
+					}
 					
 					isMouseDownMessage = true;
 					isParentDropDownChild = true;
@@ -2868,6 +2872,10 @@ namespace Infragistics.Win
 				}
 				catch (SecurityException)
 				{
+				}
+				catch (TypeLoadException)
+				{
+					// no user32 (Mono): use Form.TopMost
 				}
 			}
 			return form.TopMost;

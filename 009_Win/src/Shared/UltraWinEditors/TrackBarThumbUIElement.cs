@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinEditors
 				int x;
                 int y;
 		
-				if ( TrackBarOrientation.Horizontal == this.TrackBarEditor.Orientation)
+				if ( System.Windows.Forms.Orientation.Horizontal == this.TrackBarEditor.Orientation)
 				{
 					x = this.Rect.Left + this.Rect.Width / 2;
 					this.cursorOffset = e.X - x;
@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinEditors
 				int maxTrackLimit;
 				int val;
 
-				if ( TrackBarOrientation.Horizontal == this.TrackBarEditor.Orientation)
+				if ( System.Windows.Forms.Orientation.Horizontal == this.TrackBarEditor.Orientation)
 				{
 					padFromControlBoundsToTrackArea = this.EmbeddableElement.EffectiveTrackArea.X - this.EmbeddableElement.AdditionalTrackExtentMin;
 					padFromControlBoundsToTrackArea2 = this.Rect.Width/2;
@@ -345,7 +345,7 @@ namespace Infragistics.Win.UltraWinEditors
 			get
 			{
 				ComponentRole compRole = this.GetComponentRole();
-				string roleName = TrackBarOrientation.Vertical != this.TrackBarEditor.Orientation
+				string roleName = System.Windows.Forms.Orientation.Vertical != this.TrackBarEditor.Orientation
 					? "TrackBarThumbHorizontal" 
 					: "TrackBarThumbVertical";
 				return null != compRole ? compRole.GetRole( roleName ) : null;

@@ -117,7 +117,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if ( null == this.appearanceHolder )
 				{
 					this.appearanceHolder = new AppearanceHolder( );
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.appearanceHolder.Appearance;
@@ -131,7 +131,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if ( null == this.appearanceHolder )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					this.appearanceHolder.Appearance = value;

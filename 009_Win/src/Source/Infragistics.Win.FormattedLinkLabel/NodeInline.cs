@@ -217,8 +217,8 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseDownOnLink:                                        
-                case UIElementInputType.HotTracking:                    
+                case UIElementInputType.MouseDownUp:                                        
+                case UIElementInputType.MouseEnterLeave:                    
                     return true;
                 default:
                     break;

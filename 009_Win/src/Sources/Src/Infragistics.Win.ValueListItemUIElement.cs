@@ -308,7 +308,7 @@ namespace Infragistics.Win
 								DrawUtility.DrawOffice2007RibbonButtonBorders( ref drawParams, UIElementButtonState.MouseOver, true );
 
 							break;
-						case EmbeddableElementDisplayStyle.Scenic:
+						case EmbeddableElementDisplayStyle.ScenicRibbon:
 							if ( isActive == true )
 								DrawUtility.DrawScenicRibbonButtonBorders( ref drawParams, UIElementButtonState.MouseOver );
 							break;

@@ -347,13 +347,13 @@ namespace Infragistics.Win
             {
                 case MsTheme.Aero:
                     return AeroTheme;
-                case MsTheme.Blue:
+                case MsTheme.LunaBlue:
                     return LunaBlueTheme;
-                case MsTheme.Olive:
+                case MsTheme.LunaGreen:
                     return LunaGreenTheme;
-                case MsTheme.Silver:
+                case MsTheme.LunaSilver:
                     return LunaSilverTheme;
-                case MsTheme.Purple:
+                case MsTheme.Royale:
                     return RoyaleTheme;
                 default:
                     return NO_THEME;

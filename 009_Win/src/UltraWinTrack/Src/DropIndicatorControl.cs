@@ -302,7 +302,7 @@ namespace Infragistics.Win
 
 			switch (this.DropIndicatorShape)
 			{
-				case DragDropIndicatorManager.IndicatorShape.Arrow:
+				case DragDropIndicatorManager.IndicatorShape.Arrows:
 					customRegionInfo = GetCustomArrowRegion( this.itemSize, this.orientation );
 
 					if (customRegionInfo == null)
@@ -871,7 +871,7 @@ namespace Infragistics.Win
 				return;
 			}
 
-			Rectangle rect = Infragistics.Win.Layout.GridBagLayoutDragStrategy.GetBoundingRect(elements);
+			Rectangle rect = DragIndicatorControl.GetBoundingRect(elements);
 
 			Bitmap result = null;
 			Graphics gr = null;
@@ -907,6 +907,22 @@ namespace Infragistics.Win
 			}
 
 			this.Initialize(result, r);
+		}
+
+		// Returns the smallest rectangle that contains the rects of all the elements.
+		private static Rectangle GetBoundingRect(UIElement[] elements)
+		{
+			Rectangle rect = Rectangle.Empty;
+
+			foreach (UIElement e in elements)
+			{
+				if (e == null)
+					continue;
+
+				rect = rect.IsEmpty ? e.Rect : Rectangle.Union(rect, e.Rect);
+			}
+
+			return rect;
 		}
 
 		/// <summary>

@@ -8,10 +8,7 @@ using Infragistics.Shared;
 using Infragistics.Win.Layout;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.Specialized;
 using Button = System.Windows.Forms.Button;
-using DropDownEventArgs = Infragistics.Win.DropDownEventArgs;
-using DropDownEventHandler = Infragistics.Win.DropDownEventHandler;
 using Infragistics.Win;
 
 

@@ -130,6 +130,13 @@ namespace Infragistics.Win.FormattedLinkLabel
             LinkActive,
             LinkVisited,
         }
+
+        // Bits carried in the flags beside the appearance properties; they use bit 0x200,
+        // which no AppearancePropFlags value takes.
+        internal enum SpecialFlags
+        {
+            PrefixElementChainAppearanceOrigin = 0x200,
+        }
     }
 
 }

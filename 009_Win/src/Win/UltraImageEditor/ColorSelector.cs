@@ -6,6 +6,7 @@ using System.Drawing;
 using System.ComponentModel;
 using Infragistics.Win.UltraWinScrollBar;
 using Infragistics.Win.AppStyling;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraImageEditor
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win.UIElementDrawing;
 
 namespace Infragistics.Win.UltraWinTabs
 {
@@ -110,7 +109,7 @@ namespace Infragistics.Win.UltraWinTabs
                 
 				// Use the correct role for active and non-active tab close buttons.
 				//
-				return this.TabManager.GetRole( isSelectedTab ? TabManager.TabRole.ActiveTabItemButton : TabManager.TabRole.ItemButton );
+				return this.TabManager.GetRole( isSelectedTab ? TabManager.TabRole.SelectedTabItemCloseButton : TabManager.TabRole.CloseButton );
 			}
 		}
 

@@ -685,7 +685,7 @@ namespace Infragistics.Win
 
 			if (npc != null)
 			{
-				npc.PropertyChanged += new PropertyChangedEventHandler(this.iNotifyPropertyChanged_PropertyChanged);
+				npc.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(this.iNotifyPropertyChanged_PropertyChanged);
 			}
 			else
 			{
@@ -722,7 +722,7 @@ namespace Infragistics.Win
 			
 			if (npc != null)
 			{
-				npc.PropertyChanged -= new PropertyChangedEventHandler(this.iNotifyPropertyChanged_PropertyChanged);
+				npc.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(this.iNotifyPropertyChanged_PropertyChanged);
 			}
 			else
 			{
@@ -1892,7 +1892,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Handles the core PropertyChanged event for an INotifyPropertyChanged object.
 		/// </summary>
-		private void iNotifyPropertyChanged_PropertyChanged(object sender, PropertyChangedEventArgs e)
+		private void iNotifyPropertyChanged_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			ControlInfo controlInfo = this.ControlInfos[ControlType.Editing];
 

@@ -14,7 +14,6 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Design;
 using System.Security;
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Shared.Licensing;
 

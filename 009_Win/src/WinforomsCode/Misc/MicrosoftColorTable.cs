@@ -1213,13 +1213,13 @@ namespace Infragistics.Win
         {
             switch (theme)
             {
-                case MsTheme.Olive:
+                case MsTheme.LunaGreen:
                     return GREEN_THEME;
 
-                case MsTheme.Silver:
+                case MsTheme.LunaSilver:
                     return SILVER_THEME;
 
-                case MsTheme.Blue:
+                case MsTheme.LunaBlue:
                     return BLUE_THEME;
 
                 default:

@@ -1,7 +1,6 @@
 #region Using directives
 
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinTrackBar;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -155,7 +154,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// In this view style we use different colors to draw an inset border
 			//
 			Rectangle rect1;
-			using (SolidBrush brush1 = Utilities.CreateSolidBrush(drawParams.AppearanceData.BackColor))
+			using (SolidBrush brush1 = Infragistics.Win.Utilities.CreateSolidBrush(drawParams.AppearanceData.BackColor))
 			{
 				if (this.EmbeddableElement.TrackBarEditor.Orientation == Orientation.Horizontal)
 					rect1 = new Rectangle(this.Rect.X, this.Rect.Y, this.Rect.Width, 1);
@@ -165,7 +164,7 @@ namespace Infragistics.Win.UltraWinEditors
 				drawParams.Graphics.FillRectangle(brush1, rect1);
 			}
 
-			using (SolidBrush brush2 = Utilities.CreateSolidBrush(drawParams.AppearanceData.BackColor2))
+			using (SolidBrush brush2 = Infragistics.Win.Utilities.CreateSolidBrush(drawParams.AppearanceData.BackColor2))
 			{
 				Rectangle rect2;
 				if (this.EmbeddableElement.TrackBarEditor.Orientation == Orientation.Horizontal)

@@ -296,17 +296,17 @@ namespace Infragistics.Win.UltraWinForm
 		{
 			switch(phase )
 			{
-				case UltraFormManager.AppearanceResolutionPhase.HotTrackAppearance:
+				case UltraFormManager.AppearanceResolutionPhase.HotTrack:
 
 					this.ResolveHotTrackAppearance( ref appearanceData, ref requestedProps );
 					break;
 
-				case UltraFormManager.AppearanceResolutionPhase.PressedAppearance:
+				case UltraFormManager.AppearanceResolutionPhase.Pressed:
 
 					this.ResolvePressedAppearance( ref appearanceData, ref requestedProps );
 					break;
 
-				case UltraFormManager.AppearanceResolutionPhase.Default:
+				case UltraFormManager.AppearanceResolutionPhase.Tool:
 
 					this.ResolveAppearance( ref appearanceData, ref requestedProps );
 					break;

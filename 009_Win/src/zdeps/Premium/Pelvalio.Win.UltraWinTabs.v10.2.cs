@@ -323,7 +323,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
     public MultiRowSelectionStyle MultiRowSelectionStyleResolved {
         get {
             MultiRowSelectionStyle style = this.tabProvider.MultiRowSelectionStyle;
-            if ((style == MultiRowSelectionStyle.Default)) {
+            if ((style == MultiRowSelectionStyle.DefaultForStyle)) {
                 if ((this.StyleResolved == Infragistics.Win.UltraWinTabs.TabStyle.PropertyPage)) {
                     style = MultiRowSelectionStyle.SwapRow;
                 }
@@ -601,7 +601,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
                 return 0;
             }
             
-            Infragistics.Shared.DefaultableInteger spacing = this.TabProvider.InterRowSpacing;
+            Infragistics.Win.DefaultableInteger spacing = this.TabProvider.InterRowSpacing;
             if ((spacing.IsDefault == false)) {
                 return spacing.Value;
             }
@@ -620,7 +620,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
 
     public int InterTabSpacingResolved {
         get {
-            Infragistics.Shared.DefaultableInteger spacing = this.TabProvider.InterTabSpacing;
+            Infragistics.Win.DefaultableInteger spacing = this.TabProvider.InterTabSpacing;
             if ((spacing.IsDefault == false)) {
                 return spacing.Value;
             }
@@ -646,7 +646,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
                 case Infragistics.Win.UltraWinTabs.TabStyle.Office2007Ribbon:
                     result = -1;
                     break;
-                case Infragistics.Win.UltraWinTabs.TabStyle.ExcelWorkbook:
+                case Infragistics.Win.UltraWinTabs.TabStyle.Excel:
                     result = 5;
                     break;
                 default:
@@ -974,7 +974,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
         get {
             Infragistics.Win.UltraWinTabs.TabLayoutStyle layoutStyle = this.tabProvider.TabLayoutStyle;
             switch (layoutStyle) {
-                case Infragistics.Win.UltraWinTabs.TabLayoutStyle.MultiRowScrollable:
+                case Infragistics.Win.UltraWinTabs.TabLayoutStyle.MultiRowAutoSize:
                 case Infragistics.Win.UltraWinTabs.TabLayoutStyle.MultiRowTabsPerRow:
                 case Infragistics.Win.UltraWinTabs.TabLayoutStyle.MultiRowSizeToFit:
                 case Infragistics.Win.UltraWinTabs.TabLayoutStyle.MultiRowFixed:
@@ -985,41 +985,41 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
         }
     }
 
-    private Infragistics.Shared.DefaultableBoolean AreScrollButtonsRequired {
+    private Infragistics.Win.DefaultableBoolean AreScrollButtonsRequired {
         get {
             Infragistics.Win.UltraWinTabs.TabScrollButtons scrollButtons = this.tabProvider.ScrollButtons;
             switch (scrollButtons) {
                 case Infragistics.Win.UltraWinTabs.TabScrollButtons.None:
-                    return Infragistics.Shared.DefaultableBoolean.False;
+                    return Infragistics.Win.DefaultableBoolean.False;
                 case Infragistics.Win.UltraWinTabs.TabScrollButtons.Always:
-                    return Infragistics.Shared.DefaultableBoolean.True;
+                    return Infragistics.Win.DefaultableBoolean.True;
                 case Infragistics.Win.UltraWinTabs.TabScrollButtons.Automatic:
                     break;
                 default:
-                    return Infragistics.Shared.DefaultableBoolean.True;
+                    return Infragistics.Win.DefaultableBoolean.True;
             }
             
             if ((this.ScrollButtonTypesResolved == 0)) {
-                return Infragistics.Shared.DefaultableBoolean.False;
+                return Infragistics.Win.DefaultableBoolean.False;
             }
             
             Infragistics.Win.UltraWinTabs.TabLayoutStyle layoutStyle = this.tabProvider.TabLayoutStyle;
             switch (layoutStyle) {
                 case Infragistics.Win.UltraWinTabs.TabLayoutStyle.SingleRowTabsPerRow:
                     if ((this.cachedVisibleTabCount > this.tabProvider.TabsPerRow)) {
-                        return Infragistics.Shared.DefaultableBoolean.True;
+                        return Infragistics.Win.DefaultableBoolean.True;
                     }
-                    return Infragistics.Shared.DefaultableBoolean.False;
+                    return Infragistics.Win.DefaultableBoolean.False;
 
                 case Infragistics.Win.UltraWinTabs.TabLayoutStyle.MultiRowTabsPerRow:
                     if ((this.cachedVisibleTabCount > (this.tabProvider.TabsPerRow 
                                 * this.tabProvider.MaxVisibleTabRows))) {
-                        return Infragistics.Shared.DefaultableBoolean.True;
+                        return Infragistics.Win.DefaultableBoolean.True;
                     }
 
-                    return Infragistics.Shared.DefaultableBoolean.False;
+                    return Infragistics.Win.DefaultableBoolean.False;
                 default:
-                    return Infragistics.Shared.DefaultableBoolean.Default;
+                    return Infragistics.Win.DefaultableBoolean.Default;
             }
         }
     }

@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.appearanceHolder == null)
 				{
 					this.appearanceHolder = new AppearanceHolder();
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// always sync the collection just incase it changed 
@@ -269,7 +269,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.appearanceHolder == null)
 					{
 						this.appearanceHolder = new AppearanceHolder();
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// always sync the collection just incase it changed 
@@ -338,7 +338,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.appearances == null)
 				{
 					this.appearances = new AppearancesCollection(null);
-					this.appearances.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearances.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.appearances;
@@ -403,7 +403,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.buttonAppearanceHolder == null)
 				{
 					this.buttonAppearanceHolder = new AppearanceHolder();
-					this.buttonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.buttonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.buttonAppearanceHolder.Collection = this.appearances;
@@ -420,7 +420,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.buttonAppearanceHolder == null)
 					{
 						this.buttonAppearanceHolder = new AppearanceHolder();
-						this.buttonAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.buttonAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.buttonAppearanceHolder.Collection = this.appearances;
@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.buttonPressedAppearanceHolder == null)
 				{
 					this.buttonPressedAppearanceHolder = new AppearanceHolder();
-					this.buttonPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.buttonPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// always sync the collection just incase it changed 
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.buttonPressedAppearanceHolder == null)
 					{
 						this.buttonPressedAppearanceHolder = new AppearanceHolder();
-						this.buttonPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.buttonPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// always sync the collection just incase it changed 
@@ -583,7 +583,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.buttonHotTrackAppearanceHolder == null)
 				{
 					this.buttonHotTrackAppearanceHolder = new AppearanceHolder();
-					this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// always sync the collection just incase it changed 
@@ -601,7 +601,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.buttonHotTrackAppearanceHolder == null)
 					{
 						this.buttonHotTrackAppearanceHolder = new AppearanceHolder();
-						this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.buttonHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// always sync the collection just incase it changed 
@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.buttonAreaAppearanceHolder == null)
 				{
 					this.buttonAreaAppearanceHolder = new AppearanceHolder();
-					this.buttonAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.buttonAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// always sync the collection just incase it changed 
@@ -692,7 +692,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.buttonAreaAppearanceHolder == null)
 					{
 						this.buttonAreaAppearanceHolder = new AppearanceHolder();
-						this.buttonAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.buttonAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// always sync the collection just incase it changed 
@@ -807,7 +807,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.contentAreaAppearanceHolder == null)
 				{
 					this.contentAreaAppearanceHolder = new AppearanceHolder();
-					this.contentAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.contentAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				this.contentAreaAppearanceHolder.Collection = this.appearances;
@@ -824,7 +824,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.contentAreaAppearanceHolder == null)
 					{
 						this.contentAreaAppearanceHolder = new AppearanceHolder();
-						this.contentAreaAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.contentAreaAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.contentAreaAppearanceHolder.Collection = this.appearances;
@@ -953,7 +953,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.footerAppearanceHolder == null)
 				{
 					this.footerAppearanceHolder = new AppearanceHolder();
-					this.footerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.footerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// always sync the collection just incase it changed 
@@ -971,7 +971,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.footerAppearanceHolder == null)
 					{
 						this.footerAppearanceHolder = new AppearanceHolder();
-						this.footerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.footerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// always sync the collection just incase it changed 
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraMessageBox
 				if (this.headerAppearanceHolder == null)
 				{
 					this.headerAppearanceHolder = new AppearanceHolder();
-					this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				// always sync the collection just incase it changed 
@@ -1101,7 +1101,7 @@ namespace Infragistics.Win.UltraMessageBox
 					if (this.headerAppearanceHolder == null)
 					{
 						this.headerAppearanceHolder = new AppearanceHolder();
-						this.headerAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.headerAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// always sync the collection just incase it changed 
@@ -1980,9 +1980,7 @@ namespace Infragistics.Win.UltraMessageBox
 							AppearancePropFlags.FontName |
 							AppearancePropFlags.FontSize |
 							AppearancePropFlags.FontStrikeout |
-							AppearancePropFlags.FontUnderline |
-							AppearancePropFlags.FontCharSet |
-							AppearancePropFlags.FontVerticalAlign);
+							AppearancePropFlags.FontUnderline);
 					}
 
 					SetDefaultBackColor(ref appearance, ref requestedProps, XPThemes.Window.GetThemeSystemColor(SystemColor.Control));

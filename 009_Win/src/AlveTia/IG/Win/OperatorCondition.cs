@@ -13,7 +13,6 @@ using Infragistics.Shared.Serialization;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 
 namespace Infragistics.Win
 {
@@ -293,7 +292,7 @@ namespace Infragistics.Win
 			switch (conditionOperator)
 			{
 				case ConditionOperator.Equals:
-					returnValue = val1 != null || val2 != null ? 0 == Infragistics.Shared.Utilities.DefaultCompare(val1, val2, !caseSensitive) : true;
+					returnValue = val1 != null || val2 != null ? 0 == Infragistics.Win.Utilities.DefaultCompare(val1, val2, !caseSensitive) : true;
 					break;
 				case ConditionOperator.NotEquals:
 					returnValue = !OperatorCondition.EvaluateMatchHelper(ConditionOperator.Equals, val1, val2, caseSensitive, ref cachedRegEx, ref cachedRegExPattern, ref cachedRegExOptions);
@@ -301,16 +300,16 @@ namespace Infragistics.Win
 				case ConditionOperator.LessThan:
                     // The last argument of Utilities.DefaultCompare indicates whether to ignore the case,
                     // so the caseSensitive value is reversed here
-                    returnValue = Infragistics.Shared.Utilities.DefaultCompare(val1, val2, !caseSensitive) < 0;
+                    returnValue = Infragistics.Win.Utilities.DefaultCompare(val1, val2, !caseSensitive) < 0;
 					break;
 				case ConditionOperator.LessThanOrEqualTo:
-                    returnValue = Infragistics.Shared.Utilities.DefaultCompare(val1, val2, !caseSensitive) <= 0;
+                    returnValue = Infragistics.Win.Utilities.DefaultCompare(val1, val2, !caseSensitive) <= 0;
 					break;
 				case ConditionOperator.GreaterThan:
-                    returnValue = Infragistics.Shared.Utilities.DefaultCompare(val1, val2, !caseSensitive) > 0;
+                    returnValue = Infragistics.Win.Utilities.DefaultCompare(val1, val2, !caseSensitive) > 0;
 					break;
 				case ConditionOperator.GreaterThanOrEqualTo:
-                    returnValue = Infragistics.Shared.Utilities.DefaultCompare(val1, val2, !caseSensitive) >= 0;
+                    returnValue = Infragistics.Win.Utilities.DefaultCompare(val1, val2, !caseSensitive) >= 0;
 					break;
 				case ConditionOperator.Like:
 				{
@@ -319,7 +318,7 @@ namespace Infragistics.Win
 
 					try
 					{
-						returnValue = (strVal1 != null && strVal2 != null) ? StringType.StrLike(strVal1, strVal2, caseSensitive == false ? CompareMethod.Text : CompareMethod.Binary) : false;
+						returnValue = (strVal1 != null && strVal2 != null) ? Microsoft.VisualBasic.CompilerServices.StringType.StrLike(strVal1, strVal2, caseSensitive == false ? CompareMethod.Text : CompareMethod.Binary) : false;
 					}
 					catch
 					{
@@ -817,9 +816,12 @@ namespace Infragistics.Win
 			public override Infragistics.Win.CalcEngine.IUltraCalcReference ResolveReference(Infragistics.Win.CalcEngine.IUltraCalcReference inReference, Infragistics.Win.CalcEngine.ResolveReferenceType referenceType)
 			{
 				// if the reference is within a formula provider context then get the manager correctly
-				if (inReference.Context != null && inReference.Context is CalcEngine.IFormulaProviderEx)
+				// (the context of a reference is exposed by RefBase)
+				object inReferenceContext = inReference is CalcEngine.RefBase ? ((CalcEngine.RefBase)inReference).Context : null;
+
+				if (inReferenceContext != null && inReferenceContext is CalcEngine.IFormulaProviderEx)
 				{
-					CalcEngine.IFormulaProviderEx rpe = (CalcEngine.IFormulaProviderEx)inReference.Context;
+					CalcEngine.IFormulaProviderEx rpe = (CalcEngine.IFormulaProviderEx)inReferenceContext;
 
 					if (this.ContextProvider != null && this.ContextProvider.Context != null)
 					{

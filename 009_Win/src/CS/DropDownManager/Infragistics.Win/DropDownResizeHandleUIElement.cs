@@ -743,7 +743,7 @@ namespace Infragistics.Win
 
 			// Subsequent drop downs should be closed when the drop down is resized.
 			//
-            Infragistics.Win.DropDownManager.DropDownManager mgr = Infragistics.Win.DropDownManager.DropDownManager.GetManagerFromDropDownForm( this.dropDownForm );
+            Infragistics.Win.DropDownManager mgr = Infragistics.Win.DropDownManager.GetManagerFromDropDownForm( this.dropDownForm );
             if ( null != mgr )
             {
                 mgr.CloseChildManagers( );
@@ -1305,7 +1305,7 @@ namespace Infragistics.Win
 
 		private void ManageGrabHandleImage ( AppearanceData appearance  )
 		{
-			Infragistics.Win.DropDownManager.DropDownManager ddMgr = Infragistics.Win.DropDownManager.DropDownManager.GetManagerFromDropDownForm( this.dropDownForm );
+			Infragistics.Win.DropDownManager ddMgr = Infragistics.Win.DropDownManager.GetManagerFromDropDownForm( this.dropDownForm );
 
 			if ( appearance.Image == null )
 			{

@@ -379,9 +379,8 @@ namespace Infragistics.Win
             switch (this.GlyphType)
             {
                 case GlyphType.CheckBox:
-                    cpGlyph = (glyphDrawingInfo.UIElementButtonState & UIElementButtonState.Checked) == UIElementButtonState.Checked
-                        ? UIElementDrawParams.ControlPaintGlyph.CheckBoxChecked
-                        : UIElementDrawParams.ControlPaintGlyph.CheckBoxUnchecked;
+                    // the checked state is drawn from glyphDrawingInfo.ButtonState
+                    cpGlyph = UIElementDrawParams.ControlPaintGlyph.CheckBox;
                     break;
                 case GlyphType.RadioButton:
                     cpGlyph = UIElementDrawParams.ControlPaintGlyph.RadioButton;

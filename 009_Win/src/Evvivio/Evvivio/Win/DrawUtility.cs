@@ -91,7 +91,7 @@ namespace Infragistics.Win
 				{											
 					case (UIElementButtonStyle.Button):
 					case (UIElementButtonStyle.Button3DOldStyle):
-					case (UIElementButtonStyle.GetOld):
+					case (UIElementButtonStyle.PopupBorderless):
 					case (UIElementButtonStyle.Popup):
 						if (down && over)
 						{
@@ -130,7 +130,7 @@ namespace Infragistics.Win
 						break;
 
 					case (UIElementButtonStyle.ButtonSoft):
-					case (UIElementButtonStyle.Button3DSoft):
+					case (UIElementButtonStyle.PopupSoftBorderless):
 					case (UIElementButtonStyle.PopupSoft):
 						if (down && over)
 						{
@@ -158,7 +158,7 @@ namespace Infragistics.Win
 						break;
 						
 					case (UIElementButtonStyle.Flat):
-					case (UIElementButtonStyle.ButtonIE4):
+					case (UIElementButtonStyle.FlatBorderless):
 						if ( buttonStyle == UIElementButtonStyle.Flat 
 							|| down 
 							|| over )
@@ -172,11 +172,11 @@ namespace Infragistics.Win
 						}
 						break;
 
-					case UIElementButtonStyle.ButtonIE6:
+					case UIElementButtonStyle.Borderless:
 						// this style draws no borders
 						return;
 										
-					case (UIElementButtonStyle.ButtonWindowsXP):
+					case (UIElementButtonStyle.Button3D):
 						if (down && over)
 						{
 							Pen pen	= isControl
@@ -193,7 +193,7 @@ namespace Infragistics.Win
 						}
 						break;					
 					
-					case (UIElementButtonStyle.ButtonWindowsVista):
+					case (UIElementButtonStyle.ButtonSoftExtended):
 						if (down && over)
 						{
 							penTop = drawCache.GetPen( isControl ? DrawCache.PenType.ControlDarkDark : DrawCache.PenType.DarkDark, borderColor3DBase );
@@ -215,7 +215,7 @@ namespace Infragistics.Win
 						}
 						break;					
 
-					case UIElementButtonStyle.Office2007RibbonTool:
+					case UIElementButtonStyle.OfficeXPToolbarButton:
 						if (down || over)
 						{
 							focusPen = penTop = penBottom = drawCache.CreatePen( borderColor.IsEmpty
@@ -227,7 +227,7 @@ namespace Infragistics.Win
 						}
 						break;
 
-					case UIElementButtonStyle.XPCommandLink:
+					case UIElementButtonStyle.WindowsXPCommandButton:
 					{
 						Color dark = XPItemColor.ColorFromHLS( borderColor3DBase.GetHue(), borderColor3DBase.GetBrightness() * 0.896f, borderColor3DBase.GetSaturation() * 0.554f );
 						Color medium = XPItemColor.ColorFromHLS( borderColor3DBase.GetHue(), borderColor3DBase.GetBrightness() * 0.967f, borderColor3DBase.GetSaturation() * 0.807f );
@@ -319,8 +319,8 @@ namespace Infragistics.Win
 						return;
 					}
 
-					case (UIElementButtonStyle.ButtonIE5):
-					case UIElementButtonStyle.Office2007RibbonAppButton:
+					case (UIElementButtonStyle.Office2003ToolbarButton):
+					case UIElementButtonStyle.VisualStudio2005Button:
 						if ( down || over )
 						{
 							focusPen = penTop = penBottom = drawCache.CreatePen( borderColor );
@@ -350,7 +350,7 @@ namespace Infragistics.Win
 						break;
 					}
 
-					case UIElementButtonStyle.ButtonWindowsVistaScrollbar2:
+					case UIElementButtonStyle.Office2007ScrollbarButton:
 					{
 						if ( isDisabled )
 							return;
@@ -386,8 +386,8 @@ namespace Infragistics.Win
 						break;
 					}
 
-					case UIElementButtonStyle.ButtonWindowsVistaXP:
-					case UIElementButtonStyle.ButtonWindowsVista3:
+					case UIElementButtonStyle.WindowsVistaToolbarButton:
+					case UIElementButtonStyle.WindowsVistaButton:
 					{
 						if ( borderColor.A == 0 && borderColor2.A == 0 )
 							return;
@@ -401,7 +401,7 @@ namespace Infragistics.Win
 						break;
 					}
 
-					case UIElementButtonStyle.ButtonWindowsVistaScrollbar:
+					case UIElementButtonStyle.ScenicRibbonButton:
 					{
 						if ( borderColor.A == 0 && borderColor2.A == 0 )
 							return;
@@ -415,7 +415,7 @@ namespace Infragistics.Win
 						break;
 					}
 
-					case UIElementButtonStyle.Office2007ScrollbarButton:
+					case UIElementButtonStyle.ScenicRibbonScrollbarButton:
 					{
 						if ( isDisabled )
 							return;

@@ -259,7 +259,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				ButtonState	drawState = ButtonState.Normal;
+				ButtonState	drawState = System.Windows.Forms.ButtonState.Normal;
 		
 				
 				UIElementButtonState buttonState = this.ButtonState;
@@ -267,7 +267,7 @@ namespace Infragistics.Win
 				// Use the mouseover also in addition to the mousedown check.
 				//
 				if ( ( buttonState & UIElementButtonState.MouseDownAndOver ) == UIElementButtonState.MouseDownAndOver )
-					drawState |= ButtonState.Pushed;
+					drawState |= System.Windows.Forms.ButtonState.Pushed;
 
 				// The Indeterminate state is drawn the same as the Checked state.
 				// The option button implementation doesn't let the checked state
@@ -277,19 +277,19 @@ namespace Infragistics.Win
 					||
 					CheckState.Indeterminate == this.checkState )
 				{
-					drawState |= ButtonState.Checked;
+					drawState |= System.Windows.Forms.ButtonState.Checked;
 				}
 
 				// If this button element is disabled, pass the Inactive flag down
 				// to the ButtonState that we will return.
 				//
 				if ( false == this.Enabled )
-					drawState |= ButtonState.Inactive;
+					drawState |= System.Windows.Forms.ButtonState.Inactive;
 
 				ControlUIElementBase cue = this.ControlElement;
 
 				if ( cue != null && cue.UltraControl.IsFlatMode )
-					drawState |= ButtonState.Flat;
+					drawState |= System.Windows.Forms.ButtonState.Flat;
 
 				return drawState;
 			}

@@ -587,7 +587,7 @@ namespace Infragistics.Win
 					return (short)0;
 			}
 
-			if (mode == AlphaBlendMode.Default)
+			if (mode == AlphaBlendMode.Disabled)
 				return (short)255;
 
 			if (mode == AlphaBlendMode.Standard)
@@ -649,7 +649,7 @@ namespace Infragistics.Win
 			ImageAttributes imgAttribs = imgAttributes;
 			bool customAttribs = false;
 
-			if (alphaLevel < 255 || colorRenderMode != ColorRenderMode.FullColor)
+			if (alphaLevel < 255 || colorRenderMode != ColorRenderMode.Color)
 			{
 				if (imgAttributes == null)
 				{
@@ -664,7 +664,7 @@ namespace Infragistics.Win
 				cm.Matrix33 = (float)alphaLevel / 255.0f;
 				cm.Matrix44 = 1.0f;
 
-				if (colorRenderMode != ColorRenderMode.FullColor)
+				if (colorRenderMode != ColorRenderMode.Color)
 				{
 					cm.Matrix00 = 0.5f; cm.Matrix01 = 0.5f; cm.Matrix02 = 0.5f;
 					cm.Matrix10 = 0.5f; cm.Matrix11 = 0.5f; cm.Matrix12 = 0.5f;

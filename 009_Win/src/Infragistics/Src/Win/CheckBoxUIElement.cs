@@ -84,21 +84,21 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				ButtonState buttonDrawState	= ButtonState.Normal;
+				ButtonState buttonDrawState	= System.Windows.Forms.ButtonState.Normal;
 				if ( ( this.ButtonState & UIElementButtonState.MouseDownAndOver ) == UIElementButtonState.MouseDownAndOver )
-					buttonDrawState |= ButtonState.Pushed;
+					buttonDrawState |= System.Windows.Forms.ButtonState.Pushed;
 
                 if (CheckState.Checked == this.checkState ||
                     CheckState.Indeterminate == this.checkState)
-                    buttonDrawState |= ButtonState.Checked;
+                    buttonDrawState |= System.Windows.Forms.ButtonState.Checked;
 				if ( !this.Enabled )
-					buttonDrawState |= ButtonState.Inactive;
+					buttonDrawState |= System.Windows.Forms.ButtonState.Inactive;
 
 				// Set flat mode style if in flat mode.
 				//
 				ControlUIElementBase controlElement = this.ControlElement;
 				if ( null != controlElement && controlElement.UltraControl.IsFlatMode )
-					buttonDrawState |= ButtonState.Flat;
+					buttonDrawState |= System.Windows.Forms.ButtonState.Flat;
 
 				return buttonDrawState;
 			}

@@ -439,7 +439,7 @@ namespace Infragistics.Win
 			Size scaledImageSize = imageSize;
 
 			// bail out if there's no scaling
-			if ( ScaleImage.No == valueList.ScaleItemImage )
+			if ( ScaleImage.Never == valueList.ScaleItemImage )
 				return scaledImageSize;
 
 			// we calc the scale based on the height - we don't want the image
@@ -579,7 +579,7 @@ namespace Infragistics.Win
 
 			// Only measure when check boxes are shown.
 			//
-			if ( APIUsage.NotSpecified == checkBoxInfo.Style )
+			if ( CheckStyle.None == checkBoxInfo.Style )
 				return;
 			
 			VAlign vAlign = VAlign.Middle;
@@ -612,7 +612,7 @@ namespace Infragistics.Win
 
 			// Only measure when check boxes are shown.
 			//
-			if ( APIUsage.NotSpecified == checkBoxInfo.Style )
+			if ( CheckStyle.None == checkBoxInfo.Style )
 				return Rectangle.Empty;
 
 

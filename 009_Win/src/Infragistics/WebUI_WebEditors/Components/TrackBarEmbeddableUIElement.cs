@@ -160,7 +160,7 @@ namespace Infragistics.Win.UltraWinEditors
             :base(parentElement, owner, editor, ownerContext, includeEditElements, reserveSpaceForEditElements, drawOuterBorders, isToolTip)
 		{
             this.componentRole = parentElement.GetComponentRole();
-            Infragistics.Win.UltraWinEditors.TrackBarEditor editor2 = editor as Infragistics.Win.UltraWinEditors.TrackBarEditor;
+            Infragistics.Win.TrackBarEditor editor2 = editor as Infragistics.Win.TrackBarEditor;
             if (editor2 != null)
                 editor2.componentRole = this.componentRole;
 		}
@@ -606,7 +606,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			// only focus controls that are from the same assembly
 			if ( Infragistics.Shared.DisposableObject.HasSamePublicKey( controlElement.Control.GetType() ) )
-				Utilities.FocusControl(controlElement.Control);
+				Infragistics.Win.Utilities.FocusControl(controlElement.Control);
 			else
 			{
 				try
@@ -886,11 +886,11 @@ namespace Infragistics.Win.UltraWinEditors
             // fire our editor events
             switch (this.TrackBarEditor.TrackClickActionResolved)
             {
-                case TrackClickAction.PageScroll:
+                case TrackClickAction.UseLargeChange:
 
                     return this.TrackBarEditor.PerformAction(isAfterThumb ? TrackBarAction.LargeIncrement : TrackBarAction.LargeDecrement, TrackBarActionSource.Track);
 
-                case TrackClickAction.SmallIncrementDecrement:
+                case TrackClickAction.UseSmallChange:
 
                     return this.TrackBarEditor.PerformAction(isAfterThumb ? TrackBarAction.SmallIncrement : TrackBarAction.SmallDecrement, TrackBarActionSource.Track);
             }

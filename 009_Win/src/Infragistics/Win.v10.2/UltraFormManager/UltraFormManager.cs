@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinForm
 							!appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 						{
 							if ( this.StyleResolved == UltraFormStyle.OfficeXP )
-								appearance.BackColor = this.LightenColor( this.DefaultBackColor );							
+								appearance.BackColor = UltraFormManager.LightenColor( this.DefaultBackColor );							
 							else if ( this.MSColors != null )
 								appearance.BackColor = Color.Transparent;
 							else
@@ -700,6 +700,15 @@ namespace Infragistics.Win.UltraWinForm
 			{
 				this.updatingFormRegion = oldFlag;
 			}
+		}
+
+		/// <summary>
+		/// Reapplies the region of the main window after it was temporarily removed
+		/// (e.g. while a dock area renders its cached paint).
+		/// </summary>
+		internal void ReapplyMainWindowFormRegion()
+		{
+			this.UpdateFormRegion();
 		}
 
         private void UpdateFormRegionImpl()

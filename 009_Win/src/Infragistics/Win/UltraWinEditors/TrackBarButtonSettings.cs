@@ -96,10 +96,10 @@ namespace Infragistics.Win.UltraWinEditors
 					case TrackBarViewStyle.Standard:
 					case TrackBarViewStyle.Office2007:
 					case TrackBarViewStyle.WindowsVista:
-						return TrackBarButtonLocation.Split;
+						return TrackBarButtonLocation.BothSides;
 				}
 
-				return  TrackBarButtonLocation.Split;
+				return  TrackBarButtonLocation.BothSides;
 			}
 		}
 
@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.decrementAppearanceHolder == null)
 				{
 					this.decrementAppearanceHolder = new AppearanceHolder();
-					this.decrementAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.decrementAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.decrementAppearanceHolder.Appearance;
@@ -318,7 +318,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.decrementAppearanceHolder == null)
 					{
 						this.decrementAppearanceHolder = new AppearanceHolder();
-						this.decrementAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.decrementAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.decrementAppearanceHolder.Appearance = value;
@@ -374,7 +374,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.decrementHotTrackAppearanceHolder == null)
 				{
 					this.decrementHotTrackAppearanceHolder = new AppearanceHolder();
-					this.decrementHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.decrementHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.decrementHotTrackAppearanceHolder.Appearance;
@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.decrementHotTrackAppearanceHolder == null)
 					{
 						this.decrementHotTrackAppearanceHolder = new AppearanceHolder();
-						this.decrementHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.decrementHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.decrementHotTrackAppearanceHolder.Appearance = value;
@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.decrementPressedAppearanceHolder == null)
 				{
 					this.decrementPressedAppearanceHolder = new AppearanceHolder();
-					this.decrementPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.decrementPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.decrementPressedAppearanceHolder.Appearance;
@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.decrementPressedAppearanceHolder == null)
 					{
 						this.decrementPressedAppearanceHolder = new AppearanceHolder();
-						this.decrementPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.decrementPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.decrementPressedAppearanceHolder.Appearance = value;
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.incrementAppearanceHolder == null)
 				{
 					this.incrementAppearanceHolder = new AppearanceHolder();
-					this.incrementAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.incrementAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.incrementAppearanceHolder.Appearance;
@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.incrementAppearanceHolder == null)
 					{
 						this.incrementAppearanceHolder = new AppearanceHolder();
-						this.incrementAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.incrementAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.incrementAppearanceHolder.Appearance = value;
@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.incrementHotTrackAppearanceHolder == null)
 				{
 					this.incrementHotTrackAppearanceHolder = new AppearanceHolder();
-					this.incrementHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.incrementHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.incrementHotTrackAppearanceHolder.Appearance;
@@ -590,7 +590,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.incrementHotTrackAppearanceHolder == null)
 					{
 						this.incrementHotTrackAppearanceHolder = new AppearanceHolder();
-						this.incrementHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.incrementHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.incrementHotTrackAppearanceHolder.Appearance = value;
@@ -646,7 +646,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.incrementPressedAppearanceHolder == null)
 				{
 					this.incrementPressedAppearanceHolder = new AppearanceHolder();
-					this.incrementPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.incrementPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.incrementPressedAppearanceHolder.Appearance;
@@ -658,7 +658,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.incrementPressedAppearanceHolder == null)
 					{
 						this.incrementPressedAppearanceHolder = new AppearanceHolder();
-						this.incrementPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.incrementPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.incrementPressedAppearanceHolder.Appearance = value;
@@ -714,7 +714,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.maxAppearanceHolder == null)
 				{
 					this.maxAppearanceHolder = new AppearanceHolder();
-					this.maxAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.maxAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.maxAppearanceHolder.Appearance;
@@ -726,7 +726,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.maxAppearanceHolder == null)
 					{
 						this.maxAppearanceHolder = new AppearanceHolder();
-						this.maxAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.maxAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.maxAppearanceHolder.Appearance = value;
@@ -782,7 +782,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.maxHotTrackAppearanceHolder == null)
 				{
 					this.maxHotTrackAppearanceHolder = new AppearanceHolder();
-					this.maxHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.maxHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.maxHotTrackAppearanceHolder.Appearance;
@@ -794,7 +794,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.maxHotTrackAppearanceHolder == null)
 					{
 						this.maxHotTrackAppearanceHolder = new AppearanceHolder();
-						this.maxHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.maxHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.maxHotTrackAppearanceHolder.Appearance = value;
@@ -850,7 +850,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.maxPressedAppearanceHolder == null)
 				{
 					this.maxPressedAppearanceHolder = new AppearanceHolder();
-					this.maxPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.maxPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.maxPressedAppearanceHolder.Appearance;
@@ -862,7 +862,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.maxPressedAppearanceHolder == null)
 					{
 						this.maxPressedAppearanceHolder = new AppearanceHolder();
-						this.maxPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.maxPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.maxPressedAppearanceHolder.Appearance = value;
@@ -918,7 +918,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.minAppearanceHolder == null)
 				{
 					this.minAppearanceHolder = new AppearanceHolder();
-					this.minAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.minAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.minAppearanceHolder.Appearance;
@@ -930,7 +930,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.minAppearanceHolder == null)
 					{
 						this.minAppearanceHolder = new AppearanceHolder();
-						this.minAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.minAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.minAppearanceHolder.Appearance = value;
@@ -986,7 +986,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.minHotTrackAppearanceHolder == null)
 				{
 					this.minHotTrackAppearanceHolder = new AppearanceHolder();
-					this.minHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.minHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.minHotTrackAppearanceHolder.Appearance;
@@ -998,7 +998,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.minHotTrackAppearanceHolder == null)
 					{
 						this.minHotTrackAppearanceHolder = new AppearanceHolder();
-						this.minHotTrackAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.minHotTrackAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.minHotTrackAppearanceHolder.Appearance = value;
@@ -1054,7 +1054,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (this.minPressedAppearanceHolder == null)
 				{
 					this.minPressedAppearanceHolder = new AppearanceHolder();
-					this.minPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.minPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.minPressedAppearanceHolder.Appearance;
@@ -1066,7 +1066,7 @@ namespace Infragistics.Win.UltraWinEditors
 					if (this.minPressedAppearanceHolder == null)
 					{
 						this.minPressedAppearanceHolder = new AppearanceHolder();
-						this.minPressedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.minPressedAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					this.minPressedAppearanceHolder.Appearance = value;

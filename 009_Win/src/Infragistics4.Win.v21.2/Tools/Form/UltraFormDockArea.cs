@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinForm
 	/// </remarks>
 	/// <seealso cref="Infragistics.Win.UltraWinForm.DockedPosition"/>
 	[System.ComponentModel.ToolboxItem(false)]
-	[System.ComponentModel.DesignerAttribute("Infragistics.Win.UltraWinForm.Design.UltraFormDockAreaDesigner, " + Infragistics.Win.AssemblyRef.Design)]
+	[System.ComponentModel.DesignerAttribute("Infragistics.Win.UltraWinForm.Design.UltraFormDockAreaDesigner, " + AssemblyRef.Design)]
 
 	public class UltraFormDockArea : UltraControlBase, Infragistics.Win.UltraWinDock.IDockingArea, IUltraControl, ISupportGlass
 	{
@@ -74,6 +74,7 @@ namespace Infragistics.Win.UltraWinForm
 		// the cached paint
 		//
 		private Bitmap cachedPaint;
+		private int clearCachedPaintSuspendCount;
 
 		// holds requested dockarea size from SetBoundsCore and is also updated by auto-sizing.
 		// it shouldn't be used on DockAreaResize since we use the requested size as a starting point for sizing operation 
@@ -866,6 +867,11 @@ namespace Infragistics.Win.UltraWinForm
 		/// </summary>
 		private void ClearCachedPaint()
 		{
+			// the cached paint is being created (see CachePaint) so it must not be
+			// released by the invalidations that rendering it causes
+			if ( this.clearCachedPaintSuspendCount > 0 )
+				return;
+
 			if ( null != this.cachedPaint )
 			{
 				this.cachedPaint.Dispose();
@@ -873,6 +879,38 @@ namespace Infragistics.Win.UltraWinForm
 			}
 		}
 		#endregion ClearCachedPaint
+
+		#region AutoDisposeSuspender
+
+		/// <summary>
+		/// Suspends the clearing of the cached paint of a dock area until it is disposed.
+		/// </summary>
+		private class AutoDisposeSuspender : IDisposable
+		{
+			private UltraFormDockArea dockArea;
+
+			private AutoDisposeSuspender( UltraFormDockArea dockArea )
+			{
+				this.dockArea = dockArea;
+				this.dockArea.clearCachedPaintSuspendCount++;
+			}
+
+			internal static IDisposable Create( UltraFormDockArea dockArea )
+			{
+				return new AutoDisposeSuspender( dockArea );
+			}
+
+			public void Dispose()
+			{
+				if ( null == this.dockArea )
+					return;
+
+				this.dockArea.clearCachedPaintSuspendCount--;
+				this.dockArea = null;
+			}
+		}
+
+		#endregion // AutoDisposeSuspender
 
 		#region ClearTransparentRegion
 

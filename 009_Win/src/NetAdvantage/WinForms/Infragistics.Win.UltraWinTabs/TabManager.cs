@@ -1209,10 +1209,10 @@ namespace Infragistics.Win.UltraWinTabs
 
 
 			// Raise the TabItemMoving event.
-			if ( null != this.cp )
+			if ( null != this.TabItemMoving )
 			{
 				TabManager.TabItemMovingEventArgs e = new TabManager.TabItemMovingEventArgs( tab, relativeTab, relativePosition );
-				this.cp( this, e );
+				this.TabItemMoving( this, e );
 
 				// Check if the consumer wants to cancel this operation.
 				if ( e.Cancel )
@@ -1266,8 +1266,8 @@ namespace Infragistics.Win.UltraWinTabs
                 this.InitializeFirstDisplayedTabItem( tabItem, ScrollType.Other, 0, false );
 
 
-            if (this.cq != null)
-                this.cq(this, new TabManager.TabItemMovedEventArgs(tab, relativeTab, relativePosition));
+            if (this.TabItemMoved != null)
+                this.TabItemMoved(this, new TabManager.TabItemMovedEventArgs(tab, relativeTab, relativePosition));
 
 			// Indicate that object is dirty, and need drawing
 			//
@@ -1672,10 +1672,10 @@ namespace Infragistics.Win.UltraWinTabs
 
 					switch ( TabOrientationResolved ) 
 					{
-						case TabOrientation.VerticalOnRight:
-						case TabOrientation.VerticalOnLeft:
-						case TabOrientation.HorizontalBottom:
-						case TabOrientation.HorizontalTop:
+						case TabOrientation.RightTop:
+						case TabOrientation.LeftTop:
+						case TabOrientation.BottomLeft:
+						case TabOrientation.TopLeft:
 							Color tmp = darkColor;
 							darkColor = lightColor;
 							lightColor = tmp;
@@ -1684,8 +1684,8 @@ namespace Infragistics.Win.UltraWinTabs
 
 							break;
 						
-						case TabOrientation.LeftOutsideRotated:
-						case TabOrientation.RightOutsideRotated:
+						case TabOrientation.LeftBottom:
+						case TabOrientation.RightBottom:
 							break;
 					}
 

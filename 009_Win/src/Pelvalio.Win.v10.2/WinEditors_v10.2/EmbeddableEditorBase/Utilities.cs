@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinEditors
 						displayStyle = EmbeddableElementDisplayStyle.WindowsVista;
 						break;
                     case UIElementButtonStyle.ScenicRibbonButton:
-                    case UIElementButtonStyle.Windows7ScrollbarButton:
+                    case UIElementButtonStyle.ScenicRibbonScrollbarButton:
 						displayStyle = EmbeddableElementDisplayStyle.ScenicRibbon;
 						break;
 				}

@@ -9,9 +9,7 @@ using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win;
 using Infragistics.Win.Design;
-using Infragistics.Win.Drawing;
 
-using ResourceInfo = Infragistics.Win.ResourceInfo;
 
 namespace Infragistics.Win.UltraWinForm
 {

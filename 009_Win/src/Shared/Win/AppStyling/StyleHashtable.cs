@@ -38,6 +38,16 @@ namespace Infragistics.Win.AppStyling
 			{
 			}
 
+			internal StyleHashtable( int capacity, IEqualityComparer<TKey> comparer )
+				: base( capacity, comparer ?? DefaultKeyComparer.Instance )
+			{
+			}
+
+			private StyleHashtable( IDictionary<TKey, TValue> dictionary, IEqualityComparer<TKey> comparer )
+				: base( dictionary, comparer )
+			{
+			}
+
 			public virtual void Add( TKey key, TValue value )
 			{
 				base.Add( key, value );

@@ -141,6 +141,26 @@ namespace Infragistics.Win
 			}
 		}
 
+		/// <summary>
+		/// Called (by the AppearanceData) once the FontData of the appearance exists: hooks its property
+		/// changes so that they are passed on as changes of the FontData of the appearance.
+		/// </summary>
+		internal void OnFontDataCreated( )
+		{
+			FontData fontData = this.dataValue.FontData;
+
+			if ( fontData == this.hookedFontData )
+				return;
+
+			if ( null != this.hookedFontData )
+				this.hookedFontData.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+
+			this.hookedFontData = fontData;
+
+			if ( null != fontData )
+				fontData.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+		}
+
         /// <summary>
         /// Clones this instance
         /// </summary>

@@ -967,7 +967,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				if ( !sem.IsStateButtonStyle )
 				{
-					GlyphType gt = sem.IsCheckBoxStyle ? GlyphType.Check : GlyphType.RadioButton;
+					GlyphType gt = sem.IsCheckBoxStyle ? GlyphType.CheckBox : GlyphType.RadioButton;
 
 					Size glyphSize = UIElementDrawParams.GetGlyphSize( gt, this );
 

@@ -18,10 +18,7 @@ using System.Collections.Generic;
 using Infragistics.Shared.Serialization; 
  
 
-using Infragistics.Win.AppStyling.Helpers;
 
-using UIElementPropertyGetterEnum = Infragistics.Win.AppStyling.UIElementPropertyGetterEnum;
-using UIElementPropertySetterEnum = Infragistics.Win.AppStyling.UIElementPropertySetterEnum;
 
 #endregion // Using directives
 

@@ -11,7 +11,6 @@ namespace Infragistics.Win.AppStyling
 	using System.Windows.Forms;
 	using Infragistics.Shared;
 	using Infragistics.Win.AppStyling.Runtime;
-	using Infragistics.Win.AppStyling.Serialization;
 	using Infragistics.Win;
 
 	#region StyleLibraryInfo Class
@@ -616,7 +615,7 @@ namespace Infragistics.Win.AppStyling
 						StringReader stringReader = new StringReader( dataString );
 						XmlTextReader reader = new XmlTextReader( stringReader );
 						reader.XmlResolver = null;
-						StyleParseInfo parseInfo = new StyleParseInfo( StyleLoadOption.Validate, this );
+						StyleParseInfo parseInfo = new StyleParseInfo( StyleLoadOption.ValidateAndStore, this );
 
 						while ( reader.Read( ) )
 						{

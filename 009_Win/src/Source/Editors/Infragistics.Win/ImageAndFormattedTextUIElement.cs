@@ -263,7 +263,7 @@ namespace Infragistics.Win
 
 					ParsedFormattedTextValue text = provider.GetValue( this.imageAndTextElement );
 					Size padding = this.Padding;
-					text.RootNode.Style.Padding = new StyleInfo.MarginsInfo( padding.Width, padding.Height, padding.Width, padding.Height );
+					text.RootNode.Style.Padding = new Infragistics.Win.FormattedLinkLabel.StyleInfo.MarginsInfo( padding.Width, padding.Height, padding.Width, padding.Height );
 
 					return text;
 				}

@@ -83,7 +83,7 @@ namespace Infragistics.Win
 			if ( null == this.OwningElement )
 				return false;
 
-			if ( AutoCompleteMode.None != this.AutoCompleteMode 
+			if ( System.Windows.Forms.AutoCompleteMode.None != this.AutoCompleteMode 
 				&& ( Keys.Tab == keyData || ( Keys.Tab | Keys.Shift ) == keyData ) )
 			{
 				this.isAutoCompleteModeAndTabKeyPending = true;

@@ -104,7 +104,7 @@ namespace Infragistics.Win
 			if ( li.DataValue == null || li.DataValue == DBNull.Value )
 				this.BumpNullDataValueItemCount();
 
-			li.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			li.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// we can bypass The collectionbase add validation bec
 			// we have already verified that the item is a ValueListItem
@@ -258,7 +258,7 @@ namespace Infragistics.Win
 			if ( li.DataValue == null || li.DataValue == DBNull.Value )
 				this.BumpNullDataValueItemCount();
 
-			li.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			li.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// make up a unique key if has none.
 			
@@ -311,7 +311,7 @@ namespace Infragistics.Win
 				throw new InvalidOperationException( SR.GetString( "LD_ValueListItemsCollection_Add_NotWhenBound" ) ); // cant modify list datasource
 			}
 			
-			valueListItem.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			valueListItem.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			// we can bypass The collectionbase add validation, and we dont'
 			// want the ItemPropChange event begenerated
@@ -383,7 +383,7 @@ namespace Infragistics.Win
 				this[i].InitValueList( this.valueList );
 
 				if ( notifyParent )
-					this[i].SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this[i].SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
             }
 		}
 
@@ -442,7 +442,7 @@ namespace Infragistics.Win
 #region Deep Model
 			foreach (ValueListItem item in this)
 			{
-				item.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				item.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				item.Dispose();
 			}
 #endregion
@@ -534,7 +534,7 @@ namespace Infragistics.Win
 
 			string formatString = this.valueList != null ? this.valueList.FormatString : null;
 			IFormatProvider formatProvider = this.valueList != null ? this.valueList.FormatProvider : null;
-			ValueListItemMatchingMode matchingMode = this.valueList != null ? this.valueList.ItemMatchingMode : ValueListItemMatchingMode.None;
+			ValueListItemMatchingMode matchingMode = this.valueList != null ? this.valueList.ItemMatchingMode : ValueListItemMatchingMode.DoNotConvertDataValueToString;
 
 			// first check if the item was the last one returned to help us get through large lists
 			if ( lastValueListIndex > 0 && lastValueListIndex < this.Count )
@@ -782,7 +782,7 @@ namespace Infragistics.Win
 
 			// hookup item's prop change notifications
 			//
-			item.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			item.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			return item;
 		}
@@ -842,7 +842,7 @@ namespace Infragistics.Win
 
 			// make sure we remove the hookup when we remove it from the list
 			//
-			valueListItem.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+			valueListItem.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
 			valueListItem.InitValueList( null );
 
@@ -851,7 +851,7 @@ namespace Infragistics.Win
 			if ( newindex != -2 )
 				this.valueList.SelectedIndex = newindex;
 
-			if ( this.Count == 0 && this.valueList is IValueList && this.valueList.IsDroppedDown )
+			if ( this.Count == 0 && this.valueList is IValueList && ((IValueList)this.valueList).IsDroppedDown )
 			{
 				((IValueList)this.valueList).CloseUp();
 			}
@@ -894,7 +894,7 @@ namespace Infragistics.Win
             
 			foreach( ValueListItem li in this )
 			{
-				li.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				li.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				li.InitValueList( null );
 			}
 
@@ -902,7 +902,7 @@ namespace Infragistics.Win
 
 			if ( this.valueList != null )
 			{
-				if ( this.valueList is IValueList && this.valueList.IsDroppedDown )
+				if ( this.valueList is IValueList && ((IValueList)this.valueList).IsDroppedDown )
 				{
 					((IValueList)this.valueList).CloseUp();
 				}
@@ -1180,7 +1180,7 @@ namespace Infragistics.Win
 
 				if ( vli != null )
 				{
-					vli.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					vli.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					vli.InitValueList( this.ValueList );
 
 					object dataValue = vli.DataValue;
@@ -1203,7 +1203,7 @@ namespace Infragistics.Win
 			
 				if ( vli != null )
 				{
-					vli.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					vli.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					vli.InitValueList( null );
 				}
 			}

@@ -3021,7 +3021,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 			//  If an author doesn't provide with the context menu we still want to offer a basic
 			//  menu to support bold, italic, and so on
 			//
-			if (Editor.ContextMenuItems != LinkContextMenuItems.None)
+			if (Editor.ContextMenuItems != FormattedTextMenuItems.None)
 				ContextMenu.Show(control, point);
 		}
 		internal int MaxCaretPosition
@@ -3928,7 +3928,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		private static SectionUIElement GetClosestSectionElem(IEnumerable<UIElement> elems, Point location, FilterElementsBasedOnDirection.Direction direction)
 		{
-			IMeetsCriteria<UIElement> criteria = new FormattedTextUtils.MeetsCriteriaChain<UIElement>(new FilterSectionElements(), new FilterElementsBasedOnDirection(location, direction), false);
+			IMeetsCriteria<UIElement> criteria = new FormattedTextUtils.MeetsCriteriaChain<UIElement>(new IMeetsCriteria<UIElement>[] { new FilterSectionElements(), new FilterElementsBasedOnDirection(location, direction) }, false);
 			elems = new FormattedTextUtils.MeetsCriteriaEnumerable<UIElement>(elems, criteria);
 
 			SectionUIElement closest = null;

@@ -213,8 +213,7 @@ namespace Infragistics.Win
 
                 switch (this.drawPhase)
                 {
-                    case Infragistics.Win.DrawPhase.BeforeDrawThemedElementParent:
-                    case Infragistics.Win.DrawPhase.BeforeDrawThemedElement:
+                    case Infragistics.Win.DrawPhase.BeforeDrawTheme:
                         alpha = this.AppearanceData.ThemedElementAlpha;
                         break;
 
@@ -404,7 +403,7 @@ namespace Infragistics.Win
         /// <param name="rect">The alternate rect to draw the borders</param>
         public void DrawBorders(UIElementBorderStyle style, Border3DSide sides, Rectangle rect)
         {
-            if ((sides == Border3DSide.None) ||
+            if ((sides == (Border3DSide)0) ||
                 (style == UIElementBorderStyle.None) ||
                 (style == UIElementBorderStyle.Default))
             {
@@ -436,7 +435,7 @@ namespace Infragistics.Win
         /// <param name="clipRect">The clipRect to draw the borders inside</param>
         public void DrawBorders(UIElementBorderStyle style, Border3DSide sides, Color borderColor, Rectangle rect, Rectangle clipRect)
         {
-            if ((sides == Border3DSide.None) ||
+            if ((sides == (Border3DSide)0) ||
                 (style == UIElementBorderStyle.None) ||
                 (style == UIElementBorderStyle.Default))
             {

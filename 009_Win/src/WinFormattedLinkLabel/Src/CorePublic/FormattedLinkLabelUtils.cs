@@ -437,7 +437,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		private void VerifyCache()
 		{
 			FormattedTextEditInfo editInfo = this.editInfo;
-			NodeInfoCollection caretInfo = editInfo.CaretInfoCache;
+			FormattedTextEditInfo.NodeCaretInfoCache caretInfo = editInfo.CaretInfoCache;
 			int version = caretInfo.VerifyCache();
 			if ( this.verifiedVersion == version )
 				return;  // Cache is up-to-date

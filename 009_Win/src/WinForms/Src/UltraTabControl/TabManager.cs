@@ -59,11 +59,11 @@ namespace Infragistics.Win.UltraWinTabs
 			switch ( e.Type )
 			{
 				case ScrollEventType.LargeDecrement:
-					this.ScrollTabs( invertScrollBarValues ? ScrollType.Backward : ScrollType.Forward, 1 );
+					this.ScrollTabs( invertScrollBarValues ? ScrollType.Previous : ScrollType.Next, 1 );
 					break;
 
 				case ScrollEventType.LargeIncrement:
-					this.ScrollTabs( invertScrollBarValues ? ScrollType.Forward : ScrollType.Backward, 1 );
+					this.ScrollTabs( invertScrollBarValues ? ScrollType.Next : ScrollType.Previous, 1 );
 					break;
 
 				case ScrollEventType.ThumbTrack:
@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinTabs
 					// 
 					switch ( this.MultiRowSelectionStyleResolved )
 					{
-						case MultiRowSelectionStyle.SelectedRowUnchanged:
+						case MultiRowSelectionStyle.SwapRow:
 							// If the row that the selected tab is on
 							// is not the first row swap the order so
 							// that it becomes the first row
@@ -160,15 +160,14 @@ namespace Infragistics.Win.UltraWinTabs
 							this.SwapSelectedRow();
 							break;
 
-						case MultiRowSelectionStyle.SelectedTabUnchanged:
+						case MultiRowSelectionStyle.ScrollRow:
 							// For this case we just want to bring the selected
 							// tab into view at its current position
 							//
 							this.EnsureTabItemInView( this.selectedTabItem );
 							break;
 
-						case MultiRowSelectionStyle.SelectedFirst:
-						case MultiRowSelectionStyle.Sliding:
+						case MultiRowSelectionStyle.ScrollRowWrap:
 
 							// For this case just make the selected
 							// tab the first displayed tab
@@ -292,7 +291,7 @@ namespace Infragistics.Win.UltraWinTabs
             }
 
             if (this.cachedScrollButtonsRequired &&
-                this.AreScrollButtonsRequired == AreScrollButtonsRequiredResult.NotApplicable &&
+                this.AreScrollButtonsRequired == DefaultableBoolean.False &&
                 firstVisTab != this.firstDisplayedTabItem &&
                 !this.IsMultiRowTabStyle &&
                 this.cachedCanFitAllTabsInView)
@@ -537,14 +536,14 @@ namespace Infragistics.Win.UltraWinTabs
 
 			switch ( buttonType )
 			{
-				case SpinButtonTypes.Previous:
-					imageIndex = xpTheme ? TabButtonImage.LeftScrollXP : TabButtonImage.LeftScroll;
+				case SpinButtonTypes.NextOrPreviousItem:
+					imageIndex = xpTheme ? TabButtonImage.ScrollItemXp : TabButtonImage.ScrollItem;
 					break;
-				case SpinButtonTypes.Next:
-					imageIndex = xpTheme ? TabButtonImage.RightScrollXP : TabButtonImage.RightScroll;
+				case SpinButtonTypes.NextOrPreviousPage:
+					imageIndex = xpTheme ? TabButtonImage.ScrollPageXp : TabButtonImage.ScrollPage;
 					break;
 				default:
-					imageIndex = xpTheme ? TabButtonImage.DropDownXP : TabButtonImage.DropDownVS2005;
+					imageIndex = xpTheme ? TabButtonImage.DropDown : TabButtonImage.DropDownVS2005;
 					break;
 			}
 

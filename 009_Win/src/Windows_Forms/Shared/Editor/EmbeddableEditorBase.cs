@@ -11,7 +11,6 @@ using System.ComponentModel;
 using Infragistics.Win.UltraWinSpellChecker;
 using Infragistics.Win.UltraWinToolTip;
 using System.Text;
-using Infragistics.Win.Misc;
 
 namespace Infragistics.Win
 {
@@ -43,6 +42,14 @@ namespace Infragistics.Win
 	/// </remarks>
 	public abstract class EmbeddableEditorBase : SubObjectBase
 	{
+		#region Constants
+
+		// Width of the flat border drawn around embeddable elements in the flat
+		// display styles (Office2000 draws one more pixel, see EditorWithText).
+		internal const int BorderThickness = 1;
+
+		#endregion // Constants
+
 		#region EmbeddableEditorControlConverter
 
 		/// <summary>

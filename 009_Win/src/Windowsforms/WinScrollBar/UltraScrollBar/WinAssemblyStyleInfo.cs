@@ -77,7 +77,7 @@ namespace Infragistics.Win.AppStyling.Internal
 		public override UIRoleDefinition[] GetRoles()
 		{
 			// The states shared by the buttons and the roles derived from them.
-			RoleState usesAllStates = RoleState.Normal | RoleState.Hot | RoleState.Pressed;
+			RoleState usesAllStates = RoleState.Normal | RoleState.HotTracked | RoleState.Pressed;
 
 			List<UIRoleDefinition> relatedRoles = new List<UIRoleDefinition>();
 			relatedRoles.Add(new UIRoleDefinition("Base", null, SupportedRoleProperties.BorderStyle | SupportedRoleProperties.ButtonStyle));
@@ -123,7 +123,7 @@ namespace Infragistics.Win.AppStyling.Internal
 			relatedRoles.Add(new UIRoleDefinition("CheckEditor", "CheckEditorBase", RoleState.Pressed | RoleState.UsesDisabledState));
 			relatedRoles.Add(new UIRoleDefinition("CheckEditorWithButton", "CheckEditorBase", RoleState.Pressed | RoleState.UsesDisabledState));
 			relatedRoles.Add(new UIRoleDefinition("ToggleButton", "Button", RoleState.Normal));
-			relatedRoles.Add(new UIRoleDefinition("CheckEditorCustomToggleButton", "ToggleButton", RoleState.Normal | RoleState.Hot | RoleState.Pressed | RoleState.UsesDisabledState));
+			relatedRoles.Add(new UIRoleDefinition("CheckEditorCustomToggleButton", "ToggleButton", RoleState.Normal | RoleState.HotTracked | RoleState.Pressed | RoleState.UsesDisabledState));
 
 			relatedRoles.Add(new UIRoleDefinition("OptionSetEditorItem", "Base", RoleState.Normal | RoleState.Pressed));
 

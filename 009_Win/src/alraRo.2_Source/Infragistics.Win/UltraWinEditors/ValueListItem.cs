@@ -403,7 +403,7 @@ namespace Infragistics.Win
 				if ( null != this.ValueList )
 				{
 					ValueList valueList = this.ValueList;
-					if ( valueList.ItemMatchingMode == ValueListItemMatchingMode.UseFormatString )
+					if ( valueList.ItemMatchingMode == ValueListItemMatchingMode.AllowConvertDataValueToString )
 						displayText = Utils.ConvertToString( this.DataValue, valueList.FormatString, valueList.FormatProvider );
 				}
 				else

@@ -171,7 +171,7 @@ namespace Infragistics.Win.UltraWinEditors
 					
 					ctl.Update( );
 
-					long longPoint = Infragistics.Win.UltraWinEditors.
+					long longPoint = Infragistics.Win.
 						EmbeddableTextBoxWithUIPermissions.ConvertPointToLParam( point );
 
 					NativeWindowMethods.SendMessage( ctl.Handle, 

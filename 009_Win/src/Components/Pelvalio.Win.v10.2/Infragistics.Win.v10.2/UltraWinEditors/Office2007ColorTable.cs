@@ -16,7 +16,7 @@ namespace Infragistics.Win
 
 		private static void OnColorSchemeChanged( System.EventArgs e )
 		{
-			colorSchemeChanged( null, e );
+			colorSchemeChanged.Invoke( null, e );
 			
 			Office2007ColorSchemeChangedNotifier.RaiseColorSchemeChanged();
 		}

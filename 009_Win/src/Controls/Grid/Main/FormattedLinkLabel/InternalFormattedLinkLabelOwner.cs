@@ -2,7 +2,6 @@ using System.Drawing;
 using Infragistics;
 using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;
-using Infragistics.Win.FormattedLinkLabel.FormattedTextHelpers;
 
 namespace Infragistics.Win.FormattedLinkLabel
 {
@@ -21,14 +20,14 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		public override void ResolveAppearance( ref AppearanceData appData, ref ResolveAppearanceContext info )
 		{
-			if ( AppearanceContexts.Context.Generic == info.context )
+			if ( ResolveAppearanceContext.Context.None == info.context )
 			{
 				formattedTextElem.InitAppearanceInternal( ref appData, ref info.flags );
 
 				AppearancePropFlags fontFlags = (AppearancePropFlags.FontData & info.flags);
 
 				// Retain font appearance properties which haven't been resolved.
-				if ( AppearancePropFlags.Empty != fontFlags )
+				if ( 0 != fontFlags )
 				{
 					UIElement parent = this.formattedTextElem.Parent;
 

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Design;
+using FormattedTextHelpers = Infragistics.Win.FormattedLinkLabel;
 
 
 namespace Infragistics.Win.FormattedLinkLabel
@@ -537,7 +538,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		#region Private members
 
-		private Win.FormattedLinkLabel.FormattedTextHelpers.NodeRoot rootNode;
+		private FormattedTextHelpers.NodeRoot rootNode;
 		#endregion  //Private members
 
 		#region LinkLabelOwnerAdapter
@@ -558,11 +559,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 				get;
 			}
 
-			public virtual void OnLinkClicked(Win.FormattedLinkLabel.FormattedTextHelpers.NodeAnchor node)
+			public virtual void OnLinkClicked(FormattedTextHelpers.NodeAnchor node)
 			{
 			}
 
-			public virtual bool IsLinkVisited(Win.FormattedLinkLabel.FormattedTextHelpers.NodeAnchor node)
+			public virtual bool IsLinkVisited(FormattedTextHelpers.NodeAnchor node)
 			{
 				return false;
 			}
@@ -635,7 +636,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 			public override void ResolveAppearance(ref AppearanceData appData, ref ResolveAppearanceContext info)
 			{
-				if ( AppearanceContexts.Context.Generic == info.context )
+				if ( ResolveAppearanceContext.Context.None == info.context )
 				{
 					AppearanceData.Merge( ref appData, ref defaultAppearance, ref info.flags );
 				}

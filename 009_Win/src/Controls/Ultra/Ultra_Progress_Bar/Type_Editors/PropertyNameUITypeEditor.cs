@@ -4,9 +4,7 @@ using System.Windows.Forms.Design;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Alg = Infragistics.Shared.AlgorithmHelpers;
 using Infragistics.Shared;
-using Infragistics.Shared.Controls;
 using Infragistics.Shared.Serialization;
 
 namespace Infragistics.Win

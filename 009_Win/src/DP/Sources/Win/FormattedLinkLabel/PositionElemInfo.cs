@@ -499,16 +499,16 @@ namespace Infragistics.Win.FormattedLinkLabel
 						case LineItem.LineItemOffsetType.Default :
 							currElemLocY = currLineTopBaseLine + currItem.Offset;
 							break;
-						case LineItem.LineItemOffsetType.Top :
+						case LineItem.LineItemOffsetType.FromTop :
 							currElemLocY = currLineTop + currItem.Offset;
 							break;
-						case LineItem.LineItemOffsetType.Center :
+						case LineItem.LineItemOffsetType.FromMiddle :
 							currElemLocY = currLineCenter + currItem.Offset;
 							break;
-						case LineItem.LineItemOffsetType.TextBaseline :
+						case LineItem.LineItemOffsetType.FromBottom :
 							currElemLocY = currLineBottom - currItem.size.Height + currItem.Offset;
 							break;
-						case LineItem.LineItemOffsetType.Bottom :
+						case LineItem.LineItemOffsetType.FromBottomBaseLine :
 						default :
 							currElemLocY = currLineBottomBaseLine - currItem.size.Height + currItem.Offset;
 							break;
@@ -1059,21 +1059,21 @@ namespace Infragistics.Win.FormattedLinkLabel
 			bool byWord = false, showEllipsis = false;
 			switch ( trimming )
 			{
-				case TextTrimming.Ellipsis : case TextTrimming.EllipsisLine :
+				case TextTrimming.Character : case TextTrimming.CharacterWithLineLimit :
 					showEllipsis = false;
 					byWord = false;
 					break;
-				case TextTrimming.EllipsisWord : case TextTrimming.EllipsisWordLine :
+				case TextTrimming.Word : case TextTrimming.WordWithLineLimit :
 					showEllipsis = false;
 					byWord = true;
 					break;
-				case TextTrimming.None : case TextTrimming.NoneLine : case TextTrimming.NoneWithLineLimit :
+				case TextTrimming.None : case TextTrimming.NoneWithLineLimit :
 					return;
-				case TextTrimming.EllipsisWithIndicator : case TextTrimming.EllipsisWithIndicatorLine :
+				case TextTrimming.EllipsisCharacter : case TextTrimming.EllipsisCharacterWithLineLimit :
 					showEllipsis = true;
 					byWord = false;
 					break;
-				case TextTrimming.EllipsisWordWithIndicator : case TextTrimming.EllipsisWordWithIndicatorLine :
+				case TextTrimming.EllipsisWord : case TextTrimming.EllipsisWordWithLineLimit :
 					showEllipsis = true;
 					byWord = true;
 					break;
@@ -1948,12 +1948,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 						itemHeight = spaceAboveTopBaseLine + spaceBetweenBaseLines + spaceBelowBottomBaseLine;
 						break;
 					}
-					case LineItem.LineItemOffsetType.Top:
+					case LineItem.LineItemOffsetType.FromTop:
 					{
 						itemHeight = item.size.Height + item.Offset;
 						break;
 					}
-					case LineItem.LineItemOffsetType.Center:
+					case LineItem.LineItemOffsetType.FromMiddle:
 					{
 						int aboveCenter = -item.Offset;
 						int belowCenter = item.size.Height - aboveCenter;
@@ -1961,7 +1961,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 						itemHeight = 2 * Math.Max(aboveCenter, belowCenter);
 						break;
 					}
-					case LineItem.LineItemOffsetType.TextBaseline:
+					case LineItem.LineItemOffsetType.FromBottom:
 					{
 						// This is used for the TextElements and basically causes them to align 
 						// their baselines with other non-text elements that might be larger or smaller
@@ -1969,7 +1969,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 						itemHeight = item.size.Height - item.Offset;
 						break;
 					}
-					case LineItem.LineItemOffsetType.Bottom:
+					case LineItem.LineItemOffsetType.FromBottomBaseLine:
 					default:
 					{
 						//positive = below the base

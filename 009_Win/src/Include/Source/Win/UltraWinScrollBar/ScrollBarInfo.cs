@@ -2303,13 +2303,13 @@ namespace Infragistics.Win.UltraWinScrollBar
                 switch ( viewStyle )
                 {
                     case ScrollBarViewStyle.Office2007:
-                    case ScrollBarViewStyle.VisualStudio2005:
+                    case ScrollBarViewStyle.Outlook2007:
                         buttonStyleFromScrollBar = UIElementButtonStyle.Office2007ScrollbarButton;
                         break;
                     case ScrollBarViewStyle.WindowsVista:
                         buttonStyleFromScrollBar = UIElementButtonStyle.WindowsVistaButton;
                         break;
-                    case ScrollBarViewStyle.Office2010:
+                    case ScrollBarViewStyle.ScenicRibbon:
                         buttonStyleFromScrollBar = UIElementButtonStyle.ScenicRibbonScrollbarButton;
                         break;
                 }

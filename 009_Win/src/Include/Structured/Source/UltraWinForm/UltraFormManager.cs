@@ -308,11 +308,11 @@ namespace Infragistics.Win.UltraWinForm
 						Office2007ColorScheme colorScheme = Office2007ColorTable.ColorSchemeResolved;
 
 						if (colorScheme == Office2007ColorScheme.Blue)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiCloseWindow2007Blue : CachedBitmapIndex.CloseWindow2007Blue );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.CloseWindowMdi2007Blue : CachedBitmapIndex.CloseWindow2007Blue );
 						else if (colorScheme == Office2007ColorScheme.Black)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiCloseWindow2007Black : CachedBitmapIndex.CloseWindow2007Black );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.CloseWindowMdi2007Black : CachedBitmapIndex.CloseWindow2007Black );
 						else if (colorScheme == Office2007ColorScheme.Silver)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiCloseWindow2007Silver : CachedBitmapIndex.CloseWindow2007Silver);
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.CloseWindowMdi2007Silver : CachedBitmapIndex.CloseWindow2007Silver);
 					}
 
 					return this.GetCachedBitmap( CachedBitmapIndex.CloseWindow );
@@ -322,11 +322,11 @@ namespace Infragistics.Win.UltraWinForm
 					{
 						Office2007ColorScheme colorScheme = Office2007ColorTable.ColorSchemeResolved;
 						if (colorScheme == Office2007ColorScheme.Blue)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiMaximizeWindow2007Blue : CachedBitmapIndex.MaximizeWindow2007Blue );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MaximizeWindowMdi2007Blue : CachedBitmapIndex.MaximizeWindow2007Blue );
 						else if (colorScheme == Office2007ColorScheme.Black)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiMaximizeWindow2007Black : CachedBitmapIndex.MaximizeWindow2007Black );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MaximizeWindowMdi2007Black : CachedBitmapIndex.MaximizeWindow2007Black );
 						else if (colorScheme == Office2007ColorScheme.Silver)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiMaximizeWindow2007Silver : CachedBitmapIndex.MaximizeWindow2007Silver );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MaximizeWindowMdi2007Silver : CachedBitmapIndex.MaximizeWindow2007Silver );
 					}
 
 					return this.GetCachedBitmap( CachedBitmapIndex.MaximizeWindow );
@@ -335,11 +335,11 @@ namespace Infragistics.Win.UltraWinForm
 					{
 						Office2007ColorScheme colorScheme = Office2007ColorTable.ColorSchemeResolved;
 						if (colorScheme == Office2007ColorScheme.Blue)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiMinimizeWindow2007Blue : CachedBitmapIndex.MinimizeWindow2007Blue );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MinimizeWindowMdi2007Blue : CachedBitmapIndex.MinimizeWindow2007Blue );
 						else if (colorScheme == Office2007ColorScheme.Black)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiMinimizeWindow2007Black : CachedBitmapIndex.MinimizeWindow2007Black );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MinimizeWindowMdi2007Black : CachedBitmapIndex.MinimizeWindow2007Black );
 						else if (colorScheme == Office2007ColorScheme.Silver)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiMinimizeWindow2007Silver : CachedBitmapIndex.MinimizeWindow2007Silver );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MinimizeWindowMdi2007Silver : CachedBitmapIndex.MinimizeWindow2007Silver );
 					}
 					return this.GetCachedBitmap( CachedBitmapIndex.MinimizeWindow );
 				case SystemButtonId.Restore:
@@ -347,11 +347,11 @@ namespace Infragistics.Win.UltraWinForm
 					{
 						Office2007ColorScheme colorScheme = Office2007ColorTable.ColorSchemeResolved;
 						if (colorScheme == Office2007ColorScheme.Blue)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiRestoreWindow2007Blue : CachedBitmapIndex.RestoreWindow2007Blue );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.RestoreWindowMdi2007Blue : CachedBitmapIndex.RestoreWindow2007Blue );
 						else if (colorScheme == Office2007ColorScheme.Black)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiRestoreWindow2007Black : CachedBitmapIndex.RestoreWindow2007Black );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.RestoreWindowMdi2007Black : CachedBitmapIndex.RestoreWindow2007Black );
 						else if (colorScheme == Office2007ColorScheme.Silver)
-							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.MdiRestoreWindow2007Silver : CachedBitmapIndex.RestoreWindow2007Silver );
+							return this.GetCachedBitmap( isMdiChild ? CachedBitmapIndex.RestoreWindowMdi2007Silver : CachedBitmapIndex.RestoreWindow2007Silver );
 					}
 					return this.GetCachedBitmap( CachedBitmapIndex.RestoreWindow );
 				case SystemButtonId.ContextHelp:
@@ -399,7 +399,7 @@ namespace Infragistics.Win.UltraWinForm
 
 				if (this.Form == null || this.Form.Disposing || !this.Form.IsHandleCreated)
 				{
-					this.DisposeToolTipHelper(tempToolTip);
+					UltraFormManager.DisposeToolTipHelper(tempToolTip);
 				}
 				else
 				{

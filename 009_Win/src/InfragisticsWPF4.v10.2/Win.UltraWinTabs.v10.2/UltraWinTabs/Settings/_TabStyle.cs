@@ -64,6 +64,26 @@ namespace Infragistics.Win.UltraWinTabs
         /// <summary>
         /// Displays in "Office 2007" mode
         /// </summary>
-        Office2007Ribbon = 11
+        Office2007Ribbon = 11,
+
+		/// <summary>
+		/// Displays the tabs as the items of a drop down.
+		/// </summary>
+		Dropdown = 12,
+
+		/// <summary>
+		/// Displays the tabs as the items of a drop down list.
+		/// </summary>
+		DropdownList = 13,
+
+		/// <summary>
+		/// Displays as property page tabs in the "Office 2003" manner with the "Office 2003" colors applied to the tabs.
+		/// </summary>
+		InstantiatedOffice2003Property = 14,
+
+		/// <summary>
+		/// Displays as flat property page tabs where only the selected tab is drawn as a property page.
+		/// </summary>
+		PropertyPageFlatSelected = 15
     }
 }

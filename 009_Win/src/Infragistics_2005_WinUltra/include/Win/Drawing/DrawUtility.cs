@@ -8,7 +8,7 @@ using System.Windows.Forms.VisualStyles;
 using System.Text;
 using System.Threading;
 
-using XPThemes;
+using static Infragistics.Win.XPThemes;
 
 using Infragistics.Shared;
 
@@ -434,11 +434,11 @@ namespace Infragistics.Win
 		{
 			bool useGDIPlus;
 			// explicit flags take precedence
-			if ( 0 != ( (int)drawStringFlags & (int)GdiDrawStringFlags.UseGDIPlus ) )
+			if ( 0 != ( (int)drawStringFlags & (int)GdiDrawStringFlags.GDIPlus ) )
 			{
 				useGDIPlus = true;
 			}
-			else if ( 0 != ( (int)drawStringFlags & (int)GdiDrawStringFlags.UseGDI ) )
+			else if ( 0 != ( (int)drawStringFlags & (int)GdiDrawStringFlags.GDI ) )
 			{
 				useGDIPlus = false;
 			}

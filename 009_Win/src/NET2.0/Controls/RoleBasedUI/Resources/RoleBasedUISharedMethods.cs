@@ -42,7 +42,7 @@ namespace Infragistics.Win.AppStyling
 			{
 			}
 
-			Infragistics.Win.AppStyling.Office2007ColorTable.ColorSchemeChanged += new EventHandler(OnOffice2007SchemeChanged);
+			Infragistics.Win.Office2007ColorTable.ColorSchemeChanged += new EventHandler(OnOffice2007SchemeChanged);
 
 			colors = new Dictionary<string, NamedColor>(25, StringComparer.CurrentCultureIgnoreCase);
 			AddColors(colors, typeof(Infragistics.Shared.XPItemColor), XpColorPrefix,

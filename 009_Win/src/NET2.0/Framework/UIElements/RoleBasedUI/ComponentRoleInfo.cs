@@ -3,7 +3,6 @@ using System.Collections;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Definitions;
-using Infragistics.Win.AppStyling.Runtime.RoleManagement;
 
 namespace Infragistics.Win.AppStyling.Runtime
 {

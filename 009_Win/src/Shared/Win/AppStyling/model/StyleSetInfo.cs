@@ -706,7 +706,7 @@ namespace Infragistics.Win.AppStyling
 			if ( HeaderStyle != HeaderStyle.Default )
 				w.WriteAttributeString( "headerStyle", this.headerStyle.ToString() );
 
-			if ( this.resolutionOrder != ResolutionOrder.Normal )
+			if ( this.resolutionOrder != ResolutionOrder.Default )
 				w.WriteAttributeString( "resolutionOrder", this.resolutionOrder.ToString() );
 
 			if ( this.ViewStyle != ViewStyle.Default )
@@ -809,7 +809,7 @@ namespace Infragistics.Win.AppStyling
             return !(this.ViewStyle == ViewStyle.Default &&
                 this.ButtonStyle == UIElementButtonStyle.Default &&
                 this.HeaderStyle == HeaderStyle.Default &&
-                this.ResolutionOrder == ResolutionOrder.Normal && 
+                this.ResolutionOrder == ResolutionOrder.Default && 
                 this.UseFlatMode == DefaultableBoolean.Default &&
                 this.UseOsThemes == DefaultableBoolean.Default &&
                 this.BasedOn == null &&

@@ -8,7 +8,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
     using System.Collections;    
     using System.Collections.Generic;
     using System.Text;   
-    using Infragistics.Win.UIElementWithCaret;
     using System.Diagnostics;
     using Debug = System.Diagnostics.Debug;
     
@@ -502,7 +501,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 if (null != firstPrimarySection && currentSection == firstPrimarySection)
                     myState |= MaskedEditState.FirstEditSection;
 				else if ( null != firstPrimarySection && firstPrimarySection is NumberSection &&
-					currentDispChar == firstPrimarySection.LastDisplayChar.NextDisplayChar )
+					currDispChar == firstPrimarySection.LastDisplayChar.NextDisplayChar )
 					myState |= MaskedEditState.FirstEditSection;
 										                
                 EditSectionBase lastPrimarySection	=  this.LastEditSection;
@@ -1454,12 +1453,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 switch(actionCode)
                 {
 				
-                    case MaskedEditAction.MoveForward:
+                    case MaskedEditAction.NextCharacter:
                         this.GotoNextChar();
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.MoveBackward:
+                    case MaskedEditAction.PrevCharacter:
                         this.GotoPrevChar();
                         SectionBase sb = CurrentSection;
                         if (null != sb && sb.NextEditSection is FractionPartContinuous)
@@ -1468,7 +1467,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         needToRedraw = true;                        
                         break;
 
-                    case MaskedEditAction.MoveToFirstChar:
+                    case MaskedEditAction.FirstCharacter:
                         SectionBase ss = this.FirstSection;
 
                         bool ctrlKeyIsDown = (0 != (System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Control));
@@ -1493,17 +1492,17 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.MoveToLastChar:
+                    case MaskedEditAction.AfterLastCharacter:
                         this.CaretPosition = this.GetTotalNumberOfDisplayChars();
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.MoveForwardSection:
+                    case MaskedEditAction.NextSection:
                         this.GotoNextEditSection();
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.MoveBackwardSection:
+                    case MaskedEditAction.PrevSection:
                         this.GotoPrevEditSection();
 
                         SectionBase sb1 = this.CurrentSection;
@@ -1525,7 +1524,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         }
                         break;
 
-                    case MaskedEditAction.BackspaceKeyAction:
+                    case MaskedEditAction.Backspace:
                         if (false == this.ReadOnly)
                         {
                             dispCharOne = this.GetCurrentDisplayChar();                        
@@ -1759,16 +1758,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         needToRedrawDirtied = true;
                         break;
 
-                    case MaskedEditAction.ToggleInsertMode:
+                    case MaskedEditAction.ToggleInsertionMode:
                         this.ToggleInsertMode();
                         break;
 
-                    case MaskedEditAction.InitializeSelection:
+                    case MaskedEditAction.SetPivot:
                         this.SetPivot();
                         needToRedraw = true;
                         break;
                         
-                    case MaskedEditAction.SelectAll:
+                    case MaskedEditAction.SelectSection:
                         section = this.CurrentSection as EditSectionBase;
 
                         if (null != section)
@@ -1802,7 +1801,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         }
                         break;
                         
-                    case MaskedEditAction.PreviousControl:
+                    case MaskedEditAction.PrevControl:
                         ctl = this.MaskInfo.Owner.GetControl(this.MaskInfo.OwnerContext) as UltraControlBase;
 
                         if (null != ctl)

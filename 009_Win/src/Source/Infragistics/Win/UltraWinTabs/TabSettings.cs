@@ -168,7 +168,7 @@ namespace Infragistics.Win.UltraWinTabs
 				if ( null == this.tabAreaAppearanceHolder )
 				{
 					this.tabAreaAppearanceHolder = new AppearanceHolder();
-					this.tabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.tabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				this.tabAreaAppearanceHolder.Collection = this.Appearances;
@@ -187,7 +187,7 @@ namespace Infragistics.Win.UltraWinTabs
 					if ( null == this.tabAreaAppearanceHolder )
 					{
 						this.tabAreaAppearanceHolder = new AppearanceHolder();
-						this.tabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.tabAreaAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					this.tabAreaAppearanceHolder.Collection = this.Appearances;
@@ -458,7 +458,7 @@ namespace Infragistics.Win.UltraWinTabs
 				if ( null == this.tabAppearanceHolder )
 				{
 					this.tabAppearanceHolder = new AppearanceHolder();
-					this.tabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.tabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				this.tabAppearanceHolder.Collection = this.Appearances;
@@ -474,7 +474,7 @@ namespace Infragistics.Win.UltraWinTabs
 					if ( null == this.tabAppearanceHolder )
 					{
 						this.tabAppearanceHolder = new AppearanceHolder();
-						this.tabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.tabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					this.tabAppearanceHolder.Collection = this.Appearances;
@@ -540,7 +540,7 @@ namespace Infragistics.Win.UltraWinTabs
 				if ( null == this.selectedTabAppearanceHolder )
 				{
 					this.selectedTabAppearanceHolder = new AppearanceHolder();
-					this.selectedTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.selectedTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				this.selectedTabAppearanceHolder.Collection = this.Appearances;
@@ -556,7 +556,7 @@ namespace Infragistics.Win.UltraWinTabs
 					if ( null == this.selectedTabAppearanceHolder )
 					{
 						this.selectedTabAppearanceHolder = new AppearanceHolder();
-						this.selectedTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.selectedTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					this.selectedTabAppearanceHolder.Collection = this.Appearances;
@@ -631,7 +631,7 @@ namespace Infragistics.Win.UltraWinTabs
 				if ( null == this.hotTrackTabAppearanceHolder )
 				{
 					this.hotTrackTabAppearanceHolder = new AppearanceHolder();
-					this.hotTrackTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.hotTrackTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				this.hotTrackTabAppearanceHolder.Collection = this.Appearances;
@@ -647,7 +647,7 @@ namespace Infragistics.Win.UltraWinTabs
 					if ( null == this.hotTrackTabAppearanceHolder )
 					{
 						this.hotTrackTabAppearanceHolder = new AppearanceHolder();
-						this.hotTrackTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.hotTrackTabAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					this.hotTrackTabAppearanceHolder.Collection = this.Appearances;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
-using Infragistics.Win.UIElementDrawing;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;

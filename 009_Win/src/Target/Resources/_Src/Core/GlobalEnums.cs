@@ -87,7 +87,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Any part of the item will toggle it's check state.
 		/// </summary>
-		Item			= 1
+		Item			= 1,
+		/// <summary>
+		/// The default (same as CheckBox).
+		/// </summary>
+		Default			= CheckBox
 	}
 
 	/// <summary>
@@ -418,7 +422,19 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Don't wait.
 		/// </summary>
-		NoWait      = 0x00002000
+		NoWait      = 0x00002000,
+        /// <summary>
+        /// The sound is a system event alias.
+        /// </summary>
+		Alias       = 0x00010000,
+        /// <summary>
+        /// The sound is the name of a file.
+        /// </summary>
+		FileName    = 0x00020000,
+        /// <summary>
+        /// The sound is a resource identifier.
+        /// </summary>
+		Resource    = 0x00040004
 	}
 
 
@@ -428,6 +444,10 @@ namespace Infragistics.Win
 	[Flags()]
 	public enum SpecialKeys
 	{
+        /// <summary>
+        /// Used to specify that no special key is pressed.
+        /// </summary>
+		None		= 0x0000,
         /// <summary>
         /// Used to specify the 'Shift' key.
         /// </summary>
@@ -665,6 +685,17 @@ namespace Infragistics.Win
 		/// would an ellipsis.
 		/// </summary>
 		WordWithLineLimit				= 12
+	}
+
+	/// <summary>
+	/// The number of days a week of a time span stands for (the value is the number of days).
+	/// </summary>
+	public enum TimeSpanDaysPerWeek
+	{
+		/// <summary>Not set; treated as Seven.</summary>
+		_Undefined		= 0,
+		/// <summary>A week is seven days.</summary>
+		Seven			= 7
 	}
 
 	/// <summary>
@@ -968,11 +999,158 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>
+	/// Style of the borders drawn around a UI element.
+	/// </summary>
+	public enum UIElementBorderStyle
+	{
+		/// <summary>
+		/// The border style is resolved by the owner.
+		/// </summary>
+		Default		= 0,
+		/// <summary>
+		/// No borders.
+		/// </summary>
+		None		= 1,
+		/// <summary>
+		/// A solid border line.
+		/// </summary>
+		Solid		= 2,
+		/// <summary>
+		/// A 3D border that appears sunken.
+		/// </summary>
+		Inset		= 3,
+		/// <summary>
+		/// Same as Inset except lighter.
+		/// </summary>
+		InsetSoft		= 4,
+		/// <summary>
+		/// A 3D border that appears raised.
+		/// </summary>
+		Raised		= 5,
+		/// <summary>
+		/// Same as Raised except lighter.
+		/// </summary>
+		RaisedSoft		= 6,
+		/// <summary>
+		/// Same as Raised except more pronounced.
+		/// </summary>
+		RaisedHard		= 7,
+		/// <summary>
+		/// A raised border drawn inside the element.
+		/// </summary>
+		RaisedInside		= 8,
+		/// <summary>
+		/// A dotted border line.
+		/// </summary>
+		Dotted		= 9,
+		/// <summary>
+		/// A dashed border line.
+		/// </summary>
+		Dashed		= 10,
+		/// <summary>
+		/// An etched 3D border line.
+		/// </summary>
+		Etched		= 11,
+		/// <summary>
+		/// A border drawn with the border color and the border color 3D.
+		/// </summary>
+		TwoColor		= 12,
+		/// <summary>
+		/// A solid border with corners rounded by one pixel.
+		/// </summary>
+		Rounded1		= 13,
+		/// <summary>
+		/// An etched border with corners rounded by one pixel.
+		/// </summary>
+		Rounded1Etched		= 14,
+		/// <summary>
+		/// A solid border with corners rounded by three pixels.
+		/// </summary>
+		Rounded3		= 15,
+		/// <summary>
+		/// A solid border with corners rounded by four pixels.
+		/// </summary>
+		Rounded4		= 16,
+		/// <summary>
+		/// A two pixel thick border with corners rounded by four pixels.
+		/// </summary>
+		Rounded4Thick		= 17,
+		/// <summary>
+		/// A thin border with slightly rounded corners.
+		/// </summary>
+		RoundedThin		= 18,
+		/// <summary>
+		/// A flat border with small rounded corners.
+		/// </summary>
+		RoundedFlat		= 19,
+		/// <summary>
+		/// An etched border with small rounded corners.
+		/// </summary>
+		RoundedEtched		= 20,
+		/// <summary>
+		/// A soft border with corners rounded by three pixels.
+		/// </summary>
+		RoundedSoft		= 21,
+		/// <summary>
+		/// A soft border with corners rounded by four pixels.
+		/// </summary>
+		RoundedExtremeSoft		= 22,
+		/// <summary>
+		/// A flat soft border with corners rounded by two pixels.
+		/// </summary>
+		RoundedSoftFlat		= 23,
+		/// <summary>
+		/// A rounded border with an ambient inner highlight.
+		/// </summary>
+		RoundAmbience		= 24,
+		/// <summary>
+		/// A soft rounded border.
+		/// </summary>
+		RoundSoft		= 25,
+		/// <summary>
+		/// A rounded border with a glass highlight.
+		/// </summary>
+		RoundGlass		= 26,
+		/// <summary>
+		/// A firm rounded border.
+		/// </summary>
+		RoundFirm		= 27,
+		/// <summary>
+		/// A plain rectangular border.
+		/// </summary>
+		Rectangular		= 28,
+		/// <summary>
+		/// A recessed border.
+		/// </summary>
+		Recessed		= 29,
+		/// <summary>
+		/// A border drawn in the style of Windows Vista text boxes.
+		/// </summary>
+		WindowsVista		= 30,
+		/// <summary>
+		/// A border drawn in the style of the Office 2007 ribbon.
+		/// </summary>
+		Office2007Ribbon		= 31,
+		/// <summary>
+		/// The border of a caption area.
+		/// </summary>
+		CaptionArea		= 32
+	}
+
+	/// <summary>
 	/// Flags describing the state of a button element.
 	/// </summary>
 	[Flags()]
 	public enum UIElementButtonState
 	{
+		/// <summary>
+		/// No state flags are set.
+		/// </summary>
+		None				= 0x0000,
+		/// <summary>
+		/// The button is in its normal state (same as None).
+		/// </summary>
+		Normal				= None,
 		/// <summary>
 		/// The mouse is down.
 		/// </summary>
@@ -996,7 +1174,23 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The state is indeterminate.
 		/// </summary>
-		Indeterminate		= 0x0010
+		Indeterminate		= 0x0010,
+		/// <summary>
+		/// The button is hot tracked (same as MouseOver).
+		/// </summary>
+		Hot					= MouseOver,
+		/// <summary>
+		/// The button is hot tracking (same as MouseOver).
+		/// </summary>
+		HotTracking			= MouseOver,
+		/// <summary>
+		/// The button is checked (same as StateButtonDown).
+		/// </summary>
+		Checked				= StateButtonDown,
+		/// <summary>
+		/// The button is disabled (same as Inactive).
+		/// </summary>
+		Disabled			= Inactive
 	}
 
 	/// <summary>

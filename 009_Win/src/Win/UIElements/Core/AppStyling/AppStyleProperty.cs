@@ -16,7 +16,7 @@ using Stream    = System.IO.Stream;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling.Runtime;
-using Utils     = Infragistics.Shared.Utils;
+using Utils     = Infragistics.Shared.Serialization.Utils;
 
 #endregion // Using directives
 

@@ -614,7 +614,7 @@ namespace Infragistics.Win.AppStyling.Definitions
 		/// <param name="name">Name of the object.</param>
 		/// <param name="objectType">Type of the object.</param>
 		/// <param name="relatedRoles">Names of the related roles those are interested in this object.</param>
-		public SharedObjectDefinition( String name, Type objectType, String[] relatedRoles )
+		public SharedObjectDefinition( String name, Type objectType, params String[] relatedRoles )
 			: this( name, objectType, relatedRoles, null )
 		{
 		}

@@ -616,13 +616,13 @@ namespace Infragistics.Win.FormattedLinkLabel
                 for (NodeBase node = this.Parent; null != node; node = node.Parent)
                 {
                     StyleInfo styleInfo = node.StyleIfAllocated;
-                    TextSmoothingMode textSmothingMode = null == styleInfo ? Infragistics.Win.FormattedLinkLabel.TextSmoothingMode.Default : styleInfo.TextSmoothingMode;
+                    TextSmoothingMode textSmothingMode = null == styleInfo ? Infragistics.Win.TextSmoothingMode.Default : styleInfo.TextSmoothingMode;
 
                     if (TextSmoothingMode.Default != textSmothingMode)
                         return textSmothingMode;
                 }
 
-                return Infragistics.Win.FormattedLinkLabel.TextSmoothingMode.Default;
+                return Infragistics.Win.TextSmoothingMode.Default;
             }
         }
 

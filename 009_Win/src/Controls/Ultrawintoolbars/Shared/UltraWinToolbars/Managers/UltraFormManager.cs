@@ -1129,7 +1129,7 @@ namespace Infragistics.Win.UltraWinForm
 			finally
 			{
 				if (loadWatcher != null)
-					loadWatcher.Dispose();
+					((IDisposable)loadWatcher).Dispose();
 			}
 		}
 		#endregion ISupportInitialize members

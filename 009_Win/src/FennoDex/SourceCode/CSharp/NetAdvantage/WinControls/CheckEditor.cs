@@ -328,7 +328,7 @@ namespace Infragistics.Win
                 textSize.Height = Math.Max( textSize.Height, glyphSize.Height + 1 );
             }
 
-            Image image = appearanceData.Image;
+            object image = appearanceData.Image;
 
             if ( image != null )
             {

@@ -18,5 +18,10 @@ namespace Infragistics.Win.UltraWinTabs
 		Hot = 2,
 
 		Active = 4,
+
+		/// <summary>
+		/// The tab has the focus.
+		/// </summary>
+		Focused = 8,
 	}
 }

@@ -43,6 +43,26 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>
 		/// Tab text reads from bottom to top.
 		/// </summary>
-		DefaultPlus270      = 7
+		DefaultPlus270      = 7,
+
+		/// <summary>
+		/// Horizontal text aligned to the left (same as Horizontal).
+		/// </summary>
+		HorizontalLeftAligned	= Horizontal,
+
+		/// <summary>
+		/// Horizontal text aligned to the right, upside down (same as HorizontalPlus180).
+		/// </summary>
+		HorizontalRightAligned	= HorizontalPlus180,
+
+		/// <summary>
+		/// Vertical text facing left, read from bottom to top (same as HorizontalPlus270).
+		/// </summary>
+		VerticalLeftFacingLeft	= HorizontalPlus270,
+
+		/// <summary>
+		/// Vertical text facing right, read from top to bottom (same as HorizontalPlus90).
+		/// </summary>
+		VerticalLeftFacingRight	= HorizontalPlus90
 	}
 }

@@ -133,31 +133,31 @@ namespace Infragistics.Win
 					case DrawCache.PenType.DarkDark:
 						adjustableMode = DrawUtility.DarkDark( color );
 						break;
-					case DrawCache.PenType.ThemedElementPen:
+					case DrawCache.PenType.Control:
 						if ( 255 != color.A )
                             adjustableMode = Color.FromArgb(color.A, SystemColors.Control);
 						else
                             adjustableMode = SystemColors.Control;
 						break;
-					case DrawCache.PenType.ThemedElementPenLight:
+					case DrawCache.PenType.ControlLight:
 						if ( 255 != color.A )
                             adjustableMode = Color.FromArgb( color.A, SystemColors.ControlLight );
 						else
                             adjustableMode = SystemColors.ControlLight;
 						break;
-					case DrawCache.PenType.ThemedElementPenLightLight:
+					case DrawCache.PenType.ControlLightLight:
 						if ( 255 != color.A )
                             adjustableMode = Color.FromArgb( color.A, SystemColors.ControlLightLight );
 						else
                             adjustableMode = SystemColors.ControlLightLight;
 						break;
-					case DrawCache.PenType.ThemedElementPenDark:
+					case DrawCache.PenType.ControlDark:
 						if ( 255 != color.A )
                             adjustableMode = Color.FromArgb(color.A, SystemColors.ControlDark);
 						else
                             adjustableMode = SystemColors.ControlDark;
 						break;
-					case DrawCache.PenType.ThemedElementPenDarkDark:
+					case DrawCache.PenType.ControlDarkDark:
 						if ( 255 != color.A )
                             adjustableMode = Color.FromArgb(color.A, SystemColors.ControlDarkDark);
 						else
@@ -176,7 +176,7 @@ namespace Infragistics.Win
 					case DrawCache.PenType.Dashed:
 						this.pen[(int)penType].DashStyle = DashStyle.Dash;
 						break;
-					case DrawCache.PenType.DashedLight:
+					case DrawCache.PenType.Dotted:
 						this.pen[(int)penType].DashStyle = DashStyle.Dot;
 						break;
 				}

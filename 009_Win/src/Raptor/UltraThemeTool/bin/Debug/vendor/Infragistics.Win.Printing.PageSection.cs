@@ -24,7 +24,7 @@ namespace Infragistics.Win.Printing
 
 		private Border3DSide borderSides = Border3DSide.All;
 		private Infragistics.Win.UIElementBorderStyle borderStyle;
-		private Infragistics.Win.Printing.AppearanceHolder appearanceHolder;
+		private Infragistics.Win.AppearanceHolder appearanceHolder;
 		private Margins padding;
 		private Margins margins;
 
@@ -616,7 +616,7 @@ namespace Infragistics.Win.Printing
 
 			if ( this.borderStyle != UIElementBorderStyle.None &&
 				this.borderStyle != UIElementBorderStyle.Default &&
-				this.borderSides != Border3DSide.None )
+				this.borderSides != 0 )
 			{
 				UIElementBorderWidths borderWidths = DrawUtility.CalculateBorderWidths( this.BorderStyle, this.BorderSides, null );
 			

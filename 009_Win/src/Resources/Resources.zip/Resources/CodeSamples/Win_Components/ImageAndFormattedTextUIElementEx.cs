@@ -6,7 +6,6 @@ using Infragistics.Shared;
 
 using Infragistics.Win;
 using Infragistics.Win.FormattedLinkLabel;
-using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinTabs;
 
 using System.Drawing.Design;

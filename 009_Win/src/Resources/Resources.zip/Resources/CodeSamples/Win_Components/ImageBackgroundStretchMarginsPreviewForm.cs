@@ -150,7 +150,22 @@ namespace Infragistics.Win
 		{
 			e.Cancel = true;
 
-			((ImageBackgroundStretchMarginsTypeEditorForm)this.Owner).chkPreview.Checked = false;
+			// The editor form that owns the preview (design assembly) turns its
+			// "chkPreview" check box off, which hides this form.
+			CheckBox chkPreview = null;
+
+			if ( null != this.Owner )
+			{
+				Control[] found = this.Owner.Controls.Find( "chkPreview", true );
+
+				if ( found.Length > 0 )
+					chkPreview = found[0] as CheckBox;
+			}
+
+			if ( null != chkPreview )
+				chkPreview.Checked = false;
+			else
+				this.Hide();
 		}
 		#endregion ImageBackgroundStretchMarginsPreviewForm_Closing
 	}

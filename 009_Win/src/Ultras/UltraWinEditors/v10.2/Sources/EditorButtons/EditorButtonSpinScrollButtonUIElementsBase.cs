@@ -556,7 +556,7 @@ namespace Infragistics.Win.UltraWinEditors
                 UIElementButtonStyle buttonStyle =  spinButtonUIElement.Button.GetButtonStyleHelper( spinButtonUIElement );
                 EmbeddableElementDisplayStyle displayStyle = Utilities.GetButtonDisplayStyle(embeddableElement, buttonStyle);
                 
-                if (spinButtonUIElement.Orientation == SpinButtonOrientation.Vertical)
+                if (spinButtonUIElement.Orientation == System.Windows.Forms.Orientation.Vertical)
                 {
                     Utilities.DrawButtonBorders(ref drawParams, embeddableElement, connectedOnLeft);
                     return;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Infragistics.Win.FormattedLinkLabel;
 using System.Drawing;
 using System.Drawing.Text;
-using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabs;
 using System.Windows.Forms;
 using Infragistics.Shared;
@@ -609,7 +608,7 @@ namespace Infragistics.Win.UltraMessageBox
             // get appearance for the button area
             AppearanceData messageBoxAppearance = new AppearanceData(); 
             AppearancePropFlags resolutionFlags = AppearancePropFlags.FontData;
-            MessageBoxPopup parentPopup = this.messageBoxInfo.MessageBoxControl;
+            MessageBoxControl parentPopup = this.messageBoxInfo.MessageBoxControl;
             Font controlFont = parentPopup.Font;
             Font localFont = null;
 

@@ -506,7 +506,7 @@ namespace Infragistics.Win
         private static Office2007ColorTable colors;
 		private static Office2007ColorScheme colorScheme;
         private static int colorSchemeIndex;
-		private static WeakReferenceMulticastDelegate<EventArgs> colorSchemeChanged;
+		private static WeakReferenceMulticastDelegate<EventArgs> colorSchemeChanged = new WeakReferenceMulticastDelegate<EventArgs>(typeof(EventHandler));
         private static Color customBlendColor;
         private static bool isCustomRefreshNeeded;
         private static Office2007ColorScheme colorSchemeResolved;

@@ -473,7 +473,7 @@ namespace Infragistics.Win.UltraWinForm
 
 				if (parentForm != null && !parentForm.IsMdiChild)
 				{
-					this.ForceRecreateHandle(parentForm);
+					UltraFormManager.ForceRecreateHandle(parentForm);
 				}
 			}
 		}
@@ -630,7 +630,7 @@ namespace Infragistics.Win.UltraWinForm
 
 			if (phaseInfo.Phase == AppearanceResolutionPhase.Initial &&
 				orderInfo.UseStyleBefore == true &&
-				phaseInfo.MenuId != ToolbarMenuId.None)
+				phaseInfo.MenuId != SystemButtonId.Undefined)
 			{
 				// Apply the image only state
 				//

@@ -1937,7 +1937,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// <returns>Whether or not the InkButton should be displayed given the ShowInkButton, IInkProvider and editor state.</returns>
 		/// <seealso cref="Infragistics.Win.UltraWinEditors.IInkProvider">IInkProvider Interface</seealso>
 		/// <seealso cref="ShowInkButton"/>
-		public override bool ResolveShowInkButton(Infragistics.Win.UltraWinEditors.IInkProvider inkProvider, EmbeddableEditorOwnerBase owner, object ownerContext)
+		public override bool ResolveShowInkButton(Infragistics.Win.IInkProvider inkProvider, EmbeddableEditorOwnerBase owner, object ownerContext)
 		{
 			if (this.supportsEditing)
 				return Infragistics.Win.UltraWinEditors.Utilities.ResolveShowInkButton(this.showInkButton, inkProvider, owner, ownerContext);

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Runtime.Serialization;
 
 using Infragistics.Shared.Serialization;
+using Infragistics.Win;
 
 namespace Infragistics.Shared
 {
