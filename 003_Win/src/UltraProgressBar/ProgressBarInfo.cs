@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinProgressBar;
+using ProgressBarStyle = Infragistics.Win.UltraWinProgressBar.ProgressBarStyle;
 
 namespace Infragistics.Win.UltraWinStatusBar
 {
@@ -355,7 +356,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 				else
 					this.label = value;
 					
-				this.NotifyPropChange( ProgressBarPropertyIds.Label );
+				this.NotifyPropChange( ProgressBarPropertyIds.Text );
 			}
 		}
 
@@ -403,7 +404,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 					return;
 
 				this.showLabel = value;
-				this.NotifyPropChange( ProgressBarPropertyIds.ShowLabel );
+				this.NotifyPropChange( ProgressBarPropertyIds.TextVisible );
 			}
 		}
 
@@ -640,7 +641,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get 
 			{
 				if ( null == this.componentRole )
-					return ResolutionOrder.BeforeAndAfterStyle;
+					return ResolutionOrder.Default;
 
 				return componentRole.ResolutionOrder;
 			}

@@ -129,9 +129,9 @@ namespace Infragistics.Win.UltraWinStatusBar
         /// <returns></returns>
         protected override bool DrawTheme(ref UIElementDrawParams drawParams)
         {
-            if (!XPThemes.StatusBar.DrawStatusBarItem(ThemedStatusBar.StatusBarItem.SizeGrip, ref drawParams, this.Rect, drawParams.InvalidRect))
+            if (!XPThemes.StatusBar.DrawStatusBarItem(ThemedStatusBar.StatusBarItem.GripperPane, ref drawParams, this.Rect, drawParams.InvalidRect))
                 return false;
-			XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.SizeGripSizer, ref drawParams, this.Rect, drawParams.InvalidRect );
+			XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.Gripper, ref drawParams, this.Rect, drawParams.InvalidRect );
             return true;
         }
 

@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			// Only fire the button click event after ShouldButtonClick has been called to 
 			// ensure the control is in a valid state.
 			// 
-			if (this.ButtonType == UIElementButtonType.Normal &&
+			if (this.ButtonType == UIElementButtonType.PushButton &&
 				this.leftButtonDown && this.CanClickButton)
 			{
 				this.InvokeButtonClickEvent();
@@ -115,8 +115,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			switch (this.ButtonStyle)
 			{
-				case UIElementButtonStyle.WindowsVistaRibbonGalleryItem:
-				case UIElementButtonStyle.WindowsVistaRibbonButton:
+				case UIElementButtonStyle.WindowsVistaToolbarButton:
+				case UIElementButtonStyle.WindowsVistaButton:
 					base.InitializeDefaultAppearance( ref appearanceData, ref requestedProps );
 					break;
 			}

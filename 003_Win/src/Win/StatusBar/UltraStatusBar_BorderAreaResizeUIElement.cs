@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         {
             get
             {
-                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.Standard)
+                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed)
                 {
                     switch (hitTestCode)
                     {
@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         {
             get
             {
-                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.Standard)
+                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed)
                 {
                     return UIElementBorderStyle.Raised;
                 }
@@ -170,9 +170,9 @@ namespace Infragistics.Win.UltraWinStatusBar
             switch (statusBar.ToolbarsManager.FormDisplayStyle)
             {
                 case FormDisplayStyle.Standard:
-                case FormDisplayStyle.StandardWithFormRegion:
+                case FormDisplayStyle.StandardWithRibbon:
                     
-                   if (statusBar.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Rounded)
+                   if (statusBar.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Office2007)
                     {
                         base.DrawBorders(ref drawParams);
                         return;
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinStatusBar
             if (null == mgr)
                 return base.DrawTheme(ref drawParams);
 
-            if (mgr.ToolbarFormBorderStyle != ToolbarFormBorderStyle.WindowsXP)
+            if (mgr.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Themed)
                 return base.DrawTheme(ref drawParams);
 
             bool fActive = mgr.IsFormActive;

@@ -576,7 +576,7 @@ namespace Infragistics.Win.UltraWinStatusBar
                 return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.Background, ref drawParams, this.Rect, drawParams.InvalidRect );
 
 			this.DrawBackColor(ref drawParams);
-			return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.BackgroundOnly, ref drawParams, this.Rect, drawParams.InvalidRect );
+			return XPThemes.StatusBar.DrawStatusBarItem( ThemedStatusBar.StatusBarItem.Background, ref drawParams, this.Rect, drawParams.InvalidRect );
 		}
 
         /// <summary>

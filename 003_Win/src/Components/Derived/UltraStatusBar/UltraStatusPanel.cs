@@ -1104,8 +1104,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 
                 if (this.IsButtonStyle)
                 {
-                    UIElementButtonType buttonType = this.IsStateButtonStyle ? UIElementButtonType.StateButton :
-                                                                                UIElementButtonType.Button;
+                    UIElementButtonType buttonType = this.IsStateButtonStyle ? UIElementButtonType.Toggle :
+                                                                                UIElementButtonType.PushButton;
                     Size imageAndTextSize = ImageAndTextUIElement.CalculateButtonImageAndTextSize(this.autoSizeImage, this.autoSizeText,
                                                                                                     Size.Empty,
                                                                                                     Size.Empty,
@@ -1154,7 +1154,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         private void UpdateAutoSizeInfo() 
         {
 			AppearanceData appearance = new AppearanceData();
-			AppearancePropFlags requestedProps = AppearancePropFlags.AllRenderingProps;
+			AppearancePropFlags requestedProps = AppearancePropFlags.AllRender;
 
 			this.ResolveAppearance( ref appearance, ref requestedProps );
 

@@ -270,7 +270,7 @@ namespace Infragistics.Shared
 	/// Class helps to localize the string
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple=true)]
-	internal sealed class LocalizedUltraPropertyPageAttribute : Infragistics.Win.UltraWinPropertyGrid.UltraPropertyPageAttribute
+	internal sealed class LocalizedUltraPropertyPageAttribute : Infragistics.Shared.UltraPropertyPageAttribute
 	{
 		/// <summary>
 		/// Constructor creates a new LocalizedUltraPropertyPageAttribute with the specified string.

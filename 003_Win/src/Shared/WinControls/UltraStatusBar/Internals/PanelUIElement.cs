@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Infragistics.Win.Accessibility.UltraStatusBar;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
@@ -170,7 +169,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			if (this.UltraStatusBar != null && this.UltraStatusBar.ViewStyleResolved != ViewStyle.Standard)
 				return false;
 
-			return XPThemes.StatusBar.DrawStatusBarItem(ThemedStatusBar.StatusBarItem.Default, ref drawParams, this.Rect, drawParams.InvalidRect);
+			return XPThemes.StatusBar.DrawStatusBarItem(ThemedStatusBar.StatusBarItem.Pane, ref drawParams, this.Rect, drawParams.InvalidRect);
 		}
 
 		/// <summary>
@@ -221,7 +220,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 						buttonElem = new PanelButtonUIElement( this.UltraStatusBar, this );
 
 					buttonElem.ImageAndTextElement.ImageElement.ColorMaps = this.UltraStatusBar.GetTransparentColorMap(panel);
-					buttonElem.ButtonType = UIElementButtonType.Standard;
+					buttonElem.ButtonType = UIElementButtonType.PushButton;
 					buttonElem.Style = this.UltraStatusBar.ButtonStyleButtonPanel;
 
 
@@ -237,7 +236,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 						stateButtonElem = new PanelButtonUIElement( this.UltraStatusBar, this);
 
 					stateButtonElem.ImageAndTextElement.ImageElement.ColorMaps = this.UltraStatusBar.GetTransparentColorMap(panel);
-					stateButtonElem.ButtonType = UIElementButtonType.Custom;
+					stateButtonElem.ButtonType = UIElementButtonType.Toggle;
 					stateButtonElem.Style = this.UltraStatusBar.ButtonStyleStateButtonPanel;
 
 

@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			IUIElementImageAndTextProvider provider,
 			UIElement parent ) : base( provider, 
 			parent, 
-			UIElementButtonType.Simple )
+			UIElementButtonType.Toggle )
 		{	
 			this.InitializeCheckState( isActive );
 		}
@@ -197,7 +197,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			get
 			{
-				return StyleUtils.GetRole( this.UltraStatusBar, Infragistics.Win.AppStyling.StyleUtils.Role.PanelMdiButton );
+				return StyleUtils.GetRole( this.UltraStatusBar, StyleUtils.Role.PanelMdiButton );
 			}
 		}
 
