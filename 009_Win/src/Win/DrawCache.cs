@@ -2138,12 +2138,12 @@ namespace Infragistics.Win
 
 			if ( color.A < 255 )
 			{
-				Color c = this.graphics.GetNearestColor(color);
+				Color c = DrawUtility.GetNearestColor(this.graphics, color);
 
 				return Color.FromArgb( color.A, c );
 			}
 
-			return this.graphics.GetNearestColor(color);
+			return DrawUtility.GetNearestColor(this.graphics, color);
 		}
 
 		#endregion GetNearestColor

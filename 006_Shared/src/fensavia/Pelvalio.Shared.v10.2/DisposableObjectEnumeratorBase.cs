@@ -52,7 +52,7 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Gets the current item in the collection.
 		/// </summary>
-		object IEnumerator.Current
+		public object Current
 		{
 			get
 			{

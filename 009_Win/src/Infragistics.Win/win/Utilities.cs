@@ -116,7 +116,7 @@ namespace Infragistics.Win
 					else if ( null != drawCache )
 						b = new SolidBrush( drawCache.GetNearestBackColor( backColor ) );
 					else
-						b = new SolidBrush( graphics.GetNearestColor( Utilities.GetNonSystemColor( backColor ) ) );
+						b = new SolidBrush( DrawUtility.GetNearestColor( graphics, Utilities.GetNonSystemColor( backColor ) ) );
 				
 					if (null != b)
 					{
@@ -145,7 +145,7 @@ namespace Infragistics.Win
 				else if ( null != drawCache )
 					backColor0 = drawCache.GetNearestBackColor( backColor );
 				else
-					backColor0 = graphics.GetNearestColor( Utilities.GetNonSystemColor( backColor ) );
+					backColor0 = DrawUtility.GetNearestColor( graphics, Utilities.GetNonSystemColor( backColor ) );
 
 				Color backColor02;
 				if ( Color.Transparent == backColor2 )
@@ -153,7 +153,7 @@ namespace Infragistics.Win
 				else if ( null != drawCache )
 					backColor02 = drawCache.GetNearestBackColor( backColor2 );
 				else
-					backColor02 = graphics.GetNearestColor( Utilities.GetNonSystemColor( backColor2 ) );
+					backColor02 = DrawUtility.GetNearestColor( graphics, Utilities.GetNonSystemColor( backColor2 ) );
 
 				if ( null != drawCache )
 					hatchBrush = drawCache.GetHatchBrush( hatchStyle, backColor0, backColor02 );
@@ -257,9 +257,9 @@ namespace Infragistics.Win
 			else
 			{
 				if ( Color.Transparent != backColor )
-					backColor = graphics.GetNearestColor( Utilities.GetNonSystemColor( backColor ) );
+					backColor = DrawUtility.GetNearestColor( graphics, Utilities.GetNonSystemColor( backColor ) );
 				if ( Color.Transparent != backColor2 )
-					backColor2 = graphics.GetNearestColor( Utilities.GetNonSystemColor( backColor2 ) );
+					backColor2 = DrawUtility.GetNearestColor( graphics, Utilities.GetNonSystemColor( backColor2 ) );
 			}
 			// ------------------------------------------------------------------------
 
@@ -736,6 +736,19 @@ namespace Infragistics.Win
 				if ( family != null )
 					family.Dispose();
 			}
+		}
+
+		// Returns the color the device can render that is nearest to the color. Mono's GDI+
+		// (libgdiplus) does not implement it and hands back an empty (transparent black) color,
+		// which would make every back color, brush and pen invisible there: keep the color then.
+		internal static Color GetNearestColor( Graphics graphics, Color color )
+		{
+			Color nearest = graphics.GetNearestColor( color );
+
+			if ( 0 == nearest.ToArgb( ) && 0 != color.ToArgb( ) )
+				return Color.FromArgb( color.ToArgb( ) );
+
+			return nearest;
 		}
 
 		/// <summary>

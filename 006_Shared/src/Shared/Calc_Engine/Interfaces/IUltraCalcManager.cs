@@ -60,6 +60,12 @@ namespace Infragistics.Win.CalcEngine
 		/// Performs an action on the calculation network.
 		/// </summary>
 		void PerformAction( UltraCalcAction action, object data );
+
+		/// <summary>
+		/// Compiles a formula relative to the specified base reference without adding it to the
+		/// calculation network (used by conditions that evaluate a formula on demand).
+		/// </summary>
+		IUltraCalcFormula CompileFormula( IUltraCalcReference baseReference, string formula );
 	}
 
 	/// <summary>

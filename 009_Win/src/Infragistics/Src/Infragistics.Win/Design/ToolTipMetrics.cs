@@ -405,7 +405,7 @@ namespace Infragistics.Win
                             font = this.toolTip.GetToolTipFont(true, ref appData, out disposeTitleFont);
 
                             using (
-                                SolidBrush brush = new SolidBrush(graphics.GetNearestColor(Utilities.GetNonSystemColor(appData.ForeColor))))
+                                SolidBrush brush = new SolidBrush(DrawUtility.GetNearestColor(graphics, Utilities.GetNonSystemColor(appData.ForeColor))))
                             {
                                 StringFormat sf = this.toolTip.TitleStringFormat;
                                 ToolTipMetrics.SetStringFormat(sf, appData.TextHAlign);
@@ -438,7 +438,7 @@ namespace Infragistics.Win
                     {
                         font = this.toolTip.GetToolTipFont(false, ref toolTipAppData, out disposeTextFont);
 
-                        using (SolidBrush brush = new SolidBrush(graphics.GetNearestColor(Utilities.GetNonSystemColor(toolTipAppData.ForeColor))))
+                        using (SolidBrush brush = new SolidBrush(DrawUtility.GetNearestColor(graphics, Utilities.GetNonSystemColor(toolTipAppData.ForeColor))))
                         {
                             StringFormat sf = this.toolTip.StringFormat;
 

@@ -91,12 +91,12 @@ namespace Infragistics.Win
 
 		Color IDrawCache.GetNearestForeColor( Color color )
 		{
-			return this.g.GetNearestColor( DrawUtility.AdjustColor( color, this.colorRenderMode, false ) );
+			return DrawUtility.GetNearestColor( this.g, DrawUtility.AdjustColor( color, this.colorRenderMode, false ) );
 		}
 
 		Color IDrawCache.GetNearestBackColor( Color color )
 		{
-			return this.g.GetNearestColor( DrawUtility.AdjustColor( color, this.colorRenderMode, true ) );
+			return DrawUtility.GetNearestColor( this.g, DrawUtility.AdjustColor( color, this.colorRenderMode, true ) );
 		}
 
 		Pen IDrawCache.GetPen( DrawCache.PenType penType, Color color )
