@@ -403,6 +403,10 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert {
         CloseButton_Office2007,
         CloseButton_WindowsLiveMessenger,
         DropDownButton,
+        ButtonContent,
+        FlushLeftImage,
+        FlushRightImage,
+        Image48,
     }
     
     internal enum UltraDesktopAlertApplicationStylingCustomProperty {
@@ -489,6 +493,11 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar {
         DropDownButtonRight = 3,
         PreviousLocationsDropDown = 4,
         PreviousLocationsDropDownEditMode = 5,
+        ChevronDown = 6,
+        TriangleDown = 7,
+        TriangleUp = 8,
+        EditModeMinimizeSelectedExpandedArea = 9,
+        ExpandedAreaArrow = 10,
     }
 
     public delegate void InitializeLocationsHandler(object sender, InitializeLocationsEventArgs e);

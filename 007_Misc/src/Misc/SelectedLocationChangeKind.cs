@@ -12,5 +12,7 @@ namespace Infragistics.Win.Misc
         PathParsed,
         Programmatic,
         Expanded,
+        DropDownList,
+        Editor,
     }
 }

@@ -7,7 +7,6 @@ using Infragistics.Win.Layout;
 using Infragistics.Win.AppStyling;
 using Infragistics.Shared.Serialization;
 using Infragistics.Shared;
-using Infragistics.Shared.Serialization.Reflection;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc

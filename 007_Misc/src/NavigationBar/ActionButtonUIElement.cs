@@ -1,7 +1,6 @@
 using Infragistics.Win.Misc.UltraWinNavigationBar;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using Infragistics.Win.UIElementDrawFilters;
 using Infragistics.Win.AppStyling;
 using System.Windows.Forms;
 using ScreenTip = Infragistics.Win.ToolTip;
@@ -185,7 +184,7 @@ namespace Infragistics.Win.Misc
 				// Resolve the current appearance
 				//
 				NavigationBarButtonUIState buttonState = this.State;
-				UltraNavigationBarState navState = navigationBar.State;
+				ControlUIState navState = navigationBar.State;
 			
 				NavigationBarAppearanceManager manager = navigationBar.AppearanceManager;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.Layout;
-using Infragistics.Win.UIElementDrawFilters;
 using Infragistics.Win.Misc;
 using Infragistics.Win.Misc.UltraWinNavigationBar;
 using System.Collections.Generic;

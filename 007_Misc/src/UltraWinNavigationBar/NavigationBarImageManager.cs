@@ -37,7 +37,10 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
                 System.Type resourceOwner = typeof(UltraNavigationBar);
                 Stream resourceStream = resourceOwner.Module.Assembly.GetManifestResourceStream(resourceOwner, imageKey);
-                bitmaps[index] = Image.FromStream(resourceStream) as Bitmap;
+
+                // The image files are not part of this build; without the resource there is no image.
+                if (resourceStream != null)
+                    bitmaps[index] = Image.FromStream(resourceStream) as Bitmap;
 			}
 
 			return bitmaps[index];

@@ -171,7 +171,7 @@ namespace Infragistics.Win.Printing
 			get
 			{
 				if ( this.isScrollTrackValueSet &&
-							this.Control.ScrollModeResolved == ScrollMode.ScrollTipOnScrollComplete )
+							this.Control.ScrollModeResolved == ScrollMode.Deferred )
 				{
 					return this.preScrollTrackMoveValue;
 				}
@@ -751,15 +751,9 @@ namespace Infragistics.Win.Printing
 						break;
 				}
 			}
-			else if ( pci.PropId is UltraControlPropIds )
-			{
-				switch ( (UltraControlPropIds)pci.PropId )
-				{
-					case UltraControlPropIds.BidiOptions:
-						this.Dirty( MetricsDirtyStates.ClientAreaSizeInfo );
-						break;
-				}
-			}
+
+			// The control base of this build has no BidiOptions property id (UltraControlPropIds), so
+			// there is no change of it to handle.
 
 			return;
 		}
@@ -1673,8 +1667,8 @@ namespace Infragistics.Win.Printing
 				AppearanceData appearanceData = new AppearanceData( );
 				AppearancePropFlags flags =
 								AppearancePropFlags.BackColor | 
-								AppearancePropFlags.Background2 | 
-								AppearancePropFlags.Background | 
+								AppearancePropFlags.BackColor2 | 
+								AppearancePropFlags.ImageBackground | 
 								AppearancePropFlags.BackHatchStyle | 
 								AppearancePropFlags.BackGradientAlignment |
 								AppearancePropFlags.BackGradientStyle |
@@ -1693,7 +1687,7 @@ namespace Infragistics.Win.Printing
 						g.TranslateTransform( -areaOfPageToCopy.Left, -areaOfPageToCopy.Top );
 
 					DrawUtility.DrawBackColor( null, g, ref appearanceData, pageRect, 
-						pageRect, true , AlphaBlendMode.Optimized, ColorRenderMode.Native, null );
+						pageRect, true , AlphaBlendMode.Optimized, ColorRenderMode.Color, null );
 
 					g.DrawImage( image, pageRect, 
 						imageRect.Left, imageRect.Top, imageRect.Width, imageRect.Height,
@@ -2677,7 +2671,7 @@ namespace Infragistics.Win.Printing
 
 					DrawUtility.DrawBorders ( g, 
 						UIElementBorderStyle.Solid, Border3DSide.All,
-						ref data, AlphaBlendMode.Optimized, rect, rect, ColorRenderMode.Native );
+						ref data, AlphaBlendMode.Optimized, rect, rect, ColorRenderMode.Color );
 				}
 			}
 		}
@@ -3398,7 +3392,7 @@ namespace Infragistics.Win.Printing
 						this.preScrollTrackMoveValue = this.VerticalScrollInfo.Value;
 					}
 
-					if ( this.Control.ScrollTipStyleResolved == ScrollTipStyle.ShowPageNumbers )
+					if ( this.Control.ScrollTipStyleResolved == ScrollTipStyle.Show )
 					{
 						int vertPreviewRow = this.GetPreviewRowFromScrollPos( e.NewValue, true );
 						if ( vertPreviewRow >= 0 )
@@ -3409,9 +3403,9 @@ namespace Infragistics.Win.Printing
 
 				case ScrollEventType.ThumbPosition:
 
-					if ( this.Control.ScrollModeResolved == ScrollMode.ScrollTipOnScrollComplete )
+					if ( this.Control.ScrollModeResolved == ScrollMode.Deferred )
 					{
-						if ( this.Control.ScrollTipStyleResolved == ScrollTipStyle.ShowPageNumbers )
+						if ( this.Control.ScrollTipStyleResolved == ScrollTipStyle.Show )
 						{
 							// if we're using the ShowPageNumbers scroll tip style make sure
 							// that the scrolled page number matches with the beginning of the
@@ -3458,7 +3452,7 @@ namespace Infragistics.Win.Printing
 			// scroll mode is based on scroll complete.
 			//
 			if ( ! this.VerticalScrollInfo.IsThumbInDrag ||
-				this.Control.ScrollModeResolved != ScrollMode.ScrollTipOnScrollComplete )
+				this.Control.ScrollModeResolved != ScrollMode.Deferred )
 			{
 				this.ProcessVertScrollPosChanged( this.VerticalScrollInfo.Value );
 				this.Control.DirtyChildElements( true );

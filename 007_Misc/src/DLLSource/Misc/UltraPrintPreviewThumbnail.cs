@@ -528,25 +528,25 @@ namespace Infragistics.Win.Printing
 				#endregion	//	ScrollDown
 				#region ScrollPageUp
 				case UltraPrintPreviewThumbnailAction.ScrollPageUp:
-					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.PageUp);
+					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.LargeDecrement);
 					return preVV != this.Metrics.VerticalScrollInfo.Value;
 				#endregion	//	ScrollPageUp
 
 				#region ScrollPageDown
 				case UltraPrintPreviewThumbnailAction.ScrollPageDown:
-					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.PageDown);
+					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.LargeIncrement);
 					return preVV != this.Metrics.VerticalScrollInfo.Value;
 				#endregion	//	ScrollPageDown
 
 				#region ScrollToTop
 				case UltraPrintPreviewThumbnailAction.ScrollToTop:
-					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.ScrollToTop);
+					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.First);
 					return preVV != this.Metrics.VerticalScrollInfo.Value;
 				#endregion	//	ScrollToTop
 
 				#region ScrollToBottom
 				case UltraPrintPreviewThumbnailAction.ScrollToBottom:
-					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.ScrollToBottom);
+					this.Metrics.VerticalScrollInfo.PerformAction(ScrollBarAction.Last);
 					return preVV != this.Metrics.VerticalScrollInfo.Value;
 				#endregion	//	ScrollToBottom
 
@@ -564,25 +564,25 @@ namespace Infragistics.Win.Printing
 
 				#region ScrollPageLeft
 				case UltraPrintPreviewThumbnailAction.ScrollPageLeft:
-					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.PageUp);
+					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.LargeDecrement);
 					return preVH != this.Metrics.HorizontalScrollInfo.Value;
 				#endregion	//	ScrollPageLeft
 
 				#region ScrollPageRight
 				case UltraPrintPreviewThumbnailAction.ScrollPageRight:
-					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.PageDown);
+					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.LargeIncrement);
 					return preVH != this.Metrics.HorizontalScrollInfo.Value;
 				#endregion	//	ScrollPageRight
 
 				#region ScrollToLeft
 				case UltraPrintPreviewThumbnailAction.ScrollToLeft:
-					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.ScrollToTop);
+					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.First);
 					return preVH != this.Metrics.HorizontalScrollInfo.Value;
 				#endregion	//	ScrollToLeft
 
 				#region ScrollToRight
 				case UltraPrintPreviewThumbnailAction.ScrollToRight:
-					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.ScrollToBottom);
+					this.Metrics.HorizontalScrollInfo.PerformAction(ScrollBarAction.Last);
 					return preVH != this.Metrics.HorizontalScrollInfo.Value;
 				#endregion	//	ScrollToRight
 

@@ -139,7 +139,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			DropDownManagerParameters ddmp = new DropDownManagerParameters( this.navigationBar,
 				control, null, this.CloseUpHandler, Rectangle.Empty, maxDisplayRect, screenLocation, false );
 			
-			Infragistics.Win.Misc.UltraWinNavigationBar.DropDownManager.DropDown( ddmp );
+			DropDownManager.DropDown( ddmp );
 
 			bool success = DropDownManager.GetCurrentDropDownControl( this.navigationBar ) == control;
 

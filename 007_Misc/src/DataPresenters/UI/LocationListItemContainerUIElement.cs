@@ -194,7 +194,7 @@ namespace Infragistics.Win.Misc
 					else
 						sepElement.Initialize(System.Windows.Forms.Orientation.Horizontal);
 
-					Infragistics.Win.Misc.Margins margins = UltraWinNavigationBar.NavigationBarMetrics.LocationsDropDownListHorizontalSeparatorPadding;
+					Infragistics.Win.Margins margins = UltraWinNavigationBar.NavigationBarMetrics.LocationsDropDownListHorizontalSeparatorPadding;
 
 					Rectangle sepElementRect = workingAreaRect;
 					sepElementRect.Y += margins.Top;

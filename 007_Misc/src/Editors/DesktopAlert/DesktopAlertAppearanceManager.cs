@@ -175,7 +175,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                             contextAppearance.FontData.Underline = DefaultableBoolean.False;
                     }
 
-                    contextAppearance.TextTrimming = TextTrimming.CharacterEllipsis;
+                    contextAppearance.TextTrimming = TextTrimming.EllipsisCharacter;
 
                     AppearanceData.Merge(ref appData, ref contextAppearance, ref requestedProps);
                     break;

@@ -45,7 +45,10 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 					string imageFileName = String.Format("{0}.{1}.bmp", DesktopAlertImageManager.imageFolderName, imageName.ToString());
 
 					Stream stream = this.owningType.Module.Assembly.GetManifestResourceStream(this.owningType, imageFileName);
-					this.bitmaps[bitmapIndex] = Image.FromStream(stream) as Bitmap;
+
+					// The image files are not part of this build; without the resource there is no image.
+					if (stream != null)
+						this.bitmaps[bitmapIndex] = Image.FromStream(stream) as Bitmap;
 				}
 				else
 				{

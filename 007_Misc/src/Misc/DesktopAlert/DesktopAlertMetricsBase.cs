@@ -92,7 +92,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 			Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue parsedValue = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(linkText, valueType, out parseException);
 			if (null == parsedValue)
 			{
-				valueType = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText;
+				valueType = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.Raw;
 				parsedValue = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(linkText, valueType, out parseException);
 				if (null == parsedValue)
 					return Size.Empty;
@@ -204,7 +204,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 				UltraDesktopAlert alert = info.DesktopAlert;
 				Size buttonSize = info.DesktopAlertPropertyCache.ButtonImageSizeResolved;
 				Size buttonImagePadding = this.ButtonImagePadding;
-				UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths(alert.ButtonStyleResolved, UIElementButtonState.HotTracked);
+				UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths(alert.ButtonStyleResolved, UIElementButtonState.HotTracking);
 				buttonSize.Width += buttonImagePadding.Width + borders.Left + borders.Right;
 				buttonSize.Height += buttonImagePadding.Height + borders.Top + borders.Bottom;
 				return buttonSize;

@@ -167,16 +167,16 @@ namespace Infragistics.Win.Misc
             // Button
 			//
             Role.UltraButtonBase, "UltraButtonBase", "Button", 
-                ComponentType.UltraButton|ComponentType.UltraDropDownButton, SupportedRoleProperties.AppearanceProperties, RoleState.Normal|RoleState.HotTracked,
+                ComponentType.UltraButton|ComponentType.UltraDropDownButton, SupportedRoleProperties.Appearance, RoleState.Normal|RoleState.HotTracked,
             Role.UltraButton, "UltraButton", Role.UltraButtonBase, 
-                ComponentType.UltraButton, SupportedRoleProperties.AppearanceProperties, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed,
+                ComponentType.UltraButton, SupportedRoleProperties.Appearance, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed,
             Role.UltraButtonDefault, "UltraButtonDefault", Role.UltraButton, 
-                ComponentType.UltraButton, SupportedRoleProperties.AppearanceProperties, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed,
+                ComponentType.UltraButton, SupportedRoleProperties.Appearance, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed,
             
             // DropDownButton
             //
             Role.UltraDropDownButton, "UltraDropDownButton", Role.UltraButtonBase, 
-                ComponentType.UltraDropDownButton, SupportedRoleProperties.AppearanceProperties, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed, 
+                ComponentType.UltraDropDownButton, SupportedRoleProperties.Appearance, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed, 
             Role.UltraDropDownButtonMainButton, "UltraDropDownButtonMainButton", Role.UltraDropDownButton, 
                 ComponentType.UltraDropDownButton, SupportedRoleProperties.None, RoleState.Normal|RoleState.HotTracked|RoleState.Pressed, 
             Role.UltraDropDownButtonSplitButton, "UltraDropDownButtonSplitButton", Role.UltraDropDownButton, 
@@ -185,70 +185,70 @@ namespace Infragistics.Win.Misc
             // GroupBox
             //
             Role.UltraExpandableGroupBox, "UltraExpandableGroupBox", Role.UltraGroupBox, 
-                ComponentType.UltraExpandableGroupBox, SupportedRoleProperties.BorderStyles, RoleState.Normal, 
+                ComponentType.UltraExpandableGroupBox, SupportedRoleProperties.BorderStyle, RoleState.Normal, 
             
             // FormattedLinkLabel
             //
             Role.UltraFormattedLinkLabel, "UltraFormattedLinkLabel", Role.UltraLabelBase, 
-                ComponentType.UltraFormattedLinkLabel, SupportedRoleProperties.BorderStyles, RoleState.Normal, 
+                ComponentType.UltraFormattedLinkLabel, SupportedRoleProperties.BorderStyle, RoleState.Normal, 
             
             // GroupBox
             //
             Role.UltraGroupBox, "UltraGroupBox", "ControlArea", 
                 ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.None, RoleState.Normal,
             Role.UltraGroupBoxHeader, "UltraGroupBoxHeader", "Base", 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxHeaderHorizontal, "UltraGroupBoxHeaderHorizontal", Role.UltraGroupBoxHeader, 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxHeaderHorizontalTop, "UltraGroupBoxHeaderHorizontalTop", Role.UltraGroupBoxHeaderHorizontal, 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxHeaderHorizontalBottom, "UltraGroupBoxHeaderHorizontalBottom", Role.UltraGroupBoxHeaderHorizontal, 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxHeaderVertical, "UltraGroupBoxHeaderVertical", Role.UltraGroupBoxHeader, 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles,
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle,
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxHeaderVerticalLeft, "UltraGroupBoxHeaderVerticalLeft", Role.UltraGroupBoxHeaderVertical, 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxHeaderVerticalRight, "UltraGroupBoxHeaderVerticalRight", Role.UltraGroupBoxHeaderVertical, 
-                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyles,
+                ComponentType.UltraExpandableGroupBox|ComponentType.UltraGroupBox, SupportedRoleProperties.BorderStyle,
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Expanded,           
             Role.UltraGroupBoxContentArea, "UltraGroupBoxContentArea", "Base", 
                 ComponentType.UltraGroupBox, SupportedRoleProperties.None, RoleState.Normal, 
             Role.UltraGroupBoxExpansionIndicator, "UltraGroupBoxExpansionIndicator", "Base", 
-                ComponentType.UltraGroupBox, SupportedRoleProperties.AppearanceProperties, RoleState.Normal|RoleState.HotTracked, 
+                ComponentType.UltraGroupBox, SupportedRoleProperties.Appearance, RoleState.Normal|RoleState.HotTracked, 
             
             // Label
             //
             Role.UltraLabelBase, "UltraLabelBase", "ControlArea", 
-                ComponentType.UltraFormattedLinkLabel|ComponentType.UltraLabel, SupportedRoleProperties.BorderStyles, RoleState.Normal, 
+                ComponentType.UltraFormattedLinkLabel|ComponentType.UltraLabel, SupportedRoleProperties.BorderStyle, RoleState.Normal, 
             Role.UltraLabel, "UltraLabel", Role.UltraLabelBase, 
-                ComponentType.UltraLabel, SupportedRoleProperties.BorderStyles, RoleState.Normal|RoleState.HotTracked, 
+                ComponentType.UltraLabel, SupportedRoleProperties.BorderStyle, RoleState.Normal|RoleState.HotTracked, 
                 
             // PrintPreview
             //
             Role.UltraPrintPreviewControlBase, "UltraPrintPreviewControlBase", "ControlArea", 
-                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, RoleState.Normal, 
+                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, RoleState.Normal, 
             Role.UltraPrintPreviewControl, "UltraPrintPreviewControl", Role.UltraPrintPreviewControlBase, 
-                ComponentType.UltraPrintPreviewControl, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraPrintPreviewControl, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.UltraPrintPreviewThumbnail, "UltraPrintPreviewThumbnail", Role.UltraPrintPreviewControlBase, 
-                ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.PrintPreviewPageArea, "PrintPreviewPageArea", "Base", 
-                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.PrintPreviewPageNumber, "PrintPreviewPageNumber", "Base", 
-                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Focused|RoleState.Selected,
             Role.PrintPreviewPage, "PrintPreviewPage", "Base", 
-                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Focused|RoleState.Selected,
             Role.PrintPreviewPageShadow, "PrintPreviewPageShadow", "Base", 
-                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.PrintPreviewPageViewBox, "PrintPreviewPageViewBox", "Base", 
-                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraPrintPreviewControl | ComponentType.UltraPrintPreviewThumbnail, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.PrintPreviewRulerArea, "PrintPreviewRulerArea", "Base", 
                 ComponentType.None, SupportedRoleProperties.None, RoleState.Normal,
             Role.PrintPreviewRulerAreaIntersection, "PrintPreviewRulerAreaIntersection", "Base", 
@@ -258,27 +258,27 @@ namespace Infragistics.Win.Misc
 
             // Editor
             Role.UltraFormattedTextEditor, "UltraFormattedTextEditor", "EditorControl", 
-                ComponentType.UltraFormattedTextEditor, SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraFormattedTextEditor, SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Paste,
             
             // Panel
             //
             Role.UltraPanel, "UltraPanel", "Base", 
-                ComponentType.UltraPanel, SupportedRoleProperties.BorderStyles, RoleState.Normal, 
+                ComponentType.UltraPanel, SupportedRoleProperties.BorderStyle, RoleState.Normal, 
             
             // TilePanel
             // 
             Role.UltraTilePanel, "UltraTilePanel", "Base", 
-                ComponentType.UltraTilePanel, SupportedRoleProperties.BorderStyles, RoleState.Normal, 
+                ComponentType.UltraTilePanel, SupportedRoleProperties.BorderStyle, RoleState.Normal, 
 
             // Tile
             //
             Role.UltraTile, "UltraTile", "Base", 
-                ComponentType.UltraTile, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraTile, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.EmptyTileArea, "EmptyTileArea", "ControlArea", 
-                ComponentType.UltraTile, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraTile, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.TileDropArea, "TileDropArea", Role.EmptyTileArea, 
-                ComponentType.UltraTile, SupportedRoleProperties.BorderStyles, RoleState.Normal,
+                ComponentType.UltraTile, SupportedRoleProperties.BorderStyle, RoleState.Normal,
             Role.TileHeader, "TileHeader", "Header",
                 ComponentType.UltraTile, SupportedRoleProperties.None, RoleState.Normal,
             Role.TileCloseButton, "TileCloseButton", "Button", 
@@ -293,28 +293,28 @@ namespace Infragistics.Win.Misc
             // Splitter
             //
             Role.UltraSplitter, "UltraSplitter", "Base", 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked, 
             Role.UltraSplitterVertical, "UltraSplitterVertical", Role.UltraSplitter, 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked, 
             Role.UltraSplitterHorizontal, "UltraSplitterHorizontal", Role.UltraSplitter, 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked, 
             Role.UltraSplitterButton, "UltraSplitterButton", "Base", 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Pressed,
             Role.UltraSplitterButtonDockedLeft, "UltraSplitterButtonDockedLeft", Role.UltraSplitterButton, 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Pressed,
             Role.UltraSplitterButtonDockedTop, "UltraSplitterButtonDockedTop", Role.UltraSplitterButton, 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Pressed,
             Role.UltraSplitterButtonDockedRight, "UltraSplitterButtonDockedRight", Role.UltraSplitterButton, 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Pressed,
             Role.UltraSplitterButtonDockedBottom, "UltraSplitterButtonDockedBottom", Role.UltraSplitterButton, 
-                ComponentType.UltraSplitter, SupportedRoleProperties.AppearanceProperties|SupportedRoleProperties.BorderStyles, 
+                ComponentType.UltraSplitter, SupportedRoleProperties.Appearance|SupportedRoleProperties.BorderStyle, 
                 RoleState.Normal|RoleState.Disabled|RoleState.HotTracked|RoleState.Pressed,
 
             // PopupControlContainer
@@ -651,7 +651,7 @@ namespace Infragistics.Win.Misc
 											UIElementButtonStyle controlVal, UIElementButtonStyle resolveVal )
 		{
 			return (UIElementButtonStyle)StyleUtilities.CalculateResolvedValue(
-				componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.PropertyValueThenStyle, 
+				componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.ControlThenApplication, 
 				StyleUtils.GetRoleButtonStyle(componentRole, role),
 				controlVal, UIElementButtonStyle.Default, resolveVal );
 		}
@@ -676,7 +676,7 @@ namespace Infragistics.Win.Misc
 											UIElementBorderStyle controlVal, UIElementBorderStyle resolveVal )
 		{
             return (UIElementBorderStyle)StyleUtilities.CalculateResolvedValue(
-                componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.PropertyValueThenStyle,
+                componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.ControlThenApplication,
                 StyleUtils.GetRoleBorderStyle(componentRole, role),
                 controlVal, UIElementBorderStyle.Default, resolveVal );
 		}
@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.Misc
 					eBtnStyle = UIElementButtonStyle.WindowsVistaButton;
 					break;
 				case ViewStyle.Office2010 :
-					eBtnStyle = UIElementButtonStyle.Office2010Button;
+					eBtnStyle = UIElementButtonStyle.Office2007RibbonButton;
 					break;
 			}
 				

@@ -20,7 +20,7 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public LocationUIElement LocationElement 
 		{
-			get { return this.ParentElement as LocationUIElement; }
+			get { return this.Parent as LocationUIElement; }
 		}
 
 		internal virtual bool DrawsOuterRightBorder
@@ -76,7 +76,7 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public override UIElementButtonStyle ButtonStyle
 		{
-			get { return UIElementButtonStyle.WindowsVista; }
+			get { return UIElementButtonStyle.WindowsVistaButton; }
 		}
 
 		#region LocationElementKind AppearanceResolutionContext

@@ -429,7 +429,7 @@ namespace Infragistics.Win.Misc
 			this.image				= null;
 			this.pinned				= false;
             this.pinButtonVisible	= false;
-            this.screen				= Utilities.GetPrimaryScreen();
+            this.screen				= Infragistics.Win.Utilities.GetPrimaryScreen();
 			this.screenLocation		= Point.Empty;
 			this.screenPosition		= ScreenPosition.Default;
 			this.sound				= string.Empty;
@@ -450,7 +450,7 @@ namespace Infragistics.Win.Misc
 		private Image				image			= null;
         private bool                pinned			= false;
         private bool				pinButtonVisible= false;
-        private System.Windows.Forms.Screen screen	= Utilities.GetPrimaryScreen();
+        private System.Windows.Forms.Screen screen	= Infragistics.Win.Utilities.GetPrimaryScreen();
         private Point				screenLocation	= Point.Empty;
 		private ScreenPosition      screenPosition	= ScreenPosition.Default;
         private object              sound			= null;

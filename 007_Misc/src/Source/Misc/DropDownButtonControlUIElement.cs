@@ -89,7 +89,7 @@ namespace Infragistics.Win.Misc
 		{
 			get
 			{
-				return AppStyling.StyleUtils.GetMainRole(this.SplitButton);
+				return StyleUtils.GetMainRole(this.SplitButton);
 			}
 		}
 
@@ -171,12 +171,12 @@ namespace Infragistics.Win.Misc
 
 			if (this.SplitButton.IsDesignMode)
 			{
-				state |= UIElementButtonState.Selected;
-				state &= ~UIElementButtonState.Emphasized;
+				state |= UIElementButtonState.MouseOver;
+				state &= ~UIElementButtonState.MouseDown;
 			}
 			else if (this.SplitButton.IsDroppedDown)
 			{
-				state |= UIElementButtonState.Selected | UIElementButtonState.Emphasized;
+				state |= UIElementButtonState.MouseOver | UIElementButtonState.MouseDown;
 			}
 			else
 			{
@@ -184,7 +184,7 @@ namespace Infragistics.Win.Misc
 
 				// Track the hot tracking states of the primary button for the drop down button.
 				//
-				primaryState &= UIElementButtonState.Selected | UIElementButtonState.Emphasized;
+				primaryState &= UIElementButtonState.MouseOver | UIElementButtonState.MouseDown;
 				state |= primaryState;
 			}
 
@@ -197,8 +197,8 @@ namespace Infragistics.Win.Misc
 
 			if (this.SplitButton.IsDesignMode)
 			{
-				state |= UIElementButtonState.Selected;
-				state &= ~UIElementButtonState.Emphasized;
+				state |= UIElementButtonState.MouseOver;
+				state &= ~UIElementButtonState.MouseDown;
 			}
 			else
 			{
@@ -207,20 +207,20 @@ namespace Infragistics.Win.Misc
 				if (splitButton.IsDroppedDown)
 				{
 					if (splitButton.HasSplitDropDownButton == false)
-						state |= UIElementButtonState.Selected | UIElementButtonState.Emphasized;
+						state |= UIElementButtonState.MouseOver | UIElementButtonState.MouseDown;
 					else
 					{
-						state |= UIElementButtonState.Selected;
-						state &= ~UIElementButtonState.Emphasized;
+						state |= UIElementButtonState.MouseOver;
+						state &= ~UIElementButtonState.MouseDown;
 					}
 				}
 				else if (splitButton.HasSplitDropDownButton)
 				{
 					UIElementButtonState dropDownButtonElementState = this.DropDownElement.ButtonState;
 
-					if ((dropDownButtonElementState & (UIElementButtonState.Selected | UIElementButtonState.Emphasized)) != 0)
+					if ((dropDownButtonElementState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown)) != 0)
 					{
-						state |= UIElementButtonState.Selected;
+						state |= UIElementButtonState.MouseOver;
 					}
 				}
 			}
@@ -351,7 +351,7 @@ namespace Infragistics.Win.Misc
 		{
 			get
 			{
-				return AppStyling.StyleUtils.GetRole(this.SplitButton, AppStyling.StyleUtils.Role.UltraDropDownButtonSplitButton);
+				return StyleUtils.GetRole(this.SplitButton, StyleUtils.Role.UltraDropDownButtonSplitButton);
 			}
 		}
 

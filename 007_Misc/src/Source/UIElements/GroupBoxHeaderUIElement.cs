@@ -648,9 +648,9 @@ namespace Infragistics.Win.Misc
 			else
 			{
 				if ( appData.ImageHAlign != HAlign.Right )
-					this.CaptionElem.TextPlacement = TextPlacement.AfterImage;
+					this.CaptionElem.TextPlacement = TextPlacement.RightOfImage;
 				else
-					this.CaptionElem.TextPlacement = TextPlacement.BeforeImage;
+					this.CaptionElem.TextPlacement = TextPlacement.LeftOfImage;
 			}
 		}
 		#endregion //ConfigureTextPlacement

@@ -44,7 +44,7 @@ namespace Infragistics.Win.Misc
                     for (int i = 0, count = this.results.Count; i < count; i++)
                     {
                         ValidationResult result = this.results[i];
-                        if (result.Status != ValidationResultStatus.Success)
+                        if (result.Status != ValidationStatus.Valid)
                         {
                             this.isValid = DefaultableBoolean.False;
                             break;

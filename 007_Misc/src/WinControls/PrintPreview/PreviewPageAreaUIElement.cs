@@ -925,12 +925,12 @@ namespace Infragistics.Win.Printing
 							{
 								newZoom = this.mouseDownZoom *
 									Math.Pow( previewControl.MaximumZoom / this.mouseDownZoom, 
-									(double)delta / (double)Utilities.GetPrimaryScreen().Bounds.Height );
+									(double)delta / (double)Infragistics.Win.Utilities.GetPrimaryScreen().Bounds.Height );
 							}
 							else
 							{
 								newZoom = this.mouseDownZoom *
-									Math.Pow( previewControl.MinimumZoom / this.mouseDownZoom, (double)Math.Abs( delta ) / (double)Utilities.GetPrimaryScreen().Bounds.Height );
+									Math.Pow( previewControl.MinimumZoom / this.mouseDownZoom, (double)Math.Abs( delta ) / (double)Infragistics.Win.Utilities.GetPrimaryScreen().Bounds.Height );
 
 							}
 

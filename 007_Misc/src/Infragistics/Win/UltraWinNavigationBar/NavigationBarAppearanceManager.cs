@@ -305,7 +305,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			UltraNavigationBarApplicationStylingRole role = LocationElementKind.DropDownButton == context ? UltraNavigationBarApplicationStylingRole.NavigationBarLocationDropDownButton :
 						LocationElementKind.ListItem       == context ? UltraNavigationBarApplicationStylingRole.NavigationBarLocationListItem:
 						LocationElementKind.TextButton     == context ? UltraNavigationBarApplicationStylingRole.NavigationBarLocationTextButton :
-													UltraNavigationBarApplicationStylingRole.NavigationBarLocation;
+													UltraNavigationBarApplicationStylingRole.NavigationBarLocationButton;
 
 			this.appStylingInfo.Initialize(role);
 			

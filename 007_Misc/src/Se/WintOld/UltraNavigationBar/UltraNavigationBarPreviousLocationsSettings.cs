@@ -5,6 +5,7 @@ using Infragistics.Shared.Serialization;
 using System.Runtime.Serialization;
 using Infragistics.Shared;
 using Infragistics.Win.Misc;
+using Infragistics.Win.Misc.UltraWinNavigationBar;
 #endregion // Using directives
 
 namespace Infragistics.Win.Misc

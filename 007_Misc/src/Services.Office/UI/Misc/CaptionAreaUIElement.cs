@@ -64,7 +64,7 @@ namespace Infragistics.Win.Misc
 					UltraDesktopAlertWindowInfo windowInfo = this.WindowInfo;
 					FormattedTextLinkStatus linkStatus = windowInfo != null 
 						? windowInfo.GetLinkStatus(DesktopAlertLinkType.Caption)
-						: FormattedTextLinkStatus.Normal;
+						: FormattedTextLinkStatus.NoLink;
 					appMgr.ResolveFormattedTextAppearance(DesktopAlertLinkType.Caption,
 						linkStatus,
 						ref appearance, ref requestedProps, FormattedTextUIState.Normal );						

@@ -173,13 +173,13 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
             bool hotTracking, 
             string customArea)
         {
-            if ( area == EmbeddableEditorArea.Text ||
-                 area == EmbeddableEditorArea.Image )
+            // The editors of this build draw the image as part of the text area.
+            if ( area == EmbeddableEditorArea.Text )
             {
                 this.navigationBar.AppearanceManager.ResolveControlAppearance(ref appearance, ref requestedProps, ControlUIState.EditMode);
                 return true;
             }
-            else if ( area == EmbeddableEditorArea.DropDownButton )
+            else if ( area == EmbeddableEditorArea.DropDown )
             {
                 this.navigationBar.AppearanceManager.ResolvePreviousLocationsDropDownListAppearance(ref appearance, ref requestedProps);
                 return true;
@@ -249,7 +249,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
         /// </summary>
         public override EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
         {
-            return EmbeddableElementDisplayStyle.TextImageAndButton;
+            return EmbeddableElementDisplayStyle.Default;
         }
 
         #endregion // GetDisplayStyle
@@ -320,7 +320,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
                 {
                     this.valueList = new ValueList();
                     this.valueList.DropDownListAlignment = DropDownListAlignment.Right;
-                    this.valueList.DisplayStyle = ValueListDisplayStyle.DisplayFullFormattedText;
+                    this.valueList.DisplayStyle = ValueListDisplayStyle.DisplayTextAndPicture;
                 }
 
                 return this.valueList;

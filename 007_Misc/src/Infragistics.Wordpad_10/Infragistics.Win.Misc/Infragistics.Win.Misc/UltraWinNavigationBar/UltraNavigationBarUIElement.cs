@@ -400,7 +400,7 @@ namespace Infragistics.Win.Misc
                 Rectangle editControlLocation = childRect;
                 editControlLocation.Size = editControlSize;
 
-				bool editorWithCombo = owner.EditorWithCombo;
+				EditorWithCombo editorWithCombo = owner.EditorWithCombo;
 				EmbeddableUIElementBase editControlElement = owner.GetEmbeddableElement( selectedLocation );
 				
 				//Position the edit control

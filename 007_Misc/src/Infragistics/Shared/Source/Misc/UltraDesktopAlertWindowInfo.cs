@@ -28,8 +28,8 @@ namespace Infragistics.Win.Misc
         string footerText = string.Empty;
         string key = string.Empty;
         string text = string.Empty;
-        Screen screen = Utilities.GetPrimaryScreen();
-        ScreenPosition screenPosition = ScreenPosition.None;
+        Screen screen = Infragistics.Win.Utilities.GetPrimaryScreen();
+        ScreenPosition screenPosition = ScreenPosition.Default;
         Point screenLocation = Point.Empty;
         Size calculatedSize = Size.Empty;
 
@@ -509,7 +509,7 @@ namespace Infragistics.Win.Misc
             //
             AnimationStyle showAnimationStyle = propCache.AnimationStyleShowResolved;
             AnimationSequence showSequence = ( showAnimationStyle != AnimationStyle.None ) ?
-                AnimationSequence.FullShow : AnimationSequence.ImmediateShow;
+                AnimationSequence.GradualShow : AnimationSequence.ImmediateShow;
 
             DesktopAlertWindowInfoManager windowInfoManager = desktopAlert.WindowInfoManager;
             try
@@ -583,10 +583,10 @@ namespace Infragistics.Win.Misc
                             case SoundEvents.Exclamation:
                                 systemSound = SystemSounds.Exclamation;
                                 break;
-                            case SoundEvents.ExclamationHand:
+                            case SoundEvents.Hand:
                                 systemSound = SystemSounds.Hand;
                                 break;
-                            case SoundEvents.ExclamationQuestion:
+                            case SoundEvents.Question:
                                 systemSound = SystemSounds.Question;
                                 break;
                             default:
@@ -685,8 +685,8 @@ namespace Infragistics.Win.Misc
                 {
                     ParsedFormattedTextValue parsedTextValue = new ParsedFormattedTextValue( text );
 
-                    return parsedTextValue.IsLink ? FormattedTextLinkStatus.EntireText :
-                            parsedTextValue.ContainsLink ? FormattedTextLinkStatus.PartialText :
+                    return parsedTextValue.IsLink ? FormattedTextLinkStatus.IsLink :
+                            parsedTextValue.ContainsLink ? FormattedTextLinkStatus.HasLink :
                             FormattedTextLinkStatus.NoLink;
                 }
                 catch

@@ -87,7 +87,7 @@ namespace Infragistics.Win.Misc
 				this.Value = value;
 
 				// determine the link status
-				this.linkStatus = value.IsLink ? FormattedTextLinkStatus.IsLink : (value.ContainsLink ? FormattedTextLinkStatus.ContainsLink : FormattedTextLinkStatus.NoLink);
+				this.linkStatus = value.IsLink ? FormattedTextLinkStatus.IsLink : (value.ContainsLink ? FormattedTextLinkStatus.HasLink : FormattedTextLinkStatus.NoLink);
 			}
 			catch
 			{
@@ -303,11 +303,8 @@ namespace Infragistics.Win.Misc
 			// resolve the border info
 			base.InitAppearance(ref appearance, ref requestedProps);
 
-			requestedProps &= ~(AppearancePropFlags.BorderColorInner | 
-					AppearancePropFlags.BorderAlphaLevel | 
-					AppearancePropFlags.BorderAlphaLevel2 | 
+			requestedProps &= ~(AppearancePropFlags.BorderAlpha | 
 					AppearancePropFlags.BorderColor2 | 
-					AppearancePropFlags.BorderColorInner2 | 
 					AppearancePropFlags.BorderColor3DBase);
 		}
 
@@ -333,7 +330,7 @@ namespace Infragistics.Win.Misc
 
 			if (alert != null && control != null)
 			{
-				FormattedTextUIState uiState = this.IsHotTracking ? FormattedTextUIState.HotTracking : FormattedTextUIState.Normal;
+				FormattedTextUIState uiState = this.IsHotTracking ? FormattedTextUIState.HotTracked : FormattedTextUIState.Normal;
 				alert.AppearanceManager.ResolveFormattedTextAppearance(LinkType, this.linkStatus, ref appearance, ref requestedProps, uiState);
 			}
 		}

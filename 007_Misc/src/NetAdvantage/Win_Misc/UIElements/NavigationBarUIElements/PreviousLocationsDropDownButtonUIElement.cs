@@ -215,7 +215,7 @@ namespace Infragistics.Win.Misc
 
 				bool pressed = (state & NavigationBarButtonUIState.Pressed) == NavigationBarButtonUIState.Pressed;
 
-				Infragistics.Win.Misc.Margins margins = navigationBar.Metrics.GetPreviousLocationsDropDownButtonBorders( pressed );
+				Infragistics.Win.Margins margins = navigationBar.Metrics.GetPreviousLocationsDropDownButtonBorders( pressed );
 
 				Rectangle rectInside = this.Rect;
 

@@ -62,7 +62,7 @@ namespace Infragistics.Win.Misc
                 UIElementButtonState buttonState = this.ButtonState;
                 ButtonUIState state = ButtonUIState.Normal;
 
-                if ( ( UIElementButtonState.MouseOverButton & buttonState ) == UIElementButtonState.MouseOverButton )
+                if ( ( UIElementButtonState.MouseOver & buttonState ) == UIElementButtonState.MouseOver )
                     state |= ButtonUIState.HotTracked;
                 if ( ( UIElementButtonState.MouseDownAndOver & buttonState ) == UIElementButtonState.MouseDownAndOver )
                     state |= ButtonUIState.Pressed;

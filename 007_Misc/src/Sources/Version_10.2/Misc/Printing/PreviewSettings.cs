@@ -352,7 +352,7 @@ namespace Infragistics.Win.Printing
 		/// Determines if the horizontal ScrollBar is displayed.
 		/// </summary>
         /// <seealso cref="Printing.UltraPrintPreviewControlBase.ShowScrollBars"/>
-		[DefaultValue( UltraWinScrollBar.ScrollBarDisplayStyle.Default )]
+		[DefaultValue( UltraWinScrollBar.ScrollBarDisplayStyle.Automatic )]
 		[LocalizedDescription("LD_PreviewSettings_P_ShowHorizontalScrollBar")]
 		[LocalizedCategory("LC_Appearance")]
 		public Infragistics.Win.UltraWinScrollBar.ScrollBarDisplayStyle ShowHorizontalScrollBar
@@ -377,7 +377,7 @@ namespace Infragistics.Win.Printing
 		/// </summary>
         /// <seealso cref="Printing.UltraPrintPreviewControlBase.ShowScrollBars"/>
 		[LocalizedCategory("LC_Appearance")]
-		[DefaultValue( UltraWinScrollBar.ScrollBarDisplayStyle.Default )]
+		[DefaultValue( UltraWinScrollBar.ScrollBarDisplayStyle.Automatic )]
 		[LocalizedDescription("LD_PreviewSettings_P_ShowVerticalScrollBar")]
 		public UltraWinScrollBar.ScrollBarDisplayStyle ShowVerticalScrollBar
 		{
@@ -991,8 +991,8 @@ namespace Infragistics.Win.Printing
 					this.columns != ColumnCountDefault ||
 					this.rows != RowCountDefault ||
                     this.mousePanning != MousePanningDefault ||
-					this.showVerticalScrollBar != UltraWinScrollBar.ScrollBarDisplayStyle.Default ||
-					this.showHorizontalScrollBar != UltraWinScrollBar.ScrollBarDisplayStyle.Default ||
+					this.showVerticalScrollBar != UltraWinScrollBar.ScrollBarDisplayStyle.Automatic ||
+					this.showHorizontalScrollBar != UltraWinScrollBar.ScrollBarDisplayStyle.Automatic ||
 					this.scrollMode != default(UltraWinScrollBar.ScrollMode) ||
 					this.scrollTipStyle != default(UltraWinScrollBar.ScrollTipStyle) ||
                     this.ShouldSerializePageNumberDisplayStyle() ||
@@ -1028,8 +1028,8 @@ namespace Infragistics.Win.Printing
 			this.rows					= RowCountDefault;
 			this.mousePanning			= MousePanningDefault;
 
-			this.showVerticalScrollBar	= UltraWinScrollBar.ScrollBarDisplayStyle.Default;
-			this.showHorizontalScrollBar= UltraWinScrollBar.ScrollBarDisplayStyle.Default;
+			this.showVerticalScrollBar	= UltraWinScrollBar.ScrollBarDisplayStyle.Automatic;
+			this.showHorizontalScrollBar= UltraWinScrollBar.ScrollBarDisplayStyle.Automatic;
 			this.scrollMode				= default(UltraWinScrollBar.ScrollMode);
 			this.scrollTipStyle			= default(UltraWinScrollBar.ScrollTipStyle);
         }

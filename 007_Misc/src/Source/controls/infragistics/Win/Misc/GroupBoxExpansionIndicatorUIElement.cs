@@ -61,7 +61,7 @@ namespace Infragistics.Win.Misc
 					if ( viewStyle == GroupBoxViewStyle.VisualStudio2005 )
 					{
 						if ( this.IsMouseOver)
-							return UIElementButtonStyle.RoundedButton;
+							return UIElementButtonStyle.VisualStudio2005Button;
 						else
 							return UIElementButtonStyle.FlatBorderless;
 					}
@@ -176,8 +176,8 @@ namespace Infragistics.Win.Misc
 				{
 					ThemedExplorer.ExplorerButtonState state = ThemedExplorer.ExplorerButtonState.Normal;
 
-					ThemedExplorer.ExplorerButtonType type = expandableGroupBox.Expanded ? ThemedExplorer.ExplorerButtonType.Collapse 
-						: ThemedExplorer.ExplorerButtonType.Expanded;
+					ThemedExplorer.ExplorerButtonType type = expandableGroupBox.Expanded ? ThemedExplorer.ExplorerButtonType.NormalGroupCollapse 
+						: ThemedExplorer.ExplorerButtonType.NormalGroupExpand;
 						
 					return XPThemes.Explorer.DrawButton( type, state, ref drawParams, this.Rect, this.ClipRect );
 				}
@@ -233,13 +233,12 @@ namespace Infragistics.Win.Misc
 			// already set, mask out the font bitflags.
 			//
 			requestedProps &= ~AppearancePropFlags.FontData;
-			requestedProps &= ~AppearancePropFlags.Font;
 
 			// Initialize the BackColor. For the XP style, fall back on the appearances of 
 			// the header, then the groupbox, and then the actual back color of the control.
 			// For all other styles, don't fall back on anything except transparent.
 			//
-			if ( PropertyValueIsRelevant(requestedProps, AppearancePropFlags.BackColor) &&
+			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 &&
 				false == appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor) )
 			{
 				GroupBoxViewStyle viewStyle = expandableGroupBox.ViewStyleResolved;
@@ -273,7 +272,6 @@ namespace Infragistics.Win.Misc
 			
 			// Allow the imagealign appearance prop to be reset.
 			// 
-			requestedProps &= ~AppearancePropFlags.ImageAlign;
 			requestedProps &= ~AppearancePropFlags.ImageHAlign;
 			requestedProps &= ~AppearancePropFlags.ImageVAlign;
 

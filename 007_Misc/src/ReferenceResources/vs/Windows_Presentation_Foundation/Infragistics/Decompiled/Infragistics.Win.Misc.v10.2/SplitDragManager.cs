@@ -110,7 +110,7 @@ namespace Infragistics.Win.Misc
         {
             if (this.ultraSplitterMessageFilter != null)
             {
-                Utilities.RemoveMessageFilter(this.ultraSplitterMessageFilter);
+                Infragistics.Win.Utilities.RemoveMessageFilter(this.ultraSplitterMessageFilter);
                 this.ultraSplitterMessageFilter = null;
             }
         }
@@ -158,7 +158,7 @@ namespace Infragistics.Win.Misc
             Bitmap dragPreviewImage = this.CreateDragPreviewImage();
             this.dragDropIndicatorManager.InitializeDragIndicator(dragPreviewImage);
             this.ultraSplitterMessageFilter = new UltraSplitterMessageFilter(this);
-            Utilities.AddMessageFilter(this.ultraSplitterMessageFilter);
+            Infragistics.Win.Utilities.AddMessageFilter(this.ultraSplitterMessageFilter);
             this.SplitterOwner.OnSplitterDragStart(new UltraSplitterUIElement.UltraSplitterUIElementDragStartInfo(this.SplitterOrientation));
             this.splitInfo = this.CalculateSplitInfo(ref mouseOffsetInControlCoords);
             return true;

@@ -24,6 +24,11 @@ namespace Infragistics.Win.Misc
             string name = string.Format(format, dockName, stateName);
             Type type = base.GetType();
             Stream manifestResourceStream = type.Module.Assembly.GetManifestResourceStream(type, name);
+
+            // The button images are not part of this build; without the resource there is no default image.
+            if (manifestResourceStream == null)
+                return null;
+
             return Image.FromStream(manifestResourceStream);
         }
 
@@ -39,7 +44,10 @@ namespace Infragistics.Win.Misc
             {
                 image = this.GetDefaultButtonImage();
             }
-            drawParams.DrawImage(image, this.RectInsideBorders, false, null);
+            if (image != null)
+            {
+                drawParams.DrawImage(image, this.RectInsideBorders, false, null);
+            }
             base.DrawImage(ref drawParams);
         }
 

@@ -11,6 +11,18 @@ namespace Infragistics.Win.Misc
 	/// </summary>
 	public class UltraTileControlUIElement : ControlUIElementBase
 	{
+		#region Constructor
+
+		/// <summary>
+		/// Creates the main element of the tile.
+		/// </summary>
+		public UltraTileControlUIElement(UltraTile tile) : base(tile, tile)
+		{
+			this.tile = tile;
+		}
+
+		#endregion // Constructor
+
 		#region Delegate Overrides
 
 		#region BorderStyle
