@@ -18,7 +18,6 @@ namespace Infragistics.Win.UltraWinGrid {
 	using Infragistics.Win.Layout;
 	using Infragistics.Win.Printing;
 	using Infragistics.Win.Misc;
-	using Infragistics.Win.UIAutomation;
 	using Infragistics.Shared;
 
 	

@@ -913,4 +913,22 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.row; }
 		}
 	}
+
+	/// <summary>Event arguments for the grid's InitializeLayout event.</summary>
+	public class InitializeLayoutEventArgs : EventArgs
+	{
+		private UltraGridLayout layout;
+
+		/// <summary>Constructor.</summary>
+		public InitializeLayoutEventArgs( UltraGridLayout layout )
+		{
+			this.layout = layout;
+		}
+
+		/// <summary>The layout that was bound to the data source.</summary>
+		public UltraGridLayout Layout
+		{
+			get { return this.layout; }
+		}
+	}
 }

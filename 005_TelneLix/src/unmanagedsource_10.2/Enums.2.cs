@@ -113,7 +113,12 @@ namespace Infragistics.Win.UltraWinGrid
 		InitializeLayout,
 		InitializeLogicalPrintPage,
 		InitializeTemplateAddRow,
-		SummaryValueChanged
+		SummaryValueChanged,
+		AfterRowUpdate,
+		BeforeEnterEditMode,
+		CellChange,
+		CellListSelect,
+		ClickCellButton
 	}
 
 	public enum ComboEventIds
@@ -169,6 +174,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum GroupBySummaryDisplayStyle
 	{
+		Default,
 		Text,
 		SummaryCells,
 		SummaryCellsAlwaysBelowDescription
@@ -384,6 +390,7 @@ namespace Infragistics.Win.UltraWinGrid
 		Columns,
 		CompareValue,
 		ComparisionOperator,
+		LogicalOperator,
 		DataChanged,
 		DefaultSelectedBackColor,
 		DefaultSelectedForeColor,
@@ -510,7 +517,117 @@ namespace Infragistics.Win.UltraWinGrid
 		ValueLists,
 		ValueMember,
 		VisiblePosition,
-		Width
+		Width,
+		ActiveAppearancesEnabled,
+		ActiveCellBorderThickness,
+		AddRowEditNotificationInterface,
+		AllowAddNew,
+		AllowColSizing,
+		AllowColSwapping,
+		AllowDelete,
+		AllowGroupMoving,
+		AllowGroupSwapping,
+		AllowMultiCellOperations,
+		AllowRowLayoutCellSizing,
+		AllowRowLayoutCellSpanSizing,
+		AllowRowLayoutColMoving,
+		AllowRowLayoutLabelSizing,
+		AllowRowLayoutLabelSpanSizing,
+		AllowUpdate,
+		AutoResizeColumnWidthOptions,
+		BorderStyleCardArea,
+		BorderStyleFilterCell,
+		BorderStyleFilterOperator,
+		BorderStyleFilterRow,
+		BorderStyleHeader,
+		BorderStyleRowSelector,
+		BorderStyleSpecialRowSeparator,
+		BorderStyleSummaryFooterCaption,
+		BorderStyleSummaryValue,
+		BorderStyleTemplateAddRow,
+		CellClickAction,
+		ColumnAutoSizeMode,
+		ColumnHeaderTextOrientation,
+		ColumnSizingArea,
+		DefaultColWidth,
+		DefaultRowHeight,
+		DragDropIndicatorSettings,
+		FilterClearButtonLocation,
+		FilterRowPrompt,
+		FilterRowSpacingAfter,
+		FilterRowSpacingBefore,
+		FilterUIProvider,
+		FilterUIType,
+		FixedRowIndicator,
+		FixedRowSortOrder,
+		FixedRowStyle,
+		FixedRowsLimit,
+		FormulaRowIndexSource,
+		GroupByRowExpansionStyle,
+		GroupByRowInitialExpansionState,
+		GroupBySummaryDisplayStyle,
+		GroupHeaderTextOrientation,
+		HeaderClickAction,
+		HeaderPlacement,
+		MinRowHeight,
+		MultiCellSelectionMode,
+		RowEditTemplateRowSelectorImage,
+		RowFilterAction,
+		RowFilterMode,
+		RowLayoutCellNavigationVertical,
+		RowSelectorNumberStyle,
+		RowSelectorWidth,
+		RowSelectors,
+		RowSizing,
+		SelectTypeCell,
+		SelectTypeCol,
+		SelectTypeRow,
+		SelectedAppearancesEnabled,
+		SequenceFilterRow,
+		SequenceFixedAddRow,
+		SequenceSummaryRow,
+		SummaryFooterCaptionVisible,
+		SupportDataErrorInfo,
+		TemplateAddRowPrompt,
+		TemplateAddRowSpacingAfter,
+		TemplateAddRowSpacingBefore,
+		TipStyleCell,
+		TipStyleHeader,
+		TipStyleRowConnector,
+		TipStyleScroll,
+		WrapHeaderText,
+		FixedHeaderIndicator,
+		Scrollbar,
+		SizingMode,
+		AllowCardPrinting,
+		AutoFitStyle,
+		BorderStyleCaption,
+		CaptionVisible,
+		CellHottrackInvalidationStyle,
+		ClipboardCellDelimiter,
+		ClipboardCellSeparator,
+		ClipboardRowSeparator,
+		ColumnChooserEnabled,
+		ColumnScrollbarSmallChange,
+		FixedHeaderOffImage,
+		FixedHeaderOnImage,
+		FixedRowOffImage,
+		FixedRowOnImage,
+		InterBandSpacing,
+		LoadStyle,
+		MaxColScrollRegions,
+		MaxRowScrollRegions,
+		NewBandLoadStyle,
+		NewColumnLoadStyle,
+		RowConnectorColor,
+		RowConnectorStyle,
+		ScrollBounds,
+		ScrollStyle,
+		Scrollbars,
+		TabNavigation,
+		ViewStyle,
+		ViewStyleBand,
+		Layout
 	}
 
 	public enum ProcessMode
@@ -538,7 +655,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum RowConnectorStyle
 	{
-		None
+		Default,
+		None,
+		Dotted,
+		Dashed,
+		Solid,
+		Inset,
+		Raised
+	}
+
+	public enum LoadStyle
+	{
+		PreloadRows,
+		LoadOnDemand
 	}
 
 	public enum RowEditTemplateDisplayMode
@@ -557,11 +686,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum RowFilterAction
 	{
+		Default,
 		HideFilteredOutRows
 	}
 
 	public enum RowFilterMode
 	{
+		Default,
 		AllRowsInBand,
 		SiblingRowsOnly
 	}
@@ -594,6 +725,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum RowLayoutSizing
 	{
+		Default,
 		None,
 		Both,
 		Horizontal,
@@ -644,6 +776,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum RowSizing
 	{
+		Default,
 		Fixed,
 		AutoFixed,
 		AutoFree,
@@ -757,13 +890,15 @@ namespace Infragistics.Win.UltraWinGrid
 		Disabled
 	}
 
+	[Flags]
 	public enum SpecialRowSeparator
 	{
-		None,
-		AfterHeaders,
-		BeforeEmptyRow,
-		FilterRow,
-		TemplateAddRow
+		Default = 0,
+		None = 1 << 0,
+		AfterHeaders = 1 << 1,
+		BeforeEmptyRow = 1 << 2,
+		FilterRow = 1 << 3,
+		TemplateAddRow = 1 << 4
 	}
 
 	[Flags]
@@ -800,6 +935,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 	public enum SupportDataErrorInfo
 	{
+		Default,
 		None,
 		CellsOnly,
 		RowsAndCells,

@@ -22,7 +22,11 @@ namespace Infragistics.Win.UltraWinGrid
 		ICancelAddNewAndIEditableObject,
 		ICancelAddNewOrIEditableObject,
 		IEditableObjectAndICancelAddNew,
-		IEditableObjectOrICancelAddNew
+		IEditableObjectOrICancelAddNew,
+		ICancelAddNew,
+		ICancelAddNewNotImplemented,
+		IEditableObject,
+		IEditableObjectNotImplemented
 	}
 
 	public enum AllowCardPrinting
@@ -110,7 +114,8 @@ namespace Infragistics.Win.UltraWinGrid
 		IncludeCells = 1,
 		IncludeHeader = 2,
 		IncludeSummaryRows = 4,
-		All = 0xFFFF
+		All = 0xFFFF,
+		None = 0x10000
 	}
 
 	public enum BandOrigin
@@ -125,7 +130,8 @@ namespace Infragistics.Win.UltraWinGrid
 		OnMouseEnter,
 		Always,
 		OnCellActivate,
-		OnRowActivate
+		OnRowActivate,
+		Never
 	}
 
 	public enum CardCompressedState
@@ -145,7 +151,9 @@ namespace Infragistics.Win.UltraWinGrid
 		MergedLabels,
 		StandardLabels,
 		VariableHeight,
-		Compressed
+		Compressed,
+		Standard,
+		CardAreaOnly
 	}
 
 	public enum Case
@@ -208,7 +216,8 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Auto,
 		Yes,
-		No
+		No,
+		Default
 	}
 
 	public enum ColScrollAction
@@ -241,7 +250,8 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Default,
 		RepeatClippedColumns,
-		SplitClippedColumns
+		SplitClippedColumns,
+		CutOffColumns
 	}
 
 	public enum ColumnDisplayOrder
@@ -296,7 +306,10 @@ namespace Infragistics.Win.UltraWinGrid
 		Valid,
 		Invalid,
 		HideColumnCursor,
-		Default
+		Default,
+		Arrow,
+		No,
+		Hide
 	}
 
 	public enum DataErrorSource
@@ -353,7 +366,8 @@ namespace Infragistics.Win.UltraWinGrid
 		ExtendFirstCell,
 		ExtendRowSelector,
 		HideRowSelector,
-		PrefixWithEmptyCell
+		PrefixWithEmptyCell,
+		ExtendRowSelectors = ExtendRowSelector
 	}
 
 	public enum ErrorType
@@ -452,7 +466,8 @@ namespace Infragistics.Win.UltraWinGrid
 		Custom = 32,
 		CellValues = 64,
 		All = 128,
-		ShowAll = 254
+		ShowAll = 254,
+		DefaultItems = Blanks | NonBlanks | Custom | CellValues | All
 	}
 
 	public enum FilterOperatorDefaultValue
@@ -520,7 +535,9 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		None,
 		CellValuesOnly,
-		FilterUIProvider
+		FilterUIProvider,
+		Default,
+		AlwaysCascade
 	}
 
 	public enum FixedHeaderIndicator

@@ -1881,8 +1881,8 @@ namespace Infragistics.Win.UltraWinGrid {
 				return false;
 			// Check the band's resolved value
 			GridBagLayoutAllowSpanSizing allowSpanSizing = this.Band.AllowRowLayoutLabelSpanSizingResolved;
-			if (GridBagLayoutAllowSpanSizing.Both != allowSpanSizing)
-				return (GridBagLayoutAllowSpanSizing.Horizontal == allowSpanSizing);
+			if (GridBagLayoutAllowSpanSizing.AllowAll != allowSpanSizing)
+				return (GridBagLayoutAllowSpanSizing.AllowSpanXChange == allowSpanSizing);
 
 			return true;
 		}
@@ -1912,8 +1912,8 @@ namespace Infragistics.Win.UltraWinGrid {
 				return false;
 			// Check the band's resolved value
 			GridBagLayoutAllowSpanSizing allowSpanSizing = this.Band.AllowRowLayoutLabelSpanSizingResolved;
-			if (GridBagLayoutAllowSpanSizing.Both != allowSpanSizing)
-				return (GridBagLayoutAllowSpanSizing.Vertical == allowSpanSizing);
+			if (GridBagLayoutAllowSpanSizing.AllowAll != allowSpanSizing)
+				return (GridBagLayoutAllowSpanSizing.AllowSpanYChange == allowSpanSizing);
 
 			return true;
 		}

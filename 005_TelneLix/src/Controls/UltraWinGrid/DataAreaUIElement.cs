@@ -87,6 +87,17 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		// The view style records whether the row scroll regions show a vertical scroll bar
+		// when it computes the column scroll region metrics.
+		//
+		internal bool HasDataAreaVerticalScrollbar
+		{
+			set
+			{
+				this.haDDDDVerticalScrollbar = value;
+			}
+		}
+
 		/// <summary>
 		/// VerifyChildElements overridden.
 		/// </summary>

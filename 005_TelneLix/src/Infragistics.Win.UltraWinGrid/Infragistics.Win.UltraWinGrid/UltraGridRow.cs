@@ -9,6 +9,7 @@ using System.Drawing.Design;
 
 using Infragistics.Win;
 using Infragistics.Shared;
+using Infragistics.Win.AppStyling;
 using System.Windows.Forms;
 
 using System.Drawing.Drawing2D;

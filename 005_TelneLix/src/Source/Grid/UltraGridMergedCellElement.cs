@@ -1263,6 +1263,15 @@ namespace Infragistics.Win.UltraWinGrid
 					return val;
 				}
 			}
+
+			// The merged cell itself adds nothing to the tool tip: the default tool tip info is
+			// returned so the editor's element shows its own.
+			//
+			ToolTipInfo IToolTipItem.GetToolTipInfo( System.Drawing.Point mousePosition, 
+				UIElement element, UIElement previousToolTipElement, ToolTipInfo toolTipInfoDefault )
+			{
+				return toolTipInfoDefault;
+			}
 		}
 
 		#endregion // VerifyChildElements

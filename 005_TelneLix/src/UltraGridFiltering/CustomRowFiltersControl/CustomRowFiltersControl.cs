@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinGrid
 						// Apply the app styling settings of the control to the grid.
 						this.grid.StyleLibraryName = this.inboxControlStyler1.DefaultStyleLibraryName;
 						this.grid.StyleSetName = this.inboxControlStyler1.DefaultStyleSetName;
-						this.grid.UseAppStyling = ! (ApplyAppStyling.Disabled == this.inboxControlStyler1.ApplyAppStyling ) ;
+						this.grid.UseAppStyling = ! (ApplyAppStyling.Never == this.inboxControlStyler1.ApplyAppStyling ) ;
 					}
 
 					// Add event handlers to the grid.
@@ -897,9 +897,9 @@ namespace Infragistics.Win.UltraWinGrid
 		protected virtual void AssignUseAppStyling( bool useAppStyling )
 		{
 			if ( useAppStyling )
-				this.inboxControlStyler1.ApplyAppStyling = ApplyAppStyling.Enabled;
+				this.inboxControlStyler1.ApplyAppStyling = ApplyAppStyling.UseControlSettingAndDefaultToEnabled;
 			else
-				this.inboxControlStyler1.ApplyAppStyling = ApplyAppStyling.Disabled;
+				this.inboxControlStyler1.ApplyAppStyling = ApplyAppStyling.Never;
 		}
 		#endregion //AssignUseAppStyling
 		

@@ -792,7 +792,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					Type type = null;
 
-					if ( DataBindingUtils.ImplementsGenericIEnumerable( propDesc.PropertyType, ref type ) )
+					if ( DataBindingUtils.ImplementsGenericIEnumerable( propDesc.PropertyType, out type ) )
 					{
 						if ( DataBindingUtils.IsKnownType( type ) )
 							return new PropertyDescriptorCollection(

@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </remarks>
 	[Serializable]
     [TypeConverter(typeof(RowScrollRegion.RowScrollRegionTypeConverter))]
-    public sealed class RowScrollRegion 
+    public sealed partial class RowScrollRegion 
 		: ScrollRegionBase, ISerializable
 	{
         #region RowScrollRegionTypeConverter Class.

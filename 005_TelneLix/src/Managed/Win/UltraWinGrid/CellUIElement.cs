@@ -98,6 +98,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // GetCellTextHelper
 
+		#region Layout
+
+		internal UltraGridLayout Layout
+		{
+			get { return this.Column.Layout; }
+		}
+
+		#endregion // Layout
+
         #region DrawForeground
 
 		/// <summary>

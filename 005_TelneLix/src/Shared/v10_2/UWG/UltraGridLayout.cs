@@ -930,7 +930,7 @@ namespace Infragistics.Win.UltraWinGrid
 			ref AppearancePropFlags flags,
 			UltraGridLayout.LayoutAppearanceIndex index, StyleUtils.Role eRole, RoleState roleState )
 		{
-			ResolutionOrderInfo resolutionOrder = null;
+			ResolutionOrderInfo resolutionOrder;
 			Infragistics.Win.AppStyling.UIRole role = StyleUtils.GetRole(this, eRole, out resolutionOrder);
 
 			this.MergeLayoutAppearances(ref appData, ref flags, index, role, resolutionOrder, roleState);

@@ -9,7 +9,6 @@ namespace Infragistics.Win.UltraWinGrid
     using Infragistics.Win;
     using System.Diagnostics;
     using Infragistics.Win.Layout;
-    using Infragistics.Win.Text;
     using System.Drawing;
     using System.Windows.Forms;
     using Infragistics.Shared.Serialization;

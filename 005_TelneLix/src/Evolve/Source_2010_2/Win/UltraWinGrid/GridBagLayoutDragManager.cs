@@ -700,7 +700,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				return iProvideRowLayoutColumnInfo.Band.AllowRowLayoutCellSpanSizingResolved;
 			}
-			return GridBagLayoutAllowSpanSizing.Both;
+			return GridBagLayoutAllowSpanSizing.AllowAll;
 		}
 
 		#endregion // GridBagLayoutAllowSpanSizing.GridBagLayoutAllowSpanSizing

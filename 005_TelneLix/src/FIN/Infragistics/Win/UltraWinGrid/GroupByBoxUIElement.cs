@@ -272,7 +272,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 						if ( null != buttons[i].column )
 						{
-							buttonUIElem = ExtractExistingElement(
+							buttonUIElem = (UIElement)ExtractExistingElement(
 								oldCollection, typeof(GroupByButtonUIElement), true );
 
 							if ( null == buttonUIElem )
@@ -282,7 +282,7 @@ namespace Infragistics.Win.UltraWinGrid
 						}
 						else
 						{
-							buttonUIElem = ExtractExistingElement(
+							buttonUIElem = (UIElement)ExtractExistingElement(
 								oldCollection, typeof(GroupByBandLabelUIElement), true );
 
 							if ( null == buttonUIElem )

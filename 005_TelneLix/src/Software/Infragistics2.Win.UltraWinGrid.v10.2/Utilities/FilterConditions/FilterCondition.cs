@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
                         // Deserialize the object as a subobject so that special operands
                         // can be substituted during deserialization.
                         //
-                        this.compareValue = Utils.DeserializeObjectProperty( serializationEntry );
+                        this.compareValue = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty( serializationEntry );
 
                         // If the deserialized compare value is a string that names a registered
                         // special operand, use the special operand as the compare value.
@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                         break;
                     case "ComparisionOperator":
-                        this.comparisionOperator = (FilterComparisionOperator)Utils.DeserializeProperty( serializationEntry, typeof(FilterComparisionOperator), this.comparisionOperator );
+                        this.comparisionOperator = (FilterComparisionOperator)Infragistics.Shared.Serialization.Utils.DeserializeProperty( serializationEntry, typeof(FilterComparisionOperator), this.comparisionOperator );
                         break;
                     case "Tag":
                         this.DeserializeTag(serializationEntry);
@@ -573,9 +573,9 @@ namespace Infragistics.Win.UltraWinGrid
         {
             this.SerializeTag( info );
 
-            Utils.SerializeProperty( info, "ComparisionOperator", this.ComparisionOperator );
+            Infragistics.Shared.Serialization.Utils.SerializeProperty( info, "ComparisionOperator", this.ComparisionOperator );
 
-            // Column and date operand compare values are serialized by reference.
+            // Column and special operand compare values are serialized by reference.
             //
             object serializedCompareValue = this.CompareValue;
             if ( serializedCompareValue is UltraGridColumn )
@@ -584,12 +584,12 @@ namespace Infragistics.Win.UltraWinGrid
                 if ( null != col.Band )
                     serializedCompareValue = col.Band.GetSerializedColumnId( col );
             }
-            else if ( serializedCompareValue is DateOperand )
+            else if ( serializedCompareValue is SpecialFilterOperand )
             {
-                serializedCompareValue = ((DateOperand)serializedCompareValue).Name;
+                serializedCompareValue = ((SpecialFilterOperand)serializedCompareValue).Name;
             }
 
-            Utils.SerializeObjectProperty( info, "CompareValue", serializedCompareValue );
+            Infragistics.Shared.Serialization.Utils.SerializeObjectProperty( info, "CompareValue", serializedCompareValue );
 		}
 
         #endregion ISerializable Members
@@ -722,7 +722,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                     try
                     {
-                        retVal = global::WildcardToRegexConverter.Convert(val2Str, isCaseInsensistive).IsMatch(val1Str);
+                        retVal = WildcardToRegexConverter.Convert(val2Str, isCaseInsensistive).IsMatch(val1Str);
                     }
                     catch
                     {

@@ -168,7 +168,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( this.Band.UseRowLayoutResolved )
 				{
-					if ( this.Band.AllowRowLayoutColMovingResolved != Infragistics.Win.Layout.GridBagLayoutAllowMoving.NotAllowed )
+					if ( this.Band.AllowRowLayoutColMovingResolved != Infragistics.Win.Layout.GridBagLayoutAllowMoving.None )
 						return true;
 				}
 				else

@@ -1423,7 +1423,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// 
 			Infragistics.Win.UltraWinGrid.RowUIElementBase rowElem = this.Parent as RowUIElementBase;            
 			Region prevClip = null;
-			Border3DSide borderDraw = Border3DSide.None;
+			Border3DSide borderDraw = (Border3DSide)0;
 
             if ( null != rowElem && rowElem.hasMergedCells )
             {
@@ -1499,7 +1499,7 @@ namespace Infragistics.Win.UltraWinGrid
 				prevClip.Dispose( );
 			}
 
-			if ( Border3DSide.None != borderDraw )
+			if ( (Border3DSide)0 != borderDraw )
 				drawParams.DrawBorders( this.BorderStyle, borderDraw );
 		}
 		#endregion //DrawBorders

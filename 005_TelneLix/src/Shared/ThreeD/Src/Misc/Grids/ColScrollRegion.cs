@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinGrid
     /// <seealso cref="ColScrollRegion.ExclusiveItems"/>
     [Serializable]
     [TypeConverter( typeof( ColScrollRegion.ColScrollRegionTypeConverter ) )]
-    public sealed class ColScrollRegion : ScrollRegionBase, ISerializable
+    public sealed partial class ColScrollRegion : ScrollRegionBase, ISerializable
     {
         #region REGIONs			
 
