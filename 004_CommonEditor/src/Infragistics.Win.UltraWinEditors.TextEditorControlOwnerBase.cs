@@ -86,7 +86,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             bool retVal = false;
 
-            if (area == EmbeddableEditorArea.Editor)
+            if (area == EmbeddableEditorArea.Text)
             {
                 control.ResolveAppearance(ref appearance, ref requestedProps, true);
 
@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinEditors
 				retVal = true;
             } 
             // Add support for selected text
-            else if ( area == EmbeddableEditorArea.Internal && 
+            else if ( area == EmbeddableEditorArea.Custom && 
                 customArea.Equals("SelectedText") )
             {
                 retVal = control.ResolveSelectedTextAppearance(ref appearance, ref requestedProps);
@@ -164,7 +164,7 @@ namespace Infragistics.Win.UltraWinEditors
             if (false == control.Enabled)
                 return DefaultableBoolean.False;
 
-            if ( control.AlwaysInEditMode && control.DisplayStyleResolved != EmbeddableElementDisplayStyle.Office2007Ribbon )
+            if ( control.AlwaysInEditMode && control.DisplayStyleResolved != EmbeddableElementDisplayStyle.Office2007 )
             {
                 if ( control.ContainsFocus )
                     return DefaultableBoolean.True;
@@ -177,7 +177,7 @@ namespace Infragistics.Win.UltraWinEditors
                         return DefaultableBoolean.False;
             }
 
-            if ( control.DisplayStyleResolved != EmbeddableElementDisplayStyle.Office2007Ribbon
+            if ( control.DisplayStyleResolved != EmbeddableElementDisplayStyle.Office2007
                 && false == Utilities.IsControlOnActiveForm(control) )
             {
                 return DefaultableBoolean.False;

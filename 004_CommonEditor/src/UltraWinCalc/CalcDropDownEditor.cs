@@ -265,7 +265,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
 				// give derived editors a chance to return a value
 				//
-				object editorValue = this.GetDataFilteredDestinationValue( ConversionDirection.DisplayToEditor, ref isValidConversion, this.ElementBeingEdited.Owner, this.ElementBeingEdited.OwnerContext, ref errorMessage );
+				object editorValue = this.GetDataFilteredDestinationValue( ConversionDirection.DisplayToEditor, out isValidConversion, this.ElementBeingEdited.Owner, this.ElementBeingEdited.OwnerContext, out errorMessage );
 				
 				if ( isValidConversion )
 					return editorValue;

@@ -7,11 +7,8 @@ namespace Infragistics.Win.UltraWinEditors
     using System.Windows.Forms;
     using Infragistics.Win;
     using Infragistics.Shared;
-    using Infragistics.Shared.Localization;
     using Infragistics.Win.AppStyling.Runtime;
     using Infragistics.Win.AppStyling;
-    using Infragistics.Win.Accessibility;
-    using AccessibilityObject = Infragistics.Win.Accessibility.AccessibilityObject;
 
 	/// <summary>
 	/// UltraPictureBox
@@ -69,7 +66,7 @@ namespace Infragistics.Win.UltraWinEditors
         private Color borderShadowColor = Color.Empty;
         private byte borderShadowDepth = 5;
         private bool maintainAspectRatio = true;
-        private ScaleImage scaleImage = ScaleImage.Smart;		
+        private ScaleImage scaleImage = ScaleImage.OnlyWhenNeeded;		
 
 		private UltraPictureBoxEmbeddableEditorOwner editorOwner = null;
 
@@ -409,11 +406,11 @@ namespace Infragistics.Win.UltraWinEditors
 		#region ScaleImage
 
 		/// <summary>
-		/// Specifies whether and how to scale the image. Default is <b>ScaleImage.Smart</b>.
+		/// Specifies whether and how to scale the image. Default is <b>ScaleImage.OnlyWhenNeeded</b>.
 		/// </summary>
 		[LocalizedDescription("LD_UltraPictureBox_P_ScaleImage")]
 		[LocalizedCategory("LC_Appearance")]
-		[DefaultValue(ScaleImage.Smart)]
+		[DefaultValue(ScaleImage.OnlyWhenNeeded)]
         public ScaleImage ScaleImage
         {
             get

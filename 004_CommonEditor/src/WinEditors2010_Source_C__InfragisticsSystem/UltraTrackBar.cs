@@ -373,7 +373,7 @@ namespace Infragistics.Win.UltraWinEditors
 				//
 				if ( null != this.editor )
 				{
-					this.editor.ValueObjectChanging			-= new Infragistics.Win.TrackBarValueChangingEventHandler( this.TrackBarEditor_ValueObjectChanging );
+					this.editor.ValueObjectChanging			-= new TrackBarValueChangingEventHandler( this.TrackBarEditor_ValueObjectChanging );
 					this.editor.ValueChanged				-= new EventHandler( this.TrackBarEditor_ValueChanged );
 					this.editor.SubObjectPropChanged		-= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
@@ -1319,7 +1319,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if ( null == this.editor )
 				{
 					this.editor = new Infragistics.Win.TrackBarEditor( this.OwnerInfo );
-					this.editor.ValueObjectChanging		+= new Infragistics.Win.TrackBarValueChangingEventHandler( this.TrackBarEditor_ValueObjectChanging );
+					this.editor.ValueObjectChanging		+= new TrackBarValueChangingEventHandler( this.TrackBarEditor_ValueObjectChanging );
 					this.editor.ValueChanged			+= new EventHandler( this.TrackBarEditor_ValueChanged );
 					this.editor.SubObjectPropChanged	+= this.SubObjectPropChangeHandler;
 
@@ -1337,7 +1337,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#region Value_Changing(event)
 
-		private void TrackBarEditor_ValueObjectChanging( object sender, Infragistics.Win.TrackBarValueChangingEventArgs e )
+		private void TrackBarEditor_ValueObjectChanging( object sender, TrackBarValueChangingEventArgs e )
 		{
 			this.FireValueObjectChanging( e );
 		}
@@ -2025,7 +2025,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		protected bool ShouldSerializeTrackClickAction( )
 		{
-			return this.trackClickAction != TrackClickAction.None;
+			return this.trackClickAction != TrackClickAction.Default;
 		}
 		/// <summary>
 		/// Resets the <see cref="TrackClickAction"/> property to its default Value.
@@ -2033,7 +2033,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetTrackClickAction( )
 		{
-			this.TrackClickAction = TrackClickAction.None;
+			this.TrackClickAction = TrackClickAction.Default;
 		}
 		#endregion // TrackClickAction
 

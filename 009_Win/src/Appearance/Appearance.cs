@@ -217,6 +217,9 @@ namespace Infragistics.Win
 		FontNoPadding40PctHeight     = 0x8000000000000,
 		/// <summary>35% of the font height without padding.</summary>
 		FontNoPadding35PctHeight     = 0x10000000000000,
+		DrawFontStyle = 0x20000000000000,
+		DrawFontQuality = 0x40000000000000,
+		FontHeight = 0x80000000000000
 	}
 
 	/// <summary>

@@ -123,7 +123,11 @@ namespace Infragistics.Win.UltraWinEditors
 		AutoSuggestFilterMode = 116,
 		FormatInfo = 117,
 		TimeSpan = 118,
-		SpinButtonVisible = 119
+		SpinButtonVisible = 119,
+		SubObject = 120,
+		CancelButtonAppearance = 121,
+		ComponentRole = 122,
+		AppStyling = 123
 	}
 
 	public delegate void SpinButtonClickEventHandler(object sender, SpinButtonClickEventArgs e);
@@ -251,7 +255,15 @@ namespace Infragistics.Win.UltraWinEditors
 		TrackThickness = 44,
 		Value = 45,
 		ValueObject = 46,
-		ViewStyle = 47
+		ViewStyle = 47,
+		AuxTrackAppearance = 48,
+		AuxTrackThickness = 49,
+		DrawStyle = 50,
+		InternalBorderStyle = 51,
+		BorderStyle = 52,
+		ShowOutOfRangeTickmarks = 53,
+		MidpointSettingsResolved = 54,
+		AutoSizeTickMarkThickness = 55
 	}
 
 	[Flags]

@@ -456,7 +456,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// NullText
 		/// </summary>
-		NullText = 9
+		NullText = 9,
+		ListItem = 10,
+		ButtonArea = 11,
+		EditorTextArea = 12,
+		Editor = 13
 	}
 
 	/// <summary>
@@ -510,7 +514,8 @@ namespace Infragistics.Win
 		/// <summary>
 		/// ScenicRibbon
 		/// </summary>
-		ScenicRibbon = 8
+		ScenicRibbon = 8,
+		Flat = 9
 	}
 
 	/// <summary>
@@ -680,7 +685,9 @@ namespace Infragistics.Win
 		/// <summary>
 		/// ScenicRibbon
 		/// </summary>
-		ScenicRibbon = 3
+		ScenicRibbon = 3,
+		Standard2005 = 4,
+		Standard2007 = 5
 	}
 
 	/// <summary>

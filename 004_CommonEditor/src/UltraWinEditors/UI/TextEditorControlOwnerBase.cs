@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				handled = true;
 			}
-			else if ( area == EmbeddableEditorArea.EditText || area == EmbeddableEditorArea.DisplayText)
+			else if ( area == EmbeddableEditorArea.Text)
 			{
 				control.ResolveAppearance(ref appearance, ref requestedProps );
 				handled = true;
@@ -519,13 +519,13 @@ namespace Infragistics.Win.UltraWinEditors
 
 				handled = true;
 			}
-			else if ( area == EmbeddableEditorArea.DropDownButton )
+			else if ( area == EmbeddableEditorArea.Button )
 			{
 				control.ResolveButtonAppearance( ref appearance, ref requestedProps  );
 
 				handled = true;
 			}
-			else if ( area == EmbeddableEditorArea.EditText || area == EmbeddableEditorArea.DisplayText)
+			else if ( area == EmbeddableEditorArea.Text)
 			{
 				control.ResolveAppearance( ref appearance, 
 					ref requestedProps );

@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinEditors
 			bool hotTracking,
 			string customArea)
         {
-            if (area == EmbeddableEditorArea.Item && customArea == "ItemAppearance")
+            if (area == EmbeddableEditorArea.Custom && customArea == "ItemAppearance")
             {
                 this.UltraOptionSet.ResolveItemAppearance(ref appearance, ref requestedProps);
             }
@@ -181,7 +181,7 @@ namespace Infragistics.Win.UltraWinEditors
 		public override bool GetGlyphInfo(GlyphType glyphType, object ownerContext, out GlyphInfoBase glyphInfo)
 		{
 			// are they requesting the image settings?
-			if (glyphType == GlyphType.Image)
+			if (glyphType == GlyphType.RadioButton)
 			{
 				// return the option set's resolved image info.
 				glyphInfo = this.UltraOptionSet.GlyphInfoResolved;

@@ -524,8 +524,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// invoke autosize when necessary
 				//
-				if ( propChangeInfo.PropId == AppearancePropIds.FontData ||
-					propChangeInfo.PropId == AppearancePropIds.Image )
+				if ( object.Equals( propChangeInfo.PropId, AppearancePropIds.FontData ) ||
+					object.Equals( propChangeInfo.PropId, AppearancePropIds.Image ) )
 				{
 					this.AutoSizeControl();
 				}

@@ -851,7 +851,7 @@ namespace Infragistics.Win.UltraWinEditors
 				{
 					this.dataMode = value; 
 					this.mainElement.DirtyChildElements( );
-					this.NotifyPropChange( PropertyID.MaskDataMode );
+					this.NotifyPropChange( PropertyID.DataMode );
 				}
 			}
 		}
@@ -873,7 +873,7 @@ namespace Infragistics.Win.UltraWinEditors
 				{
 					this.displayMode = value; 
 					this.mainElement.DirtyChildElements( );
-					this.NotifyPropChange( PropertyID.MaskDisplayMode );
+					this.NotifyPropChange( PropertyID.DisplayMode );
 				}
 			}
 		}
@@ -895,7 +895,7 @@ namespace Infragistics.Win.UltraWinEditors
 				{
 					this.clipMode = value;
 					this.mainElement.DirtyChildElements();
-					this.NotifyPropChange( PropertyID.MaskClipMode );
+					this.NotifyPropChange( PropertyID.ClipMode );
 				}
 			}
 		}

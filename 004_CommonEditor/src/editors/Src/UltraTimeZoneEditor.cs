@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinEditors
 				//
 				if ( false == this.isValueListSubObjectPropChangeEventHooked )
 				{
-					list.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					list.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					this.isValueListSubObjectPropChangeEventHooked = true;
 				}
 
@@ -392,7 +392,7 @@ namespace Infragistics.Win.UltraWinEditors
             if (propChangeInfo.Source is ValueList)
             {
 				if ( null != propChangeInfo.Trigger && propChangeInfo.Trigger.PropId is AppearancePropIds &&
-					AppearancePropIds.Font == (AppearancePropIds) propChangeInfo.Trigger.PropId )
+					AppearancePropIds.FontData == (AppearancePropIds) propChangeInfo.Trigger.PropId )
 				{
 					this.TimeZoneEditor.RefreshList();
 				}
@@ -432,7 +432,7 @@ namespace Infragistics.Win.UltraWinEditors
 			//
 			if ( disposing && this.isValueListSubObjectPropChangeEventHooked )
 			{
-				this.TimeZoneEditor.InternalValueList.SubObjectPropChanged -= new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.TimeZoneEditor.InternalValueList.SubObjectPropChanged -= new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.isValueListSubObjectPropChangeEventHooked = false;
 			}
 

@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinEditors
                     if (this.InternalEditor != null)
                         ((EditorWithText)this.InternalEditor).ScrollBars = this.scrollBars;
 
-					this.NotifyPropChange( PropertyID.ScrollBars );
+					this.NotifyPropChange( PropertyID.Scrollbars );
 				}
 			}
 		}
@@ -814,7 +814,7 @@ namespace Infragistics.Win.UltraWinEditors
             if ((requestedProps & AppearancePropFlags.Cursor) != 0 && !appData.HasPropertyBeenSet(AppearancePropFlags.Cursor))
             {
                 if ( null == appData.Cursor )
-                    appData.Cursor = this.Cursor;
+                    appData.Cursor = this.BaseCursor;
 
                 requestedProps &= ~AppearancePropFlags.Cursor;
             }

@@ -191,8 +191,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// </summary>
 		[ LocalizedCategory("LC_Appearance"),
 		LocalizedDescription("LD_CalculatorButton_P_KeyCode"),
-		System.ComponentModel.Editor( typeof( Infragistics.Win.UltraWinEditors.UltraWinCalc.KeyCodeUIEditor ), typeof(System.Drawing.Design.UITypeEditor) ),
- 		TypeConverter( typeof (Infragistics.Win.UltraWinEditors.UltraWinCalc.KeyCodeTypeConverter) ),
+		System.ComponentModel.Editor( typeof( System.Windows.Forms.Design.ShortcutKeysEditor ), typeof(System.Drawing.Design.UITypeEditor) ),
+ 		TypeConverter( typeof (System.Windows.Forms.KeysConverter) ),
 		System.ComponentModel.DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )
 		]
 		public System.Windows.Forms.Keys KeyCode
@@ -256,8 +256,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// </summary>
 		[ LocalizedCategory("LC_Appearance"),
 		LocalizedDescription("LD_CalculatorButton_P_KeyCodeAlternate"),
-		System.ComponentModel.Editor( typeof( Infragistics.Win.UltraWinEditors.UltraWinCalc.KeyCodeUIEditor ), typeof(System.Drawing.Design.UITypeEditor) ),
- 		TypeConverter( typeof (Infragistics.Win.UltraWinEditors.UltraWinCalc.KeyCodeTypeConverter) ),
+		System.ComponentModel.Editor( typeof( System.Windows.Forms.Design.ShortcutKeysEditor ), typeof(System.Drawing.Design.UITypeEditor) ),
+ 		TypeConverter( typeof (System.Windows.Forms.KeysConverter) ),
         System.ComponentModel.DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )
 		]
 		public System.Windows.Forms.Keys KeyCodeAlternate

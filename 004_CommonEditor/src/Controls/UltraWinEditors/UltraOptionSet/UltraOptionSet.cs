@@ -2240,7 +2240,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			if ( this.Created )
 			{
-				PropertyID propId = PropertyID.ControlAppearance;
+				PropertyID propId = PropertyID.Appearance;
 
 				if ( this.HasAppearance && propChangeInfo.Source == this.appearanceHolder.RootAppearance )
 					this.ControlUIElement.DirtyChildElements();

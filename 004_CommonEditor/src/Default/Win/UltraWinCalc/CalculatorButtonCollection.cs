@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				int index = buttons[i].Index;
 
 				// CalculatorButtons can only be added as basic buttons.
-				if ( UltraCalculatorStyle.Basic == owningControl.CalculatorStyle
+				if ( CalculatorStyle.Basic == owningControl.CalculatorStyle
 					&& index < MAX_BASIC_BUTTON_COUNT )
 				{
 					buttons[i].SubObjectPropChanged += this.SubObjectPropChangeHandler;

@@ -853,7 +853,7 @@ namespace Infragistics.Win.UltraWinEditors
 
                     this.SafeDirtyChildElements();
 
-                    this.NotifyPropChange(PropertyID.ButtonDisplayStyle);
+                    this.NotifyPropChange(PropertyID.DropDownButtonDisplayStyle);
                 }
             }
         }
@@ -1119,9 +1119,9 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <summary>
 		/// Returns or sets the list that contains the most recently used items.
 		/// </summary>
-		[Editor( typeof( MRUListUIEditor ), typeof( System.Drawing.Design.UITypeEditor ) )]
+		[Editor( typeof( System.ComponentModel.Design.ArrayEditor ), typeof( System.Drawing.Design.UITypeEditor ) )]
 		[DesignerSerializationVisibility( DesignerSerializationVisibility.Visible )]
-		[TypeConverter(typeof(MRUListTypeConverter))]
+		[TypeConverter(typeof(ArrayConverter))]
 		[LocalizedDescription("LD_UltraComboEditor_P_MRUList")]
 		[LocalizedCategory("LC_Data")]
 		public virtual object[] MRUList
@@ -1690,16 +1690,14 @@ namespace Infragistics.Win.UltraWinEditors
             {
 				// if the font has been changed resize the control
 				//
-                if (propChangeInfo.FindPropId(AppearancePropIds.FontData) != null ||
-                    propChangeInfo.FindPropId(AppearancePropIds.FontData_FontSize) != null )
+                if (propChangeInfo.FindPropId(AppearancePropIds.FontData) != null )
                 {
                     this.AutoSizeControl();
                 }
 
                 this.SafeDirtyChildElements();
 				
-				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData ||
-					 (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData_FontSize )
+				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData )
 				{
 					this.AutoSizeControl();
 				}
@@ -2899,7 +2897,7 @@ namespace Infragistics.Win.UltraWinEditors
 							if ( null != valueList )
 							{
 								int index = -1;
-								sharedListVal = this.EditorWithCombo.GetDataFilteredDestinationValue( str, ConversionDirection.DisplayToEditor, ref filtered, this.Owner, this );
+								sharedListVal = this.EditorWithCombo.GetDataFilteredDestinationValue( str, ConversionDirection.DisplayToEditor, out filtered, this.Owner, this );
 
 								if ( filtered )
 									valueList.GetText( sharedListVal, ref index );
@@ -2917,7 +2915,7 @@ namespace Infragistics.Win.UltraWinEditors
 
                         bool couldConvert = false;
                         string displayText = null;
-						return this.EditorWithCombo.GetDataFilteredDestinationValue(oldValue, ConversionDirection.EditorToOwner, ref couldConvert, Owner, this, ref displayText, false, false);
+						return this.EditorWithCombo.GetDataFilteredDestinationValue(oldValue, ConversionDirection.EditorToOwner, out couldConvert, Owner, this, out displayText, false, false);
 					}
 				}
 			}
@@ -3160,7 +3158,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this,
 					StyleUtils.GetMainRole(this),
 					this.buttonStyle, 
-					UIElementButtonStyle.WindowsVista );
+					UIElementButtonStyle.WindowsVistaButton );
 			}
 		}
 		#endregion // ButtonStyleResolved
@@ -3456,7 +3454,7 @@ namespace Infragistics.Win.UltraWinEditors
                     if ( this.cachedSelectedIndex == -1 && currentValue != null )
                     {
                         bool isValidConversion = false;
-                        text = (string)this.EditorWithCombo.GetDataFilteredDestinationValue( currentValue, ConversionDirection.EditorToDisplay, ref isValidConversion, this.Owner, this );
+                        text = (string)this.EditorWithCombo.GetDataFilteredDestinationValue( currentValue, ConversionDirection.EditorToDisplay, out isValidConversion, this.Owner, this );
 
                         if ( !isValidConversion )
                             text = this.EditorWithCombo.DataValueToText( currentValue, this.Owner, null );

@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			bool retVal = false;
 
-			if (area == EmbeddableEditorArea.DropDownList)
+			if (area == EmbeddableEditorArea.DropDown)
 			{
 				this.control.ResolveDropDownAppearance(ref appearance, ref requestedProps);
 				retVal = true;

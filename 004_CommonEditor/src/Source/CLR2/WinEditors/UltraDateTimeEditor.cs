@@ -10,7 +10,6 @@ using System.Security.Permissions;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win;
 using System.Drawing.Imaging;
-using Infragistics.Win.EditorButtons;
 using Infragistics.Win.AppStyling;
 using System.ComponentModel.Design;
 using System.Windows.Forms.Design;
@@ -26,7 +25,7 @@ namespace Infragistics.Win.UltraWinEditors
     [ToolboxBitmapAttribute(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraDateTimeEditor.bmp")]
     [LocalizedDescription("LD_UltraDateTimeEditor")]
     [LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
-    [Designer("Infragistics.Win.UltraWinEditors.UltraDateTimeEditorDesigner, " + Infragistics.Shared.AssemblyRef.Pelvalio_Win_Design, typeof(IDesigner))]
+    [Designer("Infragistics.Win.UltraWinEditors.UltraDateTimeEditorDesigner, " + AssemblyRef.Design, typeof(IDesigner))]
     [UltraLicenseAttribute("UltraDateTimeEditor")]
     [DefaultEvent("ValueChanged")]
     [DefaultProperty("DateTime")]
@@ -37,10 +36,10 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private UltraLicense						license = null;
 		private const UIElementBorderStyle			defaultBorderStyle = UIElementBorderStyle.Default;
-		private const ButtonAlignment				defaultDropDownButtonAlignment = ButtonAlignment.Default;
-		private const ButtonAlignment				defaultSpinButtonAlignment = ButtonAlignment.Default;
+		private const ButtonAlignment				defaultDropDownButtonAlignment = ButtonAlignment.Right;
+		private const ButtonAlignment				defaultSpinButtonAlignment = ButtonAlignment.Right;
 		private const ButtonDisplayStyle			defaultDropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
-		private const ButtonDisplayStyle			defaultSpinButtonDisplayStyle = ButtonDisplayStyle.Default;
+		private const ButtonDisplayStyle			defaultSpinButtonDisplayStyle = ButtonDisplayStyle.Never;
 		private const EmbeddableElementDisplayStyle	defaultDisplayStyle = EmbeddableElementDisplayStyle.Default;
 		private const MaskMode						defaultDataMode = MaskMode.Raw;
 		private const MaskMode						defaultDisplayMode = MaskMode.IncludeBoth;
@@ -69,10 +68,10 @@ namespace Infragistics.Win.UltraWinEditors
 		private AppearanceHolder					controlAppearance = null;
 		private	AppearanceHolder					buttonAppearance = null;
 		private AppearanceHolder					dropdownAppearance = null;
-		private	ButtonAlignment						dropDownButtonAlignment = ButtonAlignment.Default;
-		private ButtonAlignment						spinButtonAlignment = ButtonAlignment.Default;
+		private	ButtonAlignment						dropDownButtonAlignment = ButtonAlignment.Right;
+		private ButtonAlignment						spinButtonAlignment = ButtonAlignment.Right;
 		private ButtonDisplayStyle					dropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
-		private ButtonDisplayStyle					spinButtonDisplayStyle = ButtonDisplayStyle.Default; 
+		private ButtonDisplayStyle					spinButtonDisplayStyle = ButtonDisplayStyle.Never; 
         private UIElementButtonStyle				buttonStyle = UIElementButtonStyle.Default; 
 		private DropDownListAlignment				dropdownCalendarAlignment = defaultDropDownCalendarAlignment; 
 
@@ -590,7 +589,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.dataMode = value;
 					this.mainElement.DirtyChildElements();
 
-					this.NotifyPropChange( PropertyID.MaskDataMode );
+					this.NotifyPropChange( PropertyID.DataMode );
 				}
 			}
 		}
@@ -618,7 +617,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.displayMode = value;
 					this.mainElement.DirtyChildElements();
 
-					this.NotifyPropChange( PropertyID.MaskDisplayMode );
+					this.NotifyPropChange( PropertyID.DisplayMode );
 				}
 			}
 		}
@@ -645,7 +644,7 @@ namespace Infragistics.Win.UltraWinEditors
 					this.clipMode = value;
 					this.mainElement.DirtyChildElements();
 
-					this.NotifyPropChange( PropertyID.MaskClipMode );
+					this.NotifyPropChange( PropertyID.ClipMode );
 				}
 			}
 		}
@@ -1885,7 +1884,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(	EditorBrowsableState.Advanced) ]
 		public void ResetDropDownButtonAlignment()
 		{
-			this.DropDownButtonAlignment = ButtonAlignment.Default;
+			this.DropDownButtonAlignment = ButtonAlignment.Right;
 		}
 
 		/// <summary>
@@ -1894,7 +1893,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(	EditorBrowsableState.Advanced) ]
 		public void ResetSpinButtonAlignment()
 		{
-			this.SpinButtonAlignment = ButtonAlignment.Default;
+			this.SpinButtonAlignment = ButtonAlignment.Right;
 		}
 
 		/// <summary>
@@ -1913,7 +1912,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(	EditorBrowsableState.Advanced) ]
 		public void ResetSpinButtonDisplayStyle()
 		{
-			this.spinButtonDisplayStyle = ButtonDisplayStyle.Default;
+			this.spinButtonDisplayStyle = ButtonDisplayStyle.Never;
 			this.mainElement.DirtyChildElements( true );
 		}
 		/// <summary>
@@ -2135,7 +2134,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>A System.Boolean indicating it the property value has changed from its default.</returns>
 		protected bool ShouldSerializeDropDownButtonAlignment()
 		{
-			return this.dropDownButtonAlignment !=	ButtonAlignment.Default;
+			return this.dropDownButtonAlignment !=	ButtonAlignment.Right;
 		}
 
 		/// <summary>
@@ -2144,7 +2143,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>A System.Boolean indicating it the property value has changed from its default.</returns>
 		protected bool ShouldSerializeSpinButtonAlignment()
 		{
-			return this.spinButtonAlignment != ButtonAlignment.Default;
+			return this.spinButtonAlignment != ButtonAlignment.Right;
 		}
 
 		/// <summary>
@@ -2162,7 +2161,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>A System.Boolean indicating it the property value has changed from its default.</returns>
 		protected bool ShouldSerializeSpinButtonDisplayStyle()
 		{
-			return this.spinButtonDisplayStyle !=	ButtonDisplayStyle.Default;
+			return this.spinButtonDisplayStyle !=	ButtonDisplayStyle.Never;
 		}
 
 		/// <summary>
@@ -2624,7 +2623,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( order.UseStyleBefore | order.UseStyleAfter && role != null )
 			{
                 if (StyleUtils.IsHottracking(this))
-                    role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Hottrack);
+                    role.ResolveAppearance(ref appearance, ref requestedProps, RoleState.HotTracked);
 
                 if (this.ReadOnly)
                 {

@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinEditors
 		private const System.Windows.Forms.CheckState defaultCheckState = System.Windows.Forms.CheckState.Unchecked;
 		private const bool defaultChecked = false;
 		private const ContentAlignment defaultCheckAlign = ContentAlignment.MiddleLeft;
-		private const EditCheckStyle defaultStyle = EditCheckStyle.CheckBox;
+		private const EditCheckStyle defaultStyle = EditCheckStyle.Check;
 		private const bool defaultThreeState = false;
         private const int DefaultElementPadding = 2;
 
@@ -2169,7 +2169,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private void SyncBackColor( )
 		{
-			base.BackColor = WinEditorsControlRole.ResolveControlBackColor( 
+			base.BackColor = Utilities.ResolveControlBackColor( 
 				StyleUtils.GetRole ( this, StyleUtils.Role.UltraCheckEditor ),
 				StyleUtils.GetResolutionOrder( this ),
 				this.HasAppearance ? this.Appearance : null,
@@ -2353,7 +2353,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 			switch (this.Style)
 			{
-				case EditCheckStyle.CheckBox:
+				case EditCheckStyle.Check:
 
 					checkboxSize = UIElementDrawParams.CheckBoxGlyphInfo.GlyphSize;
 
@@ -2391,7 +2391,7 @@ namespace Infragistics.Win.UltraWinEditors
 				case EditCheckStyle.Button:
 					UIElementBorderWidths borderWidths = DrawUtility.CalculateButtonBorderWidths(
 						this.ButtonStyleResolved, 
-						UIElementButtonState.NormalAndChecked);
+						UIElementButtonState.Checked);
 
 					width += borderWidths.Left + borderWidths.Right;
 					height += borderWidths.Bottom + borderWidths.Top;

@@ -1,6 +1,5 @@
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
-using Infragistics.Win.UIElementDrawParams;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors.UltraWinCalc

@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinEditors
 	[DefaultBindingProperty("Value")]
 	[ToolboxBitmap(typeof(UltraTextEditor), "ToolboxBitmaps.CLR2.UltraCurrencyEditor.bmp")]
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[System.ComponentModel.Design.Designer("Infragistics.Win.UltraWinEditors.UltraNumericEditorDesigner, Pelvalio.Win.v10.2.Design, Version=10.2.20102.2117, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Win.UltraWinEditors.UltraNumericEditorDesigner, Pelvalio.Win.v10.2.Design, Version=10.2.20102.2117, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	// Class usage validation through the UltraLicenseAttribute class
 	[UltraLicense("UltraCurrencyEditor")]
 	public class UltraCurrencyEditor : UltraNumericEditorBase, IUltraLicensedComponent, IEditType 
@@ -114,7 +114,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// InputDataType method.
 				//
 				object destVal = Editor.GetDataFilteredDestinationValue( 
-					this.ValueObject, ConversionDirection.EditorToControl, this.EditorOwner, this );
+					this.ValueObject, ConversionDirection.EditorToOwner, this.EditorOwner, this );
 
 				if ( null == destVal || DBNull.Value == destVal )
 					return Decimal.Zero;
@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// InputDataType method.
 				// 
 				object destVal = Editor.GetDataFilteredDestinationValue( 
-					value, ConversionDirection.ControlToEditor, this.EditorOwner, this );
+					value, ConversionDirection.OwnerToEditor, this.EditorOwner, this );
 
 				// While this value property is being set, any setting of the ValueObject property should not
 				// be restrained by this value.
@@ -271,7 +271,7 @@ namespace Infragistics.Win.UltraWinEditors
 			set
 			{
 				object testValue = this.Editor.GetDataFilteredDestinationValue(	value,
-																			ConversionDirection.EditorToControl, 
+																			ConversionDirection.EditorToOwner, 
 																			this.EditorOwner, this );
 
 				// Need to see if value is compatible so we can do range checking.
@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinEditors
 						
 				testValue = this.Editor.GetDataFilteredDestinationValue(
 																	testValue,
-																	ConversionDirection.ControlToEditor, 
+																	ConversionDirection.OwnerToEditor, 
 																	this.EditorOwner, this );
 
 				// If the value passed in is null or DBNull then
@@ -446,7 +446,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// If the supplied object is DBNull.Value then treat it
 				// as a null.
 				//
-				value = this.Editor.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToControl,
+				value = this.Editor.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToOwner,
 					this.EditorOwner, this );
 
 				if ( value == null || value == DBNull.Value )

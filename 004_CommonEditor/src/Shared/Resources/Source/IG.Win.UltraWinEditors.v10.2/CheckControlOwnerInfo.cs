@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( hotTracking && this.CheckControl.HasHotTrackingAppearance )
 				this.CheckControl.HotTrackingAppearance.MergeData( ref appearance, ref requestedProps );
 
-			if ( area == EmbeddableEditorArea.CheckState )
+			if ( area == EmbeddableEditorArea.Custom )
 			{
 				CheckState checkState = (CheckState)Enum.Parse( typeof( CheckState ), customArea );
 				this.CheckControl.ResolveAppearance( ref appearance, ref requestedProps, checkState );
@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// <returns></returns>
         public override bool GetGlyphInfo(GlyphType glyphType, object ownerContext, out GlyphInfoBase glyphInfo)
         {
-            if (glyphType == Infragistics.Win.GlyphType.Embedding)
+            if (glyphType == Infragistics.Win.GlyphType.CheckBox)
             {
                 glyphInfo = this.CheckControl.GlyphInfoResolved;
 

@@ -1289,7 +1289,8 @@ namespace Infragistics.Win
 		/// <summary>
 		/// ScenicRibbonScrollbarButton
 		/// </summary>
-		ScenicRibbonScrollbarButton	= 22
+		ScenicRibbonScrollbarButton	= 22,
+		Office2010Button = 23
 	}
 
 	/// <summary>
@@ -1458,7 +1459,8 @@ namespace Infragistics.Win
 		/// <summary>
 		/// StyleLibraryName
 		/// </summary>
-		StyleLibraryName	= 14
+		StyleLibraryName	= 14,
+		Font = 15
 	}
 
 	/// <summary>

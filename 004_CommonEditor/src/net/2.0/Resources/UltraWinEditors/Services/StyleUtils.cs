@@ -1049,9 +1049,9 @@ namespace Infragistics.Win.UltraWinEditors
 				else
 				{
 					string propName = GetCustomPropertyName( prop );
-					if (propName != null && ((IAppStylePropertyHelperOwner )componentRole).HasProperty( propName ) )
+					if (propName != null && componentRole.HasProperty( propName ) )
 					{
-						styleValue = ((IAppStylePropertyHelperOwner)componentRole).GetProperty(propName);
+						styleValue = componentRole.GetProperty(propName);
 					}
 				}
 
