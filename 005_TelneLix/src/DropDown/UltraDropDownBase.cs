@@ -9,7 +9,6 @@ namespace Infragistics.Win.UltraWinGrid
     using System.Windows.Forms;
     using Infragistics.Shared;
     using Infragistics.Win;
-    using Infragistics.Win.UltraWinGrid.Design;
     using Infragistics.Win.AppStyling;
     using System.Reflection;
     using Infragistics.Win.AppStyling.Runtime;
@@ -17,7 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>
     /// Summary description for UltraDropDownBase.
     /// </summary>
-    public abstract class UltraDropDownBase : 
+    public abstract partial class UltraDropDownBase : 
         UltraGridBase,
 		IFilterableValueList,		
 		Infragistics.Win.ISelectionManager,
@@ -821,7 +820,7 @@ namespace Infragistics.Win.UltraWinGrid
             
 			UltraGridColumn column = this.GetDisplayMemberColumnResolved();
 
-			Infragistics.Win.Appearance appearance = null;
+			Infragistics.Win.AppearanceBase appearance = null;
 
 			// Get external appearance for the cell in this item
 			// that corresponds to the current displaymember column
@@ -2426,7 +2425,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region GetValueMemberColumnResolved
 
-        private UltraGridColumn GetValueMemberColumnResolved()
+        internal UltraGridColumn GetValueMemberColumnResolved()
 		{
 			this.InitializeValueMemberIfToFirstColumn();
             

@@ -76,6 +76,15 @@ namespace Infragistics.Win.UltraWinGrid
 	#region IGroupByEvaluator
 
 	/// <summary>
+	/// Decides whether the cells of two rows in a column are merged.
+	/// </summary>
+	public interface IMergedCellEvaluator
+	{
+		/// <summary>Returns true if the cells of the two rows in the column should be merged.</summary>
+		bool ShouldCellsBeMerged( UltraGridRow row1, UltraGridRow row2, UltraGridColumn column );
+	}
+
+	/// <summary>
 	/// Decides the group-by value of a row and whether a row belongs to a group-by row.
 	/// </summary>
 	public interface IGroupByEvaluator

@@ -759,6 +759,31 @@ namespace Infragistics.Win.UltraWinGrid
 				MessageBox.Show( this, dataError.ErrorText, SR.GetString( "DataErrorMessageTitle" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
 		}
 
+		/// <summary>
+		/// Reports the failure of a multi-cell operation on a cell through the Error event; unless a handler
+		/// cancelled it (or the message was already shown for the column), asks the user whether to go on
+		/// with the remaining cells and records the answer in the error's action.
+		/// </summary>
+		internal void InternalHandleMultiCellOperationError( MultiCellOperationErrorInfo errorInfo, bool suppressMessage )
+		{
+			ErrorEventArgs e = new ErrorEventArgs( errorInfo );
+			this.FireEvent( GridEventIds.Error, e );
+
+			if ( e.Cancel || suppressMessage || this.DesignMode )
+				return;
+
+			if ( errorInfo.CanContinueWithRemainingCells )
+			{
+				DialogResult answer = MessageBox.Show( this, e.ErrorText + Environment.NewLine + SR.GetString( "MultiCellOperation_Error_ContinuePrompt" ),
+					SR.GetString( "MultiCellOperation_Error_Title" ), MessageBoxButtons.YesNo, MessageBoxIcon.Error );
+				errorInfo.Action = DialogResult.Yes == answer ? MultiCellOperationErrorInfo.ErrorAction.Continue : MultiCellOperationErrorInfo.ErrorAction.Stop;
+			}
+			else
+			{
+				MessageBox.Show( this, e.ErrorText, SR.GetString( "MultiCellOperation_Error_Title" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
+			}
+		}
+
 		internal override void InternalHandleDataError( string message, Exception exception, bool showMessage )
 		{
 			DataErrorInfo dataError = new DataErrorInfo( exception, null, null, null, DataErrorSource.Unspecified, message );

@@ -104,6 +104,19 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		// A cell only belongs to the cells collection of its row, which creates it in place.
+		void IKeyedSubObject.OnAddedToCollection( KeyedSubObjectsCollectionBase primaryCollection )
+		{
+			this.cells = primaryCollection as CellsCollection;
+		}
+
+		// A cell removed from its row leaves the grid's selection.
+		void IKeyedSubObject.OnRemovedFromCollection( KeyedSubObjectsCollectionBase primaryCollection )
+		{
+			if ( this.selectedValue )
+				Infragistics.Win.UltraWinGrid.Selected.RemoveItemFromCollectionHelper( this );
+		}
+
 		internal override UltraGridRow GetRow()
 		{
 			return this.Row;

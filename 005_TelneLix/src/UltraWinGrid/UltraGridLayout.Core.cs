@@ -129,6 +129,10 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( dirtyRowElements )
 				this.rowChildElementsCacheVersion++;
 
+			// Anything that dirties the grid element may change how cells resolve their appearance.
+			//
+			this.cellAppearanceCacheVersion++;
+
 			if ( null != this.element )
 				this.element.DirtyChildElements( invalidate );
 		}
@@ -186,7 +190,28 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.cellChildElementsCacheVersion++;
 			this.rowChildElementsCacheVersion++;
+			this.cellAppearanceCacheVersion++;
 		}
+
+		internal int CellChildElementsCacheVersion
+		{
+			get
+			{
+				return this.cellChildElementsCacheVersion;
+			}
+		}
+
+		// Version the columns check their cached cell appearances against.
+		//
+		internal int CellAppearanceCacheVersion
+		{
+			get
+			{
+				return this.cellAppearanceCacheVersion;
+			}
+		}
+
+		private int cellAppearanceCacheVersion;
 
 		internal int ColumnHeaderHeightVersionNumber
 		{

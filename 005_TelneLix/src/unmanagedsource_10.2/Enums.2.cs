@@ -138,6 +138,62 @@ namespace Infragistics.Win.UltraWinGrid
 		DetailedHeight
 	}
 
+	/// <summary>
+	/// Whether and when cells of a column with equal values in adjacent rows are merged.
+	/// </summary>
+	public enum MergedCellStyle
+	{
+		/// <summary>Resolves to Never.</summary>
+		Default,
+		/// <summary>Cells are never merged.</summary>
+		Never,
+		/// <summary>Cells are always merged.</summary>
+		Always,
+		/// <summary>Cells are merged only while the column is sorted.</summary>
+		OnlyWhenSorted
+	}
+
+	/// <summary>
+	/// Where the content of a merged cell is drawn.
+	/// </summary>
+	public enum MergedCellContentArea
+	{
+		/// <summary>Resolves to VirtualRect.</summary>
+		Default,
+		/// <summary>Content is positioned in the whole merged cell, including the part scrolled out of view.</summary>
+		VirtualRect,
+		/// <summary>Content is positioned in the visible part of the merged cell.</summary>
+		VisibleRect
+	}
+
+	/// <summary>
+	/// How the grid decides that two cells hold the same value for merging.
+	/// </summary>
+	public enum MergedCellEvaluationType
+	{
+		/// <summary>Resolves to MergeSameValue.</summary>
+		Default,
+		/// <summary>Cells with equal values are merged.</summary>
+		MergeSameValue,
+		/// <summary>Cells with equal display text are merged.</summary>
+		MergeSameText
+	}
+
+	/// <summary>
+	/// What happens when the user leaves a cell holding a value that cannot be converted to the column's data type.
+	/// </summary>
+	public enum InvalidValueBehavior
+	{
+		/// <summary>Resolves to RetainValueAndFocus.</summary>
+		Default,
+		/// <summary>The value stays and the cell keeps the focus.</summary>
+		RetainValueAndFocus,
+		/// <summary>The old value is restored and the focus moves on.</summary>
+		RevertValue,
+		/// <summary>The old value is restored and the cell keeps the focus.</summary>
+		RevertValueAndRetainFocus
+	}
+
 	public enum GroupByMode
 	{
 		Value,
@@ -391,6 +447,11 @@ namespace Infragistics.Win.UltraWinGrid
 		CompareValue,
 		ComparisionOperator,
 		LogicalOperator,
+		SummaryType,
+		SummaryPosition,
+		DisplayFormat,
+		SummaryDisplayArea,
+		Formula,
 		DataChanged,
 		DefaultSelectedBackColor,
 		DefaultSelectedForeColor,
@@ -627,7 +688,50 @@ namespace Infragistics.Win.UltraWinGrid
 		TabNavigation,
 		ViewStyle,
 		ViewStyleBand,
-		Layout
+		Layout,
+		AutoCompleteMode,
+		AutoEdit,
+		AutoSizeEdit,
+		AutoSizeMode,
+		AutoSuggestFilterMode,
+		ColumnChooserCaption,
+		DataType,
+		DefaultCellValue,
+		EditorControl,
+		FilterClearButtonVisible,
+		FilterComparisonStyle,
+		FilterComparisonType,
+		FilterEvaluationTrigger,
+		FormulaErrorValue,
+		GroupByComparer,
+		GroupByEvaluator,
+		GroupByMode,
+		HiddenWhenGroupByOverride,
+		IgnoreMultiCellOperation,
+		InvalidValueBehavior,
+		LockedWidth,
+		MaskClipMode,
+		MaskDataMode,
+		MaskInput,
+		MaxLength,
+		MaxValue,
+		MaxValueExclusive,
+		MinLength,
+		MinValue,
+		MinValueExclusive,
+		NullText,
+		Nullable,
+		PadChar,
+		PromptChar,
+		ProportionalResize,
+		RegexPattern,
+		RowFilterComparer,
+		ShowCalculatingText,
+		SortComparisonType,
+		SortIndicator,
+		SpellChecker,
+		TabIndex,
+		VertScrollBar
 	}
 
 	public enum ProcessMode
@@ -830,7 +934,9 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		Band,
 		Col,
-		Group
+		Group,
+		Cell,
+		Row
 	}
 
 	public enum SelectType

@@ -342,7 +342,7 @@ namespace Infragistics.Win.UltraWinGrid
             // If the filter operator element is requesting any property associated with the display
             // area then resolve the column's filter operator appearance first.
             //
-            if (EmbeddableEditorArea.Default == area || EmbeddableEditorArea.Display == area)
+            if (EmbeddableEditorArea.Default == area || EmbeddableEditorArea.Text == area)
                 this.Column.ResolveFilterOperatorAppearance(ref appearance, ref requestedProps);
 
             bool retVal = base.ResolveAppearance(
@@ -443,7 +443,7 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridRow row = GridEmbeddableEditorOwnerInfoBase.GetRowFromOwnerContext(ownerContext);
 
                 if (null != cellElem && null != row)
-                    cellElem = cellElem.GetDescendant(typeof(FilterOperatorUIElement), row, this.column);
+                    cellElem = cellElem.GetDescendant(typeof(FilterOperatorUIElement), new object[] { row, this.column });
             }
 
             if (null != cellElem)

@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinGrid
             // Pass in false because if we are initializing a col from one source into another one, we
             // don't want any settings to get lost if a code gen source is re-initialized.
             //
-			this.Constraint.InitializeFrom( source.Constraint, false );
+			CopyConstraint( source.constraint, this.Constraint, false );
             
 			this.xsdSuppliedConstraints = source.xsdSuppliedConstraints;
 
@@ -363,7 +363,7 @@ namespace Infragistics.Win.UltraWinGrid
 				? ( source.AutoEdit_Legacy ? Infragistics.Win.AutoCompleteMode.Default : Infragistics.Win.AutoCompleteMode.None )
 				: sourceAutoCompleteMode;
 
-			this.autoCompleteFilterMode = source.autoCompleteFilterMode;
+			this.autoSuggestFilterMode = source.autoSuggestFilterMode;
 
 			this.proportionalResize		= source.ProportionalResize;
 

@@ -524,23 +524,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 			excludeFromColumnChooser = ExcludeFromColumnChooser.Default;
 
-			this.cachedAddButtonCaptionResolved = null;
-			this.cachedAddButtonToolTipTextResolved = null;
-			this.cachedCellButtonStyleResolved = ButtonStyle.UseOwnerCellValue;
-			this.cachedSelectTypeCellMaxWithin = SelectType.UseOwnerCellValue;
-			this.cachedSelectTypeRowMaxWithin = SelectType.UseOwnerCellValue;
-			this.cachedSummaryIndentationResolved = -1;
-
-            this._tilePadding =
-            this._tilePaddingResolved = null;
-
-            this._autoPreviewField = null;
-			this._readOnlyProperties = null;
-
-            this.propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 82 );
-
-			this.synchronizedColListsDirty = true;
-
 			this.groupsVersion = -1;
 
 			this.autoFit_columnLastAdjustmentFullyAppliedToIndex = -1;

@@ -408,6 +408,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 			Utils.SerializeProperty( info, "IsBound", this.IsBound );
 
+			// The group of the column and its place in it; the group rebuilds its columns from these.
+			//
+			if ( 0 != this.GroupId )
+			{
+				Utils.SerializeProperty( info, "GroupId", this.GroupId );
+				Utils.SerializeProperty( info, "IndexInGroup", this.IndexInGroup );
+			}
+
 			if ( this.ShouldSerializeMaskLiteralsAppearance() )
 				Utils.SerializeProperty( info, "MaskListeralsAppearanceHolder", this.maskLiteralsAppearanceHolder );
 

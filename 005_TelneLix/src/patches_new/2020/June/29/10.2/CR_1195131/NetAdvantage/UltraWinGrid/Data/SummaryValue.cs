@@ -9,7 +9,6 @@ using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.AppStyling.Types;
 
 namespace Infragistics.Win.UltraWinGrid
 {
