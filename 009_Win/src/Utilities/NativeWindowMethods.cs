@@ -16,7 +16,8 @@ namespace Infragistics.Win
 	/// </summary>
 	/// <remarks>
 	/// <p class="body">Where user32 does not exist (Mono), SetWindowPos, ShowWindow and GetAncestorApi
-	/// act on the managed control of the window handle instead.</p>
+	/// act on the managed control of the window handle instead. Mono maps user32 to its libMonoSupportW,
+	/// which lacks GetAncestor and ShowWindow: their calls throw EntryPointNotFoundException there.</p>
 	/// </remarks>
 	[ComVisible(false), SuppressUnmanagedCodeSecurity]
 	internal static class NativeWindowMethods
@@ -914,7 +915,7 @@ namespace Infragistics.Win
 			{
 				return GetAncestor( hWnd, gaFlags );
 			}
-			catch ( DllNotFoundException )
+			catch ( TypeLoadException )
 			{
 				Control control = Control.FromHandle( hWnd );
 				Control ancestor = null;
@@ -1116,7 +1117,7 @@ namespace Infragistics.Win
 			{
 				return ShowWindowNative( hWnd, nCmdShow );
 			}
-			catch ( DllNotFoundException )
+			catch ( TypeLoadException )
 			{
 				Control control = Control.FromHandle( hWnd );
 

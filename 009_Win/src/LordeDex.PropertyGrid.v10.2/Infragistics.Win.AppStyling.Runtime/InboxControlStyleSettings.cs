@@ -65,6 +65,15 @@ namespace Infragistics.Win.AppStyling.Runtime
 		/// Creates an instance of the InboxControlStyleSettings class.
 		/// </summary>
 		/// <param name="styleSetName">Defines the style set name this InboxControlStyleSettings object will use.</param>
+		public InboxControlStyleSettings(string styleSetName)
+			: this(styleSetName, DEFAULT_SETTINGS_USEAPPSTYLING)
+		{
+		}
+
+		/// <summary>
+		/// Creates an instance of the InboxControlStyleSettings class.
+		/// </summary>
+		/// <param name="styleSetName">Defines the style set name this InboxControlStyleSettings object will use.</param>
 		/// <param name="useAppStyling">Defines the setting used to determine if the Inbox Control object will use Infragistics Appearance Manager style settings.</param>
 		public InboxControlStyleSettings(string styleSetName, DefaultableBoolean useAppStyling)
 		{

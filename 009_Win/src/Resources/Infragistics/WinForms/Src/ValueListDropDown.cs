@@ -1981,7 +1981,7 @@ namespace Infragistics.Win
 			// 
 			bool underLastAttachedOverflow = parent is ToolStripOverflow && this.toolStripOverflow == parent;
 
-			if ( null != ownerControl && ! Utilities.IsControlOnActiveForm( ownerControl )
+			if ( null != ownerControl && ! Utilities.IsControlOnActiveForm( ownerControl, true )
 				// Check to see if the control is on a dropdown form that's being used by
 				// some drop down manager. 
 				//
