@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 if (groupToolIndex < 0)
                 {
                     ComboBoxTool groupTool = new ComboBoxTool(DesignerUtilities.ButtonGroupToolKey);
-                    groupTool.DropDownStyle = Infragistics.Win.DropDownStyle.Default;
+                    groupTool.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
                     groupTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
                     groupTool.SharedProps.Caption = SR.GetString("CustomizeDlgButtonGroup");
                     manager.Tools.Add(groupTool);
@@ -1450,7 +1450,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					toolbarsManager.ImageSizeSmall.Width + toolbarsManager.Metrics.MenuitemImagePaddingLeft + toolbarsManager.Metrics.MenuitemImagePaddingRight;
 
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags flags = FontData.DefaultResolveOrder;
+			AppearancePropFlags flags = AppearancePropFlags.FontData;
 
 			bool isOffice2007 = false, isVista = false, isScenic = false;
 
@@ -1776,7 +1776,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					if ( null != oldEditorElement )
 					{
 						oldEditorElement.Rect = editorRect;
-						oldEditorElement.Draw( e.Graphics, editorRect, false, Infragistics.Win.AlphaBlendMode.Opaque );
+						oldEditorElement.Draw( e.Graphics, editorRect, false, Infragistics.Win.AlphaBlendMode.Disabled );
 					}
 
 					if ( ( e.State & DrawItemState.Selected ) == DrawItemState.Selected )

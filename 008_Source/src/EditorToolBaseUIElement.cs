@@ -286,7 +286,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			if (this.tool.CanActivate)
 			{
-				IToolbarsManagerInternal manager = this.ToolbarsManager;
+				UltraToolbarsManager manager = this.ToolbarsManager;
 
 				manager.InternalSetActiveTool(this.tool, true, false);
 

@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							, borderPen
 							, this.Rect
 							, drawParams.InvalidRect
-							, style == ToolbarStyle.ScenicRibbon ? Corners.UpperRight : Corners.AllRounded
+							, style == ToolbarStyle.ScenicRibbon ? Corners.TopRight : Corners.All
                             , true
 							);
 					}
@@ -378,9 +378,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				switch (this.ToolbarsManager.StyleResolved)
 				{
 					case ToolbarStyle.ScenicRibbon:
-						return Infragistics.Win.DrawUtility.CreateBorderRegion(this.Rect, UIElementBorderStyle.RoundedThin, Corners.UpperRight);
+						return Infragistics.Win.DrawUtility.CreateBorderRegion(this.Rect, UIElementBorderStyle.RoundedThin, Corners.TopRight);
 					case ToolbarStyle.Office2007:
-						return Infragistics.Win.DrawUtility.CreateBorderRegion(this.Rect, UIElementBorderStyle.RoundedThin, Corners.AllRounded );
+						return Infragistics.Win.DrawUtility.CreateBorderRegion(this.Rect, UIElementBorderStyle.RoundedThin, Corners.All );
 					default:
 						return base.Region;
 				}

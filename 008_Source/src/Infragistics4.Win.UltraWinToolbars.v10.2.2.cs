@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 //
 				Infragistics.Win.AppearanceData appearance = new Infragistics.Win.AppearanceData();
 				Infragistics.Win.AppearancePropFlags requestedProps = AppearancePropFlags.BackGradientStyle | AppearancePropFlags.ImageBackground |
-					AppearancePropFlags.ImageBackground2 | AppearancePropFlags.ImageBackgroundStyle | AppearancePropFlags.BorderColor;
+					AppearancePropFlags.ImageBackgroundOrigin | AppearancePropFlags.ImageBackgroundStyle | AppearancePropFlags.BorderColor;
 
 				MenuItemAreaUIElement parent = TryInitParentAppearance(ref appearance, ref requestedProps);
                 if ( parent != null ) {
@@ -162,9 +162,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                     rect.X = System.Math.Max(rect.X, rectImageArea.Right);
                     rect.Width -= rect.X - x;
 
-					System.Drawing.Rectangle rectBorder = MenuAgent.UsesPopupResolvedStyle
-						? parent.Rect
-						: parent.RectInsideBorders;
+					System.Drawing.Rectangle rectBorder = parent.RectInsideBorders;
 
 					drawParams.DrawImageBackground(ref appearance, rectBorder, rect, this.Enabled);
 

@@ -737,8 +737,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (this.serializedProps != null)
             {
-                // should not be any instance items
-                Debug.Assert(!this.HasExtraSharedProps);
 
                 this.ExtraSharedProps.displayArrangeIconsCommand = this.serializedProps.displayArrangeIconsCommand;
                 this.ExtraSharedProps.displayCascadeCommand = this.serializedProps.displayCascadeCommand;

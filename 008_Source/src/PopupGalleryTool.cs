@@ -305,7 +305,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 dropDownOwner = this.previewUIElement.Control;
                 dropDownPoint = rectScreen.Location;
                 rectInScreenCoordinates = rectZeroHeight;
-                dropDownPosition = DropDownPosition.Default;
+                dropDownPosition = DropDownPosition.BelowExclusionRect;
                 UltraToolbarsManager mgr = this.ToolbarsManager;
 
                 rightAligned = null != mgr ? mgr.RightAlignedMenusResolved : SystemInformation.RightAlignedMenus;
@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 if (this.IsPreviewVisible)
-                    return SplitMonitorAction.DisplaySplitButton;
+                    return SplitMonitorAction.UseMonitorWithLargerDropRectPortion;
 
                 return base.DefaultSplitMonitorAction;
             }
@@ -1195,7 +1195,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 return StyleUtils.GetRole(this.ToolbarsManagerInControl,
-                    this.IsVertical ? StyleUtils.Role.ToolItemPopupGalleryVertical : StyleUtils.Role.ToolItemPopupGalleryHorizontal);
+                    this.IsVertical ? StyleUtils.Role.ToolbarItemPopupGalleryVertical : StyleUtils.Role.ToolbarItemPopupGallery);
             }
         }
 
@@ -3003,7 +3003,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 int height, hotHeight;
 
                 // Use the normal height for calculating the filterbar height.
-                Size size = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None, null);
+                Size size = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None);
                 height = size.Height;
 
                 // Calculate the the filterbar height based on the hot tracked appearance
@@ -3012,7 +3012,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 this.ResolveFilterBarAppearance(ref appData, ref flags, this.FilterBarUIRole, true);
 
-                hotHeight = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None, null).Height;
+                hotHeight = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None).Height;
 
                 // We need to use the next tallest so we can account for differencs in HotTrack/Normal appearances.
                 // added border to prevent text run over.
@@ -3919,7 +3919,7 @@ namespace Infragistics.Win.UltraWinToolbars
             exclusionRect.Offset(owningControl.PointToScreen(Point.Empty));
 
             this.FilterListDropedDown = true;
-            this.FilterListMenuAgent.DropDown(owningControl, dropDownPoint, exclusionRect, DropDownPosition.Default, false, true, this.ToolbarsManager.RightAlignedMenusResolved, true);
+            this.FilterListMenuAgent.DropDown(owningControl, dropDownPoint, exclusionRect, DropDownPosition.BelowExclusionRect, false, true, this.ToolbarsManager.RightAlignedMenusResolved, true);
 
             if (activateFirstItem)
                 this.FilterListMenuAgent.ActivateMenuItem(itemToActivate);
@@ -4782,7 +4782,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     UIElement element = this.activeItem.GetUIElement(this.galleryInstanceWithActiveItem, this.groupWithActiveItem, this.activeItemLocation);
 
                     if (null != element && this.owningTool.AreItemTransitionsEnabled)
-                        element.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTrack);
+                        element.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
 
                     this.activeItem.SetIsActiveInternal(false);
                 }

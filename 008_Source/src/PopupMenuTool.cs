@@ -1379,7 +1379,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     UltraToolbarsManager manager = this.ToolbarsManagerInControl;
                     return null != manager
-                         ? (UIRole)StyleUtils.GetRole( manager, this.IsVertical ? StyleUtils.Role.MenuVertical : StyleUtils.Role.MenuHorizontal )
+                         ? (UIRole)StyleUtils.GetRole( manager, this.IsVertical ? StyleUtils.Role.ToolbarItemPopupMenuVertical : StyleUtils.Role.ToolbarItemPopupMenu )
                          : null;
                 }
             }

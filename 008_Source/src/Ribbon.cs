@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -170,7 +169,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						Infragistics.Win.UIElement tabElement = this.TabManager.GetUIElement(tab);
 
 						if (null != tabElement)					
-							tabElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Forward);
+							tabElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
 					}
 				}
 			}
@@ -696,7 +695,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (propId == PropertyIds.ToolAppearance ||
 					propId == PropertyIds.Appearance)
 				{
-					if (null == propChange.Trigger || this.IsFontDataChange(propChange.Trigger))
+					if (null == propChange.Trigger || IsFontDataChange(propChange.Trigger))
 					{
 						DirtyAllMetrics();
 						return;
@@ -706,7 +705,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (propId == PropertyIds.CaptionAppearance)
 				{
 					if (null == propChange.Trigger ||
-						this.IsFontDataChange(propChange.Trigger))
+						IsFontDataChange(propChange.Trigger))
 					{
 						this.Metrics.Dirty(RibbonMetricsFlags.GroupCaptionAppearance);
 						return;
@@ -724,7 +723,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					propId == PropertyIds.Appearance))
 				{
 					if ((null == propChange.Trigger ||
-						this.IsFontDataChange(propChange.Trigger)) &&
+						IsFontDataChange(propChange.Trigger)) &&
 						this.tabManager != null)
 
 					this.tabManager.DirtyFont();
@@ -734,7 +733,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if ((propId == PropertyIds.CaptionAreaAppearance ||
 					propId == PropertyIds.CaptionAreaActiveAppearance) &&
-					this.IsFontDataChange(propChange.Trigger))
+					IsFontDataChange(propChange.Trigger))
 				{
 					this.Metrics.Dirty(RibbonMetricsFlags.RibbonCaptionChanged);
 				}

@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private RibbonPagerAreaUIElement.ScrollPositionCallback scrollPositionChangedCallback;
 		private RibbonPagerAreaUIElement.ScrollPositionCallback tabItemAreaScrolledCallback;
 		private int tabItemAreaScrollPos;
-		private Infragistics.Win.SplitMonitorAction pendingDropDownSplitMonitorAction = SplitMonitorAction.ReturnFalse;
+		private Infragistics.Win.SplitMonitorAction pendingDropDownSplitMonitorAction = SplitMonitorAction.None;
 		private bool allowMinimizeRibbonDropDown = true;
 
 		// Since we want to execute the dropdown procedure on the mouse up, keep track of
@@ -588,7 +588,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.toolbarsManager.IsDesignMode && null != dockWithinForm
 						// We shouldn't get the text in embeddable ui elements mode.
 						// 
-						&& this.toolbarsManager.FormDisplayStyle != FormDisplayStyle.None
 						)
 					{
 						PropertyDescriptor textPropDesc = TypeDescriptor.GetProperties( 
@@ -645,12 +644,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.AppearanceManager.GetAppearance( (int) AppearancesIndex.RibbonCaptionArea );
+				return this.AppearanceManager.GetAppearance( (int) AppearanceIds.CaptionArea );
 			}
 
 			set
 			{
-				this.AppearanceManager.SetAppearance( (int) AppearancesIndex.RibbonCaptionArea, value );
+				this.AppearanceManager.SetAppearance( (int) AppearanceIds.CaptionArea, value );
 			}
 		}
 
@@ -664,7 +663,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.AppearanceManager.HasAppearance( (int) AppearancesIndex.RibbonCaptionArea );
+				return this.AppearanceManager.HasAppearance( (int) AppearanceIds.CaptionArea );
 			}
 		}
 
@@ -674,7 +673,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		protected bool ShouldSerializeCaptionAreaAppearance() 
 		{
-			return this.AppearanceManager.ShouldSerializeAppearance( (int) AppearancesIndex.RibbonCaptionArea );
+			return this.AppearanceManager.ShouldSerializeAppearance( (int) AppearanceIds.CaptionArea );
 		}
 
 		/// <summary>
@@ -682,7 +681,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public void ResetCaptionAreaAppearance() 
 		{
-			this.AppearanceManager.ResetAppearance( (int) AppearancesIndex.RibbonCaptionArea );
+			this.AppearanceManager.ResetAppearance( (int) AppearanceIds.CaptionArea );
 		}
 
 		#region CaptionAreaActiveAppearance
@@ -697,12 +696,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.AppearanceManager.GetAppearance( (int) AppearancesIndex.RibbonCaptionActive );
+				return this.AppearanceManager.GetAppearance( (int) AppearanceIds.CaptionAreaActive );
 			}
 
 			set
 			{
-				this.AppearanceManager.SetAppearance( (int) AppearancesIndex.RibbonCaptionActive, value );
+				this.AppearanceManager.SetAppearance( (int) AppearanceIds.CaptionAreaActive, value );
 			}
 		}
 
@@ -716,7 +715,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.AppearanceManager.HasAppearance( (int) AppearancesIndex.RibbonCaptionActive );
+				return this.AppearanceManager.HasAppearance( (int) AppearanceIds.CaptionAreaActive );
 			}
 		}
 
@@ -726,7 +725,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		protected bool ShouldSerializeCaptionAreaActiveAppearance() 
 		{
-			return this.AppearanceManager.ShouldSerializeAppearance( (int) AppearancesIndex.RibbonCaptionActive );
+			return this.AppearanceManager.ShouldSerializeAppearance( (int) AppearanceIds.CaptionAreaActive );
 		}
 
 		/// <summary>
@@ -734,7 +733,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public void ResetCaptionAreaActiveAppearance() 
 		{
-			this.AppearanceManager.ResetAppearance( (int) AppearancesIndex.RibbonCaptionActive );
+			this.AppearanceManager.ResetAppearance( (int) AppearanceIds.CaptionAreaActive );
 		}
 
 		#endregion //CaptionAreaActiveAppearance

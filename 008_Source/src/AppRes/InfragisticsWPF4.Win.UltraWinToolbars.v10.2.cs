@@ -1076,8 +1076,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Clear these grouped flags since we don't want to inherit from embedded parent
 			requestedProps &= unchecked( ~( AppearancePropFlags.ThemedElementAlpha |
-				AppearancePropFlags.ForeAlpha | AppearancePropFlags.BackAlpha |
-				AppearancePropFlags.BackAlpha2 | AppearancePropFlags.BackAllImages |
+				AppearancePropFlags.ForegroundAlpha | AppearancePropFlags.BackColorAlpha |
+				AppearancePropFlags.ImageBackgroundAlpha | AppearancePropFlags.AllImageBackgroundProps |
 				AppearancePropFlags.BorderColor | AppearancePropFlags.AlphaLevel ) );
 		}
 		#region Private Fields

@@ -483,7 +483,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return null != this.toolbarsManager && 0 != ( this.toolbarsManager.TransitionAreasResolved & ToolbarTransitionAreas.MenuItems );
+                return null != this.toolbarsManager && 0 != ( this.toolbarsManager.TransitionAreasResolved & TransitionAreas.MenuItems );
             }
         }
 		#endregion // AreTransitionsEnabled
@@ -1827,7 +1827,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				StyleUtils.GetResolutionOrder( this.ToolbarsManager );
 			Infragistics.Win.AppStyling.UIRole role = StyleUtils.GetRole( this.ToolbarsManager,
                 isExpanded 
-					  ? StyleUtils.Role.MenuIconAreaExpanded 
+					  ? StyleUtils.Role.MenuIconAreaNonRecentlyUsed 
 					  : StyleUtils.Role.MenuIconArea );
 
 			if ( resolution.UseStyleBefore )

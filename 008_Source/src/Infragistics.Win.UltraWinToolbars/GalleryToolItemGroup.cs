@@ -154,7 +154,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		internal GalleryToolItemGroup(PopupGalleryTool galleryTool)
-			: this("<DefaultGroup>", null)
+			: this("<DefaultGroup>", (string)null)
 		{
 			this.Settings.ShowHeader = DefaultableBoolean.False;
 			this.galleryTool = galleryTool;

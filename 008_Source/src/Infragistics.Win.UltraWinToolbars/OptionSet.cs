@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				
 				foreach (StateButtonTool tool in this.Tools)
 				{
-					if ( object.ReferenceEquals(tool.KeyLowercaseInterned, value.KeyLowercaseInterned) )
+					if ( object.ReferenceEquals(((Infragistics.Shared.IKeyedSubObjectEx)tool).KeyLowercaseInterned, ((Infragistics.Shared.IKeyedSubObjectEx)value).KeyLowercaseInterned) )
 						tool.Checked = true;
 					else
 						tool.Checked = false;

@@ -299,7 +299,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					base.InternalAdd(optionSet);
 					optionSet.Initialize( this );
 					optionSet.SubObjectPropChanged +=
-						new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 			}
 

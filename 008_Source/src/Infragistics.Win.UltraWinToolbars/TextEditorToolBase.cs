@@ -447,7 +447,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.ExtraSharedProps.verticalDisplayStyle = this.serializedProps.verticalDisplayStyle;
 
                 if ( this.ExtraSharedProps.editAppearanceHolder != null )
-                    this.ExtraSharedProps.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                    this.ExtraSharedProps.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
                 this.serializedProps = null;
             }
@@ -637,7 +637,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == editAppearanceHolder )
 					{
 						editAppearanceHolder = new AppearanceHolder();
-						editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection( editAppearanceHolder, owningTool.ToolbarsManager );
@@ -651,7 +651,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if ( null == editAppearanceHolder )
 						{
 							editAppearanceHolder = new AppearanceHolder();
-							editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+							editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 						}
 
                         ToolbarsManagerUtilities.SetAppearanceHolderCollection( editAppearanceHolder, owningTool.ToolbarsManager );

@@ -7,7 +7,6 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Layout;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinStatusBar;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Runtime.Serialization;
@@ -200,10 +199,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						// Fudge the height to make sure the button doesn't intersect the caption area and
 						// the bottom of the button isn't cut off.
-						if ( height + this.CaptionAreaHeight < this.ApplicationMenuButtonSize.Height + qatPaddingTop + 4 )
+						if ( height + this.CaptionAreaHeight < ApplicationMenuButtonSize.Height + qatPaddingTop + 4 )
 						{
 							// Office 2007.
-							height = this.ApplicationMenuButtonSize.Height - ( this.CaptionAreaHeight - ( qatPaddingTop + 4 ) );
+							height = ApplicationMenuButtonSize.Height - ( this.CaptionAreaHeight - ( qatPaddingTop + 4 ) );
 						}
 					}
 					if ( this.ribbon.IsScenicApplicationMenuVisible )
@@ -259,7 +258,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								else
 									this.tabPageBorderStyle = UIElementBorderStyle.Rounded4;
 								break;
-							case TabStyle.Office2003:
+							case TabStyle.PropertyPage2003:
 								if ( this.ribbon.ToolbarsManager.StyleResolved == ToolbarStyle.Office2003 )
 									this.tabPageBorderStyle = UIElementBorderStyle.Rounded1;
 								else
@@ -366,10 +365,10 @@ namespace Infragistics.Win.UltraWinToolbars
 						switch ( this.ribbon.ToolbarsManager.StyleResolved )
 						{
 							case ToolbarStyle.Office2000:
-								this.tabStyle = TabStyle.Standard;
+								this.tabStyle = TabStyle.Default;
 								break;
 							case ToolbarStyle.Office2003:
-								this.tabStyle = TabStyle.Office2003;
+								this.tabStyle = TabStyle.PropertyPage2003;
 								break;
 							case ToolbarStyle.OfficeXP:
 								this.tabStyle = TabStyle.Flat;
@@ -726,7 +725,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// Make room for applicationmenu.
 					if ( this.ribbon.IsFluentApplicationMenuVisible )
 					{
-						qatRect.X += this.ApplicationMenuButtonSize.Width;
+						qatRect.X += ApplicationMenuButtonSize.Width;
 						qatRect.X += 5; // Space between the button and the qat.
 					}
 					else if ( this.ribbon.IsSystemMenuVisibleInCaption( true ) )
@@ -862,7 +861,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					x = dockArea.ClientAreaRect.X;
 
 				if ( this.ribbon.IsFluentApplicationMenuVisible )
-					x += this.ApplicationMenuButtonSize.Width;
+					x += ApplicationMenuButtonSize.Width;
 
 				else if (  this.ribbon.IsScenicApplicationMenuVisible ) 
 					x += this.ScenicApplicationMenuButtonWidth;
@@ -911,7 +910,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.ribbon.IsScenicApplicationMenuVisible )
 					return true;
 
-				return this.CaptionAreaHeight < this.ApplicationMenuButtonSize.Height + this.CaptionAreaPaddingTopResolved;
+				return this.CaptionAreaHeight < ApplicationMenuButtonSize.Height + this.CaptionAreaPaddingTopResolved;
 			}
 
 			#endregion // DoesApplicationMenuIntersectTabItemArea
@@ -927,7 +926,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				switch ( buttonStyle )
 				{
-					case UIElementButtonStyle.VisualStudio2005ToolbarButton:
+					case UIElementButtonStyle.VisualStudio2005Button:
 					case UIElementButtonStyle.WindowsXPCommandButton:
 						return UIElementBorderStyle.Rounded1;
 					default:
@@ -972,7 +971,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == tbManager )
 					return System.Drawing.Size.Empty;
 
-				if ( tbManager.StyleResolved == ToolbarStyle.Office2007 && tbManager.FormDisplayStyleResolved != FormDisplayStyle.MdiChildWindow )
+				if ( tbManager.StyleResolved == ToolbarStyle.Office2007 )
 				{
 					System.Drawing.Size size = SystemInformation.CaptionButtonSize;
 					return new System.Drawing.Size( size.Height, SystemInformation.CaptionButtonSize.Height );

@@ -96,8 +96,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Get the pens.
 			// 
-			Pen pen1 = drawParams.GetPen( DrawCache.PenType.Border, separatorColor );
-			Pen pen2 = drawParams.GetPen( DrawCache.PenType.InfoBorder, separatorColor2 );
+			Pen pen1 = drawParams.GetPen( DrawCache.PenType.Solid, separatorColor );
+			Pen pen2 = drawParams.GetPen( DrawCache.PenType.Solid2, separatorColor2 );
 
 			// First draw the normal dark line.
 			// 

@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			else if ( ToolbarStyle.WindowsVista == this.Style )
 			{
-				Pen pen = drawParams.GetPen( DrawCache.PenType.Border, this.SeparatorColor2 );
+				Pen pen = drawParams.GetPen( DrawCache.PenType.Solid, this.SeparatorColor2 );
 				drawParams.Graphics.DrawLine( pen, p1, p2 );
 				p1.X = p1.X - 1;
 				p2.X = p2.X - 1;
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else
 			{			
-				Pen pen = drawParams.GetPen( DrawCache.PenType.Border, this.SeparatorColor );
+				Pen pen = drawParams.GetPen( DrawCache.PenType.Solid, this.SeparatorColor );
 
 				drawParams.Graphics.DrawLine( pen, p1, p2 );
 			}

@@ -9,7 +9,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Shared;
 	using Infragistics.Win;
 	using Infragistics.Win.UltraWinToolbars.Design;
-	using Infragistics.Win.DrawFilters; 
     using Infragistics.Win.AppStyling;
 
 	#region ApplicationMenuButtonUIElementBase
@@ -47,7 +46,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return Infragistics.Win.UIElementButtonStyle.ApplicationMenuButton; 
+                return Infragistics.Win.UIElementButtonStyle.Borderless; 
             }
         }
 		#endregion ButtonStyle
@@ -245,11 +244,11 @@ namespace Infragistics.Win.UltraWinToolbars
                 int borderWidth = 4;
 
                 rect.Inflate(-borderWidth + 1, -borderWidth + 1);
-                Pen pen = drawParams.GetPen((Infragistics.Win.DrawCache.PenType.ApplicationMenuButtonHighContrastBorders1), drawParams.AppearanceData.BorderColor);
+                Pen pen = drawParams.GetPen((Infragistics.Win.DrawCache.PenType.Solid), drawParams.AppearanceData.BorderColor);
                 drawParams.Graphics.DrawEllipse(pen, rect);
 
                 rect.Inflate(-1, -1);
-                Pen pen2 = drawParams.GetPen((Infragistics.Win.DrawCache.PenType.ApplicationMenuButtonHighContrastBorders2), drawParams.AppearanceData.BorderColor2);
+                Pen pen2 = drawParams.GetPen((Infragistics.Win.DrawCache.PenType.Solid2), drawParams.AppearanceData.BorderColor2);
                 drawParams.Graphics.DrawEllipse(pen2, rect);
 
                 rect.Inflate(-1, -1);
@@ -325,7 +324,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 state = RoleState.Pressed;
             else
             if (drawAsActive)
-                state = RoleState.Hot;
+                state = RoleState.HotTracked;
             else
                 state = RoleState.Normal;
 
@@ -489,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 tm.HideToolTip();
 
                 if (tm.Ribbon.AreTransitionsEnabled)
-                    this.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.ShowLinearGradientSlideOut);
+                    this.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
             }
 				
 			base.OnMouseLeave();

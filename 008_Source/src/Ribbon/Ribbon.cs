@@ -12,7 +12,6 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
 using Utils = Infragistics.Win.Utilities;

@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinToolbars
             else if (this.Context is ToolBase)
             {
                 ToolBase tool = this.Context as ToolBase;
-                if ((tool is QatQuickCustomizeTool) && ((QuickAccessToolbar)tool.OwningToolbarInternal).Location == QatLocation.Top)
+                if ((tool is QatQuickCustomizeTool) && ((QuickAccessToolbar)tool.OwningToolbarInternal).Location == QuickAccessToolbarLocation.AboveRibbon)
                 {
                     Ribbon ribbon = ((QuickAccessToolbar)tool.OwningToolbarInternal).Ribbon;
                     if (ribbon != null)

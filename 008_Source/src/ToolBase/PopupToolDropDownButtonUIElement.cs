@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// </summary>
     public class PopupToolDropDownButtonUIElement : UIElement
     {
-        private Infragistics.Win.ArrowUIElement arrowElement;
+        private ArrowUIElement arrowElement;
         private bool isMouseOver = false;
         private TextUIElement textElementLine1;
         private TextUIElement textElementLine2;
@@ -270,9 +270,9 @@ namespace Infragistics.Win.UltraWinToolbars
                     UIElementButtonState state = ButtonState;
 
                     if (isDropDownButtonOpen)
-                        state &= ~UIElementButtonState.Highlighted;
+                        state &= ~UIElementButtonState.MouseOver;
 
-                    object context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.Office2007DropDownButton, state);
+                    object context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.PushButton, state);
 
                     popupTool.ResolveAppearance(false, ref appearance, ref requestedProps, popupTool.DrawAsActive, popupTool.IsPressed, context);
                 }
@@ -470,14 +470,14 @@ namespace Infragistics.Win.UltraWinToolbars
                     arrowsize = this.Tool.PopupTool.ArrowSize;
                 else
                     if (this.Tool.UseLargeImagesOnToolbarResolved)
-                        arrowsize = Infragistics.Win.ArrowUIElement.ArrowSize.ExtraLarge;
+                        arrowsize = ArrowUIElement.ArrowSize.ExtraLarge;
                     else
-                        arrowsize = Infragistics.Win.ArrowUIElement.ArrowSize.Small;
+                        arrowsize = ArrowUIElement.ArrowSize.Small;
 
                 if (this.arrowElement == null)
-                    this.arrowElement = new Infragistics.Win.ArrowUIElement(this, this.Tool.ToolbarsManager, ArrowUIElement.ArrowOrientation.Down, arrowsize);
+                    this.arrowElement = new ArrowUIElement(this, this.Tool.ToolbarsManager, ArrowUIElement.ArrowOrientation.Down, arrowsize);
                 else
-                    this.arrowElement.Initialize(Infragistics.Win.ArrowUIElement.ArrowOrientation.Down, arrowsize);
+                    this.arrowElement.Initialize(ArrowUIElement.ArrowOrientation.Down, arrowsize);
 
                 return this.arrowElement;
             }
@@ -499,7 +499,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     }
                     else if (popupTool.DrawAsActive)
                     {
-                        state |= UIElementButtonState.Highlighted;
+                        state |= UIElementButtonState.MouseOver;
                     }
                 }
 

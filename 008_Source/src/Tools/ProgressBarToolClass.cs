@@ -1364,7 +1364,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						appearance.ThemedElementAlpha = Alpha.Transparent;
 				}
 			}
-			else if ( ( phaseInfo.Phase == ToolBase.AppearanceResolutionPhase.NonFinal ) &&
+			else if ( ( phaseInfo.Phase != ToolBase.AppearanceResolutionPhase.Final ) &&
 				phaseInfo.EditArea && 0 != ( AppearancePropFlags.TextHAlign & requestedProps )
 				&& !appearance.HasPropertyBeenSet( AppearancePropFlags.TextHAlign) )
 			{
@@ -1397,10 +1397,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			switch ( area )
 			{
-				case EmbeddableEditorArea.MainArea: 
+				case EmbeddableEditorArea.Default: 
 					this.ResolveAppearance( true, ref appearance, ref requestedProps, this.IsActiveTool, false );
 					return true;
-				case EmbeddableEditorArea.ProgressFillArea:
+				case EmbeddableEditorArea.Fill:
 				{
 					if ( null != this.ExtraSharedProps.progressFillAppearanceHolder && this.ExtraSharedProps.progressFillAppearanceHolder.HasAppearance )
 					{
@@ -1475,7 +1475,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemProgressBarVertical : StyleUtils.Role.ToolbarItemProgressBarHorizontal);
+				return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemProgressBarVertical : StyleUtils.Role.ToolbarItemProgressBar);
 			}
 		}
 		

@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			// backgroundPanel
 			// 
-			this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RectangleSolid;
+			this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RectangularSolid;
 			this.backgroundPanel.Controls.Add(this.cmdClose);
 			this.backgroundPanel.Controls.Add(this.cmdTileHorizontally);
 			this.backgroundPanel.Controls.Add(this.cmdArrangeIcons);
@@ -514,8 +514,8 @@ namespace Infragistics.Win.UltraWinToolbars
         protected override void OnUseAppStylingChanged(bool useAppStyling)
         {
             this.inboxControlStyler1.ApplyAppStyling = useAppStyling
-                ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Yes
-                : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.No;
+                ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always
+                : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
 
             base.OnUseAppStylingChanged(useAppStyling);
         }

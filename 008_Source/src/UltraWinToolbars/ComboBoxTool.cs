@@ -9,7 +9,6 @@ using System.Security.Permissions;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinTabControl;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -1115,7 +1114,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return StyleUtils.GetRole( this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarButton : StyleUtils.Role.ToolbarComboBox );
+				return StyleUtils.GetRole( this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemButtonVertical : StyleUtils.Role.ToolbarItemComboBox );
 			}
 		}
 

@@ -312,6 +312,35 @@ namespace Infragistics.Win.UltraWinToolbars
 		[DllImport("dwmapi")]
 		private static extern int DwmIsCompositionEnabled( out bool enabled );
 
+		[StructLayout( LayoutKind.Sequential )]
+		private struct MARGINS
+		{
+			internal int cxLeftWidth;
+			internal int cxRightWidth;
+			internal int cyTopHeight;
+			internal int cyBottomHeight;
+		}
+
+		[DllImport("dwmapi")]
+		private static extern int DwmExtendFrameIntoClientArea( IntPtr hwnd, ref MARGINS margins );
+
+		/// <summary>
+		/// Extends the glass frame of the window by the specified margins; does nothing where composition is off or dwmapi does not exist.
+		/// </summary>
+		internal static void ExtendFrameIntoClientAreaApi( IntPtr hwnd, int left, int right, int top, int bottom )
+		{
+			if ( !NativeWindowMethods.IsDWMCompositionEnabled )
+				return;
+
+			MARGINS margins = new MARGINS();
+			margins.cxLeftWidth = left;
+			margins.cxRightWidth = right;
+			margins.cyTopHeight = top;
+			margins.cyBottomHeight = bottom;
+
+			DwmExtendFrameIntoClientArea( hwnd, ref margins );
+		}
+
 		internal static int DwmGetWindowAttributeApi( IntPtr hwnd, uint dwAttribute, ref RECT pvAttribute, uint cbAttribute )
 		{
 			return DwmGetWindowAttribute( hwnd, dwAttribute, ref pvAttribute, cbAttribute );

@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.menuID == (int)SystemButtonId.ButtonIdRestore ||
 					this.menuID == (int)SystemButtonId.ButtonIdMinimize))
 				{
-					phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Enabled, 
+					phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal, 
 						AppearancePropFlags.Image);
 				}
 

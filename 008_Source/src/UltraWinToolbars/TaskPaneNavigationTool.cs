@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (phaseInfo.ResolutionOrder.UseStyleBefore)
 				{
-					phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Enabled, 
+					phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, RoleState.Normal, 
 						AppearancePropFlags.Image);
 				}
 

@@ -2136,8 +2136,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				case UIElementInputType.MouseClick: 
 				case UIElementInputType.MouseDoubleClick: 
-				case UIElementInputType.MouseDown: 
-				case UIElementInputType.MouseUp:
+				case UIElementInputType.MouseDownUp:
 					UltraToolbarsManager tbManager = this.ToolbarsManager;
 					if ( null != tbManager && !tbManager.IsDesignMode && ! tbManager.IsInResize && this.AreTransitionsEnabled )
 					{

@@ -1160,6 +1160,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			this.Tool.ResolveAppearanceHelper( false, true, false, ref appearance, ref requestedProps, drawAsActive, this.DrawAsPressed, false, null, this.UIRole, this );
 
+            // The appearance set on the tool's appearances, if any.
+            AppearanceBase toolAppearance = this.Tool.SharedProps.AppearancesSmall.HasAppearance
+                ? this.Tool.SharedProps.AppearancesSmall.Appearance
+                : null;
+
             switch( ToolbarsManager.StyleResolved )
             {
                     case ToolbarStyle.Office2007:
@@ -1176,7 +1181,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// Only set our own appearance if none is set in the appearances collection.
 							//
 							&& null != this.ToolbarsManager.MSColors 
-							&& null == this.Tool.SharedProps.Appearances.Sure )
+							&& null == toolAppearance )
 						{
 							// Set Backcolor to empty to allow inheritance to work
 							appearance.BackColor = Color.Empty;
@@ -1197,21 +1202,21 @@ namespace Infragistics.Win.UltraWinToolbars
 							// If an appearance is set on the appearances collection of a special 
 							// menu item tool, we use that instead of the MSColors built in colors.
 							//
-                            if ( this.Tool.SharedProps.Appearances.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle )
+                            if ( ( null != toolAppearance && toolAppearance.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle ) )
 								|| 0 != ( requestedProps & ( AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle ) ) )
 							{
                                 // The flag values are held in AppearanceDataFlags.
-                                AppearanceDataFlags appFlags = new AppearanceDataFlags( );
+                                AppearancePropFlags appFlags = AppearancePropFlags.None;
 
-                                if ( false == this.Tool.SharedProps.Appearances.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) )
-									appearance.BackGradientStyle = this.ToolbarsManager.MSColors.MenuToolbarGradientStyle;
+                                if ( ( null == toolAppearance || false == toolAppearance.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) ) )
+									appearance.BackGradientStyle = GradientStyle.Vertical;
 								else
-                                    appFlags |= AppearanceDataFlags.BackGradientStyle;
+                                    appFlags |= AppearancePropFlags.BackGradientStyle;
 
-                                if ( false == this.Tool.SharedProps.Appearances.HasPropertyBeenSet( AppearancePropFlags.BackHatchStyle ) )
+                                if ( ( null == toolAppearance || false == toolAppearance.HasPropertyBeenSet( AppearancePropFlags.BackHatchStyle ) ) )
 									appearance.BackHatchStyle = BackHatchStyle.None;
 								else
-                                    appFlags |= AppearanceDataFlags.BackHatchStyle;
+                                    appFlags |= AppearancePropFlags.BackHatchStyle;
 
                                 this.Tool.ToolbarsManager.ResolveAppearance( ref appearance, ref appFlags, AppearancePropFlags.None, null );
 							}

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using Infragistics.Win.UIElementDrawFilters;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using System.Windows.Forms;
@@ -333,7 +332,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.settings == null)
                 {
                     this.settings = new ApplicationMenuAreaSettings(this);
-                    this.settings.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                    this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.settings;
@@ -411,7 +410,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.tools == null )
 				{
 					this.tools = new ToolsCollection( this );
-                    this.tools.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                    this.tools.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.tools;
@@ -698,10 +697,10 @@ namespace Infragistics.Win.UltraWinToolbars
         void IDeserializationCallback.OnDeserialization(Object sender)
         {
             if (this.settings != null)
-                this.settings.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 
             if (this.tools != null)
-                this.tools.SubObjectPropChanged += new PropChangedEventHandler(this.SubObjectPropChangeHandler);
+                this.tools.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
         }
         #endregion // IDesialization Member
 

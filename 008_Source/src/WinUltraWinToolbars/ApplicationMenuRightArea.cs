@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Infragistics.Win.UIElementDrawFilters;
 using System.Windows.Forms;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win;

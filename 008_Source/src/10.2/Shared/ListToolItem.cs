@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.appearanceHolder )
 				{
 					this.appearanceHolder = new AppearanceHolder( );
-					this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection( appearanceHolder, this.ToolbarsManager );
@@ -261,7 +261,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.appearanceHolder == null )
 					{
 						this.appearanceHolder = new AppearanceHolder( );
-						this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection( appearanceHolder, this.ToolbarsManager );
@@ -651,7 +651,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (null != this.appearanceHolder)
 			{
-				this.appearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.appearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.appearanceHolder.Collection = this.ParentCollection.ToolbarsManager.Appearances;
 			}
 

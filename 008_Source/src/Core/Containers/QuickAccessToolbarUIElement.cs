@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return UIElementButtonType.StateButton;
+                return UIElementButtonType.Toggle;
             }
 
             set
@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // way the qat behaves normally
             QuickAccessToolbar qat = this.Tool.OwningToolbarBase as QuickAccessToolbar;
             if (qat != null && qat.Location == QuickAccessToolbarLocation.AboveRibbon)
-                requestedProps &= ~AppearancePropFlags.ForceDisplayAppearance;
+                requestedProps &= ~AppearancePropFlags.None;
         }
         #endregion // InitAppearance
 
@@ -462,22 +462,22 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                ButtonState drawState = ButtonState.Normal;
+                System.Windows.Forms.ButtonState drawState = System.Windows.Forms.ButtonState.Normal;
 
                 if ( (this.ButtonState & UIElementButtonState.MouseDownAndOver) == UIElementButtonState.MouseDownAndOver )
                 {
-                    drawState |= ButtonState.Pushed;
+                    drawState |= System.Windows.Forms.ButtonState.Pushed;
                 }
                 else
                 {
-                    drawState |= ButtonState.Normal;
+                    drawState |= System.Windows.Forms.ButtonState.Normal;
                 }
 
                 if ( (this.ButtonState & UIElementButtonState.StateButtonDown) == UIElementButtonState.StateButtonDown )
-                    drawState |= ButtonState.Checked;
+                    drawState |= System.Windows.Forms.ButtonState.Checked;
 
                 if (!this.Tool.EnabledResolved)
-                    drawState |= ButtonState.Inactive;
+                    drawState |= System.Windows.Forms.ButtonState.Inactive;
 
                 return drawState;
 

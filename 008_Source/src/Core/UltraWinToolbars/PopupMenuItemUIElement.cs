@@ -266,7 +266,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                                          AppearancePropFlags.BackGradientStyle |
                                                          AppearancePropFlags.BackColor2 |
                                                          AppearancePropFlags.BackHatchStyle |
-                                                         AppearancePropFlags.StateDisabled;
+                                                         AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2;
                     this.MenuItem.ResolveAppearance(ref appearance, ref requestedProps, false);
 
                     bool hasImageAppearance = false;
@@ -344,7 +344,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                                                  AppearancePropFlags.BackGradientStyle |
                                                                  AppearancePropFlags.BackColor2 |
                                                                  AppearancePropFlags.BackHatchStyle |
-                                                                 AppearancePropFlags.StateDisabled;
+                                                                 AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2;
 
                             this.MenuItem.ResolveAppearance(ref appearance, ref requestedProps, false);
                         }
@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.DrawBorderAroundImage(ref drawParams);
                     break;
 
-                case UIElementButtonStyle.WindowsVistaStateButton:
+                case UIElementButtonStyle.WindowsVistaToolbarButton:
                     if (drawAsActive)
                     {
                         DrawUtility.DrawWindowsVistaToolbarButtonBorders(ref drawParams);
@@ -1363,7 +1363,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null != formattedText)
                 {
                     AppearanceData appData = new AppearanceData();
-                    AppearancePropFlags flags = FormattedCachedTextMetricsHelper.DescriptionOnMenuFontFlags;
+                    AppearancePropFlags flags = AppearancePropFlags.FontData;
                     this.InitAppearance(ref appData, ref flags);
 
                     Size descSize = formattedText.CalcSize(this.Control, ref appData, rectText.Width);
@@ -1863,7 +1863,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				control,
 				parentControl.PointToScreen(this.GetMenuDropDownPoint()),
                 parentControl.RectangleToScreen(this.GetMenuDropDownExclusionRect()),
-				rightAligned ? DropDownPosition.LeftBottom : DropDownPosition.RightBottom,
+				rightAligned ? DropDownPosition.LeftOfExclusionRect : DropDownPosition.RightOfExclusionRect,
 				delay,
 				closeIfAlreadyOpen,
 				rightAligned,

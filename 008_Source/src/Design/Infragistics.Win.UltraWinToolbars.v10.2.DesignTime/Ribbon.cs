@@ -333,9 +333,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if ( this.toolbarsManager != null )
 			{
-				if ( this.toolbarsManager.CurrentFormDisplayStyle == FormDisplayStyle.BorderlessMaximized )
-					requestedProps ^= AppearancePropFlags.BackGradientAlpha;
-
 				this.ResolveCaptionAreaAppearance( isActive, this.toolbarsManager.HasGlassArea, ref appearance, ref requestedProps );
 				return;
 			}
@@ -573,7 +570,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			switch ( this.ToolbarsManager.CurrentToolbarFormBorderStyle )
 			{
-				case ToolbarFormBorderStyle.ThreeD:
+				case ToolbarFormBorderStyle.NonThemed:
 
 					if ( ( requestedProps & AppearancePropFlags.BackColor ) > 0 &&
 						!appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
@@ -674,7 +671,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					break;
 #endregion //Office2007 caption
-				case ToolbarFormBorderStyle.XP_Squared:
+				case ToolbarFormBorderStyle.None:
 					#region XP_Squared
 
 					if ( ( requestedProps & AppearancePropFlags.ForeColor ) > 0 &&
@@ -710,7 +707,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				#endregion//XP_Squared
 
-				case ToolbarFormBorderStyle.XP:
+				case ToolbarFormBorderStyle.Themed:
 					
 					if ( ( requestedProps & AppearancePropFlags.BackColor ) > 0 &&
 					!appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )

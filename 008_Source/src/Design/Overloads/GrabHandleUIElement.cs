@@ -244,7 +244,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			Rectangle grabHandleRectangle = this.RectInsideBorders;
 			
-			Pen grabHandlePen  = drawParams.GetPen(DrawCache.PenType.ShadowPen, SystemColors.ControlDark);
+			Pen grabHandlePen  = drawParams.GetPen(DrawCache.PenType.Solid, SystemColors.ControlDark);
 
 			int x = grabHandleRectangle.X;
 			int y = grabHandleRectangle.Y;
@@ -285,10 +285,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Graphics graphics = drawParams.Graphics;
 			
-			Pen hilightPen = drawParams.GetPen(DrawCache.PenType.ShadowPen,
+			Pen hilightPen = drawParams.GetPen(DrawCache.PenType.Solid,
 											   System.Drawing.SystemColors.ControlDark );
 			
-			Pen shadowPen = drawParams.GetPen(DrawCache.PenType.HilightPen,
+			Pen shadowPen = drawParams.GetPen(DrawCache.PenType.Solid2,
 											  System.Drawing.SystemColors.ControlLightLight );
 			
 			Rectangle grabHandleRectangle = this.RectInsideBorders;

@@ -124,27 +124,21 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (resolutionOrder.UseStyleBefore)
             {
-                UIRole role = this.UIRole;
+                Infragistics.Win.AppStyling.UIRole role = this.UIRole;
 
-                StyleUtils.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal, role);
+                if (null != role)
+                    role.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal);
             }
 
-            #region Obsolete
-#pragma warning disable 0618,1591
-            if (resolutionOrder.UseControlInfo)
-            {
-                Infragistics.Win.AppStyling.StyleUtils.SyncControlToRole(
-                    tbm, "DropDownResizeHandle", false,
-                    this.UIRole, ref appearance, ref requestedProps, tbm.Appearance);
-            }
-#pragma warning restore 0618,1591
-            #endregion // Obsolete
+            if (resolutionOrder.UseControlInfo && tbm.HasAppearance)
+                tbm.Appearance.MergeData(ref appearance, ref requestedProps);
 
             if (resolutionOrder.UseStyleAfter)
             {
-                UIRole role = this.UIRole;
+                Infragistics.Win.AppStyling.UIRole role = this.UIRole;
 
-                StyleUtils.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal, role);
+                if (null != role)
+                    role.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal);
             }
 
 

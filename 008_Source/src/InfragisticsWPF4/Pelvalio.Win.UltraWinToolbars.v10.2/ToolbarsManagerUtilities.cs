@@ -325,12 +325,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				// If Office 2007 or ScenicRibbon styles...
 				if (style == ToolbarStyle.Office2007 || style == ToolbarStyle.ScenicRibbon)
 				{
-					Pen borderPen = drawParams.GetPen(PenType.BorderColor, appearance.BorderColor);
+					Pen borderPen = drawParams.GetPen(DrawCache.PenType.Solid, appearance.BorderColor);
 					drawParams.Graphics.DrawLine(borderPen, new Point(clippedImageAreaRect.Right, clippedImageAreaRect.Bottom - 1), new Point(clippedImageAreaRect.Right, clippedImageAreaRect.Top));
 				}
 				else if (isVistaStyle)
 				{
-					Pen borderPen = drawParams.GetPen(PenType.BorderColor, appearance.BorderColor2);
+					Pen borderPen = drawParams.GetPen(DrawCache.PenType.Solid, appearance.BorderColor2);
 					drawParams.Graphics.DrawLine(borderPen, new Point(clippedImageAreaRect.Right, clippedImageAreaRect.Bottom - 1), new Point(clippedImageAreaRect.Right, clippedImageAreaRect.Top));
 					using (Pen borderPen2 = new Pen(appearance.BorderColor))
 					{
@@ -697,7 +697,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Exception error;
 			ParsedFormattedTextValue parsedFormattedText = ParsedFormattedTextValue.Parse(rawText, 
-				ParsedFormattedTextValue.ValueType.StringWithAmpersandOrFormatChars, 
+				ParsedFormattedTextValue.ValueType.AutoDetect, 
 				out error);
 
 			if (error != null)
@@ -1141,7 +1141,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns>True if the UltraToolbarsManager should render the <see cref="TransparentRegion"/> of the glass area; otherwise, false.</returns>
 		public static bool ShouldToolbarsManagerRenderCustomGlassArea(FormDisplayStyle formDisplayStyle)
 		{
-			return formDisplayStyle == FormDisplayStyle.Standard || formDisplayStyle == FormDisplayStyle.MdiContainer;
+			return formDisplayStyle == FormDisplayStyle.Standard;
 		}
 
 		#endregion //ShouldToolbarsManagerRenderCustomGlassArea

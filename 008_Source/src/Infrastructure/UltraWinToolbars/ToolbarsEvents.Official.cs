@@ -62,6 +62,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			base.SetEnabled( (int)eventid, enabled );
 		}
 
+		// Marks the event as being raised (FireEvent), so InProgress reports it.
+		internal void BeginEvent( ToolbarEventIds eventid )
+		{
+			this.IncrementInProgress( (int)eventid );
+		}
+
+		internal void EndEvent( ToolbarEventIds eventid )
+		{
+			this.DecrementInProgress( (int)eventid );
+		}
+
 		/// <overloads>
 		/// <summary>
 		/// Returns or sets the enabled state of an event group

@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region DisplayFormCaptionToolTip
 		internal void DisplayFormCaptionToolTip(SystemButtonId id)
 		{
-			if (null == this.ToolbarsManager || this.ToolbarsManager.ToolTipDisplayStyle == ToolTipDisplayStyle.None)
+			if (null == this.ToolbarsManager || !this.ToolbarsManager.ShowToolTips)
 				return;
 
 			System.Windows.Forms.Form toolbarsForm = this.ToolbarsManager.DockWithinContainer as System.Windows.Forms.Form;
@@ -390,7 +390,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					//
 					if (honorMdiChildActivation && form.IsMdiChild && null != formMdiParent
 						&& null != formMdiParent.ActiveMdiChild && formMdiParent.ActiveMdiChild != form
-						&& ToolbarFormBorderStyle.DockedToolbars == this.ToolbarsManager.CurrentToolbarFormBorderStyle)
+						&& ToolbarFormBorderStyle.None == this.ToolbarsManager.CurrentToolbarFormBorderStyle)
 						return FormCaptionButtons.None;
 
 
@@ -956,8 +956,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			switch (inputType)
 			{
-				case UIElementInputType.MouseEnter:
-				case UIElementInputType.MouseLeave:
+				case UIElementInputType.MouseEnterLeave:
 				case UIElementInputType.MouseMove:
 					
 					if (!this.IsDesignMode && this.AreTransitionsEnabled && !this.ToolbarsManager.IsInResize && !this.CanHotTrack(null))

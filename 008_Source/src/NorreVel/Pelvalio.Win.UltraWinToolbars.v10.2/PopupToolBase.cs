@@ -1563,13 +1563,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				if(alignRight == false
 					&& parentDropDownRect.Right <= parentOwningControlForDropDownRect.Left)
 				{
-					dropDownPosition = DropDownPosition.Left;
+					dropDownPosition = DropDownPosition.LeftOfExclusionRect;
 					dropDownPoint.X = exclusionRect.X;
 				}
 				else if(alignRight
 					&& parentDropDownRect.Left >= parentOwningControlForDropDownRect.Right)
 				{
-					dropDownPosition = DropDownPosition.Right;
+					dropDownPosition = DropDownPosition.RightOfExclusionRect;
 					dropDownPoint.X = exclusionRect.Right;
 				}
 			}
@@ -1678,7 +1678,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			dropDownOwner = null;
 			dropDownPoint = Point.Empty;
 			rectInScreenCoordinates = Rectangle.Empty;
-			dropDownPosition = DropDownPosition.Left;
+			dropDownPosition = DropDownPosition.LeftOfExclusionRect;
             rightAligned = SystemInformation.RightAlignedMenus;
 
 			ToolBase tool = this.ToolBeingDisplayed;
@@ -1707,13 +1707,13 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     // Calculate the point just as we would for any other window type.
 					dropDownPoint = new Point(rectInScreenCoordinates.Left, rectInScreenCoordinates.Top);
-                    dropDownPosition = DropDownPosition.Left;
+                    dropDownPosition = DropDownPosition.LeftOfExclusionRect;
                 }
                 else
                 {
                     // Calculate the point just as we would for any other window type.
 					dropDownPoint = new Point(rectInScreenCoordinates.Right, rectInScreenCoordinates.Top);
-                    dropDownPosition = DropDownPosition.Right;
+                    dropDownPosition = DropDownPosition.RightOfExclusionRect;
                 }
             }
             else if ( tool.OwnerIsApplicationMenuArea )
@@ -1722,19 +1722,19 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (tool.OwningApplicationMenuArea is ApplicationMenuLeftArea)
                 {
                     dropDownPoint = control.PointToScreen(manager.Ribbon.ApplicationMenu.LeftAreaOwnedMenuDropDownRect.Location);
-                    dropDownPosition = DropDownPosition.Right;
+                    dropDownPosition = DropDownPosition.RightOfExclusionRect;
                 }
                 else if ( rightAligned )
                 {
                     // Calculate the point just as we would for any other window type.
 					dropDownPoint = new Point(rectInScreenCoordinates.Left, rectInScreenCoordinates.Top);
-                    dropDownPosition = DropDownPosition.Left;
+                    dropDownPosition = DropDownPosition.LeftOfExclusionRect;
                 }
                 else
                 {
                     // Calculate the point just as we would for any other window type.
 					dropDownPoint = new Point(rectInScreenCoordinates.Right, rectInScreenCoordinates.Top);
-                    dropDownPosition = DropDownPosition.Right;
+                    dropDownPosition = DropDownPosition.RightOfExclusionRect;
                 }
             }
             else
@@ -1750,7 +1750,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// and the toolbarstyle is OfficeXP.
 				if (this is TaskPaneToolbarMenuTool)
 				{
-				    dropDownPosition = DropDownPosition.Below;
+				    dropDownPosition = DropDownPosition.BelowExclusionRect;
 					dropDownPoint = new Point(rectInScreenCoordinates.Right - this.MenuAgent.CalculateRequiredDropDownSize().Width, rectInScreenCoordinates.Bottom);
 					if (!dontOverlapMenuBorders)
 						dropDownPoint.Offset(0, -1);
@@ -1759,12 +1759,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
                     if ( rightAligned )
                     {
-						dropDownPosition = DropDownPosition.Left;
+						dropDownPosition = DropDownPosition.LeftOfExclusionRect;
                         dropDownPoint = new Point( rectInScreenCoordinates.X, rectInScreenCoordinates.Top );
                     }
                     else
                     {
-						dropDownPosition = DropDownPosition.Right;
+						dropDownPosition = DropDownPosition.RightOfExclusionRect;
 
 						if (dontOverlapMenuBorders)
 							dropDownPoint = new Point(rectInScreenCoordinates.Right, rectInScreenCoordinates.Top);
@@ -1774,7 +1774,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				else
 				{
-					dropDownPosition = DropDownPosition.Below;
+					dropDownPosition = DropDownPosition.BelowExclusionRect;
 
 					if (rightAligned)
 					{
@@ -2158,7 +2158,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
 
             // set position
-			DropDownPosition dropDownPosition = rightAligned ? DropDownPosition.Left : DropDownPosition.Right;
+			DropDownPosition dropDownPosition = rightAligned ? DropDownPosition.LeftOfExclusionRect : DropDownPosition.RightOfExclusionRect;
 
 			// Check to see if we should modify the drop down info for a 
 			// multi-level menu
@@ -2287,7 +2287,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 throw new InvalidOperationException(Shared.SR.GetString("LE_V2_Exception_43"));
 
             toolbarsManager.ShowPopupHelper(this, screenPoint,
-Rectangle.Empty, DropDownPosition.Right, null, null);
+Rectangle.Empty, DropDownPosition.RightOfExclusionRect, null, null);
         }
 
         /// <summary>
@@ -2308,7 +2308,7 @@ Rectangle.Empty, DropDownPosition.Right, null, null);
                 throw new InvalidOperationException(Shared.SR.GetString("LE_V2_Exception_43"));
 
             toolbarsManager.ShowPopupHelper(this, screenPoint,
-Rectangle.Empty, DropDownPosition.Right, null, owner);
+Rectangle.Empty, DropDownPosition.RightOfExclusionRect, null, owner);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ namespace Infragistics.Win.UltraWinToolbars
     
     using System.ComponentModel;
     using Infragistics.Win;
+    using Infragistics.Shared;
     using Infragistics.Win.AppStyling;
     using System.Windows.Forms;
     using Infragistics.Win.UltraWinToolbars.Design;
@@ -401,7 +402,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( (requestedProps & AppearancePropFlags.ImageBackgroundOrigin) != 0 &&
 				 !appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackgroundOrigin) )
 			{
-				appearance.ImageBackgroundOrigin = ImageBackgroundOrigin.RawBitmap;
+				appearance.ImageBackgroundOrigin = ImageBackgroundOrigin.Relative;
 				requestedProps &= ~AppearancePropFlags.ImageBackgroundOrigin;
 			}
 
@@ -934,7 +935,7 @@ namespace Infragistics.Win.UltraWinToolbars
             DropDownRepositionInfo repositionInfo = new DropDownRepositionInfo();
             repositionInfo.LeaveRoomForShadows = true;
 
-            window.Bounds = DropDownManager.CalculateDropRect(Rectangle.Empty, window.Bounds, null, false, DropDownPosition.LeftOfBounds, repositionInfo);
+            window.Bounds = DropDownManager.CalculateDropRect(Rectangle.Empty, window.Bounds, null, false, DropDownPosition.LeftOfExclusionRect, repositionInfo);
 
             if (setZeroDistanceToBeCurrentDistance)
                 this.window.ZeroDistance = ToolbarsManagerUtilities.CalculateDistanceFromRect(this.window.Bounds, Cursor.Position);

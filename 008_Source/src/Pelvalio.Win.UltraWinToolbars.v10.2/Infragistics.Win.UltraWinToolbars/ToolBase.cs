@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
     [DesignerSerializer( "Infragistics.Win.UltraWinToolbars.ToolCodeDomSerializer, Pelvalio.Win.v10.2.Design, Version=10.2.20102.2117, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" )]
 	[TypeConverter( typeof( System.ComponentModel.ExpandableObjectConverter ) )]
     [DefaultProperty( "SharedProps" )]
-    public abstract class ToolBase : KeyedSubObjectBase, IComparable, IKeyTipProvider, IProcessMnemonic
+    public abstract partial class ToolBase : KeyedSubObjectBase, IComparable, IKeyTipProvider, IProcessMnemonic
     {
         #region Properties
 
@@ -545,7 +545,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.sharedProps )
 				{
 					this.sharedProps = new SharedProps();
-					this.sharedProps.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.sharedProps.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					this.OnCreateSharedProps( );
 				}
 
@@ -957,14 +957,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				ToolbarTransitionAreas transitionAreas = null != this.ToolbarsManagerInControl 
-					? this.ToolbarsManagerInControl.TransitionAreasResolved : ToolbarTransitionAreas.None;
+				TransitionAreas transitionAreas = null != this.ToolbarsManagerInControl 
+					? this.ToolbarsManagerInControl.TransitionAreasResolved : TransitionAreas.None;
 				switch ( transitionAreas )
 				{
-					case ToolbarTransitionAreas.None:
+					case TransitionAreas.None:
 						return false;
 
-					case ToolbarTransitionAreas.All:
+					case TransitionAreas.All:
 						return true;
 				}
 
@@ -972,10 +972,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				object ownerInternal = this.OwnerInternal;
 
 				if ( ( ownerInternal is PopupMenuTool ) || ( owner is ApplicationMenuArea ) )
-					return 0 != ( ToolbarTransitionAreas.MenuItems & transitionAreas );
+					return 0 != ( TransitionAreas.MenuItems & transitionAreas );
 
 				if ( owner is RibbonGroup )
-					return 0 != ( ToolbarTransitionAreas.RibbonTools & transitionAreas );
+					return 0 != ( TransitionAreas.RibbonTools & transitionAreas );
 
 				UltraToolbarBase toolbarBase = ownerInternal as UltraToolbarBase;
 
@@ -983,17 +983,17 @@ namespace Infragistics.Win.UltraWinToolbars
 					return false;
 
 				if ( ( toolbarBase is QuickAccessToolbar ) || ( toolbarBase is RibbonTabItemToolbar ) )
-					return 0 != ( ToolbarTransitionAreas.RibbonTools & transitionAreas );
+					return 0 != ( TransitionAreas.RibbonTools & transitionAreas );
 
 				if ( toolbarBase is ApplicationMenuFooterToolbar )
-					return 0 != ( ToolbarTransitionAreas.MenuItems & transitionAreas );
+					return 0 != ( TransitionAreas.MenuItems & transitionAreas );
 
 				// Main menu bar tools get transitions when MainMenuTools is included.
 				// 
 				if ( toolbarBase.IsMainMenuBarInternal )
-					return 0 != ( ToolbarTransitionAreas.MainMenuTools & transitionAreas );
+					return 0 != ( TransitionAreas.MainMenuTools & transitionAreas );
 
-				return 0 != ( ToolbarTransitionAreas.ToolbarTools & transitionAreas );
+				return 0 != ( TransitionAreas.ToolbarTools & transitionAreas );
 			}
 		}
 

@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null == this.mruItems )
 					{
 						this.mruItems = new FontListMruItemsCollection( this.owningTool );
-						this.mruItems.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler( this.owningTool.GetSubObjectPropChangeHandler() );
+						this.mruItems.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler( this.owningTool.GetSubObjectPropChangeHandler() );
 					}
 
 					return this.mruItems;
@@ -420,7 +420,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.serializedMruItems != null)
 			{
 				this.ExtraSharedProps.mruItems = this.serializedMruItems;
-				this.serializedMruItems.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+				this.serializedMruItems.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				this.serializedMruItems = null;
 			}
 		}

@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 PopupGalleryTool galleryTool = this.GalleryTool;
-                if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ContextMenuButton)
+                if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ToolbarButton)
                     return UIElementBorderStyle.None;
 
                 bool active, pressed, selected;
@@ -270,6 +270,19 @@ namespace Infragistics.Win.UltraWinToolbars
         }
         #endregion InitAppearanceInternal
 
+        #region InitAppearanceLocalToolbarSettings
+        // Merges the tool appearance of the settings of the toolbar the gallery tool stands on.
+        internal void InitAppearanceLocalToolbarSettings(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+        {
+            PopupGalleryTool galleryTool = this.GalleryTool;
+            UltraToolbarBase toolbar = null != galleryTool ? galleryTool.OwningToolbarBase : null;
+            ToolbarSettingsBase settings = null != toolbar ? toolbar.SettingsInternal : null;
+
+            if (null != settings && settings.HasToolAppearance)
+                settings.ToolAppearance.MergeData(ref appearance, ref requestedProps);
+        }
+        #endregion InitAppearanceLocalToolbarSettings
+
         #endregion //Internal
 
         #region Protected
@@ -299,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars
             base.DrawBorders(ref drawParams);
 
             PopupGalleryTool galleryTool = this.GalleryTool;
-            if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ContextMenuButton)
+            if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ToolbarButton)
                 return;
 
             // don't draw the borders in high contrast mode
@@ -366,7 +379,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 AppearanceData appearance = new AppearanceData();
                 appearance.BackColor = Color.FromArgb(255, 209, 127);
                 appearance.BackColor2 = Color.FromArgb(255, 237, 220);
-                appearance.BackGradientStyle = GradientStyle.CalendarDefault;
+                appearance.BackGradientStyle = GradientStyle.Vertical;
 
                 Rectangle clip = Rectangle.Intersect(rLeft, drawParams.InvalidRect);
                 drawParams.DrawBackColor(ref appearance, rLeft, clip, true);
@@ -382,7 +395,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 appearance.BackColor = Color.FromArgb(255, 213, 135);
                 appearance.BackColor2 = Color.FromArgb(255, 241, 216);
-                appearance.BackGradientStyle = GradientStyle.DarkColor2;
+                appearance.BackGradientStyle = GradientStyle.Horizontal;
 
                 clip = Rectangle.Intersect(rBottom, drawParams.InvalidRect);
                 drawParams.DrawBackColor(ref appearance, rBottom, clip, true);
@@ -737,7 +750,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Point point;
 			switch (justification)
 			{
-				case TextPlacement.Above:
+				case TextPlacement.AboveImage:
 					rectWork.Height -= sizeArea.Height;
 					rectImage = new Rectangle(rectWork.Left + (rectWork.Width - sizeArea.Width) / 2,
 						rectWork.Bottom,
@@ -745,7 +758,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						sizeArea.Height);
 					break;
 
-				case TextPlacement.Below:
+				case TextPlacement.BelowImage:
 					point = rectWork.Location;
 					point.Offset((rectWork.Width - sizeArea.Width) / 2, 0);
 					rectImage = new Rectangle(point, sizeArea);
@@ -753,14 +766,14 @@ namespace Infragistics.Win.UltraWinToolbars
 					rectWork.Height -= sizeArea.Height;
 					break;
 
-				case TextPlacement.Left:
+				case TextPlacement.LeftOfImage:
 					rectWork.Width -= sizeArea.Width;
 					rectImage = new Rectangle(rectWork.Right,
 						rectWork.Top + (rectWork.Height - sizeArea.Height) / 2,
 						sizeArea.Width,
 						sizeArea.Height);
 					break;
-				case TextPlacement.Right:
+				case TextPlacement.RightOfImage:
 					point = rectWork.Location;
 					point.Offset(0, (rectWork.Height - sizeArea.Height) / 2);
 					rectImage = new Rectangle(point, sizeArea);

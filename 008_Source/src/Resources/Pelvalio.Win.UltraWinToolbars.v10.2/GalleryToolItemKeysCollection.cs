@@ -14,7 +14,6 @@ using System.ComponentModel.Design;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinTabControl;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -101,7 +101,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return UIElementButtonType.DropDownButton;
+                return UIElementButtonType.PushButton;
             }
         }
 
@@ -123,8 +123,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				switch ( buttonStyle )
 				{
 					case UIElementButtonStyle.Office2007RibbonButton:
-					case UIElementButtonStyle.ScenicRibbonButtonEmbossed:
-					case UIElementButtonStyle.ScenicRibbonButtonFlat:
+					case UIElementButtonStyle.ScenicRibbonButton:
 					{
 						if ( Utilities.IsHighContrast )
 							return false;
@@ -207,7 +206,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public override int GetNonClientHitTestCode(Point point)
 		{
-			return (int)NonClientHitTestCode.HTCLIENT;
+			return (int)NonClientArea.Client;
 		}
 
 
@@ -457,7 +456,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     break;
                 }
-                case UIElementButtonStyle.ScenicRibbonButtonFlat:
+                case UIElementButtonStyle.ScenicRibbonButton:
                 {
                     if ( !Utilities.IsHighContrast )
                     {

@@ -1,7 +1,6 @@
 using System;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.UltraWinTabControl;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -143,7 +142,7 @@ namespace Infragistics.Win.UltraWinToolbars
             requestedProps &= ~(AppearancePropFlags.BackColor |
                 AppearancePropFlags.BackColorAlpha |
                 AppearancePropFlags.BackColorDisabled |
-                AppearancePropFlags.BackColorDisabledAlpha |
+                AppearancePropFlags.BackColorDisabled2 |
                 AppearancePropFlags.BorderColor |
                 AppearancePropFlags.ForeColor |
                 AppearancePropFlags.ForeColorDisabled );

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			RibbonTabSettings tabSettingsFromTab = tab != null && tab.HasSettings ? tab.Settings : null;
 			RibbonTabSettings tabSettingsFromContext = tab != null && tab.ContextualTabGroup != null && tab.ContextualTabGroup.HasTabSettings ? tab.ContextualTabGroup.TabSettings : null;
 			RibbonTabSettings tabSettingsFromRibbon = this.HasTabSettings ? this.TabSettings : null;
-            bool isTabSelected = (this.TabProvider.GetTabItemState(tab) & Infragistics.Win.UltraWinTabs.TabItemState.Selected) == Infragistics.Win.UltraWinTabs.TabItemState.Selected;
+            bool isTabSelected = (this.TabProvider.GetTabItemState(tab) & Infragistics.Win.UltraWinTabs.TabState.Selected) == Infragistics.Win.UltraWinTabs.TabState.Selected;
 
             // Cache the ResolutionOrderInfo
             Infragistics.Win.AppStyling.ResolutionOrderInfo orderInfo = StyleUtils.GetResolutionOrder(this.ToolbarsManager);
@@ -416,7 +416,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
             // Only fallback to the drawn colors we would draw if there was no glass if the form is inactive.
-            if (!this.DrawCaptionAsActive && this.Style == RibbonStyle.Office2K7 && !this.IsOnGlassArea)
+            if (!this.DrawCaptionAsActive && this.Style == RibbonStyle.Office2007 && !this.IsOnGlassArea)
             {
                 Infragistics.Win.AppearanceData captionAreaAppearance = new Infragistics.Win.AppearanceData();
                 Infragistics.Win.AppearancePropFlags captionAreaRequestedProps = ( 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.ComponentModel;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinStatusBar;
 
 
@@ -24,9 +23,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// An abstract object which defines the properties of a Tool
 	/// </summary>
-	[TypeConverter(typeof(ExpandableObjectConverter))]
-	[DefaultProperty("SharedProps")]
-	[DesignerSerializer("Infragistics.Win.UltraWinToolbars.ToolCodeDomSerializer, Pelvalio.Win.v10.2.Design, Version=10.2.20102.2117, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 	public abstract partial class ToolBase : KeyedSubObjectBase, IComparable, IKeyTipProvider, IProcessMnemonic
 	{
 		#region Constants
@@ -1169,7 +1165,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.IsRootTool && !(this.UnderlyingTool is PopupMenuTool))
 				{
 					if ( null != this.instanceProps )
-						this.instanceProps.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+						this.instanceProps.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 					this.instanceProps = null;
 					return null;
@@ -1179,7 +1175,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.instanceProps = new InstanceProps ( this );
 
-					this.instanceProps.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					this.instanceProps.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 
 				return this.instanceProps;

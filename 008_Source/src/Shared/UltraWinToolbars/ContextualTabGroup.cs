@@ -670,7 +670,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			AppearanceData appearance = new AppearanceData();
 
-			AppearancePropFlags flags = DrawUtility.AllRibbonCaptionProps;
+			AppearancePropFlags flags = AppearancePropFlags.AllRender;
 
 			this.ResolveCaptionAppearance(
 				ref appearance,
@@ -825,7 +825,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void ResolveCaptionAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			ToolbarStyle style = this.ToolbarsManager == null ? ToolbarStyle.Default : this.ToolbarsManager.StyleResolved;
-            ResolutionOrderInfo roInfo = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder(this.ToolbarsManager);
+            ResolutionOrderInfo roInfo = StyleUtils.GetResolutionOrder(this.ToolbarsManager);
             Infragistics.Win.AppStyling.UIRole role = this.UIRole;
             
             if (this.ToolbarsManager != null && this.ToolbarsManager.EnforceOffice2007Resolution)
@@ -1022,7 +1022,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// clear all unused props
-			requestedProps &= ~(DrawUtility.AllRibbonCaptionProps);
+			requestedProps &= ~(AppearancePropFlags.AllRender);
 		}
 
 		internal void VerifyCanBeModified()

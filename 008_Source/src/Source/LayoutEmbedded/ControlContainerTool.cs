@@ -1327,7 +1327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				UltraToolbarsManager manager = this.ToolbarsManagerInControl;
 
-				return StyleUtils.GetRole(manager, this.IsVertical ? StyleUtils.Role.ToolbarControlContainerTool : StyleUtils.Role.ControlContainerTool);
+				return StyleUtils.GetRole(manager, StyleUtils.Role.ToolbarItemControlContainer);
 			}
 		}
 

@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Transitions are also enabled in design mode, so that activating a ribbon
 				// tab at design time shows the transition as well.
 				//
-				return null != this.ToolbarsManager && 0 != ( (int)this.ToolbarsManager.TransitionAreasResolved & (int)TransitionArea.Tool );
+				return null != this.ToolbarsManager && 0 != ( (int)this.ToolbarsManager.TransitionAreasResolved & (int)TransitionAreas.Toolbars );
 			}
 		}
 

@@ -363,7 +363,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         requestedProps &= ~AppearancePropFlags.BackColor;
                     }
 
-					if ( this.ButtonStyle == UIElementButtonStyle.WindowsVista && !this.IsOpen )
+					if ( this.ButtonStyle == UIElementButtonStyle.WindowsVistaToolbarButton && !this.IsOpen )
 					{
 						if ( drawAsActive )
 						{

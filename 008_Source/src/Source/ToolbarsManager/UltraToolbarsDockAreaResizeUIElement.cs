@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Check if the dock area is in the top docking area
 				// If so, then make sure that we do not draw the resize border over the rounded form border.
-				if (this.dockArea.DockedPosition == DockedLocation.DockedTop)
+				if (this.dockArea.DockedPosition == DockedPosition.Top)
 				{
 					UltraToolbarsManager tbm = this.dockArea.ToolbarsManager;
 					height = tbm.Ribbon.Metrics.CaptionAreaHeight;
@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// Only draw the custom borders in the rounded form border style.
-			if( tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.RoundedVsNetStyle )
+			if( tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.Office2007 && tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.ScenicRibbon )
 			{
 				base.DrawBorders( ref drawParams );
 				return;
@@ -333,7 +333,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return base.DrawTheme( ref drawParams );
 
 
-			if( tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.XPStyle )
+			if( tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.Themed )
 				return base.DrawTheme( ref drawParams );
 
 			bool active = tbm.DrawCaptionAsActive;
@@ -365,7 +365,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					break;
 			}
 
-            if ( this.dockArea.DockedPosition == DockedLocation.DockedTop )
+            if ( this.dockArea.DockedPosition == DockedPosition.Top )
             {
                 int height = this.dockArea.ToolbarsManager.Ribbon.Metrics.CaptionAreaHeight;
                 if (rect.Height > height)
@@ -443,7 +443,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (tbm == null)
 					return base.BorderSides;
 
-				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.VsNetStyle )
+				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed )
 				{
 					switch ( this.hitTestCode )
 					{
@@ -481,7 +481,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (tbm == null)
 					return base.BorderStyle;
 
-				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.VsNetStyle )
+				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed )
 					return UIElementBorderStyle.Raised;
 
 				return base.BorderStyle;
@@ -622,10 +622,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			requestedProps = requestedProps & ~AppearancePropFlags.BorderColor;
 
-			bool hasTransparentRegion = this.ParentElement != null
-				&& this.ParentElement.Control != null
-				&& this.ParentElement.Control is ISupportGlass
-				&& ((ISupportGlass)this.ParentElement.Control).HasTransparentRegion;
+			bool hasTransparentRegion = this.Parent != null
+				&& this.Parent.Control != null
+				&& this.Parent.Control is ISupportGlass
+				&& ((ISupportGlass)this.Parent.Control).HasTransparentRegion;
 
 			if ( (int)NonClientArea.Top == this.hitTestCode )
 			{

@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region NA 2006 Vol 3 - Transition Area
 
 		// NA 2006 Vol 3 - Transition Area
-		internal ToolbarTransitionAreas transitionAreas;
+		internal TransitionAreas transitionAreas;
 
 		// A streamer to serialize the state of the MiniToolbar
 		internal MiniToolbar miniToolbar;
@@ -90,7 +90,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal bool autoGenerateKeyTips = true;
 
 		// BR17617 Office2003 Compat
-		private bool office2007UICompatibility = true;
+		internal bool office2007UICompatibility = true;
 
 		#endregion Private Members
 
@@ -263,7 +263,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						// NA 2006 Vol 3 - Transition Area
 					case "TransitionAreas":
-						this.transitionAreas = (ToolbarTransitionAreas)Infragistics.Shared.Serialization.Utils.DeserializeProperty( se, typeof(ToolbarTransitionAreas), this.transitionAreas );
+						this.transitionAreas = (TransitionAreas)Infragistics.Shared.Serialization.Utils.DeserializeProperty( se, typeof(TransitionAreas), this.transitionAreas );
 						break;
 					case "AutoGenerateKeyTips":
 						this.autoGenerateKeyTips = (bool)Infragistics.Shared.Serialization.Utils.DeserializeProperty( se, typeof(bool), this.autoGenerateKeyTips );

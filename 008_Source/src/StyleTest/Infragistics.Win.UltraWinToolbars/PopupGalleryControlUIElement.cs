@@ -17,14 +17,14 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             base.DrawChildElements( ref drawParams );
 
-            if ( this.BorderStyle == UIElementBorderStyle.Office2007Ribbon && this.ToolbarsManager != null && this.ToolbarsManager.EnforceOffice2007Resolution && this.PopupControl.ShouldInvalidatePaintInfo )
+            if ( this.BorderStyle == UIElementBorderStyle.Office2007Ribbon && this.ToolbarsManager != null && this.ToolbarsManager.EnforceOffice2007Resolution )
             {
                 AppearanceData appearance = new AppearanceData();
                 appearance.BorderColor = Color.FromArgb( 245, 245, 245 );
 
                 DrawUtility.DrawBorders( drawParams.Graphics, UIElementBorderStyle.Office2007Ribbon,
                     Border3DSide.All, ref appearance, drawParams.AlphaBlendMode,
-                    Rectangle.Inflate( this.Rect, -1, -1 ), drawParams.InvalidRect, ColorRenderMode.SystemDraw );
+                    Rectangle.Inflate( this.Rect, -1, -1 ), drawParams.InvalidRect, ColorRenderMode.Color );
             }
         }
 

@@ -4,9 +4,13 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Diagnostics;
     using System.Drawing;
     using System.Windows.Forms;
+    using Infragistics.Win.AppStyling;
 
     public class PopupGalleryFilterBarUIElement : UIElement
     {
+        // The appearance properties the filter bar resolves to draw and measure its text.
+        internal const AppearancePropFlags ALLFILTERBARPROPSELECTIONFLAGS = AppearancePropFlags.AllRender;
+
         public PopupGalleryFilterBarUIElement( UIElement parent )
             : base( parent )
         {
@@ -136,7 +140,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private Rectangle CalculateArrowRect( string text, Rectangle textRect, int arrowWidth )
         {
             AppearanceData appData = new AppearanceData();
-            AppearancePropFlags flags = StyleUtils.ConvertRoleToPropertyID( StyleUtils.Role.DropDownListItem );
+            AppearancePropFlags flags = ALLFILTERBARPROPSELECTIONFLAGS;
 
             this.InitAppearance( ref appData, ref flags );
 

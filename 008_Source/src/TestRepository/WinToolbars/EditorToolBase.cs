@@ -12,7 +12,6 @@ using Infragistics.Win; // for the BorderStyle and BorderSides enums
 using System.ComponentModel.Design.Serialization;
 using System.ComponentModel;
 
-using Infragistics.Win.EmbeddableEditors;
 
 #endregion Using Directives
 
@@ -257,12 +256,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 					bool isConvertedValid;
                     object filteredEditValue = this.Editor.GetDataFilteredDestinationValue(
-                        this.EditValue, ConversionDirection.EditorToData,
+                        this.EditValue, ConversionDirection.OwnerToEditor,
                         out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
 					if (isConvertedValid)
 						filteredEditValue = this.Editor.GetDataFilteredDestinationValue(
-							filteredEditValue,ConversionDirection.DataToValue, 
+							filteredEditValue,ConversionDirection.EditorToDisplay, 
 							out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
 					if (isConvertedValid)
@@ -279,12 +278,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				bool isConvertedValid;
                 object foundEditValue = this.Editor.GetDataFilteredDestinationValue(
-                    value, ConversionDirection.ValueToData,
+                    value, ConversionDirection.DisplayToEditor,
                     out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
 				if (isConvertedValid)
 					foundEditValue = this.Editor.GetDataFilteredDestinationValue(
-						foundEditValue, ConversionDirection.DataToEditor,
+						foundEditValue, ConversionDirection.EditorToOwner,
                         out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
                 if (!isConvertedValid)
@@ -319,10 +318,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
                 UltraToolbarsManager manager = this.ToolbarsManager;
                 if (manager != null && manager.StyleResolved == ToolbarStyle.Office2007)
-                    return UIElementButtonStyle.ToolbarButtonSoft;
+                    return UIElementButtonStyle.Office2007RibbonButton;
 
                 if (manager != null && manager.StyleResolved == ToolbarStyle.WindowsVista)
-                    return UIElementButtonStyle.ToolbarButton3D;
+                    return UIElementButtonStyle.WindowsVistaToolbarButton;
 
                 if (manager != null && manager.StyleResolved == ToolbarStyle.ScenicRibbon)
                     return UIElementButtonStyle.ScenicRibbonButton;
@@ -851,7 +850,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected override void ResolveAppearancePhase( ref ResolveAppearancePhaseInfo phaseInfo, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			AppearancePropFlags editorPropFlags = 0;
-			if ( phaseInfo.EditArea && Phase.Appearance != phaseInfo.Phase )
+			if ( phaseInfo.EditArea && AppearanceResolutionPhase.Tool != phaseInfo.Phase )
 			{
 				// When resolving the properties for Edit appearance, we don't want to include
 				// certain properties from the caption. For instance in Office2003 style, we
@@ -870,7 +869,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal override void ResolveAppearancePhaseDefaults( ref ResolveAppearancePhaseInfo phaseInfo, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			AppearancePropFlags editorPropFlags = 0;
-			if ( phaseInfo.EditArea && Phase.Appearance != phaseInfo.Phase )
+			if ( phaseInfo.EditArea && AppearanceResolutionPhase.Tool != phaseInfo.Phase )
 			{
 				// In the Office 2007 and Scenic Ribbon styles, the caption background color 
 				// is a gradient. However, when in edit mode, we only have the edit color

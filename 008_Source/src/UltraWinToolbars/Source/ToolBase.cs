@@ -180,10 +180,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
             AppearanceData appearance = new AppearanceData();
 
-			AppearancePropFlags flags = (AppearancePropFlags)( 
-				AppearancePropFlags.FontData | 
-				AppearancePropFlags.FormattingApplied |
-				AppearancePropFlags.TextOrientation );
+			AppearancePropFlags flags = AppearancePropFlags.FontData;
 
 			this.ResolveAppearance( ref appearance, ref flags, false, false );
 
@@ -213,7 +210,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			bool isMouseOver = false;
 			if ( buttonToolUIElement == null || buttonToolUIElement.Parent != parentElement )
 			{
-				buttonToolUIElement = new ButtonToolUIElement( parentElement, tool, isStateButton ? Infragistics.Win.UIElementButtonType.StateButton : Infragistics.Win.UIElementButtonType.Button );
+				buttonToolUIElement = new ButtonToolUIElement( parentElement, tool, isStateButton ? Infragistics.Win.UIElementButtonType.Toggle : Infragistics.Win.UIElementButtonType.PushButton );
 			}
 			else
 			{
@@ -223,7 +220,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				isMouseOver = buttonToolUIElement.IsMouseOver;
 				buttonToolUIElement.InitializeElement( tool );
 
-				buttonToolUIElement.ButtonType = isStateButton ? Infragistics.Win.UIElementButtonType.StateButton : Infragistics.Win.UIElementButtonType.Button;
+				buttonToolUIElement.ButtonType = isStateButton ? Infragistics.Win.UIElementButtonType.Toggle : Infragistics.Win.UIElementButtonType.PushButton;
 			}
 
 			buttonToolUIElement.UseTextPlacement = this.InstanceDisplaysText;
@@ -873,8 +870,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( manager != null )
 			{
-				// Pass this tool so we don't compensate when we aren't visible on the menu
-				return manager.MeasureString( ref appearance, font, stringToMeasure, this.IsVertical, this.HotkeyPrefix, this );
+				return manager.MeasureString( ref appearance, font, stringToMeasure, this.IsVertical, this.HotkeyPrefix );
 			}
 
 			return Size.Empty;
@@ -1015,7 +1011,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = displayedTool.UIElement;
 
 				if ( null != element )
-					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracked );
+					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade );
             }
 
             // Support the notification of the toolbar that
@@ -1051,7 +1047,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = this.UIElement;
 
 				if ( null != element )
-					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracked );
+					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade );
             }
 
             // Just as a precaution, we should always DirtyOwnerElements.

@@ -85,7 +85,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( c.IsEmpty )
 				return;
 
-			DrawUtility.DrawGlowGradient( this.Rect, GlowOrientation.TopLeft, drawParams.Graphics, c, ToolBase.OuterGlowColor, 50, 0, 100 );
+			DrawUtility.DrawGlowGradient( this.Rect, GlowOrientation.Top, drawParams.Graphics, c, ToolBase.OuterGlowColor, 50, 0, 100 );
 		}
 
 		/// <summary>
@@ -242,13 +242,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				else if ( mouseOver )
 				{
 					if ( wix.UseStyleBefore || wix.UseStyleAfter )
-						role.ResolveAppearance( ref appearanceData, ref requestedProps, RoleState.Hot );
+						role.ResolveAppearance( ref appearanceData, ref requestedProps, RoleState.HotTracked );
 				}
 				if ( wix.UseStyleBefore || wix.UseStyleAfter )
 					role.ResolveAppearance( ref appearanceData, ref requestedProps, RoleState.Normal );
 			}
 
-			if ( this.ButtonStyle == UIElementButtonStyle.Office2007ButtonSquare )
+			if ( this.ButtonStyle == UIElementButtonStyle.Office2007RibbonButton )
 			{
                 if ( (requestedProps & AppearancePropFlags.BackColor) != 0 &&
 					!appearanceData.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					!appearanceData.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) )
 				{
 					if ( mouseDown || mouseOver )
-						appearanceData.BackGradientStyle = GradientStyle.GlassLight50;
+						appearanceData.BackGradientStyle = GradientStyle.GlassTop50Bright;
 					else
 						appearanceData.BackGradientStyle = GradientStyle.VerticalBump;
 

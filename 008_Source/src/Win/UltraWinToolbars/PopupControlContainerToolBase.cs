@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (null != this.serializedPopupAppearanceHolder)
             {
 				this.ExtraSharedProps.popupAppearanceHolder = this.serializedPopupAppearanceHolder;
-                this.ExtraSharedProps.popupAppearanceHolder.SubObjectPropChanged += new PropChangeHandler(this.SubObjectPropChangeHandler);
+                this.ExtraSharedProps.popupAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 this.serializedPopupAppearanceHolder = null;
             }
 
@@ -488,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if ( null == this.popupAppearanceHolder )
                     {
                         this.popupAppearanceHolder = new Infragistics.Win.AppearanceHolder( );
-                        this.popupAppearanceHolder.SubObjectPropChanged += new PropChangeHandler( this.SubObjectPropChangeHandler );
+                        this.popupAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
                     }
 
                     ToolbarsManagerUtilities.SetAppearanceHolderCollection( this.popupAppearanceHolder, this.owningTool.ToolbarsManager );
@@ -505,7 +505,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if ( null == this.popupAppearanceHolder )
 						{
                             this.popupAppearanceHolder = new Infragistics.Win.AppearanceHolder();
-                            this.popupAppearanceHolder.SubObjectPropChanged += new PropChangeHandler( this.SubObjectPropChangeHandler );
+                            this.popupAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 						}
 
                         ToolbarsManagerUtilities.SetAppearanceHolderCollection( this.popupAppearanceHolder, this.owningTool.ToolbarsManager );

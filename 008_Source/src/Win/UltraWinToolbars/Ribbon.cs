@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						switch (this.ribbon.ToolbarsManager.StyleResolved)
 						{
 							case ToolbarStyle.Office2000:
-								this.advancedButtonStyle = UIElementButtonStyle.Office2000ToolbarButton;
+								this.advancedButtonStyle = UIElementButtonStyle.Popup;
 								break;
 							case ToolbarStyle.Office2003:
 							case ToolbarStyle.WindowsVista:
@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							this.formCaptionButtonStyle = UIElementButtonStyle.Office2007RibbonButton;
 						else
 						{
-							if (tbm.FormDisplayStyleResolved == FormDisplayStyle.StandardToolWindow)
+							if (tbm.FormDisplayStyleResolved == FormDisplayStyle.Standard)
 							{
 								this.formCaptionButtonStyle = UIElementButtonStyle.Borderless;
 							}
@@ -302,7 +302,7 @@ namespace Infragistics.Win.UltraWinToolbars
 										this.formCaptionButtonStyle = UIElementButtonStyle.WindowsVistaButton;
 										break;
 									case ToolbarStyle.Office2007:
-										this.formCaptionButtonStyle = Utilities.IsHighContrast ? UIElementButtonStyle.WindowsXPButton : UIElementButtonStyle.Office2007RibbonButton;
+										this.formCaptionButtonStyle = Utilities.IsHighContrast ? UIElementButtonStyle.WindowsXPCommandButton : UIElementButtonStyle.Office2007RibbonButton;
 										break;
 									default:
 										this.formCaptionButtonStyle = UIElementButtonStyle.Borderless;
@@ -758,7 +758,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						int minimumCaptionAreaWidth = captionButtonsSize.Width + RibbonMetrics.MinimumCaptionWidth;
 
-						if (ribbon.Style == RibbonStyle.Traditional)
+						if (ribbon.Style == RibbonStyle.Office2007)
 						{
 							availableToolWidth -= RibbonMetrics.QatRightRegionWidth;
 
@@ -818,7 +818,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						extent = this.QatWidthActual;
 
-						if (this.ribbon.Style == RibbonStyle.Traditional)
+						if (this.ribbon.Style == RibbonStyle.Office2007)
 						{
 							extent += RibbonMetrics.QatRightRegionWidth;
 
@@ -947,7 +947,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						// Fall back to plain text when the caption can't be parsed as formatted text.
 						if (error != null)
-							this.parsedCaption = ParsedFormattedTextValue.Parse(caption, ParsedFormattedTextValue.ValueType.PlainText, out error);
+							this.parsedCaption = ParsedFormattedTextValue.Parse(caption, ParsedFormattedTextValue.ValueType.Raw, out error);
 					}
 
 					return this.parsedCaption;
@@ -969,7 +969,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						// Fall back to plain text when the caption can't be parsed as formatted text.
 						if (error != null)
-							this.parsedCaptionInactive = ParsedFormattedTextValue.Parse(caption, ParsedFormattedTextValue.ValueType.PlainText, out error);
+							this.parsedCaptionInactive = ParsedFormattedTextValue.Parse(caption, ParsedFormattedTextValue.ValueType.Raw, out error);
 					}
 
 					return this.parsedCaptionInactive;
@@ -1096,7 +1096,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			TabState ITabProvider.GetTabItemState( ITabItem tab )
 			{
-				TabState tabState = TabState.None;
+				TabState tabState = TabState.Normal;
 
 				if (tab != null && 
 					this.ribbon.CanHotTrack(null) && 
@@ -1113,7 +1113,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if (tab != null &&
 					this.ribbon.itemWithFocus != null &&
-					this.ribbon.itemWithFocus.ItemType == ToolbarItemType.Tab &&
+					this.ribbon.itemWithFocus.ItemType == RibbonItemType.TabItem &&
 					this.ribbon.itemWithFocus.Context == tab &&
 					this.ribbon.IsTabPopupOpen == false)
 				{
@@ -1197,7 +1197,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			MultiRowSelectionStyle ITabProvider.MultiRowSelectionStyle
 			{
-				get{ return MultiRowSelectionStyle.Default; }
+				get{ return MultiRowSelectionStyle.DefaultForStyle; }
 			}
 
 			void ITabProvider.ResolveClientAreaAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
@@ -1243,7 +1243,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			TabScrollButtons ITabProvider.ScrollButtons
 			{
-				get { return TabScrollButtons.Default; }
+				get { return TabScrollButtons.Automatic; }
 			}
 
 			int ITabProvider.ScrollTrackExtent
@@ -1270,7 +1270,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				get 
 				{ 
-					return this.ribbon.ToolbarsManager.ToolTipDisplayStyle != ToolTipDisplayStyle.None;
+					return this.ribbon.ToolbarsManager.ShowToolTips;
 				}
 			}
 

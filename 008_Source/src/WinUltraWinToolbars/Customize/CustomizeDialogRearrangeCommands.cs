@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion
         #region Constructor
 
-        public CustomizeDialogRearrangeCommands(UltraToolbarsManager toolbarsManager, CustomizeDialog customizeDialog)
+        internal CustomizeDialogRearrangeCommands(UltraToolbarsManager toolbarsManager, CustomizeDialog customizeDialog)
 		{
 			InitializeComponent();
 
@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected override void OnLoad(System.EventArgs e)
 		{
-            this.inboxControlStyler1.ApplyAppStyling = (base.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.UseParent : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.UseControlDefault);
+            this.inboxControlStyler1.ApplyAppStyling = (base.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never);
             this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;
             this.inboxControlStyler1.DefaultStyleLibraryName = this.StyleLibraryName;
 
@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // coMenubar
             // 
-            this.coMenubar.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.AllowResizing;
+            this.coMenubar.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.VerticalResize;
             this.coMenubar.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             this.coMenubar.Location = new System.Drawing.Point(130, 25);
             this.coMenubar.Name = "coMenubar";
@@ -192,7 +192,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // coToolbar
             // 
-            this.coToolbar.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.AllowResizing;
+            this.coToolbar.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.VerticalResize;
             this.coToolbar.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             this.coToolbar.Enabled = false;
             this.coToolbar.Location = new System.Drawing.Point(130, 48);
@@ -298,11 +298,11 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // inboxControlStyler1
             // 
-            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.UseControlDefault;
+            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             // 
             // backgroundPanel
             // 
-            this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RoundedBorderThick;
+            this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.Rounded;
             this.backgroundPanel.Controls.Add(this.cmdModifySelection);
             this.backgroundPanel.Controls.Add(this.lblChoose);
             this.backgroundPanel.Controls.Add(this.cmdMoveDown);
@@ -1023,7 +1023,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	            hookedCustomizeDialogContextMenuClosedOrClickedEvent = true;
             }
             // Show the menu under the bottom of the button, not just directly below the mouse.
-            customizeDialog.DisplayToolContextMenu(tool, popupPoint, excludeRect, DropDownPosition.BelowLeft);
+            customizeDialog.DisplayToolContextMenu(tool, popupPoint, excludeRect, DropDownPosition.BelowExclusionRect);
 		}
 
 		private void cmdReset_Click(object sender, System.EventArgs e)

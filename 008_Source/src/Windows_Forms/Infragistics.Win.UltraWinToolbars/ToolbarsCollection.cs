@@ -513,7 +513,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     toolbar.IsHiddenByMdiMerge = true;
 
                 // listen to Changes
-                toolbar.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+                toolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
         }
@@ -534,24 +534,24 @@ namespace Infragistics.Win.UltraWinToolbars
 				throw new ArgumentException( SR.GetString( "LE_V2_Exception_59" ) );
 			}
 
-            if (!allowMdiMainMenuReservedKeyName && object.ReferenceEquals(toolbar.KeyLowercaseInterned, MDI_MAIN_MENU_RESERVED_KEY))
+            if (!allowMdiMainMenuReservedKeyName && object.ReferenceEquals(((Infragistics.Shared.IKeyedSubObjectEx)toolbar).KeyLowercaseInterned, MDI_MAIN_MENU_RESERVED_KEY))
                 throw new ArgumentException(SR.GetString("LE_V2_Exception_60"));
 
-            if ( !allowMdiMainMenuReservedKeyName && object.ReferenceEquals( toolbar.KeyLowercaseInterned, MDI_CHILD_TOOLBAR_RESERVED_KEY ) )
+            if ( !allowMdiMainMenuReservedKeyName && object.ReferenceEquals( ((Infragistics.Shared.IKeyedSubObjectEx)toolbar).KeyLowercaseInterned, MDI_CHILD_TOOLBAR_RESERVED_KEY ) )
                 throw new ArgumentException( SR.GetString( "LE_V2_Exception_60" ) );
 
             // One last check to see if this conflicts with the 
             // "_mdichild.merge.collision.key_" key that is the lowerascii image of the reserved
             // mdi key plus the name of the mdi toolbar type for which the collision is being checked.
             // 
-            string key = toolbar.KeyLowercaseInterned;
+            string key = ((Infragistics.Shared.IKeyedSubObjectEx)toolbar).KeyLowercaseInterned;
             if ( !allowMdiMainMenuReservedKeyName &&
                 key != null && key.Length > MDI_CHILD_TOOLBAR_TYPE_COLLISION_KEY.Length &&
                 string.Compare( key, 0, MDI_CHILD_TOOLBAR_TYPE_COLLISION_KEY, 0, MDI_CHILD_TOOLBAR_TYPE_COLLISION_KEY.Length, true ) == 0 )
                 throw new ArgumentException( SR.GetString( "LE_V2_Exception_60" ) );
 
 			// listen to Changes
-			toolbar.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			toolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			int insertedAt = base.InternalAdd( toolbar );
 
@@ -564,7 +564,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// if the toolbar is a docked one then add it to the dock area
 				//
-				if ( UltraToolbarType.Docked == toolbar.ToolbarType && toolbar.VisibleResolved )
+				if ( ToolbarType.Docked == toolbar.ToolbarType && toolbar.VisibleResolved )
 					this.ToolbarsManager.AddToolbarToDockArea( toolbar );				
 			}
 

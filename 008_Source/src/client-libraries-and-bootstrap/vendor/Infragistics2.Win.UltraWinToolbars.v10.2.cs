@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (rectExclusion != Rectangle.Empty)
 				{
 					bool useRoundedCorners = Infragistics.Win.DrawUtility.IsRoundedBorderStyle(this.BorderStyle);
-					Corners corners = useRoundedCorners ? Corners.AllCorners : Corners.None;
+					Corners corners = useRoundedCorners ? Corners.All : Corners.None;
 					UIElementBorderWidths widths = this.GetBorderWidths(this.BorderStyle, this.BorderSides);
 
                     Rectangle rectDefault = rect;
@@ -168,9 +168,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						Pen pen;
                         if (this.ToolbarsManager.StyleResolved == ToolbarStyle.OfficeXP)
-							pen = drawParams.GetPen(Infragistics.Win.DrawCache.PenType.ControlDarkPen, XPItemColor.MenuIconArea );
+							pen = drawParams.GetPen(Infragistics.Win.DrawCache.PenType.Solid, XPItemColor.MenuIconArea );
 						else
-                            pen = drawParams.GetPen(Infragistics.Win.DrawCache.PenType.ControlDarkPen, this.ToolbarsManager.MSColors.MenuDroppedBackColor);
+                            pen = drawParams.GetPen(Infragistics.Win.DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.MenuDroppedBackColor);
 
 						drawParams.Graphics.DrawLine(pen, p1, p2);
 					}
@@ -371,11 +371,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					case GrabHandleLocation.BottomLeft:
 					case GrabHandleLocation.BottomRight:
-						resizeHandleElement.GrabHandleLocation = GrabHandleLocation.BottomCenter;
+						resizeHandleElement.GrabHandleLocation = GrabHandleLocation.Bottom;
 						break;
 					case GrabHandleLocation.TopLeft:
 					case GrabHandleLocation.TopRight:
-						resizeHandleElement.GrabHandleLocation = GrabHandleLocation.TopCenter;
+						resizeHandleElement.GrabHandleLocation = GrabHandleLocation.Top;
 						break;
 				}
 			} 
@@ -387,13 +387,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Position the grab handle appropriately
 			switch ( resizeHandleElement.GrabHandleLocation ) 
 			{
-				case GrabHandleLocation.BottomCenter:
+				case GrabHandleLocation.Bottom:
 				case GrabHandleLocation.BottomLeft:
 				case GrabHandleLocation.BottomRight:					
 					rect.Y = dropDownRectInsideBorder.Bottom - rect.Height;
 					break;
 
-				case GrabHandleLocation.TopCenter:
+				case GrabHandleLocation.Top:
 				case GrabHandleLocation.TopLeft:
 				case GrabHandleLocation.TopRight:
 					rect.Y = dropDownRectInsideBorder.Top;

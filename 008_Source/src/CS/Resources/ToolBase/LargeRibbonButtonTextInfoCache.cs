@@ -15,6 +15,10 @@ namespace Infragistics.Win.UltraWinToolbars
         #region RemoveLargeRibbonButtonTextInfoCache Class
         internal class LargeRibbonButtonTextInfoCache
         {
+            // The appearance properties the image and the text of a large ribbon button or a group caption are laid out with.
+            internal const AppearancePropFlags ImageTextPropFlags = AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign |
+                AppearancePropFlags.ImageVAlign | AppearancePropFlags.TextHAlign | AppearancePropFlags.TextVAlign;
+
             // cached values
             System.Drawing.Text.HotkeyPrefix hotkeyPrefix;
             int lineCount;

@@ -9,12 +9,10 @@ using Infragistics.Win;
 using Infragistics.Win.Layout;
 using Infragistics.Win.WelviLia;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Shared.Serialization;
 using System.Collections.Generic;
 using WindowsApp = System.Windows.Forms.Application;
-using Infragistics.Win.UltraWinToolbars.CommandManagers;
 using Infragistics.Win.UltraWinTabs;
 using System.Windows.Forms.VisualStyles;
 using System.Runtime.Serialization.Formatters;
@@ -528,7 +526,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         setNoPrefix = form.WindowState != FormWindowState.Maximized;
 
                     if ( setNoPrefix )
-                        baseFlags |= GdiDrawStringFlags.NoPrefix;
+                        baseFlags |= GdiDrawStringFlags.None;
                 }
             }
 
@@ -578,7 +576,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             protected override bool DrawTabBorders(ITabItem tab, ref UIElementDrawParams drawParams)
             {
-                bool selected = (TabItemUIElementState.Selected & TabProvider.GetTabItemState(tab)) != 0;
+                bool selected = (TabState.Selected & TabProvider.GetTabItemState(tab)) != 0;
 
                 // if it's selected and we're office 2007 return true to indicate that we've drawn the borders, to avoid drawing flat borders
                 //
@@ -642,7 +640,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (ribbon.AreTransitionsEnabled)
                 {
                     UIElement tabUIElement = this.GetUIElement(tab);
-                    tabUIElement?.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTrackBack);
+                    tabUIElement?.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
                 }
             }
 
@@ -677,14 +675,14 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (this.ribbon.ToolbarsManager.StyleResolved == ToolbarStyle.Office2007 &&
                     tab.HotTrack &&
-                    (TabItemUIElementState.HotTrack & TabProvider.GetTabItemState(tab)) != 0 &&
-                    (TabItemUIElementState.Pressed & TabProvider.GetTabItemState(tab)) == 0 &&
-                    (TabItemUIElementState.Selected & TabProvider.GetTabItemState(tab)) == 0)
+                    (TabState.Hot & TabProvider.GetTabItemState(tab)) != 0 &&
+                    (TabState.Active & TabProvider.GetTabItemState(tab)) == 0 &&
+                    (TabState.Selected & TabProvider.GetTabItemState(tab)) == 0)
                 {
                     shouldDraw = true;
                     glowColor = Office2007ColorTable.Colors.TabNonSelectedHotTrackedGlowColor;
                     RibbonTab ribbonTab = tab as RibbonTab;
-                    bool pressed = ((TabItemUIElementState.Pressed & this.TabProvider.GetTabItemState(tab)) != 0);
+                    bool pressed = ((TabState.Active & this.TabProvider.GetTabItemState(tab)) != 0);
                     drawAmbientGlow = false;
 
                     if (ribbonTab.IsDefaultNonSelectedHotTrackedAppearance &&
@@ -794,10 +792,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if ((ribbonTab != null
                      && ribbonTab.ContextualTabGroup != null &&
-                     (this.GetTabItemState(tab) & TabItemUIElementState.Pressed) != 0
+                     (this.GetTabItemState(tab) & TabState.Active) != 0
                     )
                     ||
-                    (this.GetTabItemState(tab) & TabItemUIElementState.Selected) != 0
+                    (this.GetTabItemState(tab) & TabState.Selected) != 0
                     )
                     return true;
 
@@ -814,7 +812,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             protected override void TabClick(ITabItem tab)
             {
-                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.LeavingContainer;
+                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.UseMonitorWithCursor;
 
                 bool wasPopupOpenOnSelectedTab = ribbon.IsTabPopupOpen && ribbon.SelectedTab == tab;
 
@@ -827,7 +825,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         ribbon.DropDown();
                 }
 
-                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.EnteringContainer;
+                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.None;
             }
             
             protected override Color TabItemSeparatorColor
@@ -849,15 +847,15 @@ namespace Infragistics.Win.UltraWinToolbars
                         switch (this.ribbon.ToolbarsManager.StyleResolved)
                         {
                             case ToolbarStyle.Office2000:
-                                return MenuStyle.Office2000Style;
+                                return MenuStyle.Office2000;
                             case ToolbarStyle.Office2003:
-                                return MenuStyle.Office2003Desktop;
+                                return MenuStyle.Office2003;
                             case ToolbarStyle.Office2007:
                                 return MenuStyle.Office2007;
                             case ToolbarStyle.OfficeXP:
-                                return MenuStyle.OfficeXPStyle;
+                                return MenuStyle.OfficeXP;
                             case ToolbarStyle.VisualStudio2005:
-                                return MenuStyle.VisualStudioBlue2005;
+                                return MenuStyle.VisualStudio2005;
                         }
                     }
 

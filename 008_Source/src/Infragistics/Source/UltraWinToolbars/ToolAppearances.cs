@@ -286,7 +286,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.appearanceHolder = new AppearanceHolder();
 
-					this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceHolder, this.ToolbarsManager);
@@ -304,7 +304,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.appearanceHolder = new AppearanceHolder();
 
-						this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceHolder, this.ToolbarsManager);
@@ -368,7 +368,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.appearanceOnMenuHolder = new AppearanceHolder();
 
-					this.appearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceOnMenuHolder, this.ToolbarsManager);
@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.appearanceOnMenuHolder = new AppearanceHolder();
 
-						this.appearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceOnMenuHolder, this.ToolbarsManager);
@@ -450,7 +450,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.appearanceOnToolbarHolder = new AppearanceHolder();
 
-					this.appearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceOnToolbarHolder, this.ToolbarsManager);
@@ -468,7 +468,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.appearanceOnToolbarHolder = new AppearanceHolder();
 
-						this.appearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceOnToolbarHolder, this.ToolbarsManager);
@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.hotTrackAppearanceHolder = new AppearanceHolder();
 
-					this.hotTrackAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceHolder, this.ToolbarsManager);
@@ -550,7 +550,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.hotTrackAppearanceHolder = new AppearanceHolder();
 
-						this.hotTrackAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.hotTrackAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceHolder, this.ToolbarsManager);
@@ -617,7 +617,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.hotTrackAppearanceOnMenuHolder = new AppearanceHolder();
 
-					this.hotTrackAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceOnMenuHolder, this.ToolbarsManager);
@@ -635,7 +635,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.hotTrackAppearanceOnMenuHolder = new AppearanceHolder();
 
-						this.hotTrackAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.hotTrackAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceOnMenuHolder, this.ToolbarsManager);
@@ -699,7 +699,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.hotTrackAppearanceOnToolbarHolder = new AppearanceHolder();
 
-					this.hotTrackAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceOnToolbarHolder, this.ToolbarsManager);
@@ -717,7 +717,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.hotTrackAppearanceOnToolbarHolder = new AppearanceHolder();
 
-						this.hotTrackAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.hotTrackAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceOnToolbarHolder, this.ToolbarsManager);
@@ -781,7 +781,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.pressedAppearanceHolder = new AppearanceHolder();
 
-					this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceHolder, this.ToolbarsManager);
@@ -799,7 +799,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.pressedAppearanceHolder = new AppearanceHolder();
 
-						this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceHolder, this.ToolbarsManager);
@@ -866,7 +866,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.pressedAppearanceOnMenuHolder = new AppearanceHolder();
 
-					this.pressedAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pressedAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceOnMenuHolder, this.ToolbarsManager);
@@ -884,7 +884,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.pressedAppearanceOnMenuHolder = new AppearanceHolder();
 
-						this.pressedAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.pressedAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceOnMenuHolder, this.ToolbarsManager);
@@ -948,7 +948,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.pressedAppearanceOnToolbarHolder = new AppearanceHolder();
 
-					this.pressedAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pressedAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceOnToolbarHolder, this.ToolbarsManager);
@@ -966,7 +966,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.pressedAppearanceOnToolbarHolder = new AppearanceHolder();
 
-						this.pressedAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.pressedAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceOnToolbarHolder, this.ToolbarsManager);
@@ -1031,7 +1031,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.appearanceOnRibbonGroupHolder = new AppearanceHolder();
 
-					this.appearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceOnRibbonGroupHolder, this.ToolbarsManager);
@@ -1049,7 +1049,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.appearanceOnRibbonGroupHolder = new AppearanceHolder();
 
-						this.appearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.appearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.appearanceOnRibbonGroupHolder, this.ToolbarsManager);
@@ -1112,7 +1112,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.hotTrackAppearanceOnRibbonGroupHolder = new AppearanceHolder();
 
-					this.hotTrackAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceOnRibbonGroupHolder, this.ToolbarsManager);
@@ -1130,7 +1130,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.hotTrackAppearanceOnRibbonGroupHolder = new AppearanceHolder();
 
-						this.hotTrackAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.hotTrackAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.hotTrackAppearanceOnRibbonGroupHolder, this.ToolbarsManager);
@@ -1194,7 +1194,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.pressedAppearanceOnRibbonGroupHolder = new AppearanceHolder();
 
-					this.pressedAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pressedAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceOnRibbonGroupHolder, this.ToolbarsManager);
@@ -1212,7 +1212,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						this.pressedAppearanceOnRibbonGroupHolder = new AppearanceHolder();
 
-						this.pressedAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.pressedAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					ToolbarsManagerUtilities.SetAppearanceHolderCollection(this.pressedAppearanceOnRibbonGroupHolder, this.ToolbarsManager);
@@ -1355,55 +1355,55 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null != this.appearanceHolder)
                 {
                     this.appearanceHolder.Collection = tbMgr.Appearances;
-                    this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.appearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.appearanceOnMenuHolder)
                 {
                     this.appearanceOnMenuHolder.Collection = tbMgr.Appearances;
-                    this.appearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.appearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.appearanceOnToolbarHolder)
                 {
                     this.appearanceOnToolbarHolder.Collection = tbMgr.Appearances;
-                    this.appearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.appearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.hotTrackAppearanceHolder)
                 {
                     this.hotTrackAppearanceHolder.Collection = tbMgr.Appearances;
-                    this.hotTrackAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.hotTrackAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.hotTrackAppearanceOnMenuHolder)
                 {
                     this.hotTrackAppearanceOnMenuHolder.Collection = tbMgr.Appearances;
-                    this.hotTrackAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.hotTrackAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.hotTrackAppearanceOnToolbarHolder)
                 {
                     this.hotTrackAppearanceOnToolbarHolder.Collection = tbMgr.Appearances;
-                    this.hotTrackAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.hotTrackAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.pressedAppearanceHolder)
                 {
                     this.pressedAppearanceHolder.Collection = tbMgr.Appearances;
-                    this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.pressedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.pressedAppearanceOnMenuHolder)
                 {
                     this.pressedAppearanceOnMenuHolder.Collection = tbMgr.Appearances;
-                    this.pressedAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.pressedAppearanceOnMenuHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 if (null != this.pressedAppearanceOnToolbarHolder)
                 {
                     this.pressedAppearanceOnToolbarHolder.Collection = tbMgr.Appearances;
-                    this.pressedAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.pressedAppearanceOnToolbarHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
 				// TFS11629 - Ribbon
@@ -1412,19 +1412,19 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (null != this.appearanceOnRibbonGroupHolder)
 				{
 					this.appearanceOnRibbonGroupHolder.Collection = tbMgr.Appearances;
-					this.appearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.appearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.hotTrackAppearanceOnRibbonGroupHolder)
 				{
 					this.hotTrackAppearanceOnRibbonGroupHolder.Collection = tbMgr.Appearances;
-					this.hotTrackAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.hotTrackAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				if (null != this.pressedAppearanceOnRibbonGroupHolder)
 				{
 					this.pressedAppearanceOnRibbonGroupHolder.Collection = tbMgr.Appearances;
-					this.pressedAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.pressedAppearanceOnRibbonGroupHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				#endregion // Added AppearanceOnRibbonGroup
 			}

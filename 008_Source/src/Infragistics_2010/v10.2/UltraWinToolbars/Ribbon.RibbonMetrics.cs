@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						return Infragistics.Win.ThemedWindow.SystemButtonType.Restore;
 
 					case SystemButtonId.ContextHelp:
-						return Infragistics.Win.ThemedWindow.SystemButtonType.ContextHelp;
+						return Infragistics.Win.ThemedWindow.SystemButtonType.Help;
 				}
 
 				return Infragistics.Win.ThemedWindow.SystemButtonType.Close;

@@ -451,18 +451,18 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				if ( this.manager.StyleResolved == ToolbarStyle.WindowsVista )
-					return Infragistics.Win.UIElementButtonStyle.WindowsVistaFloating;
+					return Infragistics.Win.UIElementButtonStyle.WindowsVistaToolbarButton;
 
 				if ( this.manager.IsNonOffice2000Style )
-					return UIElementButtonStyle.FloatingWindowItem;
+					return UIElementButtonStyle.OfficeXPToolbarButton;
 				
-				return UIElementButtonStyle.Office2000FloatingCaptionItem;
+				return UIElementButtonStyle.PopupSoft;
 			}
 		}
 
 		protected override void DrawBorders(ref UIElementDrawParams drawParams)
 		{
-			if (this.ShouldDrawRoundedBorders == true && this.ButtonStyle == UIElementButtonStyle.WindowsVistaFloating)
+			if (this.ShouldDrawRoundedBorders == true && this.ButtonStyle == UIElementButtonStyle.WindowsVistaToolbarButton)
 			{
 				Corners corners = (Corners)( Corners.BottomLeft | Corners.BottomRight | Corners.TopLeft | Corners.TopRight );
 				DrawUtility.DrawWindowsVistaToolbarButtonBorders(ref drawParams, corners );
@@ -488,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else
 				{
 					shiftedBitmapRect.Offset( -1, 0 );
-					if ( ( this.ButtonState & (UIElementButtonState.Selected | UIElementButtonState.MouseDownButton) ) == (UIElementButtonState.Selected | UIElementButtonState.MouseDownButton) )
+					if ( ( this.ButtonState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown) ) == (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown) )
 						shiftedBitmapRect.Offset( 1, 1 );
 				}
 
@@ -538,7 +538,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.IsMouseOver )
 			{
 				if (roleResolutionOrder.UseStyleBefore || roleResolutionOrder.UseStyleAfter )
-					role.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.MouseOver);
+					role.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.HotTracked);
 			}
 
 			// Set the appearance differently depending on the button state for non-office 2000 styles.
@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 && !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 			{
 				if ( this.manager.IsNonOffice2000Style )
-					if ( ( this.ButtonState & (UIElementButtonState.MouseDownButton | UIElementButtonState.Selected) ) == (UIElementButtonState.MouseDownButton | UIElementButtonState.Selected) )
+					if ( ( this.ButtonState & (UIElementButtonState.MouseDown | UIElementButtonState.MouseOver) ) == (UIElementButtonState.MouseDown | UIElementButtonState.MouseOver) )
 				{
 					if ( resolvedStyle == ToolbarStyle.OfficeXP)
 						appearance.BackColor = XPItemColor.HighlightMouseDown;
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					requestedProps &= ~AppearancePropFlags.BackColor;
 				}
-				else if ( ( this.ButtonState & (UIElementButtonState.Selected | UIElementButtonState.MouseDownButton ) ) != 0 )
+				else if ( ( this.ButtonState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown ) ) != 0 )
 				{
 					if ( resolvedStyle == ToolbarStyle.OfficeXP)
 						appearance.BackColor = XPItemColor.HighlightMouseOver;
@@ -761,7 +761,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				if (this.ButtonStyle != UIElementButtonStyle.WindowsVistaFloating)
+				if (this.ButtonStyle != UIElementButtonStyle.WindowsVistaToolbarButton)
 					return false;
 
 				if (Utilities.IsHighContrast)

@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				startPoint.Y = r.Y + 1;
 				endPoint.Y = startPoint.Y;
 
-				Pen pen1 = drawParams.GetPen( DrawCache.PenType.SolidPen, this.SeparatorColor2 );
+				Pen pen1 = drawParams.GetPen( DrawCache.PenType.Solid, this.SeparatorColor2 );
 				drawParams.Graphics.DrawLine( pen1, startPoint, endPoint );
 
 				startPoint.Y = startPoint.Y - 1;
@@ -96,7 +96,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					startPoint.Y = r.Y + 1;
 					endPoint.Y = startPoint.Y;
 
-					Pen pen = drawParams.GetPen( DrawCache.PenType.SolidPen, this.SeparatorColor );
+					Pen pen = drawParams.GetPen( DrawCache.PenType.Solid, this.SeparatorColor );
 					drawParams.Graphics.DrawLine( pen, startPoint, endPoint );
 
 					return;

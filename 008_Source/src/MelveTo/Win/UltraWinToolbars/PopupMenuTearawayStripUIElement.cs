@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( ( e.Button & MouseButtons.Left ) == MouseButtons.Left && 
 				( ! this.ToolbarsManager.Customizing || this.ToolbarsManager.IsDesignMode ) )
 			{
-				ControlBase cb = this.PopupControl;
+				PopupControlBase cb = this.PopupControl;
 
 				if ( null == cb || cb.IsDisposed || cb.Disposing )
 					return false;
@@ -435,7 +435,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				for ( int i = 0; i < 3; i += 2 )
 				{
-					drawParams.Graphics.DrawLine( drawParams.GetPen( DrawCache.PenType.SolidPen, SystemColors.ControlText ),
+					drawParams.Graphics.DrawLine( drawParams.GetPen( DrawCache.PenType.Solid, SystemColors.ControlText ),
 						new System.Drawing.Point( x, y + i ), new System.Drawing.Point( x + rectSize, y + i ) );
 				}
 			}
@@ -445,7 +445,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				for ( int i = 0; i < 5; i += 2 )
 				{
-					drawParams.Graphics.DrawLine( drawParams.GetPen( DrawCache.PenType.DarkGray, SystemColors.ControlDark ),
+					drawParams.Graphics.DrawLine( drawParams.GetPen( DrawCache.PenType.Solid2, SystemColors.ControlDark ),
 						new System.Drawing.Point( x, y + i ), new System.Drawing.Point( x + rectSize, y + i ) );
 				}
 			}

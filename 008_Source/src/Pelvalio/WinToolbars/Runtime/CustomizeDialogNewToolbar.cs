@@ -147,8 +147,8 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="e">An <see cref="System.EventArgs"/> that contains the event data.</param>
         protected override void OnLoad(System.EventArgs e)
         {
-            this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.UseControlStyleSetting :
-                Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.SuppressStyling;
+            this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.UseControlSettingAndDefaultToEnabled :
+                Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;
             this.inboxControlStyler1.DefaultStyleLibraryName = this.StyleLibraryName;
 
@@ -327,11 +327,11 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // inboxControlStyler1
             // 
-            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.SuppressStyling;
+            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             // 
             // backgroundPanel
             // 
-            this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.Office2003Ribbon;
+            this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RectangularSolid;
             this.backgroundPanel.Controls.Add(this.pnlButtons);
             this.backgroundPanel.Controls.Add(this.pnlLocation);
             this.backgroundPanel.Controls.Add(this.pnlToolbarType);

@@ -539,7 +539,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.menuSettings )
 				{
 					this.menuSettings = new NavigationToolbarMenuSettings( this );
-					this.menuSettings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.menuSettings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.menuSettings;
@@ -609,7 +609,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == this.settings )
 				{
 					this.settings = new NavigationToolbarSettings( this );
-					this.settings.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.settings.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.settings;

@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// make sure it is wide enough
 				if (this.Rect.Width > 1)
 				{
-					DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Vertical, drawParams.Graphics, 
+					DrawUtility.DrawGlowGradient(this.Rect, GlowOrientation.Top, drawParams.Graphics, 
 						Color.White, Color.Transparent, 40, 20, 100);
 				}
 			}
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				Point bottom_right =	new Point(rect.Right - 1,	rect.Bottom);
 				Color borderColor = drawParams.AppearanceData.BorderColor;
 				Pen borderPen = drawParams.GetPen(DrawCache.PenType.Solid,  borderColor);
-				Pen edgePen = drawParams.GetPen(DrawCache.PenType.Dot,  borderColor);
+				Pen edgePen = drawParams.GetPen(DrawCache.PenType.Dotted,  borderColor);
 				g.DrawLine(edgePen, top_left, top_right);
 				g.DrawLine(borderPen, new Point(top_left.X, top_left.Y + 2), new Point(top_right.X, top_right.Y + 2));
 				g.DrawLine(borderPen, bottom_left, top_left);

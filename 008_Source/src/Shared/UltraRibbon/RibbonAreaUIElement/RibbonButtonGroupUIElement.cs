@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 Rectangle rect = Rect;
                 rect = new Rectangle(rect.X + 1, Rect.Y + 1, Rect.Width - 3, Rect.Height - 3);
-                Pen pen = drawParams.GetPen(DrawCache.PenType.BorderThin, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
+                Pen pen = drawParams.GetPen(DrawCache.PenType.Solid, ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
                 drawParams.Graphics.DrawRectangle(pen, rect);
             }
         }
@@ -252,12 +252,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (roInfo.UseStyleBefore || roInfo.UseStyleAfter)
                     uiRole.ResolveAppearance(ref appearance, ref requestedProps,
-                        AppStyling.RoleState.Normal
-                        // Pass in the context so we are able to retrieve the whole group
-                        // item's context and determine if the whole group item is active or
-                        // not via RibbonGroupItemIsActive.
-                        //
-                        , this.GetContext(typeof(RibbonGroupLayoutItem), true));
+                        AppStyling.RoleState.Normal);
             }
 
             if (tm.StyleResolved == ToolbarStyle.Office2007)
@@ -280,7 +275,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
                     !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
                 {
-                    appearance.BackGradientStyle = GradientStyle.Vertical3D;
+                    appearance.BackGradientStyle = GradientStyle.VerticalBump;
                     requestedProps &= ~AppearancePropFlags.BackGradientStyle;
                 }
                 if ((requestedProps & AppearancePropFlags.BorderColor) != 0 &&
@@ -319,7 +314,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
                     !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
                 {
-                    appearance.BackGradientStyle = GradientStyle.Vertical3D;
+                    appearance.BackGradientStyle = GradientStyle.VerticalBump;
                     requestedProps &= ~AppearancePropFlags.BackGradientStyle;
                 }
                 if ((requestedProps & AppearancePropFlags.BorderColor) != 0 &&

@@ -13,7 +13,7 @@ using Infragistics.Win.UltraWinTabs;
 using Infragistics.Shared;
 using Infragistics.Win.Layout;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.XPThemes;
+using static Infragistics.Win.XPThemes;
 
 using UIElementBorderStyle = Infragistics.Win.UIElementBorderStyle;
 
@@ -214,8 +214,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					borderOuter = DrawUtility.CombineRgbColors( borderOuter, 0.6m, borderColorInactive, 0.4m );
 				}
 
-				Pen penInner = drawParams.GetPen( DrawCache.PenType.BorderThin, borderInner );
-				Pen penOuter = drawParams.GetPen( DrawCache.PenType.BorderExtraThin, borderOuter );
+				Pen penInner = drawParams.GetPen( DrawCache.PenType.Solid, borderInner );
+				Pen penOuter = drawParams.GetPen( DrawCache.PenType.Solid2, borderOuter );
 
 				Rectangle r = drawParams.Element.Rect;
 
@@ -639,7 +639,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != tm )
 			{
 				if ( tm.StyleResolved != ToolbarStyle.Office2007 ||
-					FormDisplayStyle.OffsetWindowOnBorder == tm.FormDisplayStyleResolved )
+					FormDisplayStyle.Standard == tm.FormDisplayStyleResolved )
 				{
 					if ( tm.ThemesActive )
 						workRect.Width -= 2;	// Provide padding in themed application.
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == tm )
 				return base.DrawTheme( ref drawParams );
 
-			if ( FrameStyle.NoTheme == tm.CurrentToolbarFormBorderStyle )
+			if ( ToolbarFormBorderStyle.NonThemed == tm.CurrentToolbarFormBorderStyle )
 				return base.DrawTheme( ref drawParams );
 
 			bool drawCaptionAsActive = tm.DrawCaptionAsActive;
@@ -799,10 +799,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			else if ( drawCaptionAsActive )
 				winState = Infragistics.Win.ThemedWindow.WindowEnabledState.Active;
 			else 
-				winState = Infragistics.Win.ThemedWindow.WindowEnabledState.InActive;
+				winState = Infragistics.Win.ThemedWindow.WindowEnabledState.Inactive;
 
 			Infragistics.Win.XPThemes.Window.DrawWindowCaption( false,
-				Infragistics.Win.ThemedWindow.WindowState.CcsNormal,
+				Infragistics.Win.ThemedWindow.WindowState.Normal,
 				winState, ref drawParams, rect, drawParams.InvalidRect );
 
 			return true;

@@ -793,7 +793,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				return StyleUtils.GetRole( this.ToolbarsManagerInControl, 
-					this.IsVertical ? StyleUtils.Role.ToolBarItemStateButtonVertical : StyleUtils.Role.ToolBarItemStateButtonHorizontal);
+					this.IsVertical ? StyleUtils.Role.ToolbarItemStateButtonVertical : StyleUtils.Role.ToolbarItemStateButton);
 			}
 		}
 		#endregion //UIRoleOnToolbars

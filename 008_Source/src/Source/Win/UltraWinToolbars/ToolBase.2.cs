@@ -8,8 +8,6 @@ using System.Runtime.Serialization.Formatters;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UIElementHosts;
-using Infragistics.Win.DirectUI;
 using System.ComponentModel.Design.Serialization;
 
 #endregion // Using directives

@@ -6,7 +6,6 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using Infragistics.Win;
-    using Infragistics.Win.DrawCache;
     using Infragistics.Shared;
 	using Infragistics.Win.AppStyling;
 
@@ -59,7 +58,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						return Infragistics.Win.UIElementBorderStyle.Solid;
 				}
 
-				if (toolbar.ToolbarType == ToolType.PopupMenu && !toolbar.IsMainMenuBarInternal)
+				if (toolbar.ToolbarType == ToolbarType.Popup && !toolbar.IsMainMenuBarInternal)
 				{
 					UltraToolbarsManager manager = this.ToolbarsManager;
 					if (manager != null && manager.StyleResolved == ToolbarStyle.ScenicRibbon)
@@ -181,10 +180,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
                 Rectangle rect = this.Rect;
 
-                Pen shadowLine = drawParams.GetPen(PenType.ToolbarCornerShadowLight, this.ToolbarsManager.MSColors.ToolbarCornerShadowLight);
+                Pen shadowLine = drawParams.GetPen(DrawCache.PenType.Solid, this.ToolbarsManager.MSColors.ToolbarCornerShadowLight);
                 drawParams.Graphics.DrawLine(shadowLine, new Point(rect.Left, rect.Top + 1), new Point(rect.Left + 1, rect.Top));
 
-                Pen underlineLine = drawParams.GetPen(PenType.ToolbarUnderline, this.ToolbarsManager.MSColors.ToolbarUnderline);                
+                Pen underlineLine = drawParams.GetPen(DrawCache.PenType.Solid2, this.ToolbarsManager.MSColors.ToolbarUnderline);                
 
                 if (this.Toolbar.IsVertical)
                     drawParams.Graphics.DrawLine(underlineLine, new Point(rect.Right - 1, rect.Top + 1), new Point(rect.Right - 1, rect.Bottom));

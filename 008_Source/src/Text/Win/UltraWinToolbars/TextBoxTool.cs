@@ -840,7 +840,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return StyleUtils.GetRole( this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemPlainButton : StyleUtils.Role.ToolbarItemTextBox );
+				return StyleUtils.GetRole( this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemButtonVertical : StyleUtils.Role.ToolbarItemTextBox );
 			}
 		}
 

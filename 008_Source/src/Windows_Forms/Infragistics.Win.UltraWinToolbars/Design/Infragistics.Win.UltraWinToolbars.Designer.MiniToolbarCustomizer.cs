@@ -6,7 +6,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 	/// <summary>
 	/// Customizer used to make design time adjustments to the mini toolbar instance.
 	/// </summary>
-	internal class MiniToolbarCustomizer : Infragistics.Win.UltraWinToolbars.Design.InPlaceCustomizer
+	internal class MiniToolbarCustomizer : Infragistics.Win.UltraWinToolbars.Design.InPlaceCustomizerBase
 	{
 		// Constructor
 		public MiniToolbarCustomizer( IUltraToolbarsManagerDesigner designer ) : base( designer )

@@ -960,10 +960,10 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					// 
 					pnlAvailableTools.ClientSize.Width,
 					label.TextRenderingMode == TextRenderingMode.GDI 
-					? GdiDrawStringFlags.UseGDIMeasure_GDIFont
+					? GdiDrawStringFlags.GDI
 					: label.TextRenderingMode == TextRenderingMode.GDIPlus 
-					? GdiDrawStringFlags.UseGDIPlusMeasure_GdiPlusFont
-					: DrawUtility.UseGDIPlusTextRendering ? GdiDrawStringFlags.UseGDIPlusMeasure_GdiPlusFont : GdiDrawStringFlags.UseGDIMeasure_GDIFont );
+					? GdiDrawStringFlags.GDIPlus
+					: DrawUtility.UseGDIPlusTextRendering ? GdiDrawStringFlags.GDIPlus : GdiDrawStringFlags.GDI );
 
 				label.Height = ((int)Math.Ceiling( sz.Height )) 
 					// Add some padding below the label.

@@ -53,7 +53,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Draw no border sides for SystemMenuTools
                 //
                 if (this.tool is SystemMenuTool)
-                    return Border3DSide.None;
+                    return (Border3DSide)0;
 
 				Infragistics.Win.UltraWinToolbars.UltraToolbarsManager manager = this.ToolbarsManager;
 
@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // highlight bits for the system menu tool
                 //
                 if (this.tool is SystemMenuTool)
-                    return base.ButtonState & ~(UIElementButtonState.MouseDown | UIElementButtonState.HotTracked | UIElementButtonState.Pressed);
+                    return base.ButtonState & ~(UIElementButtonState.MouseDown | UIElementButtonState.MouseOver);
 
 				if (this.ButtonStyle == UIElementButtonStyle.Office2003ToolbarButton)
 					return base.ButtonState;
@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// Check for DrawAsActive and indicate hot tracked if so
 					if (poptool.IsOpen || poptool.DrawAsActive) 
-						return base.ButtonState | UIElementButtonState.HotTracked;
+						return base.ButtonState | UIElementButtonState.MouseOver;
 				}
 
 				bool drawAsActive = this.tool.DrawAsActive;
@@ -183,14 +183,14 @@ namespace Infragistics.Win.UltraWinToolbars
 							 tool.ButtonStyle != UIElementButtonStyle.ScenicRibbonButton) ||
 						(base.ButtonState & UIElementButtonState.MouseDown) != UIElementButtonState.MouseDown)
 					{
-						return base.ButtonState | UIElementButtonState.HotTracked;
+						return base.ButtonState | UIElementButtonState.MouseOver;
 					}
 
 				}
                 else
                 {
                     if (this.IsMouseOver && !this.tool.EnabledResolved)
-                        buttonStateValue ^= UIElementButtonState.HotTracked;
+                        buttonStateValue ^= UIElementButtonState.MouseOver;
                 }
 
 
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// the mouse has been down it will stay set
 				//
                 if (!drawAsActive)
-                    return base.ButtonState & (~UIElementButtonState.HotTracked); 
+                    return base.ButtonState & (~UIElementButtonState.MouseOver); 
                 else
                     return base.ButtonState;
 			}
@@ -482,7 +482,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 								if (isScenicRibbonTool)
 								{
-									darkPen = drawParams.GetPen(DrawCache.PenType.ColorPen,
+									darkPen = drawParams.GetPen(DrawCache.PenType.Solid,
 										ScenicRibbonColorTable.Colors.ButtonGroupSeparatorDark);
 
 									startPoint = new Point(rectInsideBorders.Right - 1, rectInsideBorders.Top + 2);
@@ -490,7 +490,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								}
 								else
 								{
-									darkPen = drawParams.GetPen(DrawCache.PenType.ColorPen,
+									darkPen = drawParams.GetPen(DrawCache.PenType.Solid,
 										Office2007ColorTable.Colors.ButtonGroupSeparatorDark);
 
 									startPoint = new Point(rectInsideBorders.Right - 1, rectInsideBorders.Top + 1);
@@ -503,7 +503,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								if (isScenicRibbonTool)
 								{
 									// draw extra light line inside the right side
-									Pen lightPen = drawParams.GetPen(DrawCache.PenType.ColorPen,
+									Pen lightPen = drawParams.GetPen(DrawCache.PenType.Solid2,
 										ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
 
 									startPoint = new Point(rectInsideBorders.Right - 2, rectInsideBorders.Top + 2);
@@ -526,7 +526,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 								if (isScenicRibbonTool)
 								{
-									lightPen = drawParams.GetPen(DrawCache.PenType.ColorPen,
+									lightPen = drawParams.GetPen(DrawCache.PenType.Solid2,
 										ScenicRibbonColorTable.Colors.ButtonGroupSeparatorLight);
 
 									startPoint = new Point(rectInsideBorders.Left + leftIndent, rectInsideBorders.Top + 2);
@@ -534,7 +534,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								}
 								else
 								{
-									lightPen = drawParams.GetPen(DrawCache.PenType.ColorPen,
+									lightPen = drawParams.GetPen(DrawCache.PenType.Solid2,
 										Office2007ColorTable.Colors.ButtonGroupSeparatorLight);
 
 									startPoint = new Point(rectInsideBorders.Left + leftIndent, rectInsideBorders.Top + 1);
@@ -732,7 +732,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// Only change the state if the mouse is NOT over the button, otherwise we will not get the
 						// hot-tracked background when the button loses state.
 						if ( !overlayDrawn )
-							buttonState &= ~UIElementButtonState.HotTracked;
+							buttonState &= ~UIElementButtonState.MouseOver;
 						popupGroupInfo = new ToolBase.ResolveAppearanceRibbonButtonInfo( this.ButtonType, buttonState);
 					}
 					else if (isMousePressed )
@@ -778,7 +778,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( popupGroupInfo == null )
 			{
 				if (!isDrawAsActive)
-					buttonState &= ~UIElementButtonState.HotTracked;
+					buttonState &= ~UIElementButtonState.MouseOver;
 
 				popupGroupInfo = new ToolBase.ResolveAppearanceRibbonButtonInfo(this.ButtonType, buttonState);
 			}
@@ -1559,7 +1559,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// only draw the separators if the active state is cleared
 						UIElementButtonState buttonState = this.ButtonState;
 
-						buttonState &= ~UIElementButtonState.Selected;
+						buttonState &= ~UIElementButtonState.MouseOver;
 
 						if (buttonState != UIElementButtonState.Normal)
 							return false;

@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         case ToolbarStyle.OfficeXP:
                             return UIElementButtonStyle.OfficeXPToolbarButton;
                         case ToolbarStyle.Office2003:
-                            return UIElementButtonStyle.Office2003BorderlessButton;
+                            return UIElementButtonStyle.Office2003ToolbarButton;
                         case ToolbarStyle.VisualStudio2005:
                             return UIElementButtonStyle.VisualStudio2005Button;
                         case ToolbarStyle.Office2007:
@@ -847,7 +847,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						role.ResolveAppearance(
 							ref appearance,
 							ref requestedProps,
-							RoleState.ButtonPressed );
+							RoleState.Pressed );
 					}
 
 					if ( this.parent.IsHotTracked == true &&

@@ -35,8 +35,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			RibbonTab ribTab = this.TabItem as RibbonTab;
-			bool isSelected = ribTab?.Ribbon.TabProvider.GetTabItemState(this.TabItem).HasFlag(TabItemState.Selected) ?? false;
-			bool isMouseOver = ribTab?.Ribbon.TabProvider.GetTabItemState(this.TabItem).HasFlag(TabItemState.MouseOver) ?? false;
+			bool isSelected = ribTab?.Ribbon.TabProvider.GetTabItemState(this.TabItem).HasFlag(TabState.Selected) ?? false;
+			bool isMouseOver = ribTab?.Ribbon.TabProvider.GetTabItemState(this.TabItem).HasFlag(TabState.Hot) ?? false;
 
 			if (ribTab?.ContextualTabGroup != null && ribTab.ToolbarsManager.StyleResolved == ToolbarStyle.Office2007 && isSelected
 				|| isMouseOver)
@@ -62,13 +62,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				ribTab.Ribbon.DrawVS2005Tab(ref drawParams, borderColor, this.TabItem);
 
-				bool backsHigher = ribTab.Ribbon.TabProvider.GetTabItemState(this.TabItem).HasFlag(TabItemState.Focused);
+				bool backsHigher = ribTab.Ribbon.TabProvider.GetTabItemState(this.TabItem).HasFlag(TabState.Focused);
 
 				Color color = drawParams.AppearanceData.BackColor;
 				Color color1 = Color.FromArgb(175, Color.White);
 				Color color2 = Color.FromArgb(75, Color.White);
 				Pen pen1 = drawParams.GetPen(DrawCache.PenType.Solid, color1);
-				Pen pen2 = drawParams.GetPen(DrawCache.PenType.TabHighlightLighter, color2);
+				Pen pen2 = drawParams.GetPen(DrawCache.PenType.Solid2, color2);
 
 
 				if (this.TabManager.TabOrientationResolved == Infragistics.Win.UltraWinTabs.TabOrientation.TopLeft)

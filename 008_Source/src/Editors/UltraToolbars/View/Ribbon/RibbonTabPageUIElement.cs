@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			UltraToolbarsManager manager = drawParams.ControlElement.UltraControl as UltraToolbarsManager;
 			if (ribbon != null && manager != null && this.tab.ContextualTabGroup != null
 				&& manager.StyleResolved == ToolbarStyle.Office2007
-				&& ribbon.TabProvider.GetTabItemState(this.tab).HasFlag(TabItemState.Selected))
+				&& ribbon.TabProvider.GetTabItemState(this.tab).HasFlag(TabState.Selected))
 			{
 				// Base this on the Contextual Tab Group color - lifted from ribbon code - fade out at top.
 				Rectangle rect = drawParams.Element.Rect;
@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Rectangle rectInBorders = this.RectInsideBorders;
 
-			ElementCollection childElems = this.ChildElements;
+			UIElementsCollection childElems = this.ChildElements;
 			childElems.Clear();
 			if (rectInBorders.Height <= 0 && rectInBorders.Width <= 0)
 				return;

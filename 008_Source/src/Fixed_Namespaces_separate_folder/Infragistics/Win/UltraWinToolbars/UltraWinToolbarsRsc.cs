@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 
             if (isRibbon)
             {
-                context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.PushButton, UIElementButtonState.StateButtonUp);
+                context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.PushButton, UIElementButtonState.None);
             }
 
             this.Tool.ResolveAppearance(false, ref appearance, ref requestedProps, false, false, context);

@@ -1033,7 +1033,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// check the tab's state
 			bool isActive			= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Active );
-			bool isHotTracked		= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.HotTracked );
+			bool isHotTracked		= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Hot );
 			bool isSelected			= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Selected );
 				
 			if ( requestedProps != AppearancePropFlags.Empty  &&
@@ -1195,9 +1195,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (role != null &&
 					(role.HasAppearancePropertyBeenSet(RoleState.Normal, AppearancePropFlags.Image) ||
 					role.HasAppearancePropertyBeenSet(RoleState.Selected, AppearancePropFlags.Image) ||
-					role.HasAppearancePropertyBeenSet(RoleState.HotTrackSelected, AppearancePropFlags.Image) ||
+					role.HasAppearancePropertyBeenSet(RoleState.HotTrackedSelected, AppearancePropFlags.Image) ||
 					role.HasAppearancePropertyBeenSet(RoleState.Active, AppearancePropFlags.Image) ||
-					role.HasAppearancePropertyBeenSet(RoleState.HotTrack, AppearancePropFlags.Image)))
+					role.HasAppearancePropertyBeenSet(RoleState.HotTracked, AppearancePropFlags.Image)))
 				{
 					return true;
 				}
@@ -1463,7 +1463,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// check the tab's state
 			bool isActive		= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Active );
-			bool isHotTracked	= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.HotTracked );
+			bool isHotTracked	= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Hot );
 			bool isSelected		= 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Selected );
 
 			switch ( this.ToolbarsManager.StyleResolved )
@@ -2387,7 +2387,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// check the tab's state
 			bool isActive = 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Active );
-			bool isHotTracked = 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.HotTracked );
+			bool isHotTracked = 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Hot );
 			bool isSelected = 0 < ( tabState & Infragistics.Win.UltraWinTabs.TabState.Selected );
 
 			if (isHotTracked && isSelected)

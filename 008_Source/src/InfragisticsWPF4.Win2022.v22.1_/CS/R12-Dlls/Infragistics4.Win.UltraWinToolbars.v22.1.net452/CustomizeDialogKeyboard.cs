@@ -5,7 +5,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	using System.Drawing;
 	using System.Windows.Forms;
 	using Infragistics.Win;
-	using Design = Infragistics.Win.UltraWinToolbars.Design;
 	using Infragistics.Shared;
 
 	/// <summary>
@@ -109,7 +108,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="e"><see cref="T:System.EventArgs"/> that contains the event data.</param>
         protected override void OnLoad(EventArgs e)
         {
-            this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.True : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.False;
+            this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;
             this.inboxControlStyler1.DefaultStyleLibraryName = this.StyleLibraryName;
             base.OnLoad(e);
@@ -218,7 +217,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // coShortcut
             // 
             this.coShortcut.AlwaysInEditMode = true;
-            this.coShortcut.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.SizingGrip;
+            this.coShortcut.DropDownResizeHandleStyle = Infragistics.Win.DropDownResizeHandleStyle.DiagonalResize;
             this.coShortcut.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
             this.coShortcut.Enabled = false;
             this.coShortcut.Location = new System.Drawing.Point(24, 224);
@@ -260,7 +259,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // grpCommands
             // 
-            this.grpCommands.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.SeparateBottomWithPadding;
+            this.grpCommands.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.HeaderSolid;
             this.grpCommands.Location = new System.Drawing.Point(8, 8);
             this.grpCommands.Name = "grpCommands";
             this.grpCommands.Size = new System.Drawing.Size(376, 18);
@@ -291,7 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // grpShortcut
             // 
-            this.grpShortcut.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.SeparateBottomWithPadding;
+            this.grpShortcut.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.HeaderSolid;
             this.grpShortcut.Location = new System.Drawing.Point(8, 200);
             this.grpShortcut.Name = "grpShortcut";
             this.grpShortcut.Size = new System.Drawing.Size(376, 21);
@@ -310,7 +309,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // grpDescription
             // 
-            this.grpDescription.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.SeparateBottomWithPadding;
+            this.grpDescription.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.HeaderSolid;
             this.grpDescription.Location = new System.Drawing.Point(8, 296);
             this.grpDescription.Name = "grpDescription";
             this.grpDescription.Size = new System.Drawing.Size(376, 21);
@@ -320,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // inboxControlStyler1
             // 
-            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.False;
+            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             // 
             // backgroundPanel
             // 

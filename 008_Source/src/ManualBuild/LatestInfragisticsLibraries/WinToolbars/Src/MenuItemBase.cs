@@ -21,6 +21,10 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         #region Constants
         internal const int PaddingAboveDescription = 8;
+
+        // The appearance properties that decide how a menu item's text is measured and laid out.
+        internal const AppearancePropFlags FontAndTextFlags = AppearancePropFlags.FontData |
+            AppearancePropFlags.TextHAlign | AppearancePropFlags.TextVAlign | AppearancePropFlags.TextTrimming;
         #endregion //Constants
 
         #region Private/Internal Vars
@@ -418,7 +422,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (this.MenuAgent != null &&
                     this.MenuAgent.AreTransitionsEnabled)
-                    uiElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracking);
+                    uiElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
 
                 uiElement.DirtyChildElements();
             }
@@ -658,7 +662,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected internal virtual Size GetTextAreaSize(int widthConstraint)
         {
             AppearanceData appearance = new AppearanceData();
-            AppearancePropFlags flags = AppearancePropFlags.AllRenderingProps;
+            AppearancePropFlags flags = AppearancePropFlags.AllRender;
 
             this.ResolveAppearance(ref appearance, ref flags, this.DrawAsActive);
 
@@ -937,7 +941,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						case ToolbarStyle.Office2007:
 							return UIElementButtonStyle.Office2007RibbonButton;
 						case ToolbarStyle.WindowsVista:
-							return UIElementButtonStyle.WindowsVistaButtonControlArea;
+							return UIElementButtonStyle.WindowsVistaButton;
 						case ToolbarStyle.ScenicRibbon:
 							return UIElementButtonStyle.ScenicRibbonButton;
 					}
@@ -1636,7 +1640,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.DropDown(popupControl, 
 							   menuOwningControl.PointToScreen(this.ToolbarsManager.Ribbon.ApplicationMenu.LeftAreaOwnedMenuDropDownRect.Location),
                                exclusionRect,
-                               rightAligned ? DropDownPosition.Left : DropDownPosition.Right,
+                               rightAligned ? DropDownPosition.LeftOfExclusionRect : DropDownPosition.RightOfExclusionRect,
                                delay, closeIfAlreadyOpen, rightAligned, autocloseDropdown);
             }
             else
@@ -1651,7 +1655,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.DropDown(popupControl,
                               popupMenuPoint,
                               exclusionRect,
-                               rightAligned ? DropDownPosition.Left : DropDownPosition.Right,
+                               rightAligned ? DropDownPosition.LeftOfExclusionRect : DropDownPosition.RightOfExclusionRect,
                               delay, closeIfAlreadyOpen, rightAligned, autocloseDropdown);
             }
 				

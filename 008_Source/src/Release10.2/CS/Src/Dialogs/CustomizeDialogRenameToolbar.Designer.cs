@@ -93,12 +93,12 @@ namespace Infragistics.Win.UltraWinToolbars
             // 
             // inboxControlStyler1
             // 
-            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.False;
+            this.inboxControlStyler1.ApplyAppStyling = Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             this.inboxControlStyler1.SetStyleSettings(this, new InboxControlStyleSettings(Infragistics.Win.DefaultableBoolean.Default));
             // 
             // backgroundPanel
             // 
-            this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.Office2003;
+            this.backgroundPanel.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.Rounded;
             this.backgroundPanel.Controls.Add(this.cmdCancel);
             this.backgroundPanel.Controls.Add(this.label1);
             this.backgroundPanel.Controls.Add(this.cmdOK);
@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="e">An <see cref="T:System.EventArgs"></see> that contains the event data.</param>
         protected override void OnLoad(System.EventArgs e)
         {
-            this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.True : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.False;
+            this.inboxControlStyler1.ApplyAppStyling = this.UseAppStyling ? Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Always : Infragistics.Win.AppStyling.Runtime.ApplyAppStyling.Never;
             this.inboxControlStyler1.DefaultStyleSetName = this.StyleSetName;
             this.inboxControlStyler1.DefaultStyleLibraryName = this.StyleLibraryName;
             base.OnLoad(e);

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.Appearance;
+using Appearance = Infragistics.Win.Appearance;
 using Infragistics.Win.UltraWinToolbars;
 using System.Runtime.CompilerServices;
 using Infragistics.Win.AppStyling;

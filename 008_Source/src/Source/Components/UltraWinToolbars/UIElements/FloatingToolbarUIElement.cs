@@ -99,12 +99,12 @@ namespace Infragistics.Win.UltraWinToolbars
             if ( ToolbarsManager.MSColors != null )
             {
                 if ( this.floatingToolbarWindow.Toolbar is UltraTaskPaneToolbar )
-                    framePen = drawParams.GetPen( DrawCache.PenType.SolidBorder, ToolbarsManager.MSColors.TaskPaneBorder );
+                    framePen = drawParams.GetPen( DrawCache.PenType.Solid, ToolbarsManager.MSColors.TaskPaneBorder );
                 else
-                    framePen = drawParams.GetPen( DrawCache.PenType.SolidBorder, ToolbarsManager.MSColors.DockAreaGradientLight );
+                    framePen = drawParams.GetPen( DrawCache.PenType.Solid, ToolbarsManager.MSColors.DockAreaGradientLight );
             }
             else
-                framePen = drawParams.GetPen( DrawCache.PenType.SolidBorder, SystemColors.Control );
+                framePen = drawParams.GetPen( DrawCache.PenType.Solid, SystemColors.Control );
             
             Graphics g = drawParams.Graphics;
             Rectangle r = this.Rect;

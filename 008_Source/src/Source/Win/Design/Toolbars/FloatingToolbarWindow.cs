@@ -1,5 +1,4 @@
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinTabControl;
 
 using System;
 using System.ComponentModel;

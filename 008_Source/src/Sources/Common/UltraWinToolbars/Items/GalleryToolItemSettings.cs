@@ -1517,7 +1517,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Constants (Private)
 
 		private const SelectionDisplayStyle RESOLVED_SELECTIONDISPLAYSTYLE = SelectionDisplayStyle.HighlightEntireItem;
-		private const TextPlacement RESOLVED_TEXTPLACEMENT = TextPlacement.OutsideImageLeft;
+		private const TextPlacement RESOLVED_TEXTPLACEMENT = TextPlacement.LeftOfImage;
 
 		#endregion Constants (Private)
 	}

@@ -87,8 +87,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			int retWidth = 0;
 
-			if ( captionPlacement == TextPlacement.LeftImageRightText 
-				|| captionPlacement == TextPlacement.RightImageLeftText )
+			if ( captionPlacement == TextPlacement.RightOfImage 
+				|| captionPlacement == TextPlacement.LeftOfImage )
 			{
 				// The caption and button should be on the same horizontal line
 				// With the Image to the left of the caption
@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			int sizeVal = 0;
 
-            if (captionPlacement == TextPlacement.TopImageBottomText || captionPlacement == TextPlacement.BottomImageTopText)
+            if (captionPlacement == TextPlacement.BelowImage || captionPlacement == TextPlacement.AboveImage)
             {
                 sizeVal = Math.Max(defaultSize.Height, imageSize.Height + textSize.Height) + borderWidth.Top + borderWidth.Bottom;
                 if (imageSize.Height > 0 && textSize.Height == 0)
@@ -167,15 +167,15 @@ namespace Infragistics.Win.UltraWinToolbars
 				case ToolbarStyle.Office2003:
 					return UIElementButtonStyle.Office2003ToolbarButton;
 				case ToolbarStyle.VisualStudio2005:
-					return UIElementButtonStyle.VisualStudio2005ToolbarButton;
+					return UIElementButtonStyle.VisualStudio2005Button;
 				case ToolbarStyle.Office2007:
-					return UIElementButtonStyle.Office2007ToolbarButton;
+					return UIElementButtonStyle.Office2007RibbonButton;
 				case ToolbarStyle.WindowsVista:
 					return UIElementButtonStyle.WindowsVistaToolbarButton;
 				case ToolbarStyle.ScenicRibbon:
-					return UIElementButtonStyle.WindowsVistaToolbarButtonSouth;
+					return UIElementButtonStyle.ScenicRibbonButton;
 				default:
-					return UIElementButtonStyle.WindowsXPToolbarButton;
+					return UIElementButtonStyle.PopupSoft;
 			}
 		}
 

@@ -112,11 +112,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			// Draw the dark line.
-			Pen pen = drawParams.GetPen( DrawCache.PenType.Default, this.SeparatorColor );
+			Pen pen = drawParams.GetPen( DrawCache.PenType.Solid, this.SeparatorColor );
 			drawParams.Graphics.DrawLine( pen, r.X, r.Top + 2, r.X, r.Bottom - 4 );
 
 			// Draw the light line beside it.
-			pen = drawParams.GetPen( DrawCache.PenType.Default, this.SeparatorColor2 );
+			pen = drawParams.GetPen( DrawCache.PenType.Solid, this.SeparatorColor2 );
 			drawParams.Graphics.DrawLine( pen, r.X + 1, r.Top + 3, r.X + 1, r.Bottom - 3 );
 		}
 

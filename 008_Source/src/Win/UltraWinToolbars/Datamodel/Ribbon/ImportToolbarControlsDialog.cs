@@ -502,10 +502,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 switch (ribPcr.Toolbar.TextAlign)
                 {
                     case ToolBarTextAlign.Underneath:
-                        newToolbar.Settings.CaptionPlacement = Infragistics.Win.TextPlacement.Below;
+                        newToolbar.Settings.CaptionPlacement = Infragistics.Win.TextPlacement.BelowImage;
                         break;
                     case ToolBarTextAlign.Right:
-                        newToolbar.Settings.CaptionPlacement = Infragistics.Win.TextPlacement.Right;
+                        newToolbar.Settings.CaptionPlacement = Infragistics.Win.TextPlacement.RightOfImage;
                         break;
                 }
 

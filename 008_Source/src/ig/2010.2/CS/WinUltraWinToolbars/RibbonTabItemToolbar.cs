@@ -717,7 +717,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Added the ability to show system menu toolbar buttons on the ribbon's right when the QAT
 				// is maximized or shown below the ribbon and the ribbon is in the New Excel style.
 				// 
-				if ( this.ribbon.TabItemAreaButtons != TabItemAreaButtons.None )
+				if ( this.ribbon.TabItemAreaButtons != FormCaptionButtons.None )
 					return true;
 
 				// do the same for all its tools

@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			base.OnSubObjectPropChanged(propChange);
 
-			if ( propChange.PropId.Equals( PropChangeInfo.CreateRootPropChangedNotifyId() ))
+			if ( propChange.PropId.Equals( SubObjectBase.NotifyId.Key ))
 			{
 				GalleryToolItemGroup group = propChange.Source as GalleryToolItemGroup;
 

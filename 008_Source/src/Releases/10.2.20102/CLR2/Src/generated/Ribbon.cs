@@ -797,7 +797,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				qatCustomizeButtonRect.X = qatRect.Right;
 
 				// if app menu is present in Ribbon caption to the right of QAT, need to shift customize button
-				if ((ToolbarsStyle2007)this.Style == ToolbarsStyle2007.Ribbon)
+				if (this.Style == RibbonStyle.Office2007)
 				{
 					qatCustomizeButtonRect.X += 9;
 					// add a pixel of padding at the beginning
@@ -1001,7 +1001,6 @@ namespace Infragistics.Win.UltraWinToolbars
 							case AppearancePropIds.ImageBackgroundStyle:
 							case AppearancePropIds.ImageHAlign:
 							case AppearancePropIds.ImageVAlign:
-							case AppearancePropIds.BackgroundImage:
 								return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
 						}
 					}
@@ -1066,7 +1065,7 @@ namespace Infragistics.Win.UltraWinToolbars
             switch (appearanceProperty)
             {
                 case AppearancePropIds.FontData:
-                case AppearancePropIds.BackgroundImage:
+                case AppearancePropIds.ImageBackground:
                     return true;
 
                 default:

@@ -181,8 +181,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			get {
 				return StyleUtils.GetRole( this.ToolbarsManagerInControl,
 					this.OwningTaskPaneToolbar.ShowHeaderLabelInToolbar
-						? StyleUtils.Role.ToolbarItemTaskPaneMenuWithNav
-						: StyleUtils.Role.ToolbarItemTaskPaneMenuIcon );
+						? StyleUtils.Role.ToolbarItemTaskPaneMenuWithLabel
+						: StyleUtils.Role.ToolbarItemTaskPaneMenu );
 			}
 		}
 	}

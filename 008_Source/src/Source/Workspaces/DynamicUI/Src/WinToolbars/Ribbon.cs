@@ -12,7 +12,6 @@ namespace Infragistics.Win.UltraWinToolbars
     
     using Infragistics.Shared;
     using Infragistics.Shared.Serialization;
-    using Infragistics.Collections;
     using Infragistics.Win.Design;
     using Infragistics.Win.UltraWinTabs;
 	using Infragistics.Win.AppStyling;
@@ -553,7 +552,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal bool AreTransitionsEnabled
         {
-            get { return this.toolbarsManager != null && (this.toolbarsManager.TransitionAreasResolved & TransitionEffects.Ribbon) != (TransitionEffects)0; }
+            get { return this.toolbarsManager != null && (this.toolbarsManager.TransitionAreasResolved & TransitionAreas.RibbonTools) != (TransitionAreas)0; }
         }
 
         internal int CurrentGroupAreaScrollPosition
@@ -1043,7 +1042,7 @@ namespace Infragistics.Win.UltraWinToolbars
             RibbonTabMenuAgent tabMenuPopupManager = this.TabMenuAgent;            
                 
             tabArea.DirtyChildElements(true);
-            tabMenuPopupManager.DropDown(placementControl, placementToolLocation, screenRect, DropDownPosition.Default, 
+            tabMenuPopupManager.DropDown(placementControl, placementToolLocation, screenRect, DropDownPosition.BelowExclusionRect, 
                                          false,
                                          true,
                                          false,                                         
@@ -1104,7 +1103,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Determines if this object needs to be serialized.
         /// </summary>
         /// <returns>true when this object needs to be serialized.</returns>
-        public override bool ShouldSerialize()
+        public virtual bool ShouldSerialize()
         {
             return this.caption != null ||
                 this.groupBorderStyle != UIElementBorderStyle.Default ||
@@ -1113,7 +1112,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.ShouldSerializeContextualTabGroups() ||
                 this.ShouldSerializeGroupSettings() ||
                 this.ShouldSerializeIsMinimized() ||
-                this.ShouldSerializeMinimizeButtonVisible() ||
                 this.ShouldSerializeQuickAccessToolbar() ||
                 this.ShouldSerializeTabs() ||
                 this.visible ||

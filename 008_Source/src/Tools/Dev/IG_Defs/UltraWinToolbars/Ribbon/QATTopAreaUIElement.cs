@@ -336,8 +336,8 @@ namespace Infragistics.Win.UltraWinToolbars
             Point strightLineEnd = new Point((toolbarAreaRect.Right) + 2, toolbarAreaRect.Bottom - 1);
 
             // get pens needed
-            Pen pen = drawParams.GetPen(DrawCache.PenType.DrawBackColorBorder, drawParams.AppearanceData.BorderColor);
-            Pen penInner = drawParams.GetPen(DrawCache.PenType.DrawColorAreaBorder, drawParams.AppearanceData.BorderColor2);
+            Pen pen = drawParams.GetPen(DrawCache.PenType.Solid, drawParams.AppearanceData.BorderColor);
+            Pen penInner = drawParams.GetPen(DrawCache.PenType.Solid2, drawParams.AppearanceData.BorderColor2);
             GraphicsPath path = GetBorderPath(toolbarAreaRect, ribbon != null ? ribbon.IsFluentApplicationMenuVisible : false);
 
             SmoothingMode prevSmoothingMode = drawParams.Graphics.SmoothingMode;
@@ -499,7 +499,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override int GetNonClientHitTestCode(Point point)
         {
-            return (int)Infragistics.Win.HT.CLIENT;
+            return (int)NonClientArea.Client;
         }
 
         #endregion // NonClientHitTestCode

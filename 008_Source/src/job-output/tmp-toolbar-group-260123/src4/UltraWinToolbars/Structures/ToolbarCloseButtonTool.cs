@@ -8,6 +8,8 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win.AppStyling;
 	internal class ToolbarCloseButtonTool : ButtonTool
 	{
+		private UltraToolbar owner;
+
 		#region Constructor
 
 		internal ToolbarCloseButtonTool( UltraToolbar owner ) 
@@ -74,7 +76,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ref Infragistics.Win.AppearanceData appearance, 
 			ref Infragistics.Win.AppearancePropFlags requestedProps )
 		{
-			if ( ToolBase.ResolveAppearancePhase.Normal == phaseInfo.Phase )
+			if ( ToolBase.AppearanceResolutionPhase.Tool == phaseInfo.Phase )
 			{
 				if ( phaseInfo.ResolutionOrder.UseStyleBefore )
 				{

@@ -107,7 +107,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
         /// <param name="pt">Screen point where the menu should be displayed.</param>
         public void DisplayToolContextMenu(ToolBase tool, Point pt)
         {
-            this.DisplayToolContextMenu(tool, pt, Rectangle.Empty, DropDownPosition.BottomLeft);
+            this.DisplayToolContextMenu(tool, pt, Rectangle.Empty, DropDownPosition.BelowExclusionRect);
         }
 
         #endregion DisplayToolContextMenu (Tool, Point)
@@ -848,7 +848,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 			DesignerUtilities.InitializeNewToolPopupMenu(this.InternalManager, this.ManagerBeingDesigned, true);
 			// the popup menu will be displayed off of the new tool button unless there is not enough space - then it
 			// will be displayed somewhere without covering the tool button
-			this.InternalManager.ShowPopup("new_tool_menu", screenPt, (Control)null, Rectangle.Empty, DropDownPosition.BottomLeft, (Control)null);
+			this.InternalManager.ShowPopup("new_tool_menu", screenPt, (Control)null, Rectangle.Empty, DropDownPosition.BelowExclusionRect, (Control)null);
 		}
 
 		#endregion DisplayNewToolContextMenu
@@ -906,7 +906,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 this.ToolbarListAgent.MenuItems.Add(new ToolbarListMenuItem(toolbar));
             }
 
-			this.ToolbarListAgent.DropDown(this.DockWithinContainer, screenPt, Rectangle.Empty, DropDownPosition.BottomLeft, false, true, false, true);
+			this.ToolbarListAgent.DropDown(this.DockWithinContainer, screenPt, Rectangle.Empty, DropDownPosition.BelowExclusionRect, false, true, false, true);
         }
 
         #endregion DisplayToolbarList

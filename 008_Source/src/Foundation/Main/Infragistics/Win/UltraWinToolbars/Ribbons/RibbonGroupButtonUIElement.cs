@@ -73,7 +73,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.Ribbon.RibbonMetrics.GetBorderStyleRegion( this.ButtonStyle );
+				return Ribbon.RibbonMetrics.GetBorderStyleRegion( this.ButtonStyle );
 			}
 		}
 		#endregion // BorderStyleRegion
@@ -305,7 +305,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return;
 
             DrawUtility.DrawGlowGradient(this.Rect,
-                GlowOrientation.Horizontal, drawParams.Graphics, color,
+                GlowOrientation.Bottom, drawParams.Graphics, color,
                 ToolBase.OuterGlowColor, (byte)50, 0, 100 );                
         }
 
@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != this.group )
 			{
 				if ( this.group.IsGroupPopupOpen )
-					buttonState |= UIElementButtonState.SelectedActive;
+					buttonState |= UIElementButtonState.StateButtonDown;
 				else if ( this.IsMouseOver && ! group.CanHotTrack )
 				{
 					buttonState &= ~UIElementButtonState.MouseOver;
@@ -480,7 +480,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.group != null && this.group.AreToolTransitionsEnabled)
 			{
 				// allow other elements to fade up/down as the mouse leaves
-				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.BackgroundColor);                						
+				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);                						
 			}
 
 			base.OnMouseLeave();

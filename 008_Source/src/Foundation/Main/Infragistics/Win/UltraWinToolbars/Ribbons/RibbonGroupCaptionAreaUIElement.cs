@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( Infragistics.Win.Utilities.IsHighContrast )
 			{
 				Rectangle rect = drawParams.Element.Rect;
-				Pen pen = drawParams.GetPen( DrawCache.PenType.ButtonBorder, drawParams.AppearanceData.BorderColor );
+				Pen pen = drawParams.GetPen( DrawCache.PenType.Solid, drawParams.AppearanceData.BorderColor );
 
 				drawParams.Graphics.DrawLine( pen, 
 					new Point( rect.Left + 4, rect.Top ),

@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.Ribbon.RibbonMetrics.GetBorderStyleRegion( this.ButtonStyle );
+				return Ribbon.RibbonMetrics.GetBorderStyleRegion( this.ButtonStyle );
 			}
 		}
 		#endregion //BorderStyleRegion
@@ -130,12 +130,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if ( tool is StateButtonTool )
 			{
-				this.ButtonType = UIElementButtonType.Checkable;
+				this.ButtonType = UIElementButtonType.Toggle;
 				this.InitializeCheckState( ( (StateButtonTool)tool ).Checked );
 			}
 			else
 			{
-				this.ButtonType = UIElementButtonType.Standard;
+				this.ButtonType = UIElementButtonType.PushButton;
 				this.InitializeCheckState( false );
 			}
 
@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.IsMouseOver)
                 {
                     if (order.UseStyleBefore || order.UseStyleAfter)
-                        role.ResolveAppearance(ref appearanceData, ref requestedProps, RoleState.MouseOver);
+                        role.ResolveAppearance(ref appearanceData, ref requestedProps, RoleState.HotTracked);
                 }
 
                 // -------------------------------------------------------------------------------
@@ -375,10 +375,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Added ability for third party theme to draw the advanced button.
 			// Set the ThemedElementAlpha property to Transparent.
 			//
-			if ( AppearancePropFlags.EmbeddableElementAppearance == ( AppearancePropFlags.EmbeddableElementAppearance & requestedProps ) )
+			if ( AppearancePropFlags.ThemedElementAlpha == ( AppearancePropFlags.ThemedElementAlpha & requestedProps ) )
 			{
 				appearanceData.ThemedElementAlpha = Alpha.Transparent;
-				requestedProps = requestedProps ^ AppearancePropFlags.EmbeddableElementAppearance;
+				requestedProps = requestedProps ^ AppearancePropFlags.ThemedElementAlpha;
 			}
 		}
 
@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (group != null && group.AreToolTransitionsEnabled)
 			{
 				// allow other elements to fade up/down as the mouse leaves
-				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.BackgroundColor);                						
+				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);                						
 			}
 
 			base.OnMouseLeave();

@@ -48,8 +48,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Unset image related properties.
 			//
 			requestedProps &= ~( AppearancePropFlags.ImageBackground |
-				AppearancePropFlags.ImageBackGroundAlpha |
-				AppearancePropFlags.ImageBackGroundStyle |
+				AppearancePropFlags.ImageBackgroundAlpha |
+				AppearancePropFlags.ImageBackgroundStyle |
 				AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign |
 				AppearancePropFlags.Image );
 		}

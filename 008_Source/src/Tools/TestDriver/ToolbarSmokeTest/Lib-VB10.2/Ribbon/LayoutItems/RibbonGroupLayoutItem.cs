@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (tools.Length > 0 && this.IsCollapsed == false)
             {
-                if (this.group.LayoutDirection == RibbonGroupLayoutDirection.Vertical)
+                if (this.group.LayoutDirection == RibbonGroupToolLayoutDirection.Vertical)
                     InitializeLayoutItemsVertical(this, tools, this.layoutPhase, this.Group.LayoutAlignmentResolved);
                 else
                     RibbonGroupLayoutItem.InitializeLayoutItemsHorizontal(this, tools, this.layoutPhase, this.Group.LayoutAlignmentResolved);
@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     try
                     {
                         AppearanceData appearanceData = new AppearanceData();
-                        AppearancePropFlags flags = AppearancePropFlags.AllRenderingRelated | AppearancePropFlags.Image;
+                        AppearancePropFlags flags = AppearancePropFlags.AllRender | AppearancePropFlags.Image;
 
                         ribbonGroup.ResolveButtonAppearance(UIElementButtonState.Normal, ref appearanceData, ref flags);
 
@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         result = ButtonTool.CalculateLogicalSizeOfToolInstanceHelper(
                             imageSize,
                             textSize,
-                            TextPlacement.Under,
+                            TextPlacement.BelowImage,
                             buttonPadding,
                             ribbon.Metrics.CollapsedRibbonGroupButtonStyle,
                             ribbon.ToolbarsManager.ShouldToolImagesReserveShadowSpace);
@@ -471,7 +471,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             }
                             else
                             {
-                                RibbonGroupLayoutAlignment alignment = this.Group.LayoutDirection == RibbonGroupLayoutDirection.Vertical ? this.Group.LayoutAlignmentResolved : RibbonGroupLayoutAlignment.Center;
+                                RibbonGroupLayoutAlignment alignment = this.Group.LayoutDirection == RibbonGroupToolLayoutDirection.Vertical ? this.Group.LayoutAlignmentResolved : RibbonGroupLayoutAlignment.Center;
 
                                 switch (alignment)
                                 {
@@ -754,10 +754,10 @@ namespace Infragistics.Win.UltraWinToolbars
             AnchorType anchor;
             switch (alignment)
             {
-                case RibbonGroupLayoutAlignment.Near: anchor = AnchorType.North; break;
+                case RibbonGroupLayoutAlignment.Near: anchor = AnchorType.Top; break;
                 case RibbonGroupLayoutAlignment.Center: anchor = AnchorType.Center; break;
-                case RibbonGroupLayoutAlignment.Far: anchor = AnchorType.South; break;
-                default: anchor = AnchorType.North; break;
+                case RibbonGroupLayoutAlignment.Far: anchor = AnchorType.Bottom; break;
+                default: anchor = AnchorType.Top; break;
             }
 
             RibbonLayoutItemBase[] vertContainerItemsArray = new RibbonLayoutItemBase[arraysize];
@@ -944,7 +944,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 GridBagConstraint constraint = itemBase.Constraint;
                 constraint.OriginX = placeholderRowNumber;
                 constraint.OriginY = columnNumber;
-                constraint.Anchor = AnchorType.North;
+                constraint.Anchor = AnchorType.Top;
 
                 if (isLargeButtonTool)
                 {
@@ -1066,7 +1066,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                             item.Constraint.Reset();
                             item.Constraint.OriginX = 0;
-                            item.Constraint.Anchor = AnchorType.North;
+                            item.Constraint.Anchor = AnchorType.Top;
 
                             centerAlignmentContainer.Add(item);
                         }

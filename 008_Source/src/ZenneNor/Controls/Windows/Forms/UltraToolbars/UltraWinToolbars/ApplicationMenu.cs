@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (null == this.footerToolbar)
 				{
 					this.footerToolbar = new ApplicationMenuFooterToolbar(this);
-					this.footerToolbar.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.footerToolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 
 				return this.footerToolbar;
@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (null == this.toolAreaLeft)
 				{
 					this.toolAreaLeft = new ApplicationMenuLeftArea(this);
-					this.toolAreaLeft.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.toolAreaLeft.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				return this.toolAreaLeft;
 			}
@@ -302,7 +302,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (null == this.toolAreaRight)
 				{
 					this.toolAreaRight = new ApplicationMenuRightArea(this);
-					this.toolAreaRight.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.toolAreaRight.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				}
 				return this.toolAreaRight;
 			}
@@ -983,13 +983,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		void IDeserializationCallback.OnDeserialization( Object sender )
 		{
 			if ( null != this.footerToolbar )
-				this.footerToolbar.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.footerToolbar.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			if ( null != this.toolAreaLeft )
-				toolAreaLeft.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				toolAreaLeft.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			if ( null != this.toolAreaRight )
-				toolAreaRight.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				toolAreaRight.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 		}
 
 		#endregion // IDeserializationCallback.OnDeserialization
@@ -1170,18 +1170,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != this.footerToolbar )
 			{
 				this.footerToolbar.Dispose();
-				this.footerToolbar.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.footerToolbar.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
 			if ( null != this.toolAreaLeft )
 			{
 				this.toolAreaLeft.Dispose();
-				this.toolAreaLeft.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.toolAreaLeft.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 			if ( null != this.toolAreaRight )
 			{
 				this.toolAreaRight.Dispose();
-				this.toolAreaRight.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				this.toolAreaRight.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
 			base.OnDispose();

@@ -501,7 +501,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                     {
                         if (resolutionOrder.UseStyleBefore)
 						{
-                            phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, AppStyling.RoleState.MouseOver,
+                            phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, AppStyling.RoleState.HotTracked,
                                 AppearancePropFlags.BackColor | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor);
 						}
 
@@ -535,7 +535,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 							this.OwnerIsApplicationMenuArea)
 					{
 						if (resolutionOrder.UseStyleBefore)
-                            phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, AppStyling.RoleState.MouseOver,
+                            phaseInfo.UIRole.ResolveAppearance(ref appearance, ref requestedProps, AppStyling.RoleState.HotTracked,
                                 AppearancePropFlags.BackColor | AppearancePropFlags.ForeColor | AppearancePropFlags.BackGradientStyle);
 
                         if ((requestedProps & AppearancePropFlags.BackColor) != 0)

@@ -101,10 +101,10 @@ namespace Infragistics.Win.UltraWinToolbars
                                 break;
                             default:
                             case Office2007ColorScheme.Blue:
-				                appearance.BackGradientStyle = GradientStyle.GlassIconAreaBlue;
+				                appearance.BackGradientStyle = GradientStyle.GlassTop50;
                                 break;
                             case Office2007ColorScheme.Silver:
-				                appearance.BackGradientStyle = GradientStyle.GlassIconAreaSilver;
+				                appearance.BackGradientStyle = GradientStyle.GlassTop50;
                                 break;
                         }
 				        requestedProps = requestedProps ^ AppearancePropFlags.BackGradientStyle;
@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     if ( 0 != ( AppearancePropFlags.BackGradientStyle & requestedProps ) )
 			        {
-				        appearance.BackGradientStyle = GradientStyle.VistaVertical;
+				        appearance.BackGradientStyle = GradientStyle.Vertical;
 				        requestedProps = requestedProps ^ AppearancePropFlags.BackGradientStyle;
 			        }
 

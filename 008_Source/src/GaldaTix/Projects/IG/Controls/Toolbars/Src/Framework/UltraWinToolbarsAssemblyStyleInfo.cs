@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			manager.UsesScrollbars = true;
 			manager.UsesToolTips = true;
             manager.CustomProperties = StyleUtils.GetCustomProperties();
-            manager.SupportedProperties = SupportedComponentProperties.ComponentRole | SupportedComponentProperties.ExtendedRoles | SupportedComponentProperties.Border;
+            manager.SupportedProperties = SupportedComponentProperties.ComponentRole | SupportedComponentProperties.ExtendedRoles | SupportedComponentProperties.BorderStyle;
 
             return new ComponentRoleDefinition[]
                 {

@@ -1803,7 +1803,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( tab != null )
 					tab.CloseAllOpenSubmenus( this );
 
-				this.GroupMenuAgent.DropDown( owningControl, point, exclusionRect, DropDownPosition.AtDefaultLocation, delay, closeIfAlreadyOpen, alignRight, autocloseDropdown, splitMonitorAction );
+				this.GroupMenuAgent.DropDown( owningControl, point, exclusionRect, DropDownPosition.BelowExclusionRect, delay, closeIfAlreadyOpen, alignRight, autocloseDropdown, splitMonitorAction );
 			}
 		}
 
@@ -2183,7 +2183,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			controlElement.VerifyChildElements();
 
-			this.DropDown(SplitMonitorAction.AlignLeft);
+			this.DropDown(SplitMonitorAction.UseMonitorWithCursor);
 		}
 
 		#endregion //OnGroupButtonClicked
@@ -2237,9 +2237,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			switch ( inputType )
 			{
-				case UIElementInputType.MouseDown:
-				case UIElementInputType.MouseMoving:
-				case UIElementInputType.MouseUp:
+				case UIElementInputType.MouseDownUp:
+				case UIElementInputType.MouseMove:
 					Ribbon ribbon = this.Ribbon;
 					if ( !ribbon.IsDesignMode && ribbon.AreTransitionsEnabled && !this.ToolbarsManager.IsInResize && !ribbon.CanHotTrack( this) )
 						return true;

@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				bool isChecked = this.QuickCustomizeTool.IsOpen || this.QuickCustomizeTool.IsOpen;
 				// The state is a combination of flags, so check for the presence of the flag.
 				//
-				bool isPressed = ((buttonState & UIElementButtonState.Pressed) == UIElementButtonState.Pressed);
+				bool isPressed = ((buttonState & UIElementButtonState.MouseDown) == UIElementButtonState.MouseDown);
 
 				if (!isChecked)
 				{
@@ -931,7 +931,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if (this.IsMouseOver && tool.IsPressed)
 					{
-						state |= UIElementButtonState.Pressed;
+						state |= UIElementButtonState.MouseDown;
 					}
 				}
 
@@ -1001,7 +1001,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Rectangle rectInScreen = control.RectangleToScreen(this.Rect);
 
-			Infragistics.Win.DropDownPosition dropDownPosition = this.IsVertical ? Infragistics.Win.DropDownPosition.RightTop : Infragistics.Win.DropDownPosition.BelowLeft;
+			Infragistics.Win.DropDownPosition dropDownPosition = this.IsVertical ? Infragistics.Win.DropDownPosition.RightOfExclusionRect : Infragistics.Win.DropDownPosition.BelowExclusionRect;
 
 			Point ownerOrigin;
 			if (this.IsVertical)

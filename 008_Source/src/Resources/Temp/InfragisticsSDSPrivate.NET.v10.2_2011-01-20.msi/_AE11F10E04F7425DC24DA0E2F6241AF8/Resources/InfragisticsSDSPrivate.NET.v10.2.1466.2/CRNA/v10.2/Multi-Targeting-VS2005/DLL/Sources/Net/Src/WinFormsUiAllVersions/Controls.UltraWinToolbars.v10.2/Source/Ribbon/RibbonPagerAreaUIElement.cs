@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Infragistics.Win.Layout;
-using Infragistics.Win.UltraWinToolbars.AppStyling;
+using Infragistics.Win.AppStyling;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -193,15 +193,15 @@ namespace Infragistics.Win.UltraWinToolbars
             if (button == this.leftTopScrollElement)
             {
                 if (this.orientation != Orientation.Horizontal)
-                    return Corners.TopCorners;
+                    return Corners.Top;
                 else
-                    return Corners.LeftCorners;
+                    return Corners.Left;
             }
 
             if (this.orientation != Orientation.Horizontal)
-                return Corners.BottomCorners;
+                return Corners.Bottom;
             else
-                return Corners.RightCorners;
+                return Corners.Right;
         }
         #endregion // GetButtonCorners
 
@@ -761,7 +761,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if ((requestedProps & AppearancePropFlags.BackGradientStyle) == AppearancePropFlags.BackGradientStyle &&
                         !appearanceData.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
                     {
-                        appearanceData.BackGradientStyle = GradientStyle.GlassVertical;
+                        appearanceData.BackGradientStyle = GradientStyle.GlassTop50;
 
                         requestedProps = requestedProps & ~AppearancePropFlags.BackGradientStyle;
                     }
