@@ -40,6 +40,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 		private int minimum = 0;
 		private int maximum = 100;
 		private int value = 0;
+		private int step = 10;
 		private string text = DefaultText;
 		private bool textVisible = true;
 		private string percentFormat = DefaultPercentFormat;
@@ -283,6 +284,40 @@ namespace Infragistics.Win.UltraWinProgressBar
 		}
 
 		#endregion // Value
+
+		#region Step
+
+		/// <summary>
+		/// Gets or sets the amount <see cref="PerformStep"/> adds to the <see cref="Value"/>.
+		/// </summary>
+		[LocalizedCategory("LC_Behavior")]
+		[DefaultValue( 10 )]
+		public int Step
+		{
+			get { return this.step; }
+			set
+			{
+				if ( this.step == value )
+					return;
+
+				this.step = value;
+				this.NotifyPropChange( ProgressBarPropertyIds.Step );
+			}
+		}
+
+		#endregion // Step
+
+		#region PerformStep
+
+		/// <summary>
+		/// Advances the <see cref="Value"/> by the <see cref="Step"/>, within Minimum and Maximum.
+		/// </summary>
+		public void PerformStep( )
+		{
+			this.Value = this.value + this.step;
+		}
+
+		#endregion // PerformStep
 
 		#region TextVisible
 
