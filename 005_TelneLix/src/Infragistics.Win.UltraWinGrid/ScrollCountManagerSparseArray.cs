@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		// Returns the row in the slot, allocating it through the unsorted rows when the slot is empty.
 		//
-		private UltraGridRow GetItem( int index, bool create )
+		internal UltraGridRow GetItem( int index, bool create )
 		{
 			UltraGridRow row = (UltraGridRow)this[ index ];
 

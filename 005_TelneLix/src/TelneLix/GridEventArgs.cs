@@ -896,6 +896,42 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 	}
 
+	/// <summary>Event arguments for the grid's cancelable row events (BeforeRowExpanded, BeforeRowUpdate ...).</summary>
+	public class CancelableRowEventArgs : CancelEventArgs
+	{
+		private UltraGridRow row;
+
+		/// <summary>Constructor.</summary>
+		public CancelableRowEventArgs( UltraGridRow row )
+		{
+			this.row = row;
+		}
+
+		/// <summary>The row handed to the event.</summary>
+		public UltraGridRow Row
+		{
+			get { return this.row; }
+		}
+	}
+
+	/// <summary>Event arguments for the grid's cancelable cell events.</summary>
+	public class CancelableCellEventArgs : CancelEventArgs
+	{
+		private UltraGridCell cell;
+
+		/// <summary>Constructor.</summary>
+		public CancelableCellEventArgs( UltraGridCell cell )
+		{
+			this.cell = cell;
+		}
+
+		/// <summary>The cell handed to the event.</summary>
+		public UltraGridCell Cell
+		{
+			get { return this.cell; }
+		}
+	}
+
 	/// <summary>Event arguments for the grid's Row event.</summary>
 	public class RowEventArgs : EventArgs
 	{

@@ -7,21 +7,6 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	public sealed partial class RowScrollRegion
 	{
-		#region CopyState
-
-		/// <summary>
-		/// Copies the size, origin and settings of one region to another (cloning and InitializeFrom).
-		/// </summary>
-		internal static void CopyState( RowScrollRegion target, RowScrollRegion source )
-		{
-			target.SetOriginAndExtent( source.Origin, source.Extent );
-			target.Scrollbar = source.Scrollbar;
-			target.SizingMode = source.SizingMode;
-			target.Hidden = source.Hidden;
-		}
-
-		#endregion // CopyState
-
 		#region ResetFirstRowIfDescendantOf
 
 		/// <summary>

@@ -401,6 +401,13 @@ namespace Infragistics.Win.UltraWinGrid
 			ButtonStyleColumnChooserButton,
 			ButtonStyleLayout,
 			HeaderStyleLayout,
+			BorderStyleRow,
+			BorderStyleCell,
+			BorderStyleHeader,
+			BorderStyleCardArea,
+			BorderStyleRowSelector,
+			BorderStyleSummaryValue,
+			BorderStyleSummaryFooterCaption,
 		}
 
 		private const int CUSTOM_PROPERTY_STEP = 5;

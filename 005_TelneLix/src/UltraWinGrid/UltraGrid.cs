@@ -62,6 +62,55 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>Occurs before the changes of a row are committed to the list.</summary>
+		public event CancelableRowEventHandler BeforeRowUpdate
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.BeforeRowUpdate ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.BeforeRowUpdate ), value ); }
+		}
+
+		/// <summary>Occurs before the changes of a row are thrown away.</summary>
+		public event CancelableRowEventHandler BeforeRowCancelUpdate
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.BeforeRowCancelUpdate ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.BeforeRowCancelUpdate ), value ); }
+		}
+
+		/// <summary>Occurs after the changes of a row were thrown away.</summary>
+		public event RowEventHandler AfterRowCancelUpdate
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.AfterRowCancelUpdate ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.AfterRowCancelUpdate ), value ); }
+		}
+
+		/// <summary>Occurs before a row is expanded.</summary>
+		public event CancelableRowEventHandler BeforeRowExpanded
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.BeforeRowExpanded ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.BeforeRowExpanded ), value ); }
+		}
+
+		/// <summary>Occurs after a row was expanded.</summary>
+		public event RowEventHandler AfterRowExpanded
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.AfterRowExpanded ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.AfterRowExpanded ), value ); }
+		}
+
+		/// <summary>Occurs before a row is collapsed.</summary>
+		public event CancelableRowEventHandler BeforeRowCollapsed
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.BeforeRowCollapsed ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.BeforeRowCollapsed ), value ); }
+		}
+
+		/// <summary>Occurs after a row was collapsed.</summary>
+		public event RowEventHandler AfterRowCollapsed
+		{
+			add { this.Events.AddHandler( EventKey( GridEventIds.AfterRowCollapsed ), value ); }
+			remove { this.Events.RemoveHandler( EventKey( GridEventIds.AfterRowCollapsed ), value ); }
+		}
+
 		/// <summary>Occurs when the button of a cell is clicked.</summary>
 		public event CellEventHandler ClickCellButton
 		{

@@ -3261,6 +3261,17 @@ namespace Infragistics.Win.UltraWinGrid
 			return object.Equals( row1.GetCellValue( this ), row2.GetCellValue( this ) );
 		}
 
+		/// <summary>
+		/// The merged cell the row's cell of this column is part of, null if it is not merged.
+		/// </summary>
+		internal MergedCell GetMergedCell( UltraGridRow row )
+		{
+			if ( null == row || null == row.ParentCollection || !this.MergedCellEnabledResolved )
+				return null;
+
+			return row.ParentCollection.GetMergedCells( this ).GetMergedCell( row );
+		}
+
 		#endregion // AreCellsMerged
 
 		#region Simple settings

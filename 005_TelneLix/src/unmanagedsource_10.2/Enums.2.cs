@@ -115,6 +115,13 @@ namespace Infragistics.Win.UltraWinGrid
 		InitializeTemplateAddRow,
 		SummaryValueChanged,
 		AfterRowUpdate,
+		BeforeRowUpdate,
+		BeforeRowCancelUpdate,
+		AfterRowCancelUpdate,
+		BeforeRowExpanded,
+		AfterRowExpanded,
+		BeforeRowCollapsed,
+		AfterRowCollapsed,
 		BeforeEnterEditMode,
 		CellChange,
 		CellListSelect,
@@ -192,6 +199,18 @@ namespace Infragistics.Win.UltraWinGrid
 		RevertValue,
 		/// <summary>The old value is restored and the cell keeps the focus.</summary>
 		RevertValueAndRetainFocus
+	}
+
+	/// <summary>
+	/// Kinds of rows, combined as flags when rows are enumerated.
+	/// </summary>
+	[Flags]
+	public enum GridRowType
+	{
+		/// <summary>Rows bound to list items.</summary>
+		DataRow = 1,
+		/// <summary>Rows that group the data rows.</summary>
+		GroupByRow = 2
 	}
 
 	public enum GroupByMode
@@ -731,7 +750,13 @@ namespace Infragistics.Win.UltraWinGrid
 		SortIndicator,
 		SpellChecker,
 		TabIndex,
-		VertScrollBar
+		VertScrollBar,
+		AddButtonToolTipText,
+		AutoPreviewIndentation,
+		RowLayoutLabelStyle,
+		ScrollTipField,
+		CardCaption,
+		PreviewAppearance
 	}
 
 	public enum ProcessMode

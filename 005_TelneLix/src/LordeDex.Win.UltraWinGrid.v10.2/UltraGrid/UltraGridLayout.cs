@@ -15,7 +15,6 @@ using Infragistics.Win.Layout;
 using System.Drawing.Design;
 using System.Data;
 using System.Security.Permissions;
-using Infragistics.Win.UltraWinGrid.Design;
 
 using Infragistics.Win.UltraWinEditors;
 

@@ -18,7 +18,6 @@ using Infragistics.Win.Layout;
 
 
 using System.Drawing.Design;
-using Infragistics.Win.UltraWinGrid.Design;
 
 
 #if !EXCLUDE_V6_SUPPORT

@@ -148,7 +148,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			SummarySettingsReference summaryRef = (SummarySettingsReference) topRef;
 
-			return RefUtils.GetNestedSummarySettingsReference( this.rows, summaryRef );
+			return RefUtils.GetNestedSummarySettingsReference( this.Rows, summaryRef );
 
 
 		}

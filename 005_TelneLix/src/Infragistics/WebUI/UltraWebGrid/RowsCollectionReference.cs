@@ -225,11 +225,11 @@ namespace Infragistics.Win.UltraWinGrid
 				Infragistics.Win.CalcEngine.RefTuple.RefScope scope
 					= resolveReferenceType == Infragistics.Win.CalcEngine.ResolveReferenceType.NewReference
 					&& referenceStillTied
-					? Infragistics.Win.CalcEngine.RefTuple.RefScope.NoScope : referenceTuple.Scope;
+					? Infragistics.Win.CalcEngine.RefTuple.RefScope.All : referenceTuple.Scope;
 
 				switch ( scope )
 				{
-					case Infragistics.Win.CalcEngine.RefTuple.RefScope.Current:
+					case Infragistics.Win.CalcEngine.RefTuple.RefScope.Any:
 						{
 							result =
 								rowContext != null
@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 							return result;
 						}
-					case Infragistics.Win.CalcEngine.RefTuple.RefScope.ZeroBased:
+					case Infragistics.Win.CalcEngine.RefTuple.RefScope.Index:
 						{
 
 							Infragistics.Win.CalcEngine.RefBase columnRef = RefUtils.GetNestedColumnReference( rows,
@@ -253,9 +253,9 @@ namespace Infragistics.Win.UltraWinGrid
 							}
 						}
 						break;
-					case Infragistics.Win.CalcEngine.RefTuple.RefScope.OneBased:
+					case Infragistics.Win.CalcEngine.RefTuple.RefScope.RelativeIndex:
 						{
-							UltraGridRefBase rowReference =
+							Infragistics.Win.CalcEngine.IUltraCalcReference rowReference =
 								rowContext != null
 								&& rowContext.Band == column.Band ? RefUtils.GetRowRelativeReference( rowContext, referenceTuple.ScopeIndex, null )
 								: RefUtils.GetNestedColumnReference( rows, ( (ColumnReference)reference ).Column ) as UltraGridRefBase;
@@ -267,9 +267,9 @@ namespace Infragistics.Win.UltraWinGrid
 							result = RefUtils.GetCellReference( ((RowReferenceBase)rowReference).Row, column);
 						}
 						break;
-					case Infragistics.Win.CalcEngine.RefTuple.RefScope.OneBaseAbsolute:
+					case Infragistics.Win.CalcEngine.RefTuple.RefScope.Identifier:
 						{
-							UltraGridRefBase rowReference = RefUtils.FindRowReference( rows, rowContext.Band, referenceTuple.ScopeID, null);
+							Infragistics.Win.CalcEngine.IUltraCalcReference rowReference = RefUtils.FindRowReference( rows, rowContext.Band, referenceTuple.ScopeID, null);
 							
 							if (!(rowReference is RowReferenceBase))
 								return rowReference;
@@ -278,12 +278,7 @@ namespace Infragistics.Win.UltraWinGrid
 						}
 						break;
 
-					case Infragistics.Win.CalcEngine.RefTuple.RefScope.PrimaryKey:
-						{
-						}
-						break;
-
-					case Infragistics.Win.CalcEngine.RefTuple.RefScope.NoScope:
+					case Infragistics.Win.CalcEngine.RefTuple.RefScope.All:
 						{
 							result = RefUtils.GetNestedColumnReference( rows, column );
 						}
@@ -402,9 +397,9 @@ namespace Infragistics.Win.UltraWinGrid
 						RowsCollection temp = this.Rows;
 
 						if( ( reference is ColumnReference && 
-							( Infragistics.Win.CalcEngine.RefTuple.RefScope.NoScope == referenceTuple.Scope
+							( Infragistics.Win.CalcEngine.RefTuple.RefScope.All == referenceTuple.Scope
 							||
-							( nullRowContext && referenceTuple.Scope == Infragistics.Win.CalcEngine.RefTuple.RefScope.Current  )
+							( nullRowContext && referenceTuple.Scope == Infragistics.Win.CalcEngine.RefTuple.RefScope.Any  )
 							) ) 
 							||
 							reference is SummarySettingsReference )

@@ -288,7 +288,7 @@ namespace Infragistics.Win.UltraWinGrid
 			RowsCollection rows = this.GetCurrentParentRowsForAddNew( );
 
 			UltraGridRow newRow = null;
-			if ( null != rows && RowAddLocationDefault.Unsorted != rows.TemplateRowLocationDefault )
+			if ( null != rows && TemplateAddRowLocation.None != rows.TemplateRowLocationDefault )
 				rows.AddTemplateAddRowToDataListHelper( true, out newRow );
 			else
 				newRow = this.AddNewHelper( rows );

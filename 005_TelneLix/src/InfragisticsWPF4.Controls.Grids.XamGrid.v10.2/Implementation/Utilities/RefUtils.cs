@@ -364,9 +364,7 @@ namespace Infragistics.Win.UltraWinGrid
                     bool lastTuple = i + 1 == rp.TupleCount;
 
                     UltraGridColumn column
-                        = RefTuple.RefScope.Rows == tuple.Scope
-                        ? null
-                        : RefUtils.GetColumn(band, tuple.Name, false);
+                        = RefUtils.GetColumn(band, tuple.Name, false);
 
                     if (column != null && column.IsGroupByColumn && !lastTuple)
                     {
@@ -511,7 +509,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             if (exception == null)
             {
-                RefParser.NameValuePair[] criteria = RefParser.ParseNameValuePairs(index, ref exception);
+                RefParser.NameValuePair[] criteria = RefParser.ParseNameValuePairs(index, out exception);
                 if (exception == null)
                 {
                     foreach (UltraGridRow row in rows.GetRowEnumerator(GridRowType.DataRow, band, band))
@@ -798,7 +796,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         static internal IUltraCalcReference GetNestedColumnReference(RowsCollection rows, UltraGridColumn column)
         {
-            return new NestedColumnReference(rows, column, false);
+            return new NestedColumnReference(rows, column);
 		}
 
         static internal IUltraCalcReference GetNestedColumnReference(RowsCollection rows, string name)

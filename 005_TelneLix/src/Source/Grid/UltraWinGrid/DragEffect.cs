@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 
 using Infragistics.Win;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinGrid.Design;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -159,11 +159,11 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 				// first element must ne a tuple with type at root, scope as normal, and a name equal to this grid.
 				RefTuple tup = (RefTuple)re.Current;
-				if (tup.Type != RefTuple.RefType.Root)
+				if (tup.Type != RefTuple.RefType.Identifier)
 				{
                     return new UltraCalcReferenceError(newRef.ToString(), SR.GetString("LER_Calc_InvalidReference", newRef.ToString()));
 				}
-				if (tup.Scope != RefTuple.RefScope.Normal)
+				if (tup.Scope != RefTuple.RefScope.Any)
 				{
                     return new UltraCalcReferenceError(newRef.ToString(), SR.GetString("LER_Calc_InvalidReference", newRef.ToString()));
 				}

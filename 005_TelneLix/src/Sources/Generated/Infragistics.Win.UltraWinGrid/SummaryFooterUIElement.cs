@@ -1145,6 +1145,12 @@ namespace Infragistics.Win.UltraWinGrid
 		
 		#endregion // Constructors
 
+		// The level of the line, which the row layout's summary area positions the summaries of.
+		internal int Level
+		{
+			get { return this.level; }
+		}
+
 		#region Private Properties
 
 				#region Rows

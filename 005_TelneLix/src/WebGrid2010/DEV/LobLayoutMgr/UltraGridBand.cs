@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using Infragistics.Win;
 using Infragistics.Win.Layout;
 using Infragistics.Win.CalcEngine;
-using Infragistics.Win.UltraWinGrid.Design;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Infragistics.Win;
 using Infragistics.Win.Layout;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinGrid.Design;
 
 
 namespace Infragistics.Win.UltraWinGrid

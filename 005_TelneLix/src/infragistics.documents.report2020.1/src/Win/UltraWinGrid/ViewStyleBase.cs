@@ -6,7 +6,6 @@ using System.Windows.Forms.Design;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinGrid.Design;
 using Infragistics.Shared.Serialization;
 
 

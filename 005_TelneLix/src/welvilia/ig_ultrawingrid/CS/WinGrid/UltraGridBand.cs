@@ -17,7 +17,6 @@ using System.Security.Permissions;
 using Infragistics.Win.Printing;
 using System.Data.Common;
 using Infragistics.Win.ValueLists;
-using Infragistics.Win.UltraWinGrid.Design;
 using Microsoft.Win32;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.Layout;
