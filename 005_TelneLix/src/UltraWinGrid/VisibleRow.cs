@@ -113,12 +113,16 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Whether the band's headers are shown above the row.
+		/// Whether the band's headers are shown above the row (never above a row whose
+		/// HasHeadersOverride is False, such as the empty rows).
 		/// </summary>
 		internal bool HasHeader
 		{
 			get
 			{
+				if ( null != this.row && DefaultableBoolean.False == this.row.HasHeadersOverride )
+					return false;
+
 				return this.hasHeader;
 			}
 			set

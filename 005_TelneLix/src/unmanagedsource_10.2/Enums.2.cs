@@ -756,7 +756,16 @@ namespace Infragistics.Win.UltraWinGrid
 		RowLayoutLabelStyle,
 		ScrollTipField,
 		CardCaption,
-		PreviewAppearance
+		PreviewAppearance,
+		AllowLabelSizing,
+		AllowSizing,
+		AutoFit,
+		CaptionField,
+		CaptionLines,
+		LabelWidth,
+		MaxCardAreaCols,
+		MaxCardAreaRows,
+		ShowCaption
 	}
 
 	public enum ProcessMode

@@ -680,8 +680,9 @@ namespace Infragistics.Win.UltraWinGrid
 
                 if ( this.CardView )
                 {
-                    if ( 0 != this.Index || UltraGridCardSettings.CardDisplayStyle.SingleRowCrossBandMergedCells
-                            != this.CardSettings.StyleResolved )
+                    // Cards carry their own labels; only the first band's merged labels act as column headers.
+                    //
+                    if ( 0 != this.Index || CardStyle.MergedLabels != this.CardSettings.StyleResolved )
                         return null;
                 }
                 else
