@@ -303,10 +303,13 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return null != this.rows; }
 		}
 
-		/// <summary>True for the child band of a group-by row (the grouped rows of the same band).</summary>
+		/// <summary>
+		/// True for the child band of a group-by row whose rows are group-by rows again (of the next
+		/// group-by column); false when it holds the grouped rows themselves.
+		/// </summary>
 		internal bool IsGroupByChildBand
 		{
-			get { return this.isGroupByChildBand; }
+			get { return this.isGroupByChildBand && this.Rows.IsGroupByRows; }
 		}
 
 		/// <summary>The accessible object of the card labels of the band.</summary>

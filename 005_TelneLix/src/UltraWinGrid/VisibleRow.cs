@@ -113,15 +113,16 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Whether the band's headers are shown above the row (never above a row whose
-		/// HasHeadersOverride is False, such as the empty rows).
+		/// Whether the band's headers are shown above the row (as the row's HasHeadersOverride says when it
+		/// is not Default: never above the empty rows, always above a headers row).
 		/// </summary>
 		internal bool HasHeader
 		{
 			get
 			{
-				if ( null != this.row && DefaultableBoolean.False == this.row.HasHeadersOverride )
-					return false;
+				DefaultableBoolean hasHeadersOverride = null != this.row ? this.row.HasHeadersOverride : DefaultableBoolean.Default;
+				if ( DefaultableBoolean.Default != hasHeadersOverride )
+					return DefaultableBoolean.True == hasHeadersOverride;
 
 				return this.hasHeader;
 			}
