@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
@@ -190,6 +192,61 @@ namespace IScanner.Tests
 
                 Assert.IsType<EditorWithCombo>(editor);
                 Assert.Same(combo.ValueList, editor.DefaultOwner.GetValueList(null));
+            }
+        }
+
+        // Runs the message loop for a while: the drop-down checks every 100 ms whether its owner is
+        // still on the active form and closes up when it is not.
+        private static void PumpEvents(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        // A key pressed while the control has the focus, as the message loop hands it on.
+        private static void PressKey(Control control, Keys key)
+        {
+            Message message = Message.Create(control.Handle, 0x0100, (IntPtr)key, IntPtr.Zero); // WM_KEYDOWN
+            if (!control.PreProcessMessage(ref message))
+                control.WindowTarget.OnMessage(ref message);
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void ComboDropDownStaysOpenUntilAnItemIsChosenByKeyboard()
+        {
+            // picking the search field or a security group from the list
+            using (Form form = new Form())
+            {
+                UltraComboEditor combo = CreateSearchFieldCombo();
+                form.Controls.Add(combo);
+                form.Show();
+                Application.DoEvents();
+                combo.Focus();
+
+                Assert.True(combo.DropDown());
+                PumpEvents(300);
+                Assert.True(combo.DroppedDown);
+
+                PressKey(combo, Keys.Down);
+                PressKey(combo, Keys.Down);
+                PressKey(combo, Keys.Enter);
+
+                Assert.False(combo.DroppedDown);
+                Assert.Equal("PONumber", combo.Value);
+
+                // dropped down again, the list fills its drop-down window again
+                Assert.True(combo.DropDown());
+                PumpEvents(300);
+                Form dropDown = Application.OpenForms.OfType<DropDownManager.DropDownFormBase>().Single();
+                Assert.Equal(dropDown.ClientSize, dropDown.Controls[0].Size);
+
+                combo.CloseUp();
+                form.Close();
             }
         }
 

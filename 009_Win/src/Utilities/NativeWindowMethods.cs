@@ -17,7 +17,7 @@ namespace Infragistics.Win
 	/// <remarks>
 	/// <p class="body">Where user32 does not exist (Mono), SetWindowPos, ShowWindow and GetAncestorApi
 	/// act on the managed control of the window handle instead. Mono maps user32 to its libMonoSupportW,
-	/// which lacks GetAncestor and ShowWindow: their calls throw EntryPointNotFoundException there.</p>
+	/// which lacks GetAncestor: the EntryPointNotFoundException of that call is taken the same way.</p>
 	/// </remarks>
 	[ComVisible(false), SuppressUnmanagedCodeSecurity]
 	internal static class NativeWindowMethods
@@ -1117,7 +1117,7 @@ namespace Infragistics.Win
 			{
 				return ShowWindowNative( hWnd, nCmdShow );
 			}
-			catch ( TypeLoadException )
+			catch ( DllNotFoundException )
 			{
 				Control control = Control.FromHandle( hWnd );
 

@@ -1397,6 +1397,16 @@ namespace Infragistics.Win.UltraWinEditors
 			this.bypassMouseHandlingValue = false;
 		}
 
+		/// <summary>
+		/// A new press ends the one the main element left alone, whose release may have gone to
+		/// another control (the drop down list, which takes the capture when it drops down).
+		/// </summary>
+		protected override void OnMouseDown( MouseEventArgs e )
+		{
+			this.bypassMouseHandlingValue = false;
+			base.OnMouseDown( e );
+		}
+
 		#endregion // Mouse Handling
 
 		#region Validation

@@ -39,6 +39,20 @@ namespace Infragistics.Win
                     message.Result	= (IntPtr)0x0003; // MA_NOACTIVATE
                     return;
                 }
+
+                // Mono hands the mouse messages of a button pressed over another window (the
+                // combo's drop down button) to the control with the capture in the coordinates
+                // of that window: take the cursor's position in this control instead.
+                case 0x0200: // WM_MOUSEMOVE
+                case 0x0202: // WM_LBUTTONUP
+                {
+                    if ( this.Capture )
+                    {
+                        System.Drawing.Point point = this.PointToClient( Control.MousePosition );
+                        message.LParam = (IntPtr)( ( point.Y << 16 ) | ( point.X & 0xFFFF ) );
+                    }
+                    break;
+                }
             }
 
             base.WndProc(ref message);

@@ -3589,6 +3589,11 @@ namespace Infragistics.Win
 				// Dock the control the full size of the drop down window after docking
 				// the resize handle.
 				//
+				// Docking makes Mono restore the size the control had before it was first
+				// docked, without resizing its window; it then skips the layout's resize to
+				// the size that window already has. Give it that size first.
+				//
+				dropdownControl.Size = form.ClientSize;
 				dropdownControl.Dock = DockStyle.Fill;
 				form.PerformLayout();
             
