@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.Layout;
+using CellValuesCollection = Infragistics.Win.UltraWinGrid.MultiCellOperationInfo.CellValuesCollection;
 
 namespace Infragistics.Win.UltraWinGrid
 {

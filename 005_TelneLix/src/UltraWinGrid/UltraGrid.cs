@@ -15,14 +15,13 @@ namespace Infragistics.Win.UltraWinGrid
 	/// and delete rows and cells, and raises the grid events.
 	/// </summary>
 	[ToolboxItem( true )]
-	public class UltraGrid : UltraGridBase, ISelectionManager
+	public partial class UltraGrid : UltraGridBase, ISelectionManager
 	{
 		#region Member Variables
 
 		private Selected selected;
 		private UltraGridCell activeCell;
 		private UltraGridRow activeRow;
-		private UltraGridRow tempActiveRow;
 		private UpdateMode updateMode = UpdateMode.OnRowChangeOrLostFocus;
 		private GridKeyActionMappings keyActionMappings;
 		private ValueList swapDropDown;
@@ -271,22 +270,26 @@ namespace Infragistics.Win.UltraWinGrid
 			return hadSelection;
 		}
 
-		internal void ClearSelectedRows()
+		// The selected collections' Clear methods come here: the items of the kind are unselected through
+		// SelectNewSelection so that the selection events fire. Each returns true if BeforeSelectChange
+		// cancelled the change.
+		//
+		internal bool ClearSelectedRows()
 		{
-			if ( null != this.selected && this.selected.HasRows )
-				this.selected.Rows.Clear();
+			return null != this.selected && this.selected.HasRows
+				&& !this.SelectNewSelection( typeof( UltraGridRow ), new Selected() );
 		}
 
-		internal void ClearSelectedCells()
+		internal bool ClearSelectedCells()
 		{
-			if ( null != this.selected && this.selected.HasCells )
-				this.selected.Cells.Clear();
+			return null != this.selected && this.selected.HasCells
+				&& !this.SelectNewSelection( typeof( UltraGridCell ), new Selected() );
 		}
 
-		internal void ClearSelectedColumns()
+		internal bool ClearSelectedColumns()
 		{
-			if ( null != this.selected && this.selected.HasColumns )
-				this.selected.Columns.Clear();
+			return null != this.selected && this.selected.HasColumns
+				&& !this.SelectNewSelection( typeof( ColumnHeader ), new Selected() );
 		}
 
 		/// <summary>
@@ -358,10 +361,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Selects the item, keeping the items already selected when clearExisting is false.
+		/// Selects the item, keeping the items already selected when clearExisting is false; with select
+		/// false the item is unselected instead.
 		/// </summary>
-		internal bool InternalSelectItem( GridItemBase item, bool clearExisting, bool fireEvents )
+		internal bool InternalSelectItem( GridItemBase item, bool clearExisting, bool select )
 		{
+			if ( !select )
+				return this.InternalUnselectItem( item );
+
 			if ( null == item || !item.Selectable )
 				return false;
 
@@ -376,18 +383,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( clearExisting && null != this.selected )
 			{
-				if ( typeof( UltraGridRow ) != type )
-					this.ClearSelectedRows();
-				if ( typeof( UltraGridCell ) != type )
-					this.ClearSelectedCells();
-				if ( typeof( ColumnHeader ) != type )
-					this.ClearSelectedColumns();
-			}
-
-			if ( !fireEvents )
-			{
-				this.ApplySelection( type, newSelection );
-				return true;
+				if ( typeof( UltraGridRow ) != type && this.ClearSelectedRows() )
+					return false;
+				if ( typeof( UltraGridCell ) != type && this.ClearSelectedCells() )
+					return false;
+				if ( typeof( ColumnHeader ) != type && this.ClearSelectedColumns() )
+					return false;
 			}
 
 			return this.SelectNewSelection( type, newSelection );
@@ -655,36 +656,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// The row that becomes active once the grid is ready (set while rows are being created).
-		/// </summary>
-		internal UltraGridRow TempActiveRow
-		{
-			get
-			{
-				return this.tempActiveRow;
-			}
-			set
-			{
-				this.tempActiveRow = value;
-			}
-		}
-
-		internal void SetTempActiveRow( UltraGridRow row, bool scrollIntoView )
-		{
-			this.tempActiveRow = row;
-			this.tempActiveRow_ScrollIntoView = scrollIntoView;
-		}
-
-		/// <summary>
 		/// Makes the temporary active row the active row.
 		/// </summary>
 		internal void EnsureTempActiveRowAssigned()
 		{
-			UltraGridRow row = this.tempActiveRow;
+			UltraGridRow row = this.TempActiveRow;
 			if ( null == row )
 				return;
 
-			this.tempActiveRow = null;
+			this.TempActiveRow = null;
 
 			if ( !row.IsDeleted && !row.Disposed )
 				this.SetActiveRow( row, this.tempActiveRow_ScrollIntoView );
@@ -727,7 +707,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			this.activeCell = null;
 			this.activeRow = null;
-			this.tempActiveRow = null;
+			this.TempActiveRow = null;
 
 			if ( null != this.selected )
 				this.selected.ClearAllSelected();

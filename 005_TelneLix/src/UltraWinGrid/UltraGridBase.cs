@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// the active scroll regions and row, and the events the layout's objects raise through the control.
 	/// </summary>
 	[ToolboxItem( false )]
-	public abstract class UltraGridBase : UltraControlBase, ISupportInitialize
+	public abstract partial class UltraGridBase : UltraControlBase, ISupportInitialize
 	{
 		#region Member Variables
 

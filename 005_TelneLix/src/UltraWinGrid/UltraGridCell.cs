@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// A cell: the value of a row for a column. Cells are created on demand by the row's cells collection;
 	/// the value itself lives in the row's list object.
 	/// </summary>
-	public class UltraGridCell : ActivateableGridItemBase, IKeyedSubObject
+	public partial class UltraGridCell : ActivateableGridItemBase, IKeyedSubObject
 	{
 		#region Member Variables
 

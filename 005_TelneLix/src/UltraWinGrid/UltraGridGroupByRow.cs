@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// The text the group-by row shows: the one set (a group-by evaluator sets it), else the caption of
 		/// the column, the group's value and the number of rows in the group.
 		/// </summary>
-		public new string Description
+		public override string Description
 		{
 			get
 			{

@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// </summary>
 	[Serializable]
 	[TypeConverter( typeof( ExpandableObjectConverter ) )]
-	public class UltraGridOverride : SubObjectBase, ISerializable
+	public partial class UltraGridOverride : SubObjectBase, ISerializable
 	{
 		#region OverrideAppearanceIndex
 

@@ -1404,7 +1404,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// The text shown in the auto-preview area: the row's description, else the value of the band's AutoPreviewField.
 		/// </summary>
-		public string Description
+		public virtual string Description
 		{
 			get
 			{

@@ -433,6 +433,8 @@ namespace Infragistics.Win.UltraWinGrid
 		BorderStyleCell,
 		BorderStyleRow,
 		ButtonAppearance,
+		ButtonConnectorColor,
+		ButtonConnectorStyle,
 		ButtonDisplayStyle,
 		ButtonStyle,
 		Caption,

@@ -306,6 +306,28 @@ namespace Infragistics.Win.UltraWinGrid
         {
         }
 
+        // A band header has no selection strategy and does not allow swapping, so it is never selected
+        // nor offers a swap list.
+        internal override void AddToCollection(Selected selected)
+        {
+            throw new NotSupportedException("BandHeaders can not be selected.");
+        }
+
+        internal override void RemoveFromCollection(Selected selected)
+        {
+            throw new NotSupportedException("BandHeaders can not be selected.");
+        }
+
+        internal override void CreateSwapList(ValueList swapDropDown)
+        {
+            throw new NotSupportedException("BandHeaders can not be swapped.");
+        }
+
+        internal override void Swap(HeaderBase swapItem)
+        {
+            throw new NotSupportedException("BandHeaders can not be swapped.");
+        }
+
         [DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
         [ Browsable(false) ]
         public override Size SizeResolved

@@ -992,6 +992,15 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if (this.emptyRowSettings != null)
 				this.emptyRowSettings.OnDeserializationComplete(this);
+
+			if ( null != this.addNewBox )
+				this.addNewBox.InitLayout( this );
+
+			if ( null != this.groupByBox )
+				this.groupByBox.InitLayout( this );
+
+			if ( null != this.rowSelectorImages )
+				this.rowSelectorImages.InitLayout( this );
 		}
 		#endregion //OnDeserializationComplete
 

@@ -1,0 +1,218 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Infragistics.Shared;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+	public abstract partial class UltraGridBase
+	{
+		#region Member Variables
+
+		private UltraGridRow tempActiveRow;
+
+		#endregion // Member Variables
+
+		#region Temporary active row
+
+		/// <summary>
+		/// The row that becomes the active row once the rows are settled (set while rows are added,
+		/// deleted or regrouped; assigned on the next paint or when a scroll region moves).
+		/// </summary>
+		internal UltraGridRow TempActiveRow
+		{
+			get
+			{
+				return this.tempActiveRow;
+			}
+			set
+			{
+				this.tempActiveRow = value;
+			}
+		}
+
+		internal void SetTempActiveRow( UltraGridRow row, bool scrollIntoView )
+		{
+			this.tempActiveRow = row;
+			this.tempActiveRow_ScrollIntoView = scrollIntoView;
+		}
+
+		/// <summary>
+		/// Makes the temporary active row the active row (the grid does it through its own activation, which
+		/// writes the previous row and scrolls the row into view when asked).
+		/// </summary>
+		internal void PaintTimer_Tick( object sender, EventArgs e )
+		{
+			UltraGrid grid = this as UltraGrid;
+			if ( null != grid )
+			{
+				grid.EnsureTempActiveRowAssigned();
+				return;
+			}
+
+			UltraGridRow row = this.tempActiveRow;
+			this.tempActiveRow = null;
+
+			if ( null != row && !row.IsDeleted && !row.Disposed )
+				this.ActiveRow = row;
+		}
+
+		#endregion // Temporary active row
+
+		#region Drawing, client area, binding
+
+		/// <summary>
+		/// True while the control paints its layout.
+		/// </summary>
+		internal bool Drawing
+		{
+			get
+			{
+				return null != this.layout && this.layout.IsDrawing;
+			}
+		}
+
+		/// <summary>
+		/// The client rectangle of the control the rows are drawn on.
+		/// </summary>
+		internal Rectangle ControlForGridDisplayClientAreaRectangle
+		{
+			get
+			{
+				return this.ControlForGridDisplay.ClientRectangle;
+			}
+		}
+
+		/// <summary>
+		/// The binding manager of a list of the data source (used for the child bands' lists).
+		/// </summary>
+		internal BindingManagerBase GetCurrencyManager( string dataMember )
+		{
+			if ( null == this.dataSource )
+				return null;
+
+			BindingContext context = this.BindingContext;
+			if ( null == context )
+			{
+				context = new BindingContext();
+				this.BindingContext = context;
+			}
+
+			return context[this.dataSource, dataMember];
+		}
+
+		/// <summary>
+		/// The value list of the cell of the row in the column when the cell has one of its own: it takes
+		/// precedence over the column's value list, which all the rows of the band share.
+		/// </summary>
+		internal IValueList GetDefaultValueList( UltraGridRow row, UltraGridColumn column )
+		{
+			if ( null == row || null == column || !row.HasCell( column ) )
+				return null;
+
+			return row.Cells[column].ValueList;
+		}
+
+		#endregion // Drawing, client area, binding
+
+		#region Selection
+
+		/// <summary>
+		/// The selection strategy that applies to the item: the control's when it manages the selection,
+		/// else the one of the item's band.
+		/// </summary>
+		internal ISelectionStrategy GetSelectionStrategy( GridItemBase item )
+		{
+			ISelectionManager selectionManager = this as ISelectionManager;
+			if ( null != selectionManager )
+				return selectionManager.GetSelectionStrategy( item );
+
+			return null != item ? item.SelectionStrategyDefault : null;
+		}
+
+		#endregion // Selection
+
+		#region External appearances
+
+		/// <summary>
+		/// Merges the appearances an outside source gives the cell (of the cell, its row, its column and the
+		/// band's override) into the appearance data, after the grid's own settings.
+		/// </summary>
+		internal void ResolveExternalCellAppearanceDefaults( UltraGridRow row, UltraGridColumn column, ref AppearanceData appData, ref AppearancePropFlags requestedProps,
+			bool cellAppearanceOnly, bool forceSelected, ForceActive forceActive, bool isMergedCell, bool hotTrackingCell, bool hotTrackingRow, bool isProxyResolution )
+		{
+			if ( 0 == requestedProps || null == column )
+				return;
+
+			AppearanceBase appearance;
+
+			if ( this.GetExternalCellAppearance( column, row, out appearance ) && null != appearance )
+				appearance.MergeData( ref appData, ref requestedProps );
+
+			if ( !cellAppearanceOnly && null != row && 0 != requestedProps && this.GetExternalRowAppearance( row, out appearance ) && null != appearance )
+				appearance.MergeData( ref appData, ref requestedProps );
+
+			if ( 0 != requestedProps && this.GetExternalColumnCellAppearance( column, out appearance ) && null != appearance )
+				appearance.MergeData( ref appData, ref requestedProps );
+
+			UltraGridBand band = column.Band;
+			if ( null == band )
+				return;
+
+			if ( 0 != requestedProps && this.GetExternalOverrideCellAppearance( band, out appearance ) && null != appearance )
+				appearance.MergeData( ref appData, ref requestedProps );
+
+			if ( !cellAppearanceOnly && 0 != requestedProps && this.GetExternalOverrideRowAppearance( band, out appearance ) && null != appearance )
+				appearance.MergeData( ref appData, ref requestedProps );
+		}
+
+		#endregion // External appearances
+
+		#region Accessibility
+
+		/// <summary>
+		/// Creates the accessible object of a grid object or element: rows and cells get their own, the
+		/// grid's elements theirs.
+		/// </summary>
+		internal AccessibleObject CreateAccessibilityInstance( object context )
+		{
+			AccessibleObjectWrapper wrapper = context as AccessibleObjectWrapper;
+
+			if ( null == wrapper )
+			{
+				if ( context is UltraGridRow )
+					wrapper = new UltraGridRow.RowAccessibleObject( (UltraGridRow)context );
+				else if ( context is UltraGridCell )
+					wrapper = new UltraGridCell.CellAccessibleObject( (UltraGridCell)context );
+				else if ( context is DataAreaUIElement )
+					wrapper = new DataAreaUIElement.DataAreaAccessibleObject( (DataAreaUIElement)context );
+				else if ( context is RowColRegionIntersectionUIElement )
+					wrapper = new RowColRegionIntersectionUIElement.RowColRegionAccessibleObject( (RowColRegionIntersectionUIElement)context );
+				else if ( context is CaptionAreaUIElement )
+					wrapper = new CaptionAreaUIElement.CaptionAreaAccessibleObject( (CaptionAreaUIElement)context );
+				else if ( context is GroupByButtonUIElement )
+					wrapper = new GroupByButtonUIElement.GroupByButtonAccessibleObject( (GroupByButtonUIElement)context );
+				else if ( context is GroupByBoxPromptUIElement )
+					wrapper = new GroupByBoxPromptUIElement.GroupByPromptAccessibleObject( (GroupByBoxPromptUIElement)context );
+				else if ( context is GroupByBandLabelUIElement )
+					wrapper = new GroupByBandLabelUIElement.GroupByBandlLabelAccessibleObject( (GroupByBandLabelUIElement)context );
+				else if ( context is AddNewRowButtonUIElement )
+					wrapper = new AddNewRowButtonUIElement.AddNewButtonAccessibleObject( (AddNewRowButtonUIElement)context );
+				else if ( context is GroupByBoxUIElement )
+					wrapper = new UIElementAccessibleObject( (UIElement)context, AccessibleRole.Grouping, SR.GetString( "AccessibleName_GroupByBox" ) );
+				else if ( context is AddNewBoxUIElement )
+					wrapper = new UIElementAccessibleObject( (UIElement)context, AccessibleRole.Grouping, SR.GetString( "AccessibleName_AddNewBox" ) );
+				else if ( context is UIElement )
+					wrapper = new UIElementAccessibleObject( (UIElement)context );
+				else
+					throw new ArgumentException( "context" );
+			}
+
+			return this.CreateAccessibilityInstance( wrapper );
+		}
+
+		#endregion // Accessibility
+	}
+}
