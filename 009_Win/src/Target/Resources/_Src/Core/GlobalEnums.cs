@@ -263,6 +263,11 @@ namespace Infragistics.Win
 		Behavior	= 0x02,
 
 		/// <summary>
+		/// Save/Load the Layout.
+		/// </summary>
+		Layout		= 0x04,
+
+		/// <summary>
 		/// Specifies all of the preset types.
 		/// </summary>
 		All			= Appearance | Behavior | -1  
