@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Control that hosts the docked toolbars of an <see cref="UltraToolbarsManager"/> along one side of its form.
 	/// </summary>
 	[ToolboxItem( false )]
-	public class UltraToolbarsDockArea : UltraControlBase
+	public class UltraToolbarsDockArea : UltraControlBase, ISupportGlass
 	{
 		#region Member Variables
 
@@ -30,6 +30,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool								onlyShowToolbarListForTools;
 		private bool								inRefreshDockAreaSize;
 		private bool								ignoreNextMouseClick;
+		private Region								transparentRegion;
 
 		#endregion // Member Variables
 
@@ -670,15 +671,62 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region ResetTransparentRegion
 
 		/// <summary>
-		/// Drops the region that kept the glass part of the form visible through the dock area.
+		/// Drops the part of the dock area that showed the glass of the form.
 		/// </summary>
 		internal void ResetTransparentRegion()
 		{
-			if ( null != this.Region )
-				this.Region = null;
+			if ( null == this.transparentRegion )
+				return;
+
+			this.transparentRegion.Dispose();
+			this.transparentRegion = null;
+			this.Invalidate();
 		}
 
 		#endregion // ResetTransparentRegion
+
+		#region ISupportGlass
+
+		/// <summary>
+		/// True while part of the dock area shows the glass of the form (the ribbon's caption area).
+		/// </summary>
+		bool ISupportGlass.HasTransparentRegion
+		{
+			get { return null != this.transparentRegion; }
+		}
+
+		/// <summary>
+		/// The part of the dock area that shows the glass of the form, or null.
+		/// </summary>
+		Region ISupportGlass.TransparentRegion
+		{
+			get { return this.transparentRegion; }
+		}
+
+		/// <summary>
+		/// Works out again which part shows the glass: the caption area of the ribbon at the top of the
+		/// top dock area, when the manager draws the ribbon on the form's glass.
+		/// </summary>
+		void ISupportGlass.UpdateTransparentRegion()
+		{
+			UltraToolbarsManager manager = this.toolbarsManager;
+
+			if ( null == manager || !manager.HasGlassArea || this.DockedPosition != DockedPosition.Top || !this.IsRibbonVisibleInDockArea )
+			{
+				this.ResetTransparentRegion();
+				return;
+			}
+
+			Rectangle glassRect = new Rectangle( 0, 0, this.Width, manager.Ribbon.Metrics.CaptionAreaHeight );
+
+			if ( null != this.transparentRegion )
+				this.transparentRegion.Dispose();
+
+			this.transparentRegion = new Region( glassRect );
+			this.Invalidate();
+		}
+
+		#endregion // ISupportGlass
 
 		#region AccessibilityNotifyClientsInternal
 
@@ -748,6 +796,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if ( disposing && null != this.transparentRegion )
+			{
+				this.transparentRegion.Dispose();
+				this.transparentRegion = null;
+			}
+
 			if ( disposing && null != this.toolbarsManager && this.IsFormDockArea )
 				this.toolbarsManager.UnregisterDockArea( this );
 

@@ -113,12 +113,12 @@ namespace Infragistics.Win.UltraWinToolbars
                 switch (this.ToolbarsManager != null ? this.ToolbarsManager.StyleResolved : ToolbarStyle.Office2003)
                 {
                     case ToolbarStyle.Office2007:
-                        return UIElementButtonStyle.Office2007RibbonToolButton;
+                        return UIElementButtonStyle.Office2007RibbonButton;
                     case ToolbarStyle.WindowsVista:
-                        return UIElementButtonStyle.VistaToolButton;
+                        return UIElementButtonStyle.WindowsVistaToolbarButton;
                     case ToolbarStyle.ScenicRibbon:
                         // the new ScenicRibbon headers have a non-raised button style
-                        return this.IsLabelHeader ? UIElementButtonStyle.NoButton : UIElementButtonStyle.Office2007RibbonToolButtonNonRaised;
+                        return this.IsLabelHeader ? UIElementButtonStyle.Borderless : UIElementButtonStyle.ScenicRibbonButton;
                     default:
                         return base.ButtonStyle;
                 }
@@ -218,10 +218,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     switch (this.OwningToolbarInternal.CaptionPlacementResolved)
                     {
-                        case Infragistics.Win.TextPlacement.InsideLeft:
+                        case Infragistics.Win.TextPlacement.RightOfImage:
                             return HAlign.Left;
 
-                        case Infragistics.Win.TextPlacement.InsideRight:
+                        case Infragistics.Win.TextPlacement.LeftOfImage:
                             return HAlign.Right;
                     }
                 }
@@ -590,7 +590,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null == tbarsManager)
                     return null;
 
-                return StyleUtils.GetRole(tbarsManager, this.IsVertical ? StyleUtils.Role.ToolbarVerticalLabel : StyleUtils.Role.ToolbarLabel);
+                return StyleUtils.GetRole(tbarsManager, this.IsVertical ? StyleUtils.Role.ToolbarItemLabelVertical : StyleUtils.Role.ToolbarItemLabel);
             }
         } 
         #endregion //UIRoleOnToolbars

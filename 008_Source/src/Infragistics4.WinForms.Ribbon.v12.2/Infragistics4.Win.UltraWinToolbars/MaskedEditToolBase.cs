@@ -1113,7 +1113,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public override UIRole UIRoleOnToolbars
 		{
-			get { return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemVerticalEmbeddable : StyleUtils.Role.ToolbarItemEmbeddable); }
+			get { return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemButtonVertical : StyleUtils.Role.ToolbarItemMaskedEdit); }
 		}
 		#endregion // UIRoleOnToolbars
 
@@ -1124,7 +1124,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public override UIRole UIRoleForEditArea
 		{
-			get { return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemVerticalEmbeddable : StyleUtils.Role.EditableOptionSet); }
+			get { return StyleUtils.GetRole(this.ToolbarsManagerInControl, this.IsVertical ? StyleUtils.Role.ToolbarItemButtonVertical : StyleUtils.Role.ToolbarEditAreaMaskedEdit); }
 		}
 		#endregion // UIRoleForEditArea
 

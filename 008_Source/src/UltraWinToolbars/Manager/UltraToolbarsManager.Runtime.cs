@@ -958,12 +958,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// Creates the accessible object of a toolbar, ribbon, application menu part or application menu control; for
+		/// Creates the accessible object of a tool, toolbar, ribbon, application menu part or application menu control; for
 		/// the parts of the ribbon and its groups the context is an array of the part (RibbonAccessibleObjectContext),
 		/// the ribbon or group and, for buttons, the button.
 		/// </summary>
 		protected internal virtual AccessibleObject CreateAccessibilityInstance( object context )
 		{
+			// A tool makes its own (a button, a menu, an editor each describe themselves differently).
+			ToolBase tool = context as ToolBase;
+
+			if ( null != tool )
+				return tool.CreateAccessibilityInstance();
+
 			object[] args = context as object[];
 
 			if ( null != args )

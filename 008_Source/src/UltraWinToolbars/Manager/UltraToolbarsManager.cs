@@ -1026,6 +1026,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.UnhookContainer();
 				this.dockWithinContainer = value;
 				this.HookContainer();
+
+				// A manager made in code (outside BeginInit/EndInit) is ready once it has its container.
+				if ( null != value && !this.initializing )
+					this.InitializeManager();
 			}
 		}
 
@@ -1169,6 +1173,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		void IToolsCollectionOwner.OnToolAddedToCollection( ToolBase tool, ToolsCollectionBase toolsCollection )
 		{
+			// A new root tool sets up its shared properties and (for a menu) its own tools collection.
+			if ( toolsCollection == this.tools || toolsCollection == this.mergedTools )
+				tool.Initialize( toolsCollection );
+
 			this.BumpToolLayoutVersion();
 		}
 
@@ -1681,7 +1689,19 @@ namespace Infragistics.Win.UltraWinToolbars
 				for ( int i = 0; i < savedTools.Length; i++ )
 					savedTools[i] = streamer.tools[i];
 
-				this.tools.AddRange( savedTools );
+				// Added as during initialization, so a menu does not make root tools for its tools
+				// before the saved root tools are in (they are hooked up below).
+				bool wasInitializing = this.initializing;
+				this.initializing = true;
+
+				try
+				{
+					this.tools.AddRange( savedTools );
+				}
+				finally
+				{
+					this.initializing = wasInitializing;
+				}
 
 				foreach ( ToolBase tool in savedTools )
 				{

@@ -36,8 +36,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			bool enabled = this.EnabledResolved;
 
 			// AS 9/18/08 BR36403
-			bool isScenicToolOrPopupTool = UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle
-				|| UIElementButtonStyle.Office2007SlimRibbonButton == this.ButtonStyle;
+			bool isScenicToolOrPopupTool = UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle;
 			if (isScenicToolOrPopupTool)
 			{
 				bool shouldDrawAsPressed = false;
@@ -64,7 +63,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							(ResolveAppearanceRibbonButtonInfo)phaseInfo.Context;
 
 						bool isMouseDown = true;
-						if (UIElementButtonStyle.OfficeScenic2007 == ButtonStyle)
+						if (UIElementButtonStyle.ScenicRibbonButton == ButtonStyle)
 						{
 							// for sli rbbons, the gradient should only be the "bright style" if 
 							// we are only over the button - otherwise we should darken it 
@@ -104,7 +103,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 							if (this.OwnerIsToolbarInternal && this.OwningToolbarInternal is ApplicationMenuFooterToolbar)
 							{
-								if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
+								if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
 								{
 									if (0 != (requestedProps & AppearancePropFlags.BackColor))
 									{
@@ -147,7 +146,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							}
 						}
 
-						if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
+						if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
 						{
 							ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appearance, ref requestedProps, enabled,
 								resolveAppearanceRibbonButtonInfo.IsMouseDown, resolveAppearanceRibbonButtonInfo.IsStateButton,
@@ -173,7 +172,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						{
 							if (Utilities.IsHighContrast && ToolBase.AppearanceResolutionPhase.HotTrack == phaseInfo.Phase)
 								appearance.ForeColor = SystemColors.HighlightText;
-							else if(UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
+							else if(UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
 								appearance.ForeColor = ScenicRibbonColorTable.Colors.MenuItemForeColor;
 							else
 								appearance.ForeColor = Office2007ColorTable.Colors.MenuItemForeColor;
@@ -183,7 +182,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 
 
-						if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
+						if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
 						{
 							if(((long)requestedProps & (long)AppearancePropFlags.ForeColorDisabled) != 0 &&
 														!appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColorDisabled))
@@ -199,7 +198,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// ensure that the text is forecolor is right for these scenic tools in general 
 						// because they can appear on the menu, zero toolbar, etc.
 						bool highlighted = phaseInfo.Phase == AppearanceResolutionPhase.HotTrack;
-						if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
+						if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
 						{
 							// JAS 2/7/08 BR30385
 							ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appearance, ref requestedProps, enabled, false, false, false, highlighted);
@@ -262,7 +261,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							appearance.BackColor = SystemColors.ControlLight;
 							requestedProps = requestedProps & ~AppearancePropFlags.BackColor;
 						}
-						else if (UIElementButtonStyle.WindowsVista == this.ButtonStyle)
+						else if (UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle)
 						{
 							appearance.BackColor = ((MicrosoftColorTable)(WindowsVistaColorTable.Colors)).MenuIconAreaExpandedGradientLight;
 							requestedProps = requestedProps & ~AppearancePropFlags.BackColor;
@@ -279,7 +278,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						// JDN 12/4/08 - NAS9.1 Popup Gallery on Ribbon
 						// Instead of check whether the it's a menu item, check if the owner is a menu or toolbar area.
-						if (UIElementButtonStyle.WindowsVista == this.ButtonStyle)
+						if (UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle)
 						{
 							ToolbarsManagerUtilities.ResolveVistaMenuItemAppearanceDefaults( ref appearance, ref requestedProps, PopupItemInfo.Active );
 							return;
@@ -315,7 +314,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									// Added IsOnMainMenuBar check to correspond with the colors used on the main menu that
 									// are slightly dimmer than what was being used before.
 									// 
-									else if ( phaseInfo.DrawAsActive && UIElementButtonStyle.WindowsVista == this.ButtonStyle
+									else if ( phaseInfo.DrawAsActive && UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle
 										&& this.IsOnMainMenuBar )
 										appearance.BackColor = colorTable.PopupMenuToolOpenGradientLight;
 									else
@@ -362,7 +361,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									// Added IsOnMainMenuBar check to correspond with the colors used on the main menu that
 									// are slightly dimmer than what was being used before.
 									// 
-									else if ( phaseInfo.DrawAsActive && UIElementButtonStyle.WindowsVista == this.ButtonStyle
+									else if ( phaseInfo.DrawAsActive && UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle
 										&& this.IsOnMainMenuBar )
 										appearance.BackColor2 = colorTable.PopupMenuToolOpenGradientDark;
 									else
@@ -553,7 +552,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// SSP 10/30/05 BR07232
 							// Since highlight and backcolor colors are lighter for the border colors, default Vista border colors.
 							//
-							if ( UIElementButtonStyle.WindowsVista == this.ButtonStyle )
+							if ( UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle )
 							{
 								if ( 0 != ( requestedProps & AppearancePropFlags.BorderColor ) && ! appearance.HasPropertyBeenSet( AppearancePropFlags.BorderColor ) )
 								{
@@ -612,7 +611,7 @@ namespace Infragistics.Win.UltraWinToolbars
 										// SSP 11/1/05
 										// If it's a menu and the style is vista, set the border color seperately.
 										//
-										if ( isMenuOrToolbarArea && UIElementButtonStyle.WindowsVista == this.ButtonStyle
+										if ( isMenuOrToolbarArea && UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle
 											&& colorTable is WindowsVistaColorTable )
 										{
 											appearance.BorderColor = WindowsVistaColorTable.Colors.MenuItemBorderHighlight;
@@ -639,7 +638,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								{
 									if ( colorTable is WindowsVistaColorTable )
 									{
-										if ( isMenuOrToolbarArea && UIElementButtonStyle.WindowsVista == this.ButtonStyle && phaseInfo.DrawAsActive )
+										if ( isMenuOrToolbarArea && UIElementButtonStyle.WindowsVistaToolbarButton == this.ButtonStyle && phaseInfo.DrawAsActive )
 											appearance.BorderColor2 = WindowsVistaColorTable.Colors.MenuItemBorderHighlight2;
 										else if (phaseInfo.DrawAsActive && phaseInfo.DrawAsPressed)
 											appearance.BorderColor2 = WindowsVistaColorTable.Colors.ToolBorderMouseDown2;
@@ -755,10 +754,10 @@ namespace Infragistics.Win.UltraWinToolbars
 							requestedProps = requestedProps & ~AppearancePropFlags.Image;
 						}
 
-						if ( 0 != ( requestedProps & AppearancePropFlags.ImageDisabled ) )
+						if ( 0 != ( requestedProps & AppearancePropFlags.ImageBackgroundDisabled ) )
 						{
 							appearance.ImageBackgroundDisabled = null;
-							requestedProps = requestedProps & ~AppearancePropFlags.ImageDisabled;
+							requestedProps = requestedProps & ~AppearancePropFlags.ImageBackgroundDisabled;
 							return;
 						}
 					}
@@ -876,31 +875,9 @@ namespace Infragistics.Win.UltraWinToolbars
 						& ~AppearancePropFlags.ImageAlpha
 						& ~AppearancePropFlags.ImageBackground
 						& ~AppearancePropFlags.ImageBackgroundAlpha
-						& ~AppearancePropFlags.ImageBackgroundScaleColors
-						& ~AppearancePropFlags.ImageBackgroundScaleDownColors
-						& ~AppearancePropFlags.ImageBackgroundScaleDownHue
-						& ~AppearancePropFlags.ImageBackgroundScaleDownSaturation
-						& ~AppearancePropFlags.ImageBackgroundScaleDownTint
-						& ~AppearancePropFlags.ImageBackgroundScaleDownValue
-						& ~AppearancePropFlags.ImageBackgroundScaleHue
-						& ~AppearancePropFlags.ImageBackgroundScaleSaturation
-						& ~AppearancePropFlags.ImageBackgroundScaleTint
-						& ~AppearancePropFlags.ImageBackgroundScaleValue
 						& ~AppearancePropFlags.ImageHAlign
-						& ~AppearancePropFlags.ImageScaleColors
-						& ~AppearancePropFlags.ImageScaleDownColors
-						& ~AppearancePropFlags.ImageScaleDownHue
-						& ~AppearancePropFlags.ImageScaleDownSaturation
-						& ~AppearancePropFlags.ImageScaleDownTint
-						& ~AppearancePropFlags.ImageScaleDownValue
-						& ~AppearancePropFlags.ImageScaleHue
-						& ~AppearancePropFlags.ImageScaleSaturation
-						& ~AppearancePropFlags.ImageScaleTint
-						& ~AppearancePropFlags.ImageScaleValue
-						& ~AppearancePropFlags.ImageSize
 						& ~AppearancePropFlags.ImageVAlign
 						& ~AppearancePropFlags.TextHAlign
-						& ~AppearancePropFlags.TextOrientation
 						& ~AppearancePropFlags.TextTrimming
 						& ~AppearancePropFlags.TextVAlign;
 					break;

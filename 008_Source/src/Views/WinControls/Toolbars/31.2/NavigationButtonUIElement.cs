@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// over
 				if (this.tool != null && !this.tool.EnabledResolved)
 				{
-					this.buttonStateValue &= ~(UIElementButtonState.MouseDown | UIElementButtonState.HotTracked);
+					this.buttonStateValue &= ~(UIElementButtonState.MouseDown | UIElementButtonState.MouseOver);
 
 					// Must call DirtyChildElement here too since the element may not 
 					// otherwise refresh itself.
@@ -114,16 +114,16 @@ namespace Infragistics.Win.UltraWinToolbars
 				// If the style is WinCommonDialog (which is the only style that supports RadioButtons), 
 				// then we should just delegate to the base that way the check states will work.
 				// 
-				if ( this.ButtonStyle == UIElementButtonStyle.WindowsCommonDialog )
+				if ( this.ButtonStyle == UIElementButtonStyle.WindowsXPCommandButton )
 					return base.ButtonState;
 
 				if (this.ToolbarsManager != null && this.ToolbarsManager.ToolBeingEdited != null)
-					return base.ButtonState & ~ UIElementButtonState.HotTracked;
+					return base.ButtonState & ~ UIElementButtonState.MouseOver;
 
 				// if its in drawAsActive state then we want to show the button as if
 				// its hot tracked		
 				if (this.Tool.DrawAsActive)
-					return base.ButtonState | UIElementButtonState.HotTracked;
+					return base.ButtonState | UIElementButtonState.MouseOver;
 
 				else
 					return base.ButtonState; 
@@ -148,11 +148,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				UltraToolbarsManager mgr = this.ToolbarsManager;
 
 				if (mgr == null)
-					return Infragistics.Win.UIElementButtonStyle.WindowsVista;
+					return Infragistics.Win.UIElementButtonStyle.WindowsVistaButton;
 
 				// hot tracked while another tool is active
-				if ( this.Tool != mgr.ActiveTool && ( base.ButtonState & UIElementButtonState.HotTracked ) != 0 )
-					return Infragistics.Win.UIElementButtonStyle.WindowsVista;
+				if ( this.Tool != mgr.ActiveTool && ( base.ButtonState & UIElementButtonState.MouseOver ) != 0 )
+					return Infragistics.Win.UIElementButtonStyle.WindowsVistaButton;
 
 				return this.Tool.ButtonStyle;
 			}
@@ -221,8 +221,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			object resolveAppearanceContext = null;
 			UIElementButtonStyle buttonStyle = this.ButtonStyle;			
-			if ( buttonStyle == UIElementButtonStyle.RibbonButtonToolbarTop ||
-				buttonStyle == UIElementButtonStyle.RibbonButtonToolbarBottom )
+			if ( buttonStyle == UIElementButtonStyle.Office2007RibbonButton ||
+				buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
 			{
 				// pass along the button type and state to indicate this is a drop button
                 resolveAppearanceContext = new ToolBase.ResolveAppearanceRibbonButtonInfo(this.ButtonType, this.ButtonState);

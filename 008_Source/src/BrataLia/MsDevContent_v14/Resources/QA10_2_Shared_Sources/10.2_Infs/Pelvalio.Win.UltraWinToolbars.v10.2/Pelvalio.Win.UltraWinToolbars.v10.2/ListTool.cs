@@ -297,11 +297,11 @@ namespace Infragistics.Win.UltraWinToolbars {
                     switch ( m.StyleResolved )
                     {					
                         case ToolbarStyle.Office2007:
-                            return UIElementButtonStyle.Office2007RibbonExclusiveButton;
+                            return UIElementButtonStyle.Office2007RibbonButton;
 						case ToolbarStyle.WindowsVista:
 							return UIElementButtonStyle.WindowsVistaToolbarButton;
 						case ToolbarStyle.ScenicRibbon:
-							return UIElementButtonStyle.ScenicRibbonRibbonExclusiveButton;
+							return UIElementButtonStyle.ScenicRibbonButton;
                     }
                 }
 

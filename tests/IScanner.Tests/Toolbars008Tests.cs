@@ -1,0 +1,128 @@
+using System.IO;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
+using Xunit;
+
+namespace IScanner.Tests
+{
+    // Rules of 008_Source (the toolbars manager) the main window rests on: the grid's context menus are
+    // popup menu tools whose clicks reach the form's ToolClick handler (jobs 7, 8, 9), and the toolbars
+    // are saved and loaded with their tools.
+    public class Toolbars008Tests
+    {
+        // The main window's manager: four dock areas, the "GridMenu" and "HeaderMenu" popup menus.
+        private static UltraToolbarsManager CreateManager(Form form)
+        {
+            UltraToolbarsManager manager = new UltraToolbarsManager();
+            ((System.ComponentModel.ISupportInitialize)manager).BeginInit();
+            manager.DockWithinContainer = form;
+
+            PopupMenuTool gridMenu = new PopupMenuTool("GridMenu");
+            PopupMenuTool headerMenu = new PopupMenuTool("HeaderMenu");
+            gridMenu.Tools.AddRange(new ToolBase[] { new ButtonTool("Edit"), new ButtonTool("Download"), new ButtonTool("Delete") });
+            headerMenu.Tools.AddRange(new ToolBase[] { new ButtonTool("Caption") });
+
+            ButtonTool edit = new ButtonTool("Edit");
+            edit.SharedProps.Caption = "Edit";
+            ButtonTool download = new ButtonTool("Download");
+            download.SharedProps.Caption = "View";
+            ButtonTool delete = new ButtonTool("Delete");
+            delete.SharedProps.Caption = "Delete";
+            ButtonTool caption = new ButtonTool("Caption");
+            caption.SharedProps.Caption = "Change Caption";
+            manager.Tools.AddRange(new ToolBase[] { gridMenu, headerMenu, edit, download, delete, caption });
+
+            foreach (DockedPosition position in new DockedPosition[] { DockedPosition.Left, DockedPosition.Right, DockedPosition.Top, DockedPosition.Bottom })
+            {
+                UltraToolbarsDockArea dockArea = new UltraToolbarsDockArea();
+                dockArea.DockedPosition = position;
+                dockArea.ToolbarsManager = manager;
+                form.Controls.Add(dockArea);
+            }
+
+            ((System.ComponentModel.ISupportInitialize)manager).EndInit();
+            return manager;
+        }
+
+        [Fact]
+        public void ClickOnAMenuToolReachesToolClickWithThatTool()
+        {
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager manager = CreateManager(form);
+                string clicked = null;
+                manager.ToolClick += delegate(object sender, ToolClickEventArgs e) { clicked = e.Tool.Key; };
+
+                // the "Download" item of the grid's menu, as the menu shows it
+                ToolBase item = ((PopupMenuTool)manager.Tools["GridMenu"]).Tools["Download"];
+                Assert.Equal("View", item.SharedProps.Caption);
+
+                item.AccessibilityObject.DoDefaultAction();
+
+                Assert.Equal("Download", clicked);
+            }
+        }
+
+        [Fact]
+        public void ADisabledToolRaisesNoToolClick()
+        {
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager manager = CreateManager(form);
+                int clicks = 0;
+                manager.ToolClick += delegate { clicks++; };
+
+                manager.Tools["Delete"].SharedProps.Enabled = false;
+                ((PopupMenuTool)manager.Tools["GridMenu"]).Tools["Delete"].AccessibilityObject.DoDefaultAction();
+
+                Assert.Equal(0, clicks);
+            }
+        }
+
+        private static void AssertSameMenus(UltraToolbarsManager loaded)
+        {
+            PopupMenuTool gridMenu = loaded.Tools["GridMenu"] as PopupMenuTool;
+            Assert.NotNull(gridMenu);
+            Assert.Equal(new string[] { "Edit", "Download", "Delete" },
+                new string[] { gridMenu.Tools[0].Key, gridMenu.Tools[1].Key, gridMenu.Tools[2].Key });
+            Assert.Equal("View", gridMenu.Tools["Download"].SharedProps.Caption);
+            Assert.Equal("Change Caption", ((PopupMenuTool)loaded.Tools["HeaderMenu"]).Tools["Caption"].SharedProps.Caption);
+        }
+
+        [Fact]
+        public void ToolbarsSavedAsXmlLoadWithTheirTools()
+        {
+            MemoryStream stream = new MemoryStream();
+            using (Form form = new Form())
+                CreateManager(form).SaveAsXml(stream, true);
+
+            stream.Position = 0;
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager loaded = new UltraToolbarsManager();
+                loaded.DockWithinContainer = form;
+                loaded.LoadFromXml(stream);
+
+                AssertSameMenus(loaded);
+            }
+        }
+
+        [Fact]
+        public void ToolbarsSavedAsBinaryLoadWithTheirTools()
+        {
+            MemoryStream stream = new MemoryStream();
+            using (Form form = new Form())
+                CreateManager(form).SaveAsBinary(stream, true);
+
+            stream.Position = 0;
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager loaded = new UltraToolbarsManager();
+                loaded.DockWithinContainer = form;
+                loaded.LoadFromBinary(stream);
+
+                AssertSameMenus(loaded);
+            }
+        }
+    }
+}
