@@ -485,7 +485,7 @@ namespace Infragistics.Win.UltraWinGrid
 						{
 							this.layout.DirtyGridElement( false );
 
-							ColScrollRegions colScrollRegions = this.layout.GetColScrollRegions( false );
+							ColScrollRegionsCollection colScrollRegions = this.layout.GetColScrollRegions( false );
 							if ( null != colScrollRegions )
 								colScrollRegions.DirtyMetrics( );
 						}
@@ -697,7 +697,7 @@ namespace Infragistics.Win.UltraWinGrid
 				//
 				this.layout.DirtyGridElement( false );
 
-				ColScrollRegions colScrollRegions = this.layout.GetColScrollRegions( false );
+				ColScrollRegionsCollection colScrollRegions = this.layout.GetColScrollRegions( false );
 				if ( null != colScrollRegions )
 					colScrollRegions.DirtyMetrics( );
 
@@ -761,7 +761,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// regeneration
 				this.layout.DirtyGridElement( false );
 
-				ColScrollRegions colScrollRegions = this.layout.GetColScrollRegions( false );
+				ColScrollRegionsCollection colScrollRegions = this.layout.GetColScrollRegions( false );
 				if ( null != colScrollRegions )
 					colScrollRegions.DirtyMetrics( );
 

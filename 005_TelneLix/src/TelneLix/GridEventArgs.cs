@@ -119,6 +119,18 @@ namespace Infragistics.Win.UltraWinGrid
 			this.newSize = newSize;
 		}
 
+		/// <summary>Constructor for an item whose size was changed (auto-sized); the new size is the item's preferred size.</summary>
+		public AfterRowLayoutItemResizedEventArgs( ILayoutItem layoutItem )
+			: this( layoutItem, RowLayoutItemResizeType.SizeChange )
+		{
+		}
+
+		/// <summary>Constructor for an item whose size or span was changed; the new size is the item's preferred size.</summary>
+		public AfterRowLayoutItemResizedEventArgs( ILayoutItem layoutItem, RowLayoutItemResizeType resizeType )
+			: this( layoutItem, resizeType, null != layoutItem ? layoutItem.PreferredSize : Size.Empty )
+		{
+		}
+
 		/// <summary>The layoutItem handed to the event.</summary>
 		public ILayoutItem LayoutItem
 		{
@@ -516,6 +528,9 @@ namespace Infragistics.Win.UltraWinGrid
 		private ILayoutItem layoutItem;
 		private Size oldSize;
 		private Size newSize;
+		private RowLayoutItemResizeType resizeType = RowLayoutItemResizeType.SizeChange;
+		private int oldSpan;
+		private int newSpan;
 
 		/// <summary>Constructor.</summary>
 		public BeforeRowLayoutItemResizedEventArgs( ILayoutItem layoutItem, Size oldSize, Size newSize )
@@ -523,6 +538,34 @@ namespace Infragistics.Win.UltraWinGrid
 			this.layoutItem = layoutItem;
 			this.oldSize = oldSize;
 			this.newSize = newSize;
+		}
+
+		/// <summary>Constructor for a change of the span of an item (or of its label span).</summary>
+		public BeforeRowLayoutItemResizedEventArgs( ILayoutItem layoutItem, Size oldSize, Size newSize, RowLayoutItemResizeType resizeType, int oldSpan, int newSpan )
+			: this( layoutItem, oldSize, newSize )
+		{
+			this.resizeType = resizeType;
+			this.oldSpan = oldSpan;
+			this.newSpan = newSpan;
+		}
+
+		/// <summary>Whether the size or a span of the item is being changed.</summary>
+		public RowLayoutItemResizeType ResizeType
+		{
+			get { return this.resizeType; }
+		}
+
+		/// <summary>The span before the change.</summary>
+		public int OldSpan
+		{
+			get { return this.oldSpan; }
+		}
+
+		/// <summary>The span the item gets; the handler may change it.</summary>
+		public int NewSpan
+		{
+			get { return this.newSpan; }
+			set { this.newSpan = value; }
 		}
 
 		/// <summary>The layoutItem handed to the event.</summary>

@@ -69,6 +69,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>The minimum size of the header.</summary>
 		Size MinimumHeaderSize { get; }
+
+		/// <summary>The minimum width of the item.</summary>
+		int MinWidth { get; }
 	}
 
 	#endregion // IProvideRowLayoutColumnInfo

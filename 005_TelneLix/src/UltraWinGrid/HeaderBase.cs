@@ -354,12 +354,21 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool resolveDefaultColors, bool hotTracking )
 		{
+			this.ResolveAppearance( ref appData, ref requestedProps, resolveDefaultColors, hotTracking, false );
+		}
+
+		/// <summary>
+		/// Resolves the header appearance; a header shown as a button of the group-by box takes the role
+		/// of the group-by box's column headers in the application style.
+		/// </summary>
+		internal void ResolveAppearance( ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool resolveDefaultColors, bool hotTracking, bool inGroupByBox )
+		{
 			UltraGridBand band = this.Band;
 			if ( null == band || null == band.Layout )
 				return;
 
 			ResolveAppearanceContext context = new ResolveAppearanceContext( typeof( HeaderBase ), requestedProps );
-			context.Role = StyleUtils.GetRole( band, StyleUtils.GetHeaderRole( this, false ), out context.ResolutionOrder );
+			context.Role = StyleUtils.GetRole( band, StyleUtils.GetHeaderRole( this, inGroupByBox ), out context.ResolutionOrder );
 			context.ResolveDefaultColors = resolveDefaultColors;
 
 			if ( hotTracking )

@@ -12,6 +12,8 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Member Variables
 
 		private UltraGridRow tempActiveRow;
+		private Form columnChooserForm;
+		private UltraGridColumnChooser columnChooser;
 
 		#endregion // Member Variables
 
@@ -169,6 +171,98 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // External appearances
+
+		#region Column chooser
+
+		/// <summary>
+		/// Shows the column chooser of the band in a tool window beside the grid; the user hides and shows
+		/// the band's columns by checking them there. With fireEvent the BeforeColumnChooserDisplayed event
+		/// is raised first and can cancel it.
+		/// </summary>
+		internal void ShowColumnChooser( UltraGridBand band, bool fireEvent )
+		{
+			if ( fireEvent )
+			{
+				BeforeColumnChooserDisplayedEventArgs e = new BeforeColumnChooserDisplayedEventArgs();
+				this.FireCommonEvent( CommonEventIds.BeforeColumnChooserDisplayed, e, false );
+				if ( e.Cancel )
+					return;
+			}
+
+			if ( null == this.columnChooserForm || this.columnChooserForm.IsDisposed )
+			{
+				this.columnChooser = new UltraGridColumnChooser();
+				this.columnChooser.Dock = DockStyle.Fill;
+
+				this.columnChooserForm = new Form();
+				this.columnChooserForm.Text = SR.GetString( "ColumnChooserDialogCaption" );
+				this.columnChooserForm.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+				this.columnChooserForm.ShowInTaskbar = false;
+				this.columnChooserForm.StartPosition = FormStartPosition.Manual;
+				this.columnChooserForm.Size = new Size( 200, 300 );
+				this.columnChooserForm.Controls.Add( this.columnChooser );
+
+				Rectangle gridBounds = this.RectangleToScreen( this.ClientRectangle );
+				this.columnChooserForm.Location = new Point( gridBounds.Left + 20, gridBounds.Top + 20 );
+			}
+
+			this.columnChooser.SourceGrid = this;
+			this.columnChooser.CurrentBand = band;
+
+			if ( !this.columnChooserForm.Visible )
+				this.columnChooserForm.Show( this.FindForm() );
+
+			this.columnChooserForm.Activate();
+		}
+
+		/// <summary>
+		/// The column chooser shown by the grid, or null.
+		/// </summary>
+		internal UltraGridColumnChooser ShownColumnChooser
+		{
+			get
+			{
+				return null != this.columnChooserForm && !this.columnChooserForm.IsDisposed && this.columnChooserForm.Visible
+					? this.columnChooser
+					: null;
+			}
+		}
+
+		/// <summary>
+		/// Lists the columns in the shown column chooser again (the bands or columns changed).
+		/// </summary>
+		internal void RefreshColumnChoosers()
+		{
+			UltraGridColumnChooser chooser = this.ShownColumnChooser;
+			if ( null != chooser )
+				chooser.VerifyInitialized();
+		}
+
+		/// <summary>
+		/// Hides or shows the column, as the user asked in the column chooser.
+		/// </summary>
+		internal void ColumnChooser_SetHidden( UltraGridColumn column, bool hidden )
+		{
+			if ( null == column || column.Hidden == hidden )
+				return;
+
+			column.Hidden = hidden;
+			this.RefreshColumnChoosers();
+		}
+
+		/// <summary>
+		/// Hides or shows the band, as the user asked in the column chooser.
+		/// </summary>
+		internal void ColumnChooser_SetHidden( UltraGridBand band, bool hidden )
+		{
+			if ( null == band || band.Hidden == hidden )
+				return;
+
+			band.Hidden = hidden;
+			this.RefreshColumnChoosers();
+		}
+
+		#endregion // Column chooser
 
 		#region Accessibility
 

@@ -2919,7 +2919,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				if ( null == this.rowLayoutColumnInfo )
 				{
-					this.rowLayoutColumnInfo = new RowLayoutColumnInfo( this );
+					this.rowLayoutColumnInfo = new ColumnLayoutInfo( this );
 					this.rowLayoutColumnInfo.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 

@@ -364,13 +364,13 @@ namespace Infragistics.Win.UltraWinGrid
 
                 // create and cache the specifc layout manager if it hasn't been created yet
                 if ( null == retValue )
-                    this.cachedSummaryLayoutManagers[ index ] = retValue = this.CreateGridBagLayoutManager();
+                    this.cachedSummaryLayoutManagers[ index ] = retValue = CreateGridBagLayoutManager();
             }
     
             // initialize the summary layout manager that we found
             if ( null != retValue && 0 == retValue.LayoutItems.Count )
             {
-                this.GetSummaryLayoutManagerHelper( context, gridBagSummaryLayoutManager, retValue );
+                GetSummaryLayoutManagerHelper( context, gridBagSummaryLayoutManager, retValue );
     
                 // transfer the cached column widths
                 int[] widths = gridBagSummaryLayoutManager.ColumnWidths;
@@ -503,7 +503,7 @@ namespace Infragistics.Win.UltraWinGrid
             // CREATE our helper gridbag manager used for calculation
             //
             if ( null == this.gridBagLayoutManagerHelper )
-                this.gridBagLayoutManagerHelper = this.CreateGridBagLayoutManager();
+                this.gridBagLayoutManagerHelper = CreateGridBagLayoutManager();
 
             this.gridBagLayoutManagerHelper.LayoutItems.Clear();
 
@@ -619,19 +619,19 @@ namespace Infragistics.Win.UltraWinGrid
 
             // create the actual gridbag layout managers if the haven't been cached yet
             if ( null == this.gridBagRowLayoutManager )
-                this.gridBagRowLayoutManager = this.CreateGridBagLayoutManager();
+                this.gridBagRowLayoutManager = CreateGridBagLayoutManager();
 
             this.gridBagRowLayoutManager.LayoutItems.Clear();
 
             if ( null == this.gridBagHeaderLayoutManager )
-                this.gridBagHeaderLayoutManager = this.CreateGridBagLayoutManager();
+                this.gridBagHeaderLayoutManager = CreateGridBagLayoutManager();
 
             this.gridBagHeaderLayoutManager.LayoutItems.Clear();
 
             if ( this.HasSummaries && false == this.CardView )
             {
                 if ( null == this.gridBagSummaryLayoutManager )
-                    this.gridBagSummaryLayoutManager = this.CreateGridBagLayoutManager();
+                    this.gridBagSummaryLayoutManager = CreateGridBagLayoutManager();
 
                 this.gridBagSummaryLayoutManager.LayoutItems.Clear();
             }

@@ -13,7 +13,6 @@ using System.Security.Permissions;
 using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.AppStyling.Helpers;
 using Infragistics.Shared.Serialization;
 #endregion
 

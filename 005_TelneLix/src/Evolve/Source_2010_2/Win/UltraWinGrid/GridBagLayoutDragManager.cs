@@ -1125,7 +1125,7 @@ namespace Infragistics.Win.UltraWinGrid
 			foreach ( object key in hash.Keys )
             {
                 GridBagConstraint constraint = (GridBagConstraint)hash[ key ];
-                tempRowLayoutColumnInfo = this.GetRowLayoutColumnInfo( key as ILayoutItem );
+                tempRowLayoutColumnInfo = GetRowLayoutColumnInfo( key as ILayoutItem );
 
                 tempRowLayoutColumnInfo.Initialize( constraint.OriginX, constraint.OriginY, constraint.SpanX, constraint.SpanY );
 
