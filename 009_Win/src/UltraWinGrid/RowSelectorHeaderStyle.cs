@@ -7,6 +7,8 @@ namespace Infragistics.Win.UltraWinGrid
 		ExtendFirstColumn = 2,
 		SeparateElement = 3,
 		ColumnChooserButton = 4,
-		ColumnChooserButtonFixedSize = 5
+		ColumnChooserButtonFixedSize = 5,
+		ColumnChooserButtonEdge = 6,
+		ColumnChooserButtonWithSync = 7
 	}
 }
