@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		[ LocalizedCategory("LC_Behavior") ]
 		[ LocalizedDescription("LD_UltraGridOverride_P_FilterDropDownOperands") ]
-		[ System.ComponentModel.Editor( typeof( Infragistics.Win.UltraWinGrid.DefaultableFlagsEnumUITypeEditor ), typeof( System.Drawing.Design.UITypeEditor ) ) ]
+		[ System.ComponentModel.Editor( "Infragistics.Win.UltraWinGrid.DefaultableFlagsEnumUITypeEditor", typeof( System.Drawing.Design.UITypeEditor ) ) ]
 		public FilterOperandDropDownItems FilterOperandDropDownItems
 		{
 			get

@@ -18,7 +18,6 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinGrid;
 
-using TargetRectType = Infragistics.Win.UltraWinGrid.TargetRectType;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -28,7 +28,6 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool isPrinting;
 		private UltraGridLayout printLayout;
 		private Selected initialSelection;
-		private readonly List<GridEventIds> eventsInProgress = new List<GridEventIds>();
 
 		#endregion // Member Variables
 
@@ -193,23 +192,23 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void FireEvent( GridEventIds id, EventArgs e )
 		{
-			if ( this.Initializing || this.eventsInProgress.Contains( id ) )
+			if ( this.Initializing || this.EventManager.InProgress( id ) )
 				return;
 
-			this.eventsInProgress.Add( id );
+			this.EventManager.IncrementInProgress( id );
 			try
 			{
 				this.RaiseEvent( EventKey( id ), null != e ? e : EventArgs.Empty );
 			}
 			finally
 			{
-				this.eventsInProgress.Remove( id );
+				this.EventManager.DecrementInProgress( id );
 			}
 		}
 
 		internal bool IsEventInProgress( GridEventIds id )
 		{
-			return this.eventsInProgress.Contains( id );
+			return this.EventManager.InProgress( id );
 		}
 
 		#endregion // Events
@@ -1097,6 +1096,7 @@ namespace Infragistics.Win.UltraWinGrid
 		void ISelectionManager.OnDragEnd( bool cancelled )
 		{
 			this.initialSelection = null;
+			this.EndHeaderDrag( cancelled );
 		}
 
 		void ISelectionManager.OnMouseUp( ref MouseMessageInfo msginfo )
@@ -1187,6 +1187,12 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				this.swapDropDown.Dispose();
 				this.swapDropDown = null;
+			}
+
+			if ( disposing && null != this.toolTip )
+			{
+				this.toolTip.Dispose();
+				this.toolTip = null;
 			}
 
 			base.Dispose( disposing );

@@ -1,6 +1,5 @@
 #region Using directives
 
-using Infragistics.Serializers.Soap;
 using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using System;

@@ -11,7 +11,6 @@ using System.ComponentModel.Design.Serialization;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinGrid.ActivationTracker;
 using Infragistics.Win.Layout;
 using System.Globalization;
 using Infragistics.Win.CalcEngine;

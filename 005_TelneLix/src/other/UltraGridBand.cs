@@ -10,7 +10,6 @@ using System.Windows.Forms.Design;
 
 using System.ComponentModel.Design.Serialization;
 using Infragistics.Win.Layout;
-using Infragistics.Win.UIElementPoolManagement;
 
 namespace Infragistics.Win.UltraWinGrid
 {

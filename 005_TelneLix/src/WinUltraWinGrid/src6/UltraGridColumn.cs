@@ -21,7 +21,6 @@ using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinGrid.Frames;
 using Infragistics.Win.FormattedLinkLabel;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.Layout;

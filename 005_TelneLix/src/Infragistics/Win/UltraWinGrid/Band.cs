@@ -1155,7 +1155,7 @@ namespace Infragistics.Win.UltraWinGrid
 		[LocalizedDescription("LD_UltraGridBand_P_Columns")]
 		[LocalizedCategory("LC_Collection")]
 		[
-			Editor(typeof(Infragistics.Win.UltraWinGrid.ColumnUITypeEditor), typeof(UITypeEditor)), 
+			Editor("Infragistics.Win.UltraWinGrid.ColumnUITypeEditor", typeof(UITypeEditor)), 
 			DesignerSerializationVisibility( DesignerSerializationVisibility.Content )
 		]
 		public ColumnsCollection Columns		

@@ -2,7 +2,6 @@ namespace Infragistics.Win.UltraWinGrid
 {
     using Infragistics.Win.Design;
     using Infragistics.Win.Misc;
-    using Infragistics.Win.UltraWinGrid.MultiCellOperations;
     using System;
     using System.Drawing;
     using System.Runtime.CompilerServices;

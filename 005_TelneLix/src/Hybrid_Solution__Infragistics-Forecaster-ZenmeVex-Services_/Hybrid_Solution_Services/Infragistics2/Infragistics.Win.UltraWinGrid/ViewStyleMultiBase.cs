@@ -2,8 +2,6 @@ namespace Infragistics.Win.UltraWinGrid
 {
     using Infragistics.Win.Design;
     using Infragistics.Win.Misc;
-    using Infragistics.Win.UltraWinGrid.EditorControls;
-    using Infragistics.Win.UltraWinGrid.MultiCellOperations;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 

@@ -7,8 +7,6 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid.Resizing;
-using Infragistics.Win.UltraWinGrid.CardView;
 using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinGrid

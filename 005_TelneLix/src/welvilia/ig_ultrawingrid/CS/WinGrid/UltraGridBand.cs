@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using Infragistics.Win;
-using Infragistics.Win.DataBinding;
 using System.ComponentModel;
 using System.Data;
 using Infragistics.Shared;
@@ -16,7 +15,6 @@ using System.Drawing.Design;
 using System.Security.Permissions;
 using Infragistics.Win.Printing;
 using System.Data.Common;
-using Infragistics.Win.ValueLists;
 using Microsoft.Win32;
 using Infragistics.Win.CalcEngine;
 using Infragistics.Win.Layout;
@@ -482,7 +480,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <seealso cref="PropertyIds.RowEditTemplateUIType" access="read/write"/>
 		[LocalizedDescription("LD_UltraGridBand_P_RowEditTemplate")]
 		[LocalizedCategory("LC_Behavior")]
-		[Editor( typeof( Infragistics.Win.UltraWinGrid.RowEditTemplateUITypeEditor ), typeof( UITypeEditor ) )]
+		[Editor( "Infragistics.Win.UltraWinGrid.RowEditTemplateUITypeEditor", typeof( UITypeEditor ) )]
 		public UltraGridRowEditTemplate RowEditTemplate
 		{
 			get
