@@ -655,7 +655,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.InitAppearance( ref appData, ref flags );
 			this.Image = appData.GetImage( band.Layout.Grid.ImageList );
             
-            this.ScaleImage = ScaleImage.Down;
+            this.ScaleImage = ScaleImage.OnlyWhenNeeded;
 
 			// put our child elements in place
 			base.PositionChildElements();

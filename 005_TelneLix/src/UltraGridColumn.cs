@@ -364,14 +364,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( null != valueList )
 				{
-					// Only set it to DropDownList if the value list is of type ValueList.
+					// A ValueList's display styles hold no drop-down-list style,
+					// so a value list gives the DropDown style.
 					//
-					ValueList vl = valueList as ValueList;
-
-					if ( null != vl && ValueListDisplayStyle.DropDownList == vl.DisplayStyle )
-						return ColumnStyle.DropDownList;
-					else
-						return ColumnStyle.DropDown;
+					return ColumnStyle.DropDown;
 				}
 
 				if ( false == this.HasActiveFormula )

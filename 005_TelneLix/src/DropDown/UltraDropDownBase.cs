@@ -1436,8 +1436,8 @@ namespace Infragistics.Win.UltraWinGrid
             //
             List<UltraGridRow> rows = new List<UltraGridRow>( );
             
-            this.CalculateSpecialRowsInDropDownHelper(this.Rows.GetBottomSpecialRows(), false, ref numNonFixedRows, ref previousRow, ref rows);
-            this.CalculateSpecialRowsInDropDownHelper(this.Rows.GetTopSpecialRows(), true, ref numNonFixedRows, ref previousRow, ref rows);
+            CalculateSpecialRowsInDropDownHelper(this.Rows.GetBottomSpecialRows(), false, ref numNonFixedRows, ref previousRow, ref rows);
+            CalculateSpecialRowsInDropDownHelper(this.Rows.GetTopSpecialRows(), true, ref numNonFixedRows, ref previousRow, ref rows);
 
             return rows;
         }

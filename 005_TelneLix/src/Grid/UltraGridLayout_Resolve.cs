@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					EditorWithCombo editor = new EditorWithCombo();
 
-					editor.ButtonDisplayStyle = ButtonDisplayStyle.Always;
+					editor.ButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
 					EditorButton editorButton = new EditorButton();
 					editorButton.Width = 18;
 					editor.ButtonsRight.Add( editorButton );
@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-                symbolIcon = this.GetImageFromResourse("Images.FilterOp_" + filterOperator.ToString() + ".png");
+                symbolIcon = GetImageFromResourse("Images.FilterOp_" + filterOperator.ToString() + ".png");
 
 				if (symbolIcon != null)
 				{
@@ -829,7 +829,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.filterDropDownButtonImageFromResource )
 				{
                     this.filterDropDownButtonImageFromResource =
-                        this.GetImageFromResourse("filter.bmp");
+                        GetImageFromResourse("filter.bmp");
 				}
 				return this.filterDropDownButtonImageFromResource;
 			}
@@ -923,7 +923,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if (null == this.filterRowSelectorImageFromResource)
                 {
-                    this.filterRowSelectorImageFromResource = this.GetImageFromResourse("Images.Filter.png");
+                    this.filterRowSelectorImageFromResource = GetImageFromResourse("Images.Filter.png");
                 }
                 return this.filterRowSelectorImageFromResource;
             }
@@ -939,7 +939,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if (null == this.sigmaImageFromResource)
                 {
-                    this.sigmaImageFromResource = this.GetImageFromResourse("sigma.bmp");
+                    this.sigmaImageFromResource = GetImageFromResourse("sigma.bmp");
                 }
                 return this.sigmaImageFromResource;
             }
@@ -1049,7 +1049,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( null == this.cardExpansionImage )
-					this.cardExpansionImage = this.GetImageFromResourse( "cardcompress.bmp" );
+					this.cardExpansionImage = GetImageFromResourse( "cardcompress.bmp" );
 
                 return (Image)StyleUtils.GetCachedPropertyVal(this,
                     StyleUtils.CustomProperty.CardCollapsedIndicatorImage,

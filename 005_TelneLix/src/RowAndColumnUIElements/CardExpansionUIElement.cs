@@ -159,16 +159,16 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( highlighted )
 			{
 				if ( ! greenPlusBox )
-					buttonType = ThemedExplorer.ExplorerButtonType.ExpandedLine;
+					buttonType = ThemedExplorer.ExplorerButtonType.SpecialGroupCollapse;
 				else 
-					buttonType = ThemedExplorer.ExplorerButtonType.CollapsedLine;
+					buttonType = ThemedExplorer.ExplorerButtonType.SpecialGroupExpand;
 			}
 			else
 			{
 				if ( ! greenPlusBox )
-					buttonType = ThemedExplorer.ExplorerButtonType.ExpandedBox;
+					buttonType = ThemedExplorer.ExplorerButtonType.NormalGroupCollapse;
 				else 
-					buttonType = ThemedExplorer.ExplorerButtonType.CollapsedBox;
+					buttonType = ThemedExplorer.ExplorerButtonType.NormalGroupExpand;
 			}
 
 			ThemedExplorer.ExplorerButtonState state = 

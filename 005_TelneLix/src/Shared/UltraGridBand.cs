@@ -264,6 +264,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal static bool binding_debug = false;
 
+		// With binding_debug on, reports on the debug output when a rows collection of the band hooks
+		// into or out of the ListChanged event of its bound list.
+		//
+		internal void DebugSpyOnBindInvalidateBindingListPropertyGrid( )
+		{
+			Debug.WriteLine( "Bound to the list of band \"" + this.Key + "\" Hashcode:" + this.GetHashCode( ).ToString( ) );
+		}
+
+		internal void DebugSpyOnUnBindInvalidateBindingListPropertyGrid( )
+		{
+			Debug.WriteLine( "Unbound from the list of band \"" + this.Key + "\" Hashcode:" + this.GetHashCode( ).ToString( ) );
+		}
+
 		internal static readonly object SWAP_DROPDOWN_ITEM_FIX_HEADER   = new object();
 
 		internal static readonly object SWAP_DROPDOWN_ITEM_UNFIX_HEADER = new object();

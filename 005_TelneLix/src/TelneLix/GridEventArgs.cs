@@ -355,11 +355,11 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private UltraGridRow row;
 		private UltraGridColumn column;
-		private DataErrorInfo dataErrorInfo;
+		private IDataErrorInfo dataErrorInfo;
 		private string tooltipText;
 
 		/// <summary>Constructor.</summary>
-		public BeforeDisplayDataErrorTooltipEventArgs( UltraGridRow row, UltraGridColumn column, DataErrorInfo dataErrorInfo, string tooltipText )
+		public BeforeDisplayDataErrorTooltipEventArgs( UltraGridRow row, UltraGridColumn column, IDataErrorInfo dataErrorInfo, string tooltipText )
 		{
 			this.row = row;
 			this.column = column;
@@ -380,7 +380,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>The dataErrorInfo handed to the event.</summary>
-		public DataErrorInfo DataErrorInfo
+		public IDataErrorInfo DataErrorInfo
 		{
 			get { return this.dataErrorInfo; }
 		}
@@ -762,6 +762,12 @@ namespace Infragistics.Win.UltraWinGrid
 		public CellEventArgs( UltraGridCell cell )
 		{
 			this.cell = cell;
+		}
+
+		/// <summary>Constructor for the cell of the row in the column.</summary>
+		public CellEventArgs( UltraGridRow row, UltraGridColumn column )
+			: this( row.Cells[column] )
+		{
 		}
 
 		/// <summary>The cell handed to the event.</summary>

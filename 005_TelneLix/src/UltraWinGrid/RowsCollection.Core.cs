@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private ScrollCountManagerSparseArray sparseArray;
 		private RowsSparseArray unsortedActualRows;
 		private bool rowsDirty = true;
-		private int sortVersion = -1;
+		internal int sortVersion = -1;
 		private int verifyVersion;
 		private int rowFiltersVersion;
 		private int dataChangedVersion;
@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private bool inInitNonGroupByRows;
 		private bool inEnsureFiltersEvaluated;
 		internal bool inAddingTemplateAddRow;
-		private bool hasMovedRows;
+		internal bool hasMovedRows;
 		internal bool dontSyncRows;
 		internal bool fireInitializeRowsOnAllRow;
 		private UltraGridRow currentAddRow;

@@ -427,6 +427,11 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected abstract void ResetScrollInfo();
 
+		internal bool OnScroll( ScrollBarInfo scrollBar, ScrollEventType scrollType )
+		{
+			return this.OnScroll( scrollBar, scrollType, true, true );
+		}
+
 		internal abstract bool OnScroll( ScrollBarInfo scrollBar, ScrollEventType scrollType, bool exitEditMode, bool invalidateRegion );
 
 		internal abstract void CheckIfSizeChanged();

@@ -1166,6 +1166,24 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// For the horizontal view style, where the bands stand side by side: the origin and extent of the
+		/// band (from its row selectors), and position reduced to the part of the scroll position that lies
+		/// past the band's scrollable part (the part not covered by its fixed headers), or 0.
+		/// </summary>
+		internal static void GetBandOriginExtent_HorizontalViewStyle( UltraGridBand band, ColScrollRegion csr, ref int position, out int bandOrigin, out int bandExtent )
+		{
+			bandOrigin = band.GetOrigin( BandOrigin.RowSelector );
+			bandExtent = band.GetExtent( BandOrigin.RowSelector );
+
+			int scrollableExtent = band.GetExtent( BandOrigin.PreRowArea );
+			if ( band.UseFixedHeadersResolved( csr ) )
+				scrollableExtent -= band.PreRowAreaExtent + band.GetFixedHeadersExtent( csr, false ) + band.GetFixedHeadersExtent( csr, true );
+
+			int scrollableEnd = band.GetOrigin( BandOrigin.PreRowArea ) + Math.Max( 0, scrollableExtent );
+			position = Math.Max( 0, position - scrollableEnd );
+		}
+
+		/// <summary>
 		/// The shift of the header: the left fixed headers move right with the scroll position, the right
 		/// fixed headers move left so they stay at the right edge of the region.
 		/// </summary>

@@ -4,10 +4,11 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.Layout;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-	public abstract partial class UltraGridBase
+	public abstract partial class UltraGridBase : IGridDesignInfo
 	{
 		#region Member Variables
 
@@ -170,7 +171,64 @@ namespace Infragistics.Win.UltraWinGrid
 				appearance.MergeData( ref appData, ref requestedProps );
 		}
 
+		/// <summary>
+		/// The outside appearance of the cell, for callers that take an <see cref="Infragistics.Win.Appearance"/>.
+		/// </summary>
+		internal bool GetExternalCellAppearance( UltraGridColumn column, UltraGridRow row, out Infragistics.Win.Appearance appearance )
+		{
+			AppearanceBase appearanceBase;
+			bool hasAppearance = this.GetExternalCellAppearance( column, row, out appearanceBase );
+			appearance = appearanceBase as Infragistics.Win.Appearance;
+			return hasAppearance && null != appearance;
+		}
+
+		/// <summary>
+		/// The outside appearance of the row, for callers that take an <see cref="Infragistics.Win.Appearance"/>.
+		/// </summary>
+		internal bool GetExternalRowAppearance( UltraGridRow row, out Infragistics.Win.Appearance appearance )
+		{
+			AppearanceBase appearanceBase;
+			bool hasAppearance = this.GetExternalRowAppearance( row, out appearanceBase );
+			appearance = appearanceBase as Infragistics.Win.Appearance;
+			return hasAppearance && null != appearance;
+		}
+
 		#endregion // External appearances
+
+		#region Data errors
+
+		/// <summary>
+		/// Reports an error of the data to the user.
+		/// </summary>
+		internal void InternalHandleDataError( string message, Exception exception )
+		{
+			this.InternalHandleDataError( message, exception, true );
+		}
+
+		#endregion // Data errors
+
+		#region IGridDesignInfo
+
+		GridBagLayoutManager IGridDesignInfo.GetCellAreaGridBagLayoutManager( UltraGridBand band )
+		{
+			return band.RowLayoutManager as GridBagLayoutManager;
+		}
+
+		GridBagLayoutManager IGridDesignInfo.GetHeaderAreaGridBagLayoutManager( UltraGridBand band )
+		{
+			return band.HeaderLayoutManager as GridBagLayoutManager;
+		}
+
+		GridBagLayoutDragStrategy IGridDesignInfo.GridBagLayoutDragStrategy
+		{
+			get
+			{
+				UltraGrid grid = this as UltraGrid;
+				return null != grid ? grid.gridBagLayoutDragStrategy : null;
+			}
+		}
+
+		#endregion // IGridDesignInfo
 
 		#region Column chooser
 

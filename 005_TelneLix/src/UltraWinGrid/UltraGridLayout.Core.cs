@@ -144,6 +144,34 @@ namespace Infragistics.Win.UltraWinGrid
 				dataArea.DirtyChildElements();
 		}
 
+		internal void DirtyDataAreaElement( bool dirtyGridElement, bool invalidate )
+		{
+			this.DirtyDataAreaElement( dirtyGridElement, invalidate, false );
+		}
+
+		/// <summary>
+		/// Dirties the data area (or, with dirtyGridElement, the whole grid element); with dirtyRowElements
+		/// the cached child elements of the rows and the cached cell appearances are dropped as well.
+		/// </summary>
+		internal void DirtyDataAreaElement( bool dirtyGridElement, bool invalidate, bool dirtyRowElements )
+		{
+			if ( dirtyGridElement )
+			{
+				this.DirtyGridElement( invalidate, dirtyRowElements );
+				return;
+			}
+
+			if ( dirtyRowElements )
+			{
+				this.rowChildElementsCacheVersion++;
+				this.cellAppearanceCacheVersion++;
+			}
+
+			UIElement dataArea = this.DataAreaElement;
+			if ( null != dataArea )
+				dataArea.DirtyChildElements( invalidate );
+		}
+
 		/// <summary>
 		/// Repaints the edit area of a combo when its display (the selected row) changed.
 		/// </summary>

@@ -529,6 +529,50 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// The first, last, next or previous sibling row; with spanBands the rows of the parent row's
+		/// other child bands count as siblings too (card-view bands left out with excludeCardBands).
+		/// </summary>
+		internal UltraGridRow GetSibling( SiblingRow sibling, bool spanBands, bool excludeCardBands, IncludeRowTypes includeRowTypes )
+		{
+			if ( SiblingRow.Next == sibling || SiblingRow.Previous == sibling )
+			{
+				bool next = SiblingRow.Next == sibling;
+				UltraGridRow row = this.GetVisibleSiblingRow( next, spanBands, includeRowTypes );
+				if ( null == row && spanBands )
+					row = this.GetFirstRowInSiblingBand( next, excludeCardBands );
+
+				return row;
+			}
+
+			bool first = SiblingRow.First == sibling;
+
+			// With spanBands go to the first (or last) child band of the parent row that has rows.
+			//
+			UltraGridRow edgeRow = this;
+			while ( spanBands )
+			{
+				UltraGridRow bandRow = edgeRow.GetFirstRowInSiblingBand( !first, excludeCardBands );
+				if ( null == bandRow )
+					break;
+				edgeRow = bandRow;
+			}
+
+			RowsCollection rows = edgeRow.parentCollection;
+			if ( null == rows )
+				return null;
+
+			int count = rows.VisibleRowCount;
+			for ( int i = first ? 0 : count - 1; i >= 0 && i < count; i += first ? 1 : -1 )
+			{
+				UltraGridRow row = rows.GetRowAtVisibleIndex( i );
+				if ( null != row && row.MatchesRowTypes( includeRowTypes ) )
+					return row;
+			}
+
+			return null;
+		}
+
+		/// <summary>
 		/// The next (or previous) visible row of the same collection.
 		/// </summary>
 		internal UltraGridRow GetVisibleSiblingRow( bool next, bool spanBands, IncludeRowTypes includeRowTypes )
@@ -667,6 +711,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private UltraGridRow GetFirstRowInSiblingBand( bool next )
 		{
+			return this.GetFirstRowInSiblingBand( next, false );
+		}
+
+		private UltraGridRow GetFirstRowInSiblingBand( bool next, bool excludeCardBands )
+		{
 			UltraGridRow parent = this.ParentRow;
 			if ( null == parent || parent.IsGroupByRow || null == parent.ChildBands )
 				return null;
@@ -685,7 +734,7 @@ namespace Infragistics.Win.UltraWinGrid
 			for ( int i = next ? myIndex + 1 : myIndex - 1; myIndex >= 0 && i >= 0 && i < childBands.Count; i += next ? 1 : -1 )
 			{
 				UltraGridChildBand childBand = childBands[i];
-				if ( childBand.Band.HiddenResolved )
+				if ( childBand.Band.HiddenResolved || ( excludeCardBands && childBand.Band.CardView ) )
 					continue;
 
 				RowsCollection rows = childBand.Rows;

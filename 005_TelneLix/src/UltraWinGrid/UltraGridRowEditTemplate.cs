@@ -128,9 +128,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 			Form owner = grid.FindForm();
 			if ( RowEditTemplateDisplayMode.Modal == this.displayMode )
-				this.dialog.ShowDialog( owner );
+			{
+				Form dialog = this.dialog;
+				dialog.ShowDialog( owner );
+				if ( dialog == this.dialog )
+					this.DetachFromDialog();
+				dialog.Dispose();
+			}
 			else
+			{
 				this.dialog.Show( owner );
+			}
 
 			return true;
 		}
@@ -145,39 +153,66 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !this.IsShown )
 				return true;
 
-			UltraGridRow row = this.row;
-			if ( null != row && !row.IsDeleted )
-			{
-				if ( saveChanges )
-				{
-					this.WriteBindings();
+			if ( !this.EndRowEdit( saveChanges, forceClose ) )
+				return false;
 
-					if ( row.DataChanged && !row.Update() && !forceClose )
-						return false;
-				}
-				else
-				{
-					row.CancelUpdate();
-				}
-			}
-
-			this.row = null;
-
-			Form dialog = this.dialog;
-			this.dialog = null;
-			dialog.FormClosing -= this.OnDialogClosing;
-			dialog.Controls.Remove( this );
+			Form dialog = this.DetachFromDialog();
 			dialog.Close();
 			dialog.Dispose();
 
 			return true;
 		}
 
+		// Writes the values of the controls to the row and the row to the data source (or throws the row's
+		// changes away); returns false if the row could not be written and forceClose is false.
+		private bool EndRowEdit( bool saveChanges, bool forceClose )
+		{
+			UltraGridRow row = this.row;
+			if ( null == row || row.IsDeleted )
+				return true;
+
+			if ( saveChanges )
+			{
+				this.WriteBindings();
+
+				if ( row.DataChanged && !row.Update() && !forceClose )
+					return false;
+			}
+			else
+			{
+				row.CancelUpdate();
+			}
+
+			return true;
+		}
+
+		// Takes the template off its dialog; returns the dialog.
+		private Form DetachFromDialog()
+		{
+			Form dialog = this.dialog;
+			this.dialog = null;
+			this.row = null;
+
+			dialog.FormClosing -= this.OnDialogClosing;
+			dialog.Controls.Remove( this );
+			return dialog;
+		}
+
 		// Closing the dialog by its close box keeps the values entered.
 		private void OnDialogClosing( object sender, FormClosingEventArgs e )
 		{
-			if ( sender == this.dialog && !this.Close( true, false ) )
+			if ( sender != this.dialog )
+				return;
+
+			if ( !this.EndRowEdit( true, false ) )
+			{
 				e.Cancel = true;
+				return;
+			}
+
+			Form dialog = this.DetachFromDialog();
+			if ( !dialog.Modal )
+				dialog.FormClosed += delegate { dialog.Dispose(); };
 		}
 
 		#endregion // Show, Close

@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinGrid
                                 ( currentOriginY + currentSpanY == origOriginY + origSpanY );
                             if ( shouldCalculateAndSetPref_Width || shouldCalculateAndSetPref_Height )
                             {
-                                Size prefSize = this.GetLayoutItemPreferredSize( item );
+                                Size prefSize = UltraGridBand.GetLayoutItemPreferredSize( item );
 
                                 Size minSize = item.MinimumSize;
 
@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinGrid
             GridBagLayoutManager mgr = new GridBagLayoutManager( );
             mgr.ExpandToFitWidth = true;
             mgr.ExpandToFitHeight = true;
-            mgr.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Compact;
+            mgr.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Standard;
 
             return mgr;
         }
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinGrid
                 
                 RowColRegionIntersectionUIElement rowColElem = 
                     elemsRoot.GetDescendant( typeof(RowColRegionIntersectionUIElement), 
-                        this.layout.ActiveRowScrollRegion, this.layout.ActiveColScrollRegion ) as RowColRegionIntersectionUIElement;
+                        new object[] { this.layout.ActiveRowScrollRegion, this.layout.ActiveColScrollRegion } ) as RowColRegionIntersectionUIElement;
 
                 if ( null != rowColElem )
                 {
@@ -771,7 +771,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
 
                 this.cachedCalcReferenceName = RefParser.EscapeString( referenceName, false );
-                this.cachedNormalizedCalcReferenceName = this.cachedCalcReferenceName.ToLower( Infragistics.Win.CalcEngine.RefUtils.UltraCalcCulture );
+                this.cachedNormalizedCalcReferenceName = this.cachedCalcReferenceName.ToLower( RefUtils.UltraCalcCulture );
                 this.lastKey = this.Key;
             }
         }

@@ -638,7 +638,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 						if ( destBand != null )
 						{
-							this.CopyPrintRelatedSettings( sourceBand.Rows, destBand.Rows );
+							UltraGridRow.CopyPrintRelatedSettings( sourceBand.Rows, destBand.Rows );
 						}
 					}
 				}
@@ -992,7 +992,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// to make sure that the continued row remains, and we don't have a viewportinfo
 			// constructed gap, mark the row as dirty.
 			if ( dirtyMergedCell )
-				RowsCollection.MergedCell_RowStateChanged( this, MergedCell.State.Invalidate );
+				this.parentCollection.MergedCell_RowStateChanged( this, MergedCell.State.Invalidate );
 		}
 
 		internal void InvalidateCellAllRegions( UltraGridColumn column, bool invalidate, bool dirtyChildElems)

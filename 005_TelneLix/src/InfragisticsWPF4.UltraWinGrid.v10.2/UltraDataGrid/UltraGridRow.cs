@@ -628,7 +628,7 @@ namespace Infragistics.Win.UltraWinGrid
 			els = this.band.Layout.DataAreaElement;
 
 			if (els != null)
-				els = els.GetDescendant(typeof(RowUIElementBase), this, rsr, csr);
+				els = els.GetDescendant(typeof(RowUIElementBase), new object[] { this, rsr, csr });
 
 			return els;
 		}

@@ -802,7 +802,7 @@ namespace Infragistics.Win.UltraWinGrid
 			bool isProxyResolution)
 		{
 
-			if (area == EmbeddableEditorArea.None || area == EmbeddableEditorArea.Editor)
+			if (area == EmbeddableEditorArea.Default || area == EmbeddableEditorArea.Editor)
 			{
 				// For all of the below, a substituted 'row' may be returned if
 				// required or the ownerContext is not a cell.
@@ -1087,7 +1087,7 @@ namespace Infragistics.Win.UltraWinGrid
 													  bool hotTracking,
 													  string customArea)
 		{
-			if (area == EmbeddableEditorArea.None || area == EmbeddableEditorArea.Editor)
+			if (area == EmbeddableEditorArea.Default || area == EmbeddableEditorArea.Editor)
 			{
 				// Requested for cursor and current column has a cursor set, remove
 				// cursor from requested properties.  This is cached on Underlaying appearance

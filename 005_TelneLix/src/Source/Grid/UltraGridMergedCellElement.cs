@@ -833,8 +833,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return true;
 			}
 
-			return UIElementInputType.MouseDown != inputType 
-				&& UIElementInputType.MouseUp != inputType 
+			return UIElementInputType.MouseDownUp != inputType 
 				&& UIElementInputType.MouseMove != inputType;
 		}
 		#endregion WantsInputNotification
@@ -954,8 +953,8 @@ namespace Infragistics.Win.UltraWinGrid
 							AppearanceData appData = new AppearanceData( );
 							AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.ForeColor 
 								| AppearancePropFlags.ForeColorDisabled | AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 
-								| AppearancePropFlags.BackColor3 | AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2
-								| AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BrushStyleResolved;
+								| AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2
+								| AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle;
 
 							CellState state = CellState.None;
 							UltraGridRow row = null;
@@ -996,7 +995,7 @@ namespace Infragistics.Win.UltraWinGrid
 							requestedProps = ~requestedProps 
 							   & ( AppearancePropFlags.FontData | AppearancePropFlags.ForeColor | AppearancePropFlags.ForeColorDisabled 
 								   | AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle 
-								   | AppearancePropFlags.BackHatchStyle | AppearancePropFlags.BrushStyleResolved | AppearancePropFlags.BackColor3 
+								   | AppearancePropFlags.BackHatchStyle 
 								   | AppearancePropFlags.BackColorDisabled  | AppearancePropFlags.BackColorDisabled2 );
 
 							AppearanceData.Merge( ref appData, ref drawParams.AppearanceData, ref requestedProps );

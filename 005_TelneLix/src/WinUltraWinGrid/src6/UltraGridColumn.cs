@@ -661,8 +661,8 @@ namespace Infragistics.Win.UltraWinGrid
 					DateTimeEditor tempEditor = (DateTimeEditor)GetCachedEditor( typeof( DateTimeEditor ), styleToUse, out dateOwnerSettings );
 					defaultEditor = tempEditor;
 
-					tempEditor.DropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
-					tempEditor.SetSpinButtonDisplayStyle( ButtonDisplayStyle.Never );
+					tempEditor.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+					tempEditor.SetSpinButtonDisplayStyle( Infragistics.Win.ButtonDisplayStyle.Never );
 					tempEditor.SpinButtonAlignment		  = ButtonAlignment.Left;
 					
 					// Setting default mask to null so that MaskInput is cleared out.
@@ -684,13 +684,13 @@ namespace Infragistics.Win.UltraWinGrid
                     if (ColumnStyle.DateWithoutDropDown == styleToUse || ColumnStyle.DateTimeWithoutDropDown == styleToUse
                         || ColumnStyle.Time == styleToUse || ColumnStyle.TimeWithSpin == styleToUse)
                     {
-						tempEditor.DropDownButtonDisplayStyle = ButtonDisplayStyle.Never;
+						tempEditor.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Never;
                     }
 
                     if ( ColumnStyle.DateWithSpin == styleToUse || ColumnStyle.TimeWithSpin == styleToUse || ColumnStyle.DateTimeWithSpin == styleToUse )
                     {
-						tempEditor.DropDownButtonDisplayStyle = ButtonDisplayStyle.Never;
-						tempEditor.SetSpinButtonDisplayStyle( ButtonDisplayStyle.Always );
+						tempEditor.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Never;
+						tempEditor.SetSpinButtonDisplayStyle( Infragistics.Win.ButtonDisplayStyle.Always );
 						tempEditor.SpinButtonAlignment		  = ButtonAlignment.Left;
                     }
                     else

@@ -801,7 +801,6 @@ namespace Infragistics.Win.UltraWinGrid
 				int sourcePos = pivotItem.VisiblePosition;
 
 				ColumnHeaderEnumerator columnEnumerator = initialSelection.Columns.GetEnumerator();
-				using ( columnEnumerator )
 				{
 					while ( columnEnumerator.MoveNext() )
 					{

@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinGrid
 						return false;
 					case HeaderStyle.XPThemed:
 					case HeaderStyle.WindowsXPCommand:
-					case HeaderStyle.Office2007:
+					case HeaderStyle.WindowsVista:
 						return true;
 					default:
 						return false;
@@ -732,7 +732,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return 0 != ( HeaderState.Separator & this.HeaderState );
+				return 0 != ( UIElementButtonState.MouseOver & this.HeaderState );
 			}
 		}
 

@@ -512,8 +512,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.logicalPageLayoutInfoHolder.PageFooter.Length > 0)
 			{
 				Infragistics.Win.AppearanceData appData = new Infragistics.Win.AppearanceData();
-				AppearancePropFlags flags = AppearancePropFlags.AllRenderingRelated | AppearancePropFlags.ImageVAlign |
-                    AppearancePropFlags.CharacterCase;
+				AppearancePropFlags flags = AppearancePropFlags.AllRender | AppearancePropFlags.ImageVAlign;
 
 				this.ResolveSpecifiedAppearance(ref appData,
 					ref flags,
@@ -541,8 +540,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.logicalPageLayoutInfoHolder.PageHeader.Length > 0)
 			{
 				Infragistics.Win.AppearanceData appData = new Infragistics.Win.AppearanceData();
-				AppearancePropFlags flags = AppearancePropFlags.AllRenderingRelated | AppearancePropFlags.ImageVAlign |
-					AppearancePropFlags.CharacterCase;
+				AppearancePropFlags flags = AppearancePropFlags.AllRender | AppearancePropFlags.ImageVAlign;
 
 				this.ResolveSpecifiedAppearance(ref appData,
 					ref flags,

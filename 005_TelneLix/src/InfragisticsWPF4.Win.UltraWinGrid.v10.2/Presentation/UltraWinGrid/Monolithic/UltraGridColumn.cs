@@ -54,8 +54,8 @@ namespace Infragistics.Win.UltraWinGrid
 			bool adjustAllColsInGroup, bool adjustGroupWidthAlso,
 			bool syncOtherColumns, bool enforceColumnMinWidthMaxWidth, bool autoFit)
 		{
-			int minWidth;
-			int maxWidth;
+			int minWidth = 0;
+			int maxWidth = 0;
 
 			if (enforceColumnMinWidthMaxWidth)
 			{
@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else
 			{
-				this.GetColumnWidthRange( byMouse, adjustGroupWidthAlso, out minWidth, out maxWidth );
+				this.GetColumnWidthRange( byMouse, adjustGroupWidthAlso, ref minWidth, ref maxWidth );
 			}
 
 			newWidth = Math.Max( newWidth, minWidth);
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			posChanged = false;
 			if (this.Group == null || this.Band == null || this.Band.RowLayoutStyle == RowLayoutStyle.GroupLayout)
-				this.Band.SetVisiblePosition( this, newVisPos, out posChanged );
+				this.Band.SetVisiblePosition( this, newVisPos, ref posChanged );
 			else
 			{
 				// set the position of the column relative to the other columns in its group
@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (groupColumns == null)
 					throw new OutOfMemoryException();
 
-				groupColumns.SetVisiblePosition(this, (short)newVisPos, out posChanged);
+				groupColumns.SetVisiblePosition(this, (short)newVisPos, ref posChanged);
 			}
 
 			if (posChanged)
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if (groupColumns != null)
 					{
 						bool moved = true;
-						groupColumns.SetLevel(this, (short)level, out moved);
+						groupColumns.SetLevel(this, (short)level, ref moved);
 						this.level = level;
 					}
 				}
@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinGrid
 					throw new OutOfMemoryException();
 
 				int visiblePos = -1;
-				groupColumns.GetVisiblePosition(this, out visiblePos );
+				groupColumns.GetVisiblePosition(this, ref visiblePos );
 				return visiblePos;
 			}
 

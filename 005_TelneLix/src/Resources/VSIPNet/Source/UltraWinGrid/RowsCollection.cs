@@ -39,8 +39,8 @@ namespace Infragistics.Win.UltraWinGrid
                     UltraGridRow row = (UltraGridRow) originalCopy[ i ];
                     if ( row != null )
                     {
-                        object cachedItem1 = this.GetObjectForRowComparisionFromRow( row );
-                        object obj1 = this.GetObjectForRowComparision( boundList[ i ] );
+                        object cachedItem1 = RowsCollection.GetObjectForRowComparisionFromRow( row );
+                        object obj1 = RowsCollection.GetObjectForRowComparision( boundList[ i ] );
 
                         if ( cachedItem1 == null || obj1 == null || cachedItem1 != obj1 )
                         {
@@ -174,7 +174,7 @@ namespace Infragistics.Win.UltraWinGrid
                     foreach ( UltraGridRow origRow in originalCopy.NonNullItems )
                     {
                         Object listObject = origRow.InternalCachedListObject;
-                        Object valueForComparision = this.GetObjectForRowComparisionFromRow( origRow );
+                        Object valueForComparision = RowsCollection.GetObjectForRowComparisionFromRow( origRow );
                         int listIndex = null == valueForComparision ? -1 : boundList.IndexOf( valueForComparision );
                         
                         if ( listIndex >= 0 )
@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinGrid
                     for ( int i = 0; i < boundList.Count; i++ )
                     {
                         object o = boundList[i];
-                        Object valueForComparision = this.GetObjectForRowComparision( o );
+                        Object valueForComparision = RowsCollection.GetObjectForRowComparision( o );
                         if ( null != valueForComparision )
                         {
                             ListObjectHolder holder = new ListObjectHolder( o, valueForComparision, i );
@@ -229,7 +229,7 @@ namespace Infragistics.Win.UltraWinGrid
                         if ( origRow != null && origRow.InternalCachedListObject != null )
                         {
                             Object listObject = origRow.InternalCachedListObject;
-                            Object valueForComparision = this.GetObjectForRowComparisionFromRow( origRow );
+                            Object valueForComparision = RowsCollection.GetObjectForRowComparisionFromRow( origRow );
                             if ( null != valueForComparision )
                                 holder = (ListObjectHolder)boundListHashtable[new ListObjectHolder( listObject, valueForComparision, -1 )];
                         }
@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			RowColRegionIntersectionUIElement regionIntersectionsUIElement = layoutUIElement.GetDescendant( 
 				typeof( RowColRegionIntersectionUIElement ),
-				rsr, csr ) as RowColRegionIntersectionUIElement;
+				new object[] { rsr, csr } ) as RowColRegionIntersectionUIElement;
 			if ( null == regionIntersectionsUIElement )
 				return null;
 

@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					if ( this.ContainsVisibleHeaderCheckBoxOnLeftOrRight )
 					{
-						Size checkBoxSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( GlyphType.CheckBoxChecked, this.Layout.UIElementInternal );
+						Size checkBoxSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( GlyphType.CheckBox, this.Layout.UIElementInternal );
 						width += checkBoxSize.Width + 3;
 					}
 
@@ -497,12 +497,12 @@ namespace Infragistics.Win.UltraWinGrid
 			this.cachedCardLabelSize.Width += SortIndicatorUIElement.SORTIND_WIDTH;
             if ( this.ContainsVisibleHeaderCheckBoxOnLeftOrRight)
             {
-				Size checkBoxSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( GlyphType.CheckBoxChecked, this.Layout.UIElementInternal );
+				Size checkBoxSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( GlyphType.CheckBox, this.Layout.UIElementInternal );
                 this.cachedCardLabelSize.Width += ( checkBoxSize.Width + 3 );
             }
             else if(this.band.ContainsColumnWithVisibleHeaderCheckBoxOnTopOrBottom)
             {
-				Size checkBoxSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( GlyphType.CheckBoxChecked, this.Layout.UIElementInternal );
+				Size checkBoxSize = Infragistics.Win.UIElementDrawParams.GetGlyphSize( GlyphType.CheckBox, this.Layout.UIElementInternal );
 				this.cachedCardLabelSize.Height += ( checkBoxSize.Height + 3 );
             }
 

@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !row.IsFilterRow )
 			{
 				EmbeddableEditorBase editor = this.GetEditor( row );
-				Type type = Infragistics.Win.EditorOwnerInfo.GetDataType( row );
+				Type type = this.EditorOwnerInfo.GetDataType( row );
 
 				if ( editor != null && !editor.CanEditType( type ) )
 					return false;
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( this.ShouldSerializeRegexPattern() )
 				Utils.SerializeProperty( info, "RegexPattern", this.RegexPattern );
 
-			if ( this.XsdSuppliedConstraints != Infragistics.Win.UltraWinGrid.XsdSuppliedConstraints.None )
+			if ( this.XsdSuppliedConstraints != Infragistics.Win.UltraWinGrid.XsdConstraintFlags.None )
 				Utils.SerializeProperty( info, "XsdSuppliedConstraints", this.XsdSuppliedConstraints );
 
 			if ( this.ShouldSerializeGroupByMode() )
