@@ -849,7 +849,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return headerStyle;
  
 				if (!this.CardView)
-					return HeaderStyle.WindowsXPCommandButton;
+					return HeaderStyle.WindowsXPCommand;
 
 				return HeaderStyle.Standard;
 			}
@@ -1045,7 +1045,7 @@ namespace Infragistics.Win.UltraWinGrid
 					break;
 				}
 
-				case HeaderStyle.WindowsXPCommandButton:
+				case HeaderStyle.WindowsXPCommand:
 				{
 					buttonStyle = UIElementButtonStyle.WindowsXPCommandButton;
 					break;

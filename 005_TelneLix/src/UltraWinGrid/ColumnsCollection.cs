@@ -201,6 +201,32 @@ namespace Infragistics.Win.UltraWinGrid
 			return null;
 		}
 
+		/// <summary>
+		/// The bound column of the property: the column holding the property descriptor, else the bound
+		/// column of the same name; null if there is none.
+		/// </summary>
+		internal UltraGridColumn FindColumn( PropertyDescriptor propertyDescriptor )
+		{
+			if ( null == propertyDescriptor )
+				return null;
+
+			UltraGridColumn byName = null;
+			for ( int i = 0; i < this.Count; i++ )
+			{
+				UltraGridColumn column = this[i];
+				if ( !column.IsBound )
+					continue;
+
+				if ( column.PropertyDescriptor == propertyDescriptor )
+					return column;
+
+				if ( null == byName && null != column.PropertyDescriptor && column.PropertyDescriptor.Name == propertyDescriptor.Name )
+					byName = column;
+			}
+
+			return byName;
+		}
+
 		#endregion // Counts
 
 		#region Add

@@ -211,7 +211,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private int startHeight;
 		private int maxWidth;
 		private int maxHeight;
-		private bool addExtraLineForPadding = true;
+		private DefaultableBoolean addExtraLineForPadding = DefaultableBoolean.Default;
 		private int multiLineTextboxHeightPadding;
 
 		/// <summary>
@@ -241,8 +241,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>The height the editor may grow to.</summary>
 		public int MaxHeight { get { return this.maxHeight; } set { this.maxHeight = value; } }
 
-		/// <summary>Whether a line is added below the text as padding.</summary>
-		public bool AddExtraLineForPadding { get { return this.addExtraLineForPadding; } set { this.addExtraLineForPadding = value; } }
+		/// <summary>Whether a line is added below the text as padding (Default adds it).</summary>
+		public DefaultableBoolean AddExtraLineForPadding { get { return this.addExtraLineForPadding; } set { this.addExtraLineForPadding = value; } }
 
 		/// <summary>Extra height of a multi-line text box.</summary>
 		public int MultiLineTextboxHeightPadding { get { return this.multiLineTextboxHeightPadding; } set { this.multiLineTextboxHeightPadding = value; } }

@@ -649,6 +649,51 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion // Metrics
 
+		#region Operations
+
+		/// <summary>
+		/// Resizes a region by the delta, taking the space from (or giving it to) the next visible region.
+		/// </summary>
+		internal void OnResize( ColScrollRegion region, int delta )
+		{
+			ColScrollRegion next = this.GetNextVisibleRegion( region, false );
+			if ( null == region || 0 == delta )
+				return;
+
+			int newExtent = Math.Max( 1, region.Extent + delta );
+			delta = newExtent - region.Extent;
+
+			if ( null != next )
+			{
+				int nextExtent = Math.Max( 1, next.Extent - delta );
+				delta = next.Extent - nextExtent;
+				next.SetOriginAndExtent( next.Origin + delta, nextExtent );
+			}
+
+			region.SetOriginAndExtent( region.Origin, region.Extent + delta );
+
+			if ( null != this.layout )
+				this.layout.DirtyGridElement();
+
+			this.NotifyPropChange( PropertyIds.ColScrollRegions );
+		}
+
+		/// <summary>
+		/// The split box was dragged right to the point: splits the first visible region there.
+		/// </summary>
+		internal void OnSplitBoxDrop( Point point )
+		{
+			ColScrollRegion region = this.FirstVisibleRegion;
+			if ( null == region )
+				return;
+
+			int extent = point.X - region.Origin;
+			if ( extent > 0 && extent < region.Extent )
+				region.Split( extent );
+		}
+
+		#endregion // Operations
+
 		#region OnSubObjectPropChanged
 
 		/// <summary>

@@ -925,6 +925,39 @@ namespace Infragistics.Win.UltraWinGrid
 
 			changed = true;
 		}
+
+		/// <summary>
+		/// Sets the visible position of a group
+		/// </summary>
+		/// <param name="group">The group whose position is being set.</param>
+		/// <param name="newPos">The new visible position of the group.</param>
+		/// <param name="changed">Set to true if the position of the group was changed.</param>
+		internal void SetVisiblePosition( UltraGridGroup group, int newPos, ref bool changed )
+		{
+			changed = false;
+
+			// if it's in the same place, don't do anything
+			int oldPos = group.InternalGetVisiblePosition( );
+			if ( newPos == oldPos )
+				return;
+
+			HeadersCollection groupHeaders = this.OrderedGroupHeaders;
+			int count = groupHeaders.Count;
+
+			// if passed in index out of bounds, adjust the index
+			if ( newPos < 0 || newPos >= count )
+				newPos = count - 1;
+
+			groupHeaders.InternalRemove( group.Header );
+			groupHeaders.InternalInsert( newPos, group.Header );
+
+			this.EnsureFixedHeadersBeforeNonFixed( );
+
+			// Set the visible position to the actual position for all headers.
+			this.SetVisiblePositionsToActual();
+
+			changed = true;
+		}
 		
 		public UltraGridColumn GetFirstVisibleCol( ColScrollRegion csr, bool includeNonActivateable )
 		{

@@ -31,13 +31,13 @@ namespace Infragistics.Win.UltraWinGrid
 		private DefaultableBoolean hiddenWhenGroupBy = DefaultableBoolean.Default;
 		private int width;
 		private bool hasWidthSet;
-		private int synchronizedWidth;
+		internal int synchronizedWidth;
 		private int widthDuringDrag;
 		private int relativeOrigin;
 		private int level;
 		private bool firstItemInLevel;
 		private bool lastItemInLevel;
-		private bool isSynchronized;
+		internal bool isSynchronized;
 		private UltraGridColumn nextLinkedColumn;
 		private UltraGridColumn prevLinkedColumn;
 		private UltraGridGroup group;

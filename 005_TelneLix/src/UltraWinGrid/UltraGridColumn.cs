@@ -179,7 +179,7 @@ namespace Infragistics.Win.UltraWinGrid
             Graphics gr = this.Layout.GetCachedGraphics();
             AppearanceData appData = new AppearanceData();
             
-			this.Header.ResolveAppearance( ref appData );
+			this.Header.ResolveAppearance( ref appData, AppearancePropFlags.AllRender );
             UltraGridLayout layout = this.Layout; // optimization
 
 			Font lastFont = layout.Grid.Font;
@@ -910,6 +910,80 @@ namespace Infragistics.Win.UltraWinGrid
 		#endregion // IsCursorOverCell
 
 		#endregion Methods
+
+		#region TraverseRowsCallback class
+
+		/// <summary>
+		/// Walks the rows of the band for CalculateMaxCellTextWidth and keeps the widest cell text
+		/// (and, when asked for, summary text) of the column, up to the given numbers of rows and
+		/// rows collections (0 for no limit).
+		/// </summary>
+		internal class TraverseRowsCallback : IRowCallback, IRowsCollectionCallback
+		{
+			private UltraGridColumn column;
+			private Graphics gr;
+			private StringFormat stringFormat;
+			private int maxRows;
+			private int maxColWidth;
+			private int maxRowsCollections;
+			private AutoResizeColumnWidthOptions options;
+			private int rowCount;
+			private int rowsCollectionCount;
+
+			internal int width;
+
+			internal TraverseRowsCallback( UltraGridColumn column, Graphics gr, StringFormat stringFormat,
+				int maxRows, int maxColWidth, int maxRowsCollections, AutoResizeColumnWidthOptions options )
+			{
+				this.column = column;
+				this.gr = gr;
+				this.stringFormat = stringFormat;
+				this.maxRows = maxRows;
+				this.maxColWidth = maxColWidth;
+				this.maxRowsCollections = maxRowsCollections;
+				this.options = options;
+			}
+
+			// Keeps the larger width; returns false once the column can not get any wider.
+			private bool TakeWidth( int newWidth )
+			{
+				this.width = Math.Max( this.width, newWidth );
+				if ( this.width < this.maxColWidth )
+					return true;
+
+				this.width = this.maxColWidth;
+				return false;
+			}
+
+			bool IRowCallback.ProcessRow( UltraGridRow row )
+			{
+				// Summaries are measured once per rows collection.
+				//
+				if ( row.IsSummaryRow )
+					return true;
+
+				if ( ! this.TakeWidth( this.column.CalculateCellTextWidth( row, this.gr, this.stringFormat, this.maxColWidth ) ) )
+					return false;
+
+				this.rowCount++;
+				return this.maxRows <= 0 || this.rowCount < this.maxRows;
+			}
+
+			bool IRowsCollectionCallback.ProcessRowsCollection( RowsCollection rows )
+			{
+				if ( this.maxRowsCollections > 0 && this.rowsCollectionCount >= this.maxRowsCollections )
+					return false;
+
+				this.rowsCollectionCount++;
+
+				if ( 0 != ( this.options & AutoResizeColumnWidthOptions.IncludeSummaryRows ) && rows.Count > 0 )
+					return this.TakeWidth( this.column.CalculateMaxSummaryTextWidth( this.maxColWidth, rows[0] ) );
+
+				return true;
+			}
+		}
+
+		#endregion // TraverseRowsCallback class
 	}
 
 	#endregion // UltraGridColumn Class

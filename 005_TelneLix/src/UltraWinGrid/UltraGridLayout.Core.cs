@@ -306,6 +306,20 @@ namespace Infragistics.Win.UltraWinGrid
 			this.BumpCellChildElementsCacheVersion();
 		}
 
+		/// <summary>
+		/// The editors of the band's columns are resolved again (an editor setting of the band's override changed).
+		/// </summary>
+		internal void BumpVerifyEditorVersionNumber( UltraGridBand band )
+		{
+			if ( null != band && null != band.Columns )
+			{
+				foreach ( UltraGridColumn column in band.Columns )
+					column.DirtyDefaultEditor();
+			}
+
+			this.BumpCellChildElementsCacheVersion();
+		}
+
 		#endregion // Versions
 
 		#region ViewStyleImpl

@@ -1460,9 +1460,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != this.description && this.description.Length > 0 )
 					return this.description;
 
-				string field = this.band.AutoPreviewField;
-				if ( null != field && field.Length > 0 && this.band.Columns.Exists( field ) )
-					return this.GetCellText( this.band.Columns[ field ] );
+				string fieldName = this.band.AutoPreviewField;
+				if ( null != fieldName && fieldName.Length > 0 && this.band.Columns.Exists( fieldName ) )
+					return this.GetCellText( this.band.Columns[ fieldName ] );
 
 				return string.Empty;
 			}
@@ -1487,9 +1487,9 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != this.cardCaption && this.cardCaption.Length > 0 )
 					return this.cardCaption;
 
-				string field = this.band.CardSettings.CaptionField;
-				if ( null != field && field.Length > 0 && this.band.Columns.Exists( field ) )
-					return this.GetCellText( this.band.Columns[ field ] );
+				string fieldName = this.band.CardSettings.CaptionField;
+				if ( null != fieldName && fieldName.Length > 0 && this.band.Columns.Exists( fieldName ) )
+					return this.GetCellText( this.band.Columns[ fieldName ] );
 
 				return this.Index.ToString();
 			}
@@ -1521,9 +1521,9 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				string field = this.band.ScrollTipField;
-				if ( null != field && field.Length > 0 && this.band.Columns.Exists( field ) )
-					return this.GetCellText( this.band.Columns[ field ] );
+				string fieldName = this.band.ScrollTipField;
+				if ( null != fieldName && fieldName.Length > 0 && this.band.Columns.Exists( fieldName ) )
+					return this.GetCellText( this.band.Columns[ fieldName ] );
 
 				return SR.GetString( "RowScrollTip", this.Index + 1 );
 			}

@@ -219,7 +219,9 @@ namespace Infragistics.Win
 		FontNoPadding35PctHeight     = 0x10000000000000,
 		DrawFontStyle = 0x20000000000000,
 		DrawFontQuality = 0x40000000000000,
-		FontHeight = 0x80000000000000
+		FontHeight = 0x80000000000000,
+		/// <summary>Resolve even properties that are already resolved.</summary>
+		ForceResolve = 0x100000000000000
 	}
 
 	/// <summary>
@@ -379,6 +381,14 @@ namespace Infragistics.Win
         /// <summary>
         /// Property id for Appearance.StyleResourceName property.
         /// </summary>
-        StyleResourceName	= 1003
+        StyleResourceName	= 1003,
+		/// <summary>The font's size delta.</summary>
+		FontSizeDelta = 1004,
+		/// <summary>The font's orientation.</summary>
+		FontOrientation = 1005,
+		/// <summary>The border style.</summary>
+		BorderStyle = 1006,
+		/// <summary>The 3-D border effect.</summary>
+		Border3DEffect = 1007
 	}
 }

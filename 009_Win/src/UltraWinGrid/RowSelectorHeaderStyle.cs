@@ -9,6 +9,7 @@ namespace Infragistics.Win.UltraWinGrid
 		ColumnChooserButton = 4,
 		ColumnChooserButtonFixedSize = 5,
 		ColumnChooserButtonEdge = 6,
-		ColumnChooserButtonWithSync = 7
+		ColumnChooserButtonWithSync = 7,
+		TextAndPicture = 8
 	}
 }

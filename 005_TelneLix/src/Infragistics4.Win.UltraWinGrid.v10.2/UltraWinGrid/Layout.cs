@@ -156,7 +156,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             if ( propChange.Source == this.appearances )
             {
-                this.NotifyPropChange( Infragistics.Win.AppearancePropIds.Appearances, propChange );
+                this.NotifyPropChange( Infragistics.Win.AppearancePropIds.AppearancesCollection, propChange );
                 return;
             }
 			
@@ -1080,13 +1080,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
 			GdiDrawStringFlags gdiDrawStringFlags = GdiDrawStringFlags.None;
 			if ( this.IsPrintLayout )
-				gdiDrawStringFlags |= GdiDrawStringFlags.Printing;
+				gdiDrawStringFlags |= GdiDrawStringFlags.IsPrinting;
 
 			Infragistics.Win.TextRenderingMode textRenderingMode = this.grid.TextRenderingMode;
 			if ( Infragistics.Win.TextRenderingMode.GDI == textRenderingMode )
-				gdiDrawStringFlags |= GdiDrawStringFlags.UseGDI;
+				gdiDrawStringFlags |= GdiDrawStringFlags.GDI;
 			else if ( Infragistics.Win.TextRenderingMode.GDIPlus == textRenderingMode )
-				gdiDrawStringFlags |= GdiDrawStringFlags.UseGDIPlus;
+				gdiDrawStringFlags |= GdiDrawStringFlags.GDIPlus;
             
             // Since zero can be a valid value we will set maxWidth to zero
             // if it is less than zero so that it can be tested for

@@ -1502,7 +1502,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// 
 					if ( fireCellUpdateEvents && grid != null )
 					{
-						BeforeCellUpdateEventArgs e = new BeforeCellUpdateEventArgs(this, column, modifiedValue);
+						BeforeCellUpdateEventArgs e = new BeforeCellUpdateEventArgs(this.Cells[column], column, modifiedValue);
 						grid.FireEvent(GridEventIds.BeforeCellUpdate, e);
 						if ( e.Cancel )
 							return false; 

@@ -401,7 +401,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( rowPosWithinRowCollectionView >= 0 && rowPosWithinRowCollectionView < this.UnSortedActualRows.Count )
 				{
-					UltraGridRow row = this.UnSortedActualRows[ rowPosWithinRowCollectionView ];					
+					UltraGridRow row = (UltraGridRow)this.UnSortedActualRows[ rowPosWithinRowCollectionView ];					
 
 					if ( addedRow == row )
 						this.Layout.Grid.TempActiveRow = addedRow;
@@ -1041,7 +1041,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// so the current value is not committed.
 			//
 			if ( null != this.Layout )
-				this.Layout.BumpGrandVerifyVersion( false );
+				this.Layout.BumpGrandVerifyVersion( );
 		}
 		#endregion // Local Property Methods
 	

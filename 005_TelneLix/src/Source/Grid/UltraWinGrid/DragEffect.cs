@@ -50,7 +50,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.dragStrategy = strategy;
 
 			if ( null != this.dragDropIndicatorManager )
-				this.dragDropIndicatorManager.InitializeDragIndicator( null );
+				this.dragDropIndicatorManager.InitializeDragIndicator( (UIElement)null );
 
 			if ( null != this.dragStrategy )
 			{

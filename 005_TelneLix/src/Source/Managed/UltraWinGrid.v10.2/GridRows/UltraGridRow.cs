@@ -703,7 +703,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			if ( ! this.Layout.InitializingAllSubItems )
-				this.FireInitializeRow( true );
+				this.FireInitializeRow( );
 		}
 
 		internal void InternalOnSubObjectPropChanged( PropChangeInfo propChange )
@@ -729,7 +729,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.Band.Layout.BumpCellChildElementsCacheVersion();
 
 				if ( null != propChange.FindPropId( AppearancePropIds.FontData ) || 
-					null != propChange.FindPropId( AppearancePropIds.FontDataChanged ) )
+					null != propChange.FindPropId( AppearancePropIds.FontData ) )
 				{
 					band.Layout.DirtyGridElement( true );
 				}

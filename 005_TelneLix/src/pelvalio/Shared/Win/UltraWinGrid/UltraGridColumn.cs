@@ -830,8 +830,8 @@ namespace Infragistics.Win.UltraWinGrid
 				try
 				{
 					if ( this.index >= 0 &&
-						this.index < this.band.columns.listInternal.Count &&
-						this == this.band.columns.listInternal[this.index] )
+						this.index < this.band.columns.Count &&
+						this == this.band.columns[this.index] )
 						return this.index;
 
 				}

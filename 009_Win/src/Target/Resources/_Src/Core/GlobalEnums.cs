@@ -22,7 +22,27 @@ namespace Infragistics.Win
         /// <summary>
         /// The background image is tiled across the clients area of the control. A client area is the displayable area sans chrome.
         /// </summary>
-		Client			= 3
+		Client			= 3,
+		/// <summary>The element the image is drawn in.</summary>
+		Element			= 4,
+		/// <summary>The element and its sibling elements.</summary>
+		SiblingElements	= 5,
+		/// <summary>The scroll regions beside the element.</summary>
+		SiblingRegions	= 6,
+		/// <summary>The row the element is in.</summary>
+		Row				= 7,
+		/// <summary>The grid row the element is in.</summary>
+		GridRow			= 8,
+		/// <summary>The printable area of the page.</summary>
+		PrintableArea	= 9,
+		/// <summary>The page within its margins.</summary>
+		PageMargins		= 10,
+		/// <summary>The whole page.</summary>
+		Page			= 11,
+		/// <summary>The area of the formatted lines.</summary>
+		FormattedLinesArea = 12,
+		/// <summary>Keeps its position while the contents scroll.</summary>
+		MaintainPositionOnScroll = 13
     }
 
 	/// <summary>
@@ -1703,7 +1723,9 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Picture
 		/// </summary>
-		Picture					= 5
+		Picture					= 5,
+		/// <summary>The display text with the picture on its right.</summary>
+		DisplayTextAndPictureOnRight = 6
 	}
 
 	/// <summary>

@@ -239,8 +239,6 @@ namespace Infragistics.Win.UltraWinGrid
 
             text.Rect = cellRect;
 
-            text.NavigationTarget = cellUIElement.Row;
-
             this.ChildElements.Add( text );
 
             oldChildElements.Clear();

@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				return new Infragistics.Win.GridUtils.MeetsCriteriaEnumerator( this.table.GetEnumerator( ), new Infragistics.Win.GridUtils.NonNullCriteria( ) );
+				return new GridUtils.MeetsCriteriaEnumerator( this.table.GetEnumerator( ), new GridUtils.NonNullCriteria( ) );
 			}
 			#endregion IEnumerable Interface
 			#region Private Properties
@@ -890,7 +890,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 cells = tmpCells;
 
-                bool selectionIsEmpty = ! grid.SelectNewSelection( cells );
+                bool selectionIsEmpty = ! grid.SelectNewSelection( tmpCells );
                 if ( selectionIsEmpty && cells.Count > 0 )
                 {
                     UltraGridCell firstCell = cells[ 0 ];
@@ -1138,7 +1138,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             // we do NOT include column headers in case of IncludeColumnHeaders setting is not set
 
-            return 0 != ( (int)MultiCellOperationOptions.IncludeColumnHeaders & (int)band.AllowMultiCellOperationsResolved );
+            return 0 != ( (int)AllowMultiCellOperation.CopyWithHeaders & (int)band.AllowMultiCellOperationsResolved );
         }
 
         internal static ClipboardData CreateUltraGridClipboardData( CellValuesCollection cellValues )
@@ -1193,7 +1193,7 @@ namespace Infragistics.Win.UltraWinGrid
             string txt = null != txtObj ? txtObj.ToString( ) : null;
 
             txt = txt != null ? txt : string.Empty;
-            txt = Infragistics.Win.GridUtils.ApplyDelimiters( txt, delim );
+            txt = GridUtils.ApplyDelimiters( txt, delim );
 
             return txt;
         }
@@ -1205,7 +1205,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal static string GetColumnHeaderText( UltraGridCell cell, string delim )
 		{
 			string txt = null != cell ? GridUtils.ToSingleLine( cell.Column.Header.Caption ) : string.Empty;
-			txt = Infragistics.Win.GridUtils.ApplyDelimiters( txt, delim );
+			txt = GridUtils.ApplyDelimiters( txt, delim );
 
 			return txt;
 		}
