@@ -810,7 +810,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // When the column headers are in a separate layout area, use the header
                     // layout manager.
                     // 
-                    GridBagLayoutManager gbm = group1.Band.AreColumnHeadersInSeparateLayoutArea ? group1.Band.HeaderLayoutManager : (GridBagLayoutManager)group1.Band.RowLayoutManager;
+                    GridBagLayoutManager gbm = group1.Band.AreColumnHeadersInSeparateLayoutArea ? (GridBagLayoutManager)group1.Band.HeaderLayoutManager : (GridBagLayoutManager)group1.Band.RowLayoutManager;
 
                     if ( null != gbm && -1 != gbm.LayoutItems.IndexOf( group1.Header ) && -1 != gbm.LayoutItems.IndexOf( group2.Header ) )
                     {

@@ -810,6 +810,29 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>
+		/// Returns the rect of the header's cell in the visible row: boundsOfHeader gets the whole cell
+		/// (the header's horizontal span over the row's height), rect the same area or, for
+		/// CellTextAndPicture, the area inside the cell borders and padding.
+		/// </summary>
+		internal void GetDimensions( VisibleRow vr, PositionDimensions dimensions, DimOriginBase originBase,
+			out Rectangle rect, ColScrollRegion csr, ref AppearanceData appData, ref Rectangle boundsOfHeader )
+		{
+			int x = 0, width = 0;
+			this.GetDimensions( dimensions, originBase, ref x, ref width, csr );
+
+			Rectangle rowRect = vr.GetDimensions( csr, VisibleRowDimensions.OutsideRow, originBase );
+
+			boundsOfHeader = new Rectangle( x, rowRect.Y, width, rowRect.Height );
+			rect = boundsOfHeader;
+
+			if ( PositionDimensions.CellTextAndPicture == dimensions )
+			{
+				this.AdjustForCellBorders( ref rect );
+				this.AdjustForCellPadding( ref rect );
+			}
+		}
+
 		#endregion // Position and extent
 
 		#region Cell rect adjustments

@@ -780,10 +780,19 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal void InternalHandleDataError( DataErrorInfo dataError )
 		{
+			this.InternalHandleDataError( dataError, false );
+		}
+
+		/// <summary>
+		/// Reports a data error through the Error event; the user is told of it unless a handler cancelled
+		/// it or suppressErrorMessagePrompt is true.
+		/// </summary>
+		internal void InternalHandleDataError( DataErrorInfo dataError, bool suppressErrorMessagePrompt )
+		{
 			ErrorEventArgs e = new ErrorEventArgs( dataError );
 			this.FireEvent( GridEventIds.Error, e );
 
-			if ( !e.Cancel && !this.DesignMode )
+			if ( !e.Cancel && !suppressErrorMessagePrompt && !this.DesignMode )
 				MessageBox.Show( this, dataError.ErrorText, SR.GetString( "DataErrorMessageTitle" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
 		}
 

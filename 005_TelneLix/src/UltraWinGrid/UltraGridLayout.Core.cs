@@ -89,12 +89,12 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal UIElement DataAreaElement
+		internal DataAreaUIElement DataAreaElement
 		{
 			get
 			{
 				UIElement element = this.UIElementInternal;
-				return null != element ? element.GetDescendant( typeof( DataAreaUIElement ) ) : null;
+				return null != element ? element.GetDescendant( typeof( DataAreaUIElement ) ) as DataAreaUIElement : null;
 			}
 		}
 

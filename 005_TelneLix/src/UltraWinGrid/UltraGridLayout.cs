@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinGrid
                         ValueList vl = filterCell.Column.FilterOperatorEditorOwnerInfo.
                             GetValueList(filterCell) as ValueList;
 
-                        if (null != vl && vl.IsDroppedDown)
+                        if (null != vl && ((IValueList)vl).IsDroppedDown)
                         {
                             vl.ProcessOnMouseWheel(e);
                             return;

@@ -1107,7 +1107,7 @@ namespace Infragistics.Win.UltraWinGrid
 				movedGroups.AddClonedGroup( this.Key );
 
 				this.hasBeforePosChanged = true;
-				HeadersCollection headers = DragStrategy.ToGroupHeaderArray( movedGroups.All );
+				GroupHeader[] headers = DragStrategy.ToGroupHeaderArray( movedGroups.All );
 				BeforeGroupPosChangedEventArgs e = new BeforeGroupPosChangedEventArgs( PosChanged.Sized, headers );
 				grid.FireBeforeGroupPosChanged( e );
 				this.hasBeforePosChanged = false;
@@ -1132,7 +1132,7 @@ namespace Infragistics.Win.UltraWinGrid
 				//
 				movedGroups.ClearClonedGroups();
 				movedGroups.AddClonedGroup( this.Key );
-				AfterGroupPosChangedEventArgs args = new AfterGroupPosChangedEventArgs( PosChanged.Sized, DragStrategy.ToGroupHeaderArray( this ) );
+				AfterGroupPosChangedEventArgs args = new AfterGroupPosChangedEventArgs( PosChanged.Sized, DragStrategy.ToGroupHeaderArray( new UltraGridGroup[] { this } ) );
 				grid.FireAfterGroupPosChanged( args );
 
 				// Dispose off the swapped group
@@ -1753,7 +1753,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				this.hasBeforePosChanged = true;
 
-				HeadersCollection headers = DragStrategy.ToGroupHeaderArray( MovedGroups.All );
+				GroupHeader[] headers = DragStrategy.ToGroupHeaderArray( MovedGroups.All );
 
 				// Bubble this all up to the UltraGrid and fire the event.
 				//

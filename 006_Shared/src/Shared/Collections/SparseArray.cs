@@ -90,7 +90,7 @@ namespace Infragistics.Shared
 	/// as its owner data, the position it was last seen at so that <see cref="IndexOf"/> does not
 	/// have to search the list in the common case.
 	/// </summary>
-	public class SparseArray : ICollection
+	public class SparseArray : IList
 	{
 		#region Member variables
 
@@ -207,6 +207,15 @@ namespace Infragistics.Shared
 			this.OnItemPlaced( item, index );
 		}
 
+		/// <summary>
+		/// Appends empty slots until the array has the specified number of slots.
+		/// </summary>
+		public void Expand( int count )
+		{
+			while ( this.items.Count < count )
+				this.items.Add( null );
+		}
+
 		#endregion // Add, AddRange, Insert
 
 		#region Remove, RemoveAt, Clear
@@ -243,6 +252,43 @@ namespace Infragistics.Shared
 		}
 
 		#endregion // Remove, RemoveAt, Clear
+
+		#region NonNullItems, Contains
+
+		/// <summary>
+		/// Returns the items of the array, passing over the empty slots.
+		/// </summary>
+		public IEnumerable NonNullItems
+		{
+			get
+			{
+				foreach ( object item in this.items )
+				{
+					if ( null != item )
+						yield return item;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns whether the item is in the array.
+		/// </summary>
+		public bool Contains( object item )
+		{
+			return this.IndexOf( item ) >= 0;
+		}
+
+		bool IList.IsReadOnly
+		{
+			get { return false; }
+		}
+
+		bool IList.IsFixedSize
+		{
+			get { return false; }
+		}
+
+		#endregion // NonNullItems, Contains
 
 		#region IndexOf
 

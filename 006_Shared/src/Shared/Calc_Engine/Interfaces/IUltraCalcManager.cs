@@ -47,6 +47,16 @@ namespace Infragistics.Win.CalcEngine
 		void RowsCollectionVisibilityChanged( IUltraCalcReference reference );
 
 		/// <summary>
+		/// Tells the manager that the rows of a rows collection reference were reloaded from their data source.
+		/// </summary>
+		void RowsCollectionReferenceResynched( IUltraCalcReference reference );
+
+		/// <summary>
+		/// Tells the manager that the rows of a rows collection reference were sorted.
+		/// </summary>
+		void RowsCollectionReferenceSorted( IUltraCalcReference reference );
+
+		/// <summary>
 		/// Returns the reference with the specified absolute name.
 		/// </summary>
 		IUltraCalcReference GetReference( string referenceName );

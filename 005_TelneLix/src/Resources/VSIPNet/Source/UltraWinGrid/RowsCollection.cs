@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinGrid
                     }
 
                     if ( this.fireInitializeRowsOnAllRow )
-                        this.FireInitializeRow( originalCopy );
+                        RowsCollection.FireInitializeRow( originalCopy );
                     if ( ! mergeCellsNotified )
                         this.NotifyCalcManager_RowsCollectionResynced();
                     return false;
@@ -148,7 +148,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 if ( Band.HasGroupBySortColumns )
                 {
-                    this.FireInitializeRow( originalCopy );
+                    RowsCollection.FireInitializeRow( originalCopy );
                     this.InitGroupByRows( );
                 }
                 else

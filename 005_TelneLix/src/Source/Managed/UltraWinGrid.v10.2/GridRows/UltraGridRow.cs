@@ -32,6 +32,17 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#endregion Appearance flag constants
 
+		internal void ResolveCellAppearance( UltraGridColumn column, ref Infragistics.Win.AppearanceData appData )
+		{
+			this.ResolveCellAppearance( column, ref appData, ResolveAllAppearanceProps );
+		}
+
+		internal void ResolveCellAppearance( UltraGridColumn column,
+			ref Infragistics.Win.AppearanceData appData, Infragistics.Win.AppearancePropFlags requestedProps )
+		{
+			this.ResolveCellAppearance( column, ref appData, ref requestedProps, false, false, ForceActive.None, false, false, false, false );
+		}
+
 		internal void ResolveCellAppearance( UltraGridColumn column,
 			ref Infragistics.Win.AppearanceData appData, ref Infragistics.Win.AppearancePropFlags requestedProps, 
             bool cellAppearanceOnly, bool forceSelected, ForceActive forceActive, bool isMergedCell,

@@ -1558,6 +1558,18 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		/// <summary>
+		/// The maximum size of the header's label in a row layout; 0 means no limit. The label
+		/// gets no wider than its column may be.
+		/// </summary>
+		internal Size MaximumSize
+		{
+			get
+			{
+				return null != this.Column ? this.Column.MaximumSize : Size.Empty;
+			}
+		}
+
 		#region HiddenResolved
 
 		/// <summary>
