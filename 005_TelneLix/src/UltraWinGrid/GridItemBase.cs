@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinGrid
 		#region Selection
 
 		/// <summary>
-		/// Gets or sets whether the item is selected. Setting it selects or unselects the item through the grid
+		/// Gets or sets whether the item is selected. Setting it adds the item to or takes it from the grid's selection
 		/// so that the selection events fire and the selection rules of the band apply.
 		/// </summary>
 		[Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				if ( value )
-					grid.InternalSelectItem( this, true, true );
+					grid.InternalSelectItem( this, false, true );
 				else
 					grid.InternalUnselectItem( this );
 			}

@@ -1651,17 +1651,20 @@ namespace Infragistics.Win.UltraWinGrid
 				this.Header.InitializeFrom( source.header, categories );
 
 			// Columns: bound columns take over the settings of the source column with the same key;
-			// unbound source columns the band lacks are added.
+			// unbound source columns the band lacks are added (all of them in a layout no grid shows,
+			// a clone or a loaded layout, whose columns take the bound state of the source).
 			//
 			if ( null != source.columns )
 			{
+				bool copyAllColumns = null != this.Layout && !this.Layout.IsDisplayLayout && !this.Layout.IsPrintLayout && !this.Layout.IsExportLayout;
+
 				foreach ( UltraGridColumn sourceColumn in source.columns )
 				{
 					UltraGridColumn column = null != sourceColumn.Key && this.Columns.Exists( sourceColumn.Key )
 						? this.Columns[ sourceColumn.Key ]
 						: null;
 
-					if ( null == column && !sourceColumn.IsBound && null != sourceColumn.Key )
+					if ( null == column && ( !sourceColumn.IsBound || copyAllColumns ) && null != sourceColumn.Key )
 						column = this.Columns.Add( sourceColumn.Key );
 
 					if ( null != column && column.CanInitializeFrom( sourceColumn ) )

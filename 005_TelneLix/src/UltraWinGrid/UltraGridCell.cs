@@ -33,6 +33,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private object embeddableEditorContext;
 		private bool ignoreRowColActivation;
 		private bool inCommitEditValue;
+		private object unboundValue;
 
 		#endregion // Member Variables
 
@@ -140,6 +141,10 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
+				// an unbound column's value is held by the cell (the row asks the cell for it)
+				if ( null != this.column && !this.column.IsBound )
+					return this.unboundValue;
+
 				UltraGridRow row = this.Row;
 				return null != row ? row.GetCellValue( this.column ) : null;
 			}
@@ -190,6 +195,13 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridRow row = this.Row;
 			if ( null == row )
 				return false;
+
+			if ( null != this.column && !this.column.IsBound )
+			{
+				this.unboundValue = value;
+				this.InvalidateItemAllRegions( false );
+				return true;
+			}
 
 			return row.SetCellValue( this.column, value, suppressErrorMessagePrompt, throwExceptionOnError, fireDataChanged, fireCellUpdateEvents );
 		}

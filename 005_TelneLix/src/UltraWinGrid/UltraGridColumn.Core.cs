@@ -16,6 +16,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
 	// The core of the column: its state, construction, deserialization and the plain
 	// settings the other column files build on.
+	[Serializable()]
 	public partial class UltraGridColumn
 	{
 		#region Private Members

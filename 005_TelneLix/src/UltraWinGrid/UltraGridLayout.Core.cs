@@ -375,6 +375,9 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					this.bands = new BandsCollection( this );
 					this.bands.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
+					// band zero is always there; binding fills its columns
+					this.bands.InternalAdd( null, null, null );
 				}
 
 				return this.bands;
@@ -1507,12 +1510,12 @@ namespace Infragistics.Win.UltraWinGrid
 		#region InitializeRow suspension
 
 		/// <summary>
-		/// Suspends the InitializeRow event for the row; returns false if it already was suspended.
+		/// Suspends the InitializeRow event for the row; returns true if it already was suspended.
 		/// </summary>
 		internal bool SuspendInitializeRowFor( UltraGridRow row )
 		{
 			if ( this.IsInitializeRowSuspendedFor( row ) )
-				return false;
+				return true;
 
 			if ( null == this.initializeRowSuspendedFor )
 			{
@@ -1526,7 +1529,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.initializeRowSuspendedFor_List.Add( row );
 			}
 
-			return true;
+			return false;
 		}
 
 		internal void ResumeInitializeRowFor( UltraGridRow row )

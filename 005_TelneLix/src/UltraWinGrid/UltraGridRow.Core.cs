@@ -1052,6 +1052,17 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Deletes the row as the grid deletes its selected rows (BeforeRowsDeleted, which may cancel, then
+		/// AfterRowsDeleted); its caller asks the user first, so the grid shows no prompt of its own.
+		/// </summary>
+		public void Delete()
+		{
+			SelectedRowsCollection rows = new SelectedRowsCollection();
+			rows.InternalAdd( this );
+			this.Layout.InternalDeleteRowsHelper( rows, false );
+		}
+
+		/// <summary>
 		/// Re-reads the row's values from the list, fires InitializeRow, or just redraws the row.
 		/// </summary>
 		public void Refresh( RefreshRow action )

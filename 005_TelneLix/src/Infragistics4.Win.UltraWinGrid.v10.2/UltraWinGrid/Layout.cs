@@ -716,7 +716,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get
             {
-                if ( null == this.sortedBands || this.sortedBands.Count <= 0)
+                if ( null == this.SortedBands || this.sortedBands.Count <= 0)
                     return null;
 				
                 return this.sortedBands[0];

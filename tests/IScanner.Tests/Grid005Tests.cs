@@ -1,0 +1,150 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Xunit;
+
+namespace IScanner.Tests
+{
+    // Rules of 005_TelneLix the document list of frmScanList rests on: the grid shows a bound list
+    // (rows, cells, columns, InitializeRow), keeps the user's layout through Save/Load and Clone/CopyFrom
+    // (captions, hidden columns), and deletes the selected documents from the list.
+    public class Grid005Tests
+    {
+        public class Doc
+        {
+            public string Name { get; set; }
+            public int Pages { get; set; }
+            public DateTime Created { get; set; }
+        }
+
+        private static BindingList<Doc> Docs(int count)
+        {
+            BindingList<Doc> list = new BindingList<Doc>();
+            for (int i = 0; i < count; i++)
+                list.Add(new Doc { Name = "doc" + i, Pages = i + 1, Created = new DateTime(2020, 1, 1 + i) });
+            return list;
+        }
+
+        private static UltraGrid ShowGrid(Form form, object list)
+        {
+            UltraGrid grid = new UltraGrid();
+            grid.Dock = DockStyle.Fill;
+            form.Controls.Add(grid);
+            grid.DataSource = new BindingSource { DataSource = list };
+            form.Show();
+            Application.DoEvents();
+            return grid;
+        }
+
+        [Fact]
+        public void BoundListShowsRowsCellsAndColumns()
+        {
+            BindingList<Doc> list = Docs(3);
+            using (Form form = new Form())
+            {
+                UltraGrid grid = new UltraGrid();
+                int initialized = 0;
+                grid.InitializeRow += delegate { initialized++; };
+                form.Controls.Add(grid);
+                grid.DataSource = new BindingSource { DataSource = list };
+                form.Show();
+                Application.DoEvents();
+
+                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal("doc1", grid.Rows[1].Cells["Name"].Value);
+                Assert.Equal(3, grid.Rows[2].Cells["Pages"].Value);
+                Assert.True(grid.DisplayLayout.Bands[0].Columns.Exists("Created"));
+                Assert.False(grid.DisplayLayout.Bands[0].Columns.Exists("Thumb"));
+                Assert.Equal(3, initialized);
+
+                // an unbound column (the preview thumbnail) keeps the value the program puts in
+                grid.DisplayLayout.Bands[0].Columns.Add("Thumb", "Preview");
+                grid.Rows[0].Cells["Thumb"].Value = "t0";
+                Assert.Equal("t0", grid.Rows[0].Cells["Thumb"].Value);
+                Assert.Null(grid.Rows[1].Cells["Thumb"].Value);
+
+                // a document added to the list appears as a row
+                list.Add(new Doc { Name = "new" });
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal("new", grid.Rows[3].Cells["Name"].Value);
+            }
+        }
+
+        [Fact]
+        public void LayoutSaveLoadKeepsCaptionsAndHiddenColumns()
+        {
+            BindingList<Doc> list = Docs(2);
+            using (Form form = new Form())
+            using (Form other = new Form())
+            using (MemoryStream stream = new MemoryStream())
+            {
+                UltraGrid grid = ShowGrid(form, list);
+                ColumnsCollection columns = grid.DisplayLayout.Bands[0].Columns;
+                columns["Name"].Header.Caption = "Document";
+                columns["Pages"].Hidden = true;
+                grid.DisplayLayout.Save(stream);
+
+                UltraGrid loaded = ShowGrid(other, list);
+                ColumnsCollection loadedColumns = loaded.DisplayLayout.Bands[0].Columns;
+                Assert.Equal("Name", loadedColumns["Name"].Header.Caption);
+                stream.Position = 0;
+                loaded.DisplayLayout.Load(stream);
+                Assert.Equal("Document", loadedColumns["Name"].Header.Caption);
+                Assert.True(loadedColumns["Pages"].Hidden);
+                Assert.False(loadedColumns["Created"].Hidden);
+
+                // frmScanList loads the saved file into a layout of its own and copies it to the grid
+                UltraGridLayout saved = new UltraGridLayout();
+                stream.Position = 0;
+                saved.Load(stream);
+                loadedColumns["Name"].Header.Caption = "changed";
+                loadedColumns["Pages"].Hidden = false;
+                loaded.DisplayLayout.CopyFrom(saved);
+                Assert.Equal("Document", loadedColumns["Name"].Header.Caption);
+                Assert.True(loadedColumns["Pages"].Hidden);
+
+                // and restores a clone of the layout
+                UltraGridLayout clone = loaded.DisplayLayout.Clone();
+                loadedColumns["Name"].Header.Caption = "changed";
+                loaded.DisplayLayout.CopyFrom(clone);
+                Assert.Equal("Document", loadedColumns["Name"].Header.Caption);
+            }
+        }
+
+        [Fact]
+        public void DeleteSelectedRowsRemovesThemFromTheList()
+        {
+            BindingList<Doc> list = Docs(4);
+            using (Form form = new Form())
+            {
+                UltraGrid grid = ShowGrid(form, list);
+                int before = 0;
+                string deleted = string.Empty;
+                grid.BeforeRowsDeleted += delegate(object sender, BeforeRowsDeletedEventArgs e)
+                {
+                    before++;
+                    // frmScanList removes the files of the rows it is handed
+                    foreach (UltraGridRow row in e.Rows)
+                        deleted += row.Cells["Name"].Value + ";";
+                    e.DisplayPromptMsg = false;
+                };
+
+                // as frmScanList does: clear, then mark the rows selected one by one
+                grid.Selected.Rows.Clear();
+                grid.Rows[1].Selected = true;
+                grid.Rows[2].Selected = true;
+                Assert.Equal(2, grid.Selected.Rows.Count);
+
+                grid.DeleteSelectedRows(false);
+
+                Assert.Equal(1, before);
+                Assert.Equal("doc1;doc2;", deleted);
+                Assert.Equal(new[] { "doc0", "doc3" }, new[] { list[0].Name, list[1].Name });
+                Assert.Equal(2, list.Count);
+                Assert.Equal(2, grid.Rows.Count);
+            }
+        }
+    }
+}
