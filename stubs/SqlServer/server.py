@@ -7,7 +7,9 @@
 #    Any user name and password sign in; every database name (PTracker, Security, ...) reaches the same data.
 #  - the Cloud Scan web service (contract IScanner.PasswordSVC.ISyncSoap, SOAP 1.1, namespace http://tempuri.org/,
 #    SOAPAction http://tempuri.org/<Operation>) at http://127.0.0.1:8089/Sync.asmx: AddUserInformation,
-#    AddUserToExistingDealer and CheckSys2kNumberExists, registering dealers and users in the same data.
+#    AddUserToExistingDealer and CheckSys2kNumberExists, registering dealers and users in the same data;
+#    on the same port it serves the files under site/ (the terms pages the program downloads from its web host),
+#    reached by setting http_proxy=http://127.0.0.1:8089 for the program.
 # Start (all options may be left out; these are the defaults, ports also from ISCANNER_SQL_PORT / ISCANNER_SOAP_PORT):
 #   python3 stubs/SqlServer/server.py --port 1433 --soap-port 8089 --db stubs/SqlServer/data/iscanner.db \
 #       --schema 010_IScanner/Database/schema.sql --schema 011_NordaRix/Database/schema.sql \
@@ -25,6 +27,7 @@ import socketserver
 import sqlite3
 import struct
 import threading
+import urllib.parse
 import uuid
 import xml.etree.ElementTree as ET
 from xml.sax.saxutils import escape as xml_escape
@@ -1333,6 +1336,9 @@ def soap_envelope(inner):
             '<soap:Body>%s</soap:Body></soap:Envelope>' % (SOAP_NS, inner)).encode('utf-8')
 
 
+SITE = os.path.join(os.path.dirname(os.path.abspath(__file__)), 'site')
+
+
 class SoapHandler(http.server.BaseHTTPRequestHandler):
     service = None
     protocol_version = 'HTTP/1.1'
@@ -1350,6 +1356,22 @@ class SoapHandler(http.server.BaseHTTPRequestHandler):
     def fault(self, code, text):
         self.reply(500, soap_envelope('<soap:Fault><faultcode>soap:%s</faultcode><faultstring>%s</faultstring>'
                                       '</soap:Fault>' % (code, xml_escape(text))))
+
+    def do_GET(self):
+        # the program's pages (terms files) at hosts it names; reached through http_proxy pointing at this server
+        path = urllib.parse.unquote(urllib.parse.urlsplit(self.path).path)
+        file = os.path.normpath(os.path.join(SITE, path.lstrip('/')))
+        if not file.startswith(SITE + os.sep) or not os.path.isfile(file):
+            body = b'Not Found'
+            self.send_response(404)
+        else:
+            with open(file, 'rb') as f:
+                body = f.read()
+            self.send_response(200)
+        self.send_header('Content-Type', 'text/plain; charset=utf-8')
+        self.send_header('Content-Length', str(len(body)))
+        self.end_headers()
+        self.wfile.write(body)
 
     def do_POST(self):
         body = self.rfile.read(int(self.headers.get('Content-Length') or 0))
