@@ -90,6 +90,20 @@ namespace Infragistics.Win.Misc
 
 		#region Methods
 
+		#region OnSizeChanged
+
+		/// <summary>
+		/// Sizes the client area with the panel at once, not at the next layout, so that the anchors of its children,
+		/// placed while the layout is suspended, count from the panel's size.
+		/// </summary>
+		protected override void OnSizeChanged( EventArgs e )
+		{
+			base.OnSizeChanged( e );
+			this.clientArea.Bounds = this.DisplayRectangle;
+		}
+
+		#endregion // OnSizeChanged
+
 		#region CreateComponentRole
 
 		/// <summary>
