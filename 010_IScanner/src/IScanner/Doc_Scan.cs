@@ -954,41 +954,8 @@ namespace IScanner
 
         private void AddInsertParameters(SqlCommand cm, Doc_Scans parent)
         {
-            cm.Parameters.AddWithValue("@Name", mName);
-            cm.Parameters.AddWithValue("@Description", mDescription);
-            cm.Parameters.AddWithValue("@EntityNumber", mEntityNumber);
-            cm.Parameters.AddWithValue("@EntityReference", mEntityReference);
-            cm.Parameters.AddWithValue("@StockNumber", mStockNumber);
-            cm.Parameters.AddWithValue("@DealNumber", mDealNumber);
-            cm.Parameters.AddWithValue("@ServiceInvoice", mServiceInvoice);
-            cm.Parameters.AddWithValue("@PartsInvoice", mPartsInvoice);
-            cm.Parameters.AddWithValue("@PONumber", mPONumber);
-            cm.Parameters.AddWithValue("@RENumber", mRENumber);
-            cm.Parameters.AddWithValue("@RentalInvoice", mRentalInvoice);
-            cm.Parameters.AddWithValue("@PartNumber", mPartNumber);
-            cm.Parameters.AddWithValue("@ARInvoice", mARInvoice);
-            cm.Parameters.AddWithValue("@GLReferenceNumber", mGLReferenceNumber);
-            cm.Parameters.AddWithValue("@ImagePath", mImagePath);
-            cm.Parameters.AddWithValue("@SecurityLevel", mSecurityLevel);
-            cm.Parameters.AddWithValue("@ScannedDate", mScannedDate);
-            cm.Parameters.AddWithValue("@ImageFileSize", mImageFileSize);
-            cm.Parameters.AddWithValue("@ImageFileType", mImageFileType);
-            cm.Parameters.AddWithValue("@PreDef1", mPreDef1);
-            cm.Parameters.AddWithValue("@PreDef2", mPreDef2);
-            cm.Parameters.AddWithValue("@PreDef3", mPreDef3);
-            cm.Parameters.AddWithValue("@PreDef4", mPreDef4);
-            cm.Parameters.AddWithValue("@PreDef5", mPreDef5);
-            cm.Parameters.AddWithValue("@PreDef6", mPreDef6);
-            cm.Parameters.AddWithValue("@PreDef7", mPreDef7);
-            cm.Parameters.AddWithValue("@PreDef8", mPreDef8);
-            cm.Parameters.AddWithValue("@PreDef9", mPreDef9);
-            cm.Parameters.AddWithValue("@PreDef10", mPreDef10);
-            cm.Parameters.AddWithValue("@ScanSequence", mScanSequence);
+            AddColumnParameters(cm);
             cm.Parameters.AddWithValue("@ImageFile", mImageFile);
-            cm.Parameters.AddWithValue("@SecurityGroup", mSecurityGroup);
-            cm.Parameters.AddWithValue("@Sys2kNum", mSys2kNum);
-            cm.Parameters.AddWithValue("@FileDate", mFileDate);
-            cm.Parameters.AddWithValue("@ImageFileThumb", mImageFileThumb);
             cm.Parameters.AddWithValue("@ID", mID);
             cm.Parameters["@ID"].Direction = ParameterDirection.Output;
         }
@@ -1021,6 +988,14 @@ namespace IScanner
         private void AddUpdateParameters(SqlCommand cm, Doc_Scans parent)
         {
             cm.Parameters.AddWithValue("@ID", mID);
+            AddColumnParameters(cm);
+        }
+
+        /// <summary>
+        /// The columns both the insert and the update write.
+        /// </summary>
+        private void AddColumnParameters(SqlCommand cm)
+        {
             cm.Parameters.AddWithValue("@Name", mName);
             cm.Parameters.AddWithValue("@Description", mDescription);
             cm.Parameters.AddWithValue("@EntityNumber", mEntityNumber);
