@@ -49,9 +49,10 @@ namespace IScanner.Tests
             Assert.Throws<NotSupportedException>(() => permissions.RemoveAt(0));
         }
 
-        // Job 14: a zip code looks up its city and state; once the dealer keeps its own entry for it, that one comes first.
+        // Job 14: a zip code looks up its city and state; once the dealer keeps its own entry for it, that one comes first,
+        // until the custom zips are deleted (issue 18), which leaves the zip code list as it was.
         [Fact]
-        public void ZipLookupFallsBackToTheZipListUntilACustomZipIsSaved()
+        public void ZipLookupFallsBackToTheZipListUnlessACustomZipIsSaved()
         {
             string zip = new Random().Next(10000, 99999).ToString();
             Execute("GalaxyFinance", "insert into ZipInfo (ZIP_CODE, CITY, STATE, COUNTY) values (@p0, 'Springfield', 'IL', 'Sangamon')", zip);
@@ -73,6 +74,13 @@ namespace IScanner.Tests
             Assert.Equal("Riverton", ((CustomizeZip)found[0]).City);
             Assert.NotEqual(0, ((CustomizeZip)found[0]).Id);
             Assert.Equal(0, ((CustomizeZip)found[1]).Id);
+
+            CustomizeZips.DeleteCustomizeZips(true);
+
+            Assert.Equal(0, CustomizeZips.GetCustomizeZips(true).Count);
+            found = CustomizeZips.GetCustomizeZips(zip);
+            Assert.Equal(1, found.Count);
+            Assert.Equal("Springfield", ((CustomizeZip)found[0]).City);
         }
 
         // Job 14: a zip removed from the custom list goes to the deleted list, so that saving deletes it.

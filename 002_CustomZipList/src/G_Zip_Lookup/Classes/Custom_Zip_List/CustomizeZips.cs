@@ -215,6 +215,14 @@ namespace Infinity.ZipLookup
                 }
             }
         }
+
+        // called to delete the dealer's custom zips: each one read is removed, and the update deletes the removed ones
+        protected override void DataPortal_Delete(object Criteria)
+        {
+            DataPortal_Fetch(new Criteria(true));
+            List.Clear();
+            DataPortal_Update();
+        }
         #endregion // Data Access
 
         #region Criteria
