@@ -249,7 +249,7 @@ namespace IScanner
 					mScans[mScans.Count - 1].EntityReference = xfrmSetValue.txtEntityRef.Text;
 					mScans[mScans.Count - 1].PartNumber = xfrmSetValue.txtPartNumber.Text;
 					mScans[mScans.Count - 1].PartsInvoice = xfrmSetValue.txtPartsInvNumber.Text;
-					mScans[mScans.Count - 1].ServiceInvoice = xfrmSetValue.txtPONumber.Text;
+					mScans[mScans.Count - 1].PONumber = xfrmSetValue.txtPONumber.Text;
 					mScans[mScans.Count - 1].RentalInvoice = xfrmSetValue.txtRentalNumber.Text;
 					mScans[mScans.Count - 1].RENumber = xfrmSetValue.txtRENumber.Text;
 					mScans[mScans.Count - 1].ServiceInvoice = xfrmSetValue.txtServiceNumber.Text;

@@ -107,7 +107,7 @@ namespace IScanner
                     mScans[mScans.Count - 1].EntityReference = frmSetValue.txtEntityRef.Text;
                     mScans[mScans.Count - 1].PartNumber = frmSetValue.txtPartNumber.Text;
                     mScans[mScans.Count - 1].PartsInvoice = frmSetValue.txtPartsInvNumber.Text;
-                    mScans[mScans.Count - 1].ServiceInvoice = frmSetValue.txtPONumber.Text;
+                    mScans[mScans.Count - 1].PONumber = frmSetValue.txtPONumber.Text;
                     mScans[mScans.Count - 1].RentalInvoice = frmSetValue.txtRentalNumber.Text;
                     mScans[mScans.Count - 1].RENumber = frmSetValue.txtRENumber.Text;
                     mScans[mScans.Count - 1].ServiceInvoice = frmSetValue.txtServiceNumber.Text;
