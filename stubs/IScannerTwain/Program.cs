@@ -4,6 +4,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 
 namespace IScannerTwain
 {
@@ -35,7 +36,11 @@ namespace IScannerTwain
                         g.DrawLine(Pens.Gray, 100, y, page.Width - 100, y);
                     }
                 }
-                page.Save(path, ImageFormat.Jpeg);
+                // through a FileStream, so that Mono's MONO_IOMAP maps a '\' of the path (libgdiplus would take it as is)
+                using (FileStream file = File.Create(path))
+                {
+                    page.Save(file, ImageFormat.Jpeg);
+                }
             }
             Console.WriteLine(path);
             return 0;

@@ -122,8 +122,8 @@ namespace Microsoft.VisualBasic
             System.Media.SystemSounds.Beep.Play();
         }
 
-        /// <summary>Runs the program named at the start of PathName with the rest as its arguments; with Wait, waits up
-        /// to Timeout ms and returns 0 if it ended, else its process id.</summary>
+        /// <summary>Runs the program named at the start of PathName with the rest as its arguments, passed on as they are
+        /// written; with Wait, waits up to Timeout ms and returns 0 if it ended, else its process id.</summary>
         public static int Shell(string PathName, AppWinStyle Style = AppWinStyle.MinimizedFocus, bool Wait = false, int Timeout = -1)
         {
             string command = PathName.Trim();
@@ -141,7 +141,9 @@ namespace Microsoft.VisualBasic
                 program = space < 0 ? command : command.Substring(0, space);
                 arguments = space < 0 ? string.Empty : command.Substring(space + 1).Trim();
             }
-            ProcessStartInfo info = new ProcessStartInfo(program, arguments);
+            // Mono splits the arguments as a Unix shell does, '\' being an escape there: doubled, each '\' of the
+            // command line reaches the program as written (a Windows path)
+            ProcessStartInfo info = new ProcessStartInfo(program, arguments.Replace("\\", "\\\\"));
             info.UseShellExecute = false;
             switch (Style)
             {
