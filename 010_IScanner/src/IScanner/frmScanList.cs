@@ -240,7 +240,7 @@ namespace IScanner
                 My.MyProject.Application.DoEvents();
 
                 Doc_Scan doc = mScans.AddNew();
-                doc.ImagePath = RootPath.Replace(TempFolder + sequence.ToString(), "");
+                doc.ImagePath = RootPath.Replace(Path.GetFullPath(TempFolder + sequence.ToString()), "");
                 doc.ScannedDate = DateAndTime.Now;
                 doc.FileDate = f.CreationTime;
                 doc.Name = f.Name;
