@@ -548,7 +548,7 @@ namespace IScanner
                 text7 = Strings.Replace(text7, "\\" + My.MyProject.Application.Info.Version.ToString(), "", 1, -1, CompareMethod.Binary).Replace(My.MyProject.Application.Info.CompanyName.Replace(".", ""), "") + "\\IScanner\\";
                 ultraGridLayout = new global::Infragistics.Win.UltraWinGrid.UltraGridLayout();
                 ultraGridLayout = UltraGrid1.DisplayLayout.Clone();
-                UltraGrid1.DisplayLayout.Save(text7 + "\\ScanLayout.XML");
+                UltraGrid1.DisplayLayout.Save(text7 + "\\ScanLayout.xml");
                 UltraGrid1.DisplayLayout.CopyFrom(ultraGridLayout);
                 mScanHeaders.ApplyEdit();
                 mScanHeaders.Sys2kNum = Principal.Sys2kNumber;
