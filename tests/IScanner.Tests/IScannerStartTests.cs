@@ -1,7 +1,10 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinStatusBar;
 using Microsoft.VisualBasic;
@@ -19,20 +22,15 @@ namespace IScanner.Tests
         [Fact]
         public void StartLoadsTheMainWindowWithTheAccountsDocuments()
         {
-            string account = Guid.NewGuid().ToString().Substring(0, 8);
-            string user = "starter";
+            string account = NewAccount("starter");
             string stock = "STK-" + account;
 
-            // A returning user: the account and user registered through the Cloud Scan web service, a document
-            // uploaded to the user's group, and the account's number where the first-run setup left it.
-            var ws = new PasswordSVC.SyncSoapClient();
-            Assert.Equal("Success", ws.AddUserInformation(account, user, "pw", 2000, "Start Motors", "s@example.com", "1 Main St", "Town", "ST", "12345", "555-0100", "Pat", "s@example.com", "1"));
-            string group = ApplicationServices.myUser.GetmyUser(account + "-" + user).DefaultScannerGroup;
+            // A returning user's document, uploaded to the user's group.
             Doc_Scans scans = Doc_Scans.NewDoc_Scans();
             Doc_Scan doc = scans.AddNew();
             doc.Name = "deal.pdf";
             doc.Sys2kNum = account;
-            doc.SecurityGroup = group;
+            doc.SecurityGroup = ApplicationServices.myUser.GetmyUser(account + "-starter").DefaultScannerGroup;
             doc.StockNumber = stock;
             doc.ImageFileType = ".pdf";
             doc.ImageFile = new byte[] { 1, 2, 3 };
@@ -40,12 +38,132 @@ namespace IScanner.Tests
             doc.ScanSequence = Guid.NewGuid();
             scans.Save();
 
-            string appData = Path.Combine(Path.GetTempPath(), "iscanner-start-" + account);
-            string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
             int rows = -1;
             object name = null;
             string panelUser = null, panelVersion = null, panelDate = null;
+            RunProgram(account, new[] { "starter", "[Action=View]", "[StockNumber=" + stock + "]" }, null, delegate(frmScanList main)
+            {
+                UltraStatusBar bar = StatusBar(main);
+                panelUser = bar.Panels["User"].Text;
+                panelVersion = bar.Panels["Version"].Text;
+                panelDate = bar.Panels["Date"].Text;
+                rows = Grid(main).Rows.Count;
+                name = rows > 0 ? Grid(main).Rows[0].Cells["Name"].Value : null;
+                return rows > 0 && panelUser.Length > 0;
+            });
+
+            Assert.Equal(account, ApplicationServices.Principal.Sys2kNumber);
+            Assert.Equal("starter", ApplicationServices.Principal.mUsername);
+            Assert.Equal(1, rows);
+            Assert.Equal("deal.pdf", name);
+            Assert.False(string.IsNullOrEmpty(panelUser));
+            Assert.False(string.IsNullOrEmpty(panelVersion));
+            Assert.Equal(DateTime.Today.ToShortDateString(), panelDate);
+        }
+
+        // Jobs 1 and 4: a file the program left in its upload queue (Temp/ScannerUploads/<ScanSequence>) when it
+        // ended before Save is offered again at the next start; answered Yes, with the PO number typed in frmSetValue
+        // and "Upload to Cloud Now", it is stored with its bytes and the PO number, and leaves the queue.
+        [Fact]
+        public void StartUploadsTheQueueLeftByTheLastRun()
+        {
+            // the program runs with MONO_IOMAP=all (README), which Mono reads only as a process starts
+            if (Environment.GetEnvironmentVariable("MONO_IOMAP") == null)
+            {
+                RunAloneUnderIOMap("StartUploadsTheQueueLeftByTheLastRun");
+                return;
+            }
+            string account = NewAccount("queuer");
+            byte[] file = { 37, 80, 68, 70, 45, 49 };
+            string folder = Path.Combine(Path.GetTempPath(), "ScannerUploads", Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "left.pdf"), file);
+
+            RunProgram(account, new[] { "queuer" }, null, delegate(frmScanList main)
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Text == "Queue")
+                    {
+                        // "You have files left in your queue that were never uploaded, ...": Yes
+                        form.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+                        return false;
+                    }
+                    var values = form as frmSetValue;
+                    if (values != null)
+                    {
+                        values.txtPONumber.Text = "PO-400";
+                        ((UltraButton)values.Controls.Find("btnSaveNow", true)[0]).PerformClick();
+                        return false;
+                    }
+                }
+                return !Directory.Exists(folder) && main.Enabled;
+            });
+
+            Doc_Scan doc = Doc_Scans.GetDoc_Scans("", "queuer", account, "('" + ApplicationServices.myUser.GetmyUser(account + "-queuer").DefaultScannerGroup + "')").Single();
+            Assert.Equal("left.pdf", doc.Name);
+            Assert.Equal("PO-400", doc.PONumber);
+            Assert.Equal(file, RO_DocScan.GetRO_DocScan(doc.Id).ImageFile);
+            Assert.False(Directory.Exists(folder));
+        }
+
+        // Jobs 12 and 1: the grid layout the program saves as it closes is the one it loads at the next start.
+        [Fact]
+        public void LayoutSavedAtCloseIsLoadedAtTheNextStart()
+        {
+            string account = NewAccount("layouter");
+            string appData = Path.Combine(Path.GetTempPath(), "iscanner-layout-" + account);
+            int width = 0;
+            try
+            {
+                // the user widens a column once the window is loaded (its status bar filled), and closes it
+                RunProgram(account, new[] { "layouter" }, appData, delegate(frmScanList main)
+                {
+                    if (StatusBar(main).Panels["User"].Text.Length == 0)
+                        return false;
+                    Grid(main).DisplayLayout.Bands[0].Columns["Description"].Width = 321;
+                    return true;
+                });
+                RunProgram(account, new[] { "layouter" }, appData, delegate(frmScanList main)
+                {
+                    width = Grid(main).DisplayLayout.Bands[0].Columns["Description"].Width;
+                    return StatusBar(main).Panels["User"].Text.Length > 0;
+                });
+            }
+            finally
+            {
+                Directory.Delete(appData, true);
+            }
+            Assert.Equal(321, width);
+        }
+
+        // A returning user: the account and user registered through the Cloud Scan web service.
+        private static string NewAccount(string user)
+        {
+            string account = Guid.NewGuid().ToString().Substring(0, 8);
+            var ws = new PasswordSVC.SyncSoapClient();
+            Assert.Equal("Success", ws.AddUserInformation(account, user, "pw", 2000, "Start Motors", "s@example.com", "1 Main St", "Town", "ST", "12345", "555-0100", "Pat", "s@example.com", "1"));
+            return account;
+        }
+
+        private static UltraGrid Grid(frmScanList main)
+        {
+            return (UltraGrid)main.Controls.Find("UltraGrid1", true)[0];
+        }
+
+        private static UltraStatusBar StatusBar(frmScanList main)
+        {
+            return (UltraStatusBar)main.Controls.Find("UltraStatusBar1", true)[0];
+        }
+
+        // Main as the program starts it with args, the account's number where the first-run setup leaves it in the
+        // user's application data (XDG_CONFIG_HOME: appData, or a folder of its own); done sees the main window every
+        // 100 ms, and once it returns true (or after a minute) every window closes.
+        private static void RunProgram(string account, string[] args, string appData, Func<frmScanList, bool> done)
+        {
+            string folderData = appData ?? Path.Combine(Path.GetTempPath(), "iscanner-start-" + account);
+            string oldConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folderData);
             Timer watch = new Timer();
             try
             {
@@ -60,20 +178,8 @@ namespace IScanner.Tests
                 watch.Interval = 100;
                 watch.Tick += delegate
                 {
-                    frmScanList main = null;
-                    foreach (Form form in Application.OpenForms)
-                        main = main ?? form as frmScanList;
-                    if (main != null)
-                    {
-                        var grid = (UltraGrid)main.Controls.Find("UltraGrid1", true)[0];
-                        var bar = (UltraStatusBar)main.Controls.Find("UltraStatusBar1", true)[0];
-                        panelUser = bar.Panels["User"].Text;
-                        panelVersion = bar.Panels["Version"].Text;
-                        panelDate = bar.Panels["Date"].Text;
-                        rows = grid.Rows.Count;
-                        name = rows > 0 ? grid.Rows[0].Cells["Name"].Value : null;
-                    }
-                    if ((rows > 0 && panelUser.Length > 0) || DateTime.Now > deadline)
+                    frmScanList main = Application.OpenForms.OfType<frmScanList>().FirstOrDefault();
+                    if ((main != null && done(main)) || DateTime.Now > deadline)
                     {
                         watch.Stop();
                         for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
@@ -82,24 +188,35 @@ namespace IScanner.Tests
                 };
                 watch.Start();
 
-                typeof(My.MyApplication).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static)
-                    .Invoke(null, new object[] { new[] { user, "[Action=View]", "[StockNumber=" + stock + "]" } });
+                typeof(My.MyApplication).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
             }
             finally
             {
                 watch.Dispose();
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfigHome);
-                if (Directory.Exists(appData))
-                    Directory.Delete(appData, true);
+                if (appData == null && Directory.Exists(folderData))
+                    Directory.Delete(folderData, true);
             }
+        }
 
-            Assert.Equal(account, ApplicationServices.Principal.Sys2kNumber);
-            Assert.Equal(user, ApplicationServices.Principal.mUsername);
-            Assert.Equal(1, rows);
-            Assert.Equal("deal.pdf", name);
-            Assert.False(string.IsNullOrEmpty(panelUser));
-            Assert.False(string.IsNullOrEmpty(panelVersion));
-            Assert.Equal(DateTime.Today.ToShortDateString(), panelDate);
+        // Runs the one test again in a runner of its own, under MONO_IOMAP=all and with a temp folder of its own.
+        private static void RunAloneUnderIOMap(string test)
+        {
+            string temp = Path.Combine(Path.GetTempPath(), "iscanner-iomap-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(temp);
+            var info = new ProcessStartInfo("mono", "\"" + Environment.GetCommandLineArgs()[0] + "\" \"" + new Uri(typeof(IScannerStartTests).Assembly.CodeBase).LocalPath + "\" -method IScanner.Tests.IScannerStartTests." + test);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            info.EnvironmentVariables["TMPDIR"] = temp;
+            string output;
+            using (Process run = Process.Start(info))
+            {
+                output = run.StandardOutput.ReadToEnd();
+                run.WaitForExit();
+            }
+            Directory.Delete(temp, true);
+            Assert.True(output.Contains("Total: 1, Errors: 0, Failed: 0"), output);
         }
 
         // My.MyProject.Application, the program's application object (internal to the program)
