@@ -13,7 +13,9 @@ grep -q "stand-in on" "$data/server.log" || { cat "$data/server.log"; exit 1; }
 runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 log=$(mktemp)
 status=0
-xvfb-run -a mono "$runner" tests/IScanner.Tests/bin/Debug/IScanner.Tests.dll -parallel none 2>&1 | tee "$log" || status=$?
+# as the program runs (README): MONO_IOMAP=all; the upload queue in a Temp of their own
+mkdir "$data/tmp"
+TMPDIR="$data/tmp" MONO_IOMAP=all xvfb-run -a mono "$runner" tests/IScanner.Tests/bin/Debug/IScanner.Tests.dll -parallel none 2>&1 | tee "$log" || status=$?
 summary=$(grep -E 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+' "$log" | tail -1 || true)
 if [ -n "$summary" ]; then
   total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -67,12 +66,6 @@ namespace IScanner.Tests
         [Fact]
         public void StartUploadsTheQueueLeftByTheLastRun()
         {
-            // the program runs with MONO_IOMAP=all (README), which Mono reads only as a process starts
-            if (Environment.GetEnvironmentVariable("MONO_IOMAP") == null)
-            {
-                RunAloneUnderIOMap("StartUploadsTheQueueLeftByTheLastRun");
-                return;
-            }
             string account = NewAccount("queuer");
             byte[] file = { 37, 80, 68, 70, 45, 49 };
             string folder = Path.Combine(Path.GetTempPath(), "ScannerUploads", Guid.NewGuid().ToString());
@@ -197,26 +190,6 @@ namespace IScanner.Tests
                 if (appData == null && Directory.Exists(folderData))
                     Directory.Delete(folderData, true);
             }
-        }
-
-        // Runs the one test again in a runner of its own, under MONO_IOMAP=all and with a temp folder of its own.
-        private static void RunAloneUnderIOMap(string test)
-        {
-            string temp = Path.Combine(Path.GetTempPath(), "iscanner-iomap-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(temp);
-            var info = new ProcessStartInfo("mono", "\"" + Environment.GetCommandLineArgs()[0] + "\" \"" + new Uri(typeof(IScannerStartTests).Assembly.CodeBase).LocalPath + "\" -method IScanner.Tests.IScannerStartTests." + test);
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            info.EnvironmentVariables["TMPDIR"] = temp;
-            string output;
-            using (Process run = Process.Start(info))
-            {
-                output = run.StandardOutput.ReadToEnd();
-                run.WaitForExit();
-            }
-            Directory.Delete(temp, true);
-            Assert.True(output.Contains("Total: 1, Errors: 0, Failed: 0"), output);
         }
 
         // My.MyProject.Application, the program's application object (internal to the program)
