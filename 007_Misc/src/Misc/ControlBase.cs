@@ -16,9 +16,19 @@ namespace Infragistics.Win.Misc
 	/// together with the application style of the control.
 	/// </summary>
 	[ToolboxItem( false )]
-	public abstract class ControlBase : UltraControlBase
+	public abstract class ControlBase : UltraControlBase, IUltraLicensedComponent
 	{
 		#region Member Variables
+
+		/// <summary>
+		/// The license of the control, which each control validates in its constructor.
+		/// </summary>
+		internal UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
 
 		private AppearanceHolder appearanceHolder;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;

@@ -16,6 +16,8 @@ namespace Infragistics.Win.Misc
 	/// form with its <see cref="UltraButtonBase.DialogResult"/>.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraButton" )]
 	public class UltraButton : UltraButtonBase
 	{
 		#region Member Variables
@@ -23,6 +25,19 @@ namespace Infragistics.Win.Misc
 		private UltraButtonUIElement controlElement;
 
 		#endregion // Member Variables
+
+		#region Constructor
+
+		/// <summary>
+		/// Initializes a new <see cref="UltraButton"/>.
+		/// </summary>
+		public UltraButton()
+		{
+			// verify the UltraButton license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraButton ), this );
+		}
+
+		#endregion // Constructor
 
 		#region Base Class Overrides
 

@@ -16,6 +16,8 @@ namespace Infragistics.Win.Misc
 	/// (<see cref="SplitButtonDisplayStyle.DropDownButtonOnly"/>).
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraDropDownButton" )]
 	public class UltraDropDownButton : UltraButtonBase
 	{
 		#region Member Variables
@@ -34,6 +36,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraDropDownButton()
 		{
+			// verify the UltraDropDownButton license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraDropDownButton ), this );
+
 			this.SetStyle( ControlStyles.StandardClick, false );
 		}
 

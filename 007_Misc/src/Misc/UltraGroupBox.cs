@@ -16,7 +16,9 @@ namespace Infragistics.Win.Misc
 	/// of the control and its application style.
 	/// </summary>
 	[ToolboxItem( true )]
-	public class UltraGroupBox : UltraControlBase, ISupportInitialize
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraGroupBox" )]
+	public class UltraGroupBox : UltraControlBase, ISupportInitialize, IUltraLicensedComponent
 	{
 		#region Member Variables
 
@@ -30,6 +32,13 @@ namespace Infragistics.Win.Misc
 		private bool wrapText = true;
 		private bool initializing;
 
+		private UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
+
 		#endregion // Member Variables
 
 		#region Constructor
@@ -39,6 +48,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraGroupBox()
 		{
+			// verify the UltraGroupBox license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraGroupBox ), this );
+
 			this.SetStyle( ControlStyles.Selectable, false );
 			this.SetStyle( ControlStyles.ResizeRedraw, true );
 			this.TabStop = false;

@@ -15,6 +15,8 @@ namespace Infragistics.Win.Misc
 	/// <see cref="ControlBase.Appearance"/> (for instance <see cref="AppearanceBase.TextHAlign"/>).
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraLabel" )]
 	public class UltraLabel : ControlBase
 	{
 		#region Member Variables
@@ -30,6 +32,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraLabel()
 		{
+			// verify the UltraLabel license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraLabel ), this );
+
 			// a label takes no focus and may show the background of its parent
 			this.SetStyle( ControlStyles.Selectable, false );
 			this.SetStyle( ControlStyles.SupportsTransparentBackColor, true );

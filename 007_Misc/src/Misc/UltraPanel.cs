@@ -14,12 +14,21 @@ namespace Infragistics.Win.Misc
 	/// A container control: the controls it holds are placed on its <see cref="ClientArea"/>, which fills the panel.
 	/// </summary>
 	[ToolboxItem( true )]
-	public class UltraPanel : UltraControlBase
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraPanel" )]
+	public class UltraPanel : UltraControlBase, IUltraLicensedComponent
 	{
 		#region Member Variables
 
 		private UltraPanelClientArea clientArea;
 		private UltraPanelUIElement controlElement;
+
+		private UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
 
 		#endregion // Member Variables
 
@@ -30,6 +39,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraPanel()
 		{
+			// verify the UltraPanel license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraPanel ), this );
+
 			this.SetStyle( ControlStyles.Selectable, false );
 			this.TabStop = false;
 

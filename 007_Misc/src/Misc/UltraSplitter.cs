@@ -15,8 +15,10 @@ namespace Infragistics.Win.Misc
 	/// resizes the target, and its button collapses the target and expands it again.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraSplitter" )]
 	[DefaultEvent( "SplitterDragCompleted" )]
-	public class UltraSplitter : UltraControlBase, ISplitterOwner
+	public class UltraSplitter : UltraControlBase, ISplitterOwner, IUltraLicensedComponent
 	{
 		#region Member Variables
 
@@ -27,6 +29,13 @@ namespace Infragistics.Win.Misc
 		private Control collapsedTarget;
 		private int collapsedExtent;
 
+		private UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
+
 		#endregion // Member Variables
 
 		#region Constructor
@@ -36,6 +45,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraSplitter()
 		{
+			// verify the UltraSplitter license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraSplitter ), this );
+
 			this.SetStyle( ControlStyles.Selectable, false );
 			this.TabStop = false;
 			this.Dock = DockStyle.Left;

@@ -20,9 +20,11 @@ namespace Infragistics.Win.Misc
 	/// a path or pick one of the previous locations.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraNavigationBar" )]
 	[DefaultEvent( "SelectedLocationChanged" )]
 	[LocalizedDescription( "UltraNavigationBar_ClassDescription" )]
-	public class UltraNavigationBar : UltraControlBase, ISubObjectOwner
+	public class UltraNavigationBar : UltraControlBase, ISubObjectOwner, IUltraLicensedComponent
 	{
 		#region Constants
 
@@ -74,6 +76,13 @@ namespace Infragistics.Win.Misc
 			Appearance, HotTrack, EditMode, Count,
 		}
 
+		private UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
+
 		#endregion // Member Variables
 
 		#region Constructor
@@ -83,6 +92,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraNavigationBar()
 		{
+			// verify the UltraNavigationBar license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraNavigationBar ), this );
+
 			this.SetStyle( ControlStyles.Selectable, true );
 
 			this.rootLocation = new UltraNavigationBarRootLocation( this );

@@ -23,7 +23,9 @@ namespace Infragistics.Win.Misc
 	/// and close it.
 	/// </summary>
 	[ToolboxItem( true )]
-	public class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraTilePanel" )]
+	public class UltraTilePanel : UltraControlBase, IAutoScrollControl, IImageListProvider, IUltraLicensedComponent
 	{
 		#region Constants
 
@@ -54,6 +56,13 @@ namespace Infragistics.Win.Misc
 		private List<Rectangle> emptyTileAreasBounds = new List<Rectangle>();
 		private Size logicalCellSize = Size.Empty;
 
+		private UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
+
 		#endregion // Member Variables
 
 		#region Constructor
@@ -63,6 +72,9 @@ namespace Infragistics.Win.Misc
 		/// </summary>
 		public UltraTilePanel()
 		{
+			// verify the UltraTilePanel license at design time and runtime
+			this.license = Utilities.ValidateLicense( typeof( UltraTilePanel ), this );
+
 			this.BackColor = DefaultBackColorInternal;
 
 			this.normalContainer = new TileContainerPanel( this );

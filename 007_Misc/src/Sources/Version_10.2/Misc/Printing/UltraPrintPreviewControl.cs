@@ -19,8 +19,10 @@ namespace Infragistics.Win.Printing
 	/// scroll, zoom and pan through them with the mouse and keyboard.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraPrintPreviewControl" )]
 	[DefaultProperty( "Document" )]
-	public class UltraPrintPreviewControl : UltraPrintPreviewControlBase
+	public class UltraPrintPreviewControl : UltraPrintPreviewControlBase, IUltraLicensedComponent
 	{
 		#region Member Variables
 
@@ -28,6 +30,13 @@ namespace Infragistics.Win.Printing
 		private List<UltraPreviewPageInfo> pages;
 		private PreviewMouseAction mouseAction = PreviewMouseAction.Hand;
 		private PreviewControlKeyActionMappingsCollection keyActionMappings;
+
+		private UltraLicense license;
+
+		/// <summary>
+		/// Implementation of IUltraLicensedComponent.License
+		/// </summary>
+		UltraLicense IUltraLicensedComponent.License { get { return this.license; } }
 
 		#endregion // Member Variables
 
@@ -38,6 +47,9 @@ namespace Infragistics.Win.Printing
 		/// </summary>
 		public UltraPrintPreviewControl()
 		{
+			// verify the UltraPrintPreviewControl license at design time and runtime
+			this.license = Infragistics.Win.Misc.Utilities.ValidateLicense( typeof( UltraPrintPreviewControl ), this );
+
 			this.SetStyle( ControlStyles.Selectable, this.DefaultAcceptsFocus );
 		}
 
