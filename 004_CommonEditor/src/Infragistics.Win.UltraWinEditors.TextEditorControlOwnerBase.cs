@@ -86,7 +86,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             bool retVal = false;
 
-            if (area == EmbeddableEditorArea.Text)
+            if (area == EmbeddableEditorArea.Editor)
             {
                 control.ResolveAppearance(ref appearance, ref requestedProps, true);
 

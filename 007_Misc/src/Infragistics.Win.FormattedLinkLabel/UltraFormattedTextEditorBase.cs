@@ -488,21 +488,6 @@ namespace Infragistics.Win.FormattedLinkLabel
 		}
 		#endregion IsInputKey
 
-		#region OnFontChanged
-		/// <summary>
-		/// The Editor stores all of its information in the Editor's ValueProvider object, which means that
-		/// the widths of the various pieces of text are invalid after the font changed and the info needs
-		/// to be recalculated (it caches the length of the prefix, etc.).
-		/// </summary>
-		/// <param name="e">The event arguments.</param>
-		protected override void OnFontChanged( EventArgs e )
-		{
-			base.OnFontChanged( e );
-
-			this.SetIdealSizeHelper();
-		}
-		#endregion OnFontChanged
-
 		#region OnPropertyChanged
 		/// <summary>
 		/// Called by ISubObject instances (subclasses of <see cref="SubObjectBase"/> to notify that
@@ -511,9 +496,38 @@ namespace Infragistics.Win.FormattedLinkLabel
 		/// <param name="e"><see cref="Infragistics.Win.PropertyChangedEventArgs"/> object that describes the change.</param>
 		protected override void OnPropertyChanged( Infragistics.Win.PropertyChangedEventArgs e ) 
 		{
-			// The editor has no buttons (UltraWinEditors.PropertyID.ButtonsRight), and a change of the font
-			// is handled in OnFontChanged: the control base of this build raises no property change for it.
-			if ( e.ChangeInfo.PropId is PropertyIds )
+			if ( e.ChangeInfo.PropId is Infragistics.Win.UltraWinEditors.PropertyID )
+			{
+				Infragistics.Win.UltraWinEditors.PropertyID prop = (Infragistics.Win.UltraWinEditors.PropertyID)e.ChangeInfo.PropId;
+
+				switch ( prop )
+				{
+					case UltraWinEditors.PropertyID.ButtonsRight:
+					{
+						StyleUtils.DirtyCachedPropertyVals( this );
+						break;
+					}
+				}
+			}
+			else if ( e.ChangeInfo.PropId is UltraControlPropIds )
+			{
+				UltraControlPropIds prop = (UltraControlPropIds)e.ChangeInfo.PropId;
+
+				switch ( prop )
+				{
+					case UltraControlPropIds.Font:
+					{
+						// The Editor stores all of it's information in the Editor's ValueProvider
+						// object which means that the widths of the various pieces of text are
+						// now invalid and the info needs to be recalculated. This is because
+						// it caches the length of the prefix, etc.
+						//
+						this.SetIdealSizeHelper();
+						break;
+					}
+				}
+			}
+			else if ( e.ChangeInfo.PropId is PropertyIds )
 			{
 				PropertyIds prop = (PropertyIds)e.ChangeInfo.PropId;
 				

@@ -12,5 +12,9 @@ namespace Infragistics.Win.Misc
         BottomRight,
         Center,
         Manual,
+        /// <summary>
+        /// No position: the window has not been shown yet.
+        /// </summary>
+        None,
     }
 }

@@ -751,9 +751,15 @@ namespace Infragistics.Win.Printing
 						break;
 				}
 			}
-
-			// The control base of this build has no BidiOptions property id (UltraControlPropIds), so
-			// there is no change of it to handle.
+			else if ( pci.PropId is UltraControlPropIds )
+			{
+				switch ( (UltraControlPropIds)pci.PropId )
+				{
+					case UltraControlPropIds.BidiOptions:
+						this.Dirty( MetricsDirtyStates.ClientAreaSizeInfo );
+						break;
+				}
+			}
 
 			return;
 		}

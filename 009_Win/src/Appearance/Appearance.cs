@@ -167,6 +167,34 @@ namespace Infragistics.Win
 		/// </summary>
 		BorderColor2                 = 0x1000000000,
 		/// <summary>
+		/// The inner border color; the appearances of this build hold none, so it is never resolved.
+		/// </summary>
+		BorderColorInner             = 0x200000000000000,
+		/// <summary>
+		/// The second inner border color; never resolved, as BorderColorInner.
+		/// </summary>
+		BorderColorInner2            = 0x400000000000000,
+		/// <summary>
+		/// The alpha level of the border (BorderAlpha).
+		/// </summary>
+		BorderAlphaLevel             = BorderAlpha,
+		/// <summary>
+		/// The alpha level of the second border color: one BorderAlpha serves all border colors.
+		/// </summary>
+		BorderAlphaLevel2            = BorderAlpha,
+		/// <summary>
+		/// The font (FontData).
+		/// </summary>
+		Font                         = FontData,
+		/// <summary>
+		/// The horizontal and vertical alignment of the image.
+		/// </summary>
+		ImageAlign                   = ImageHAlign | ImageVAlign,
+		/// <summary>
+		/// Asks that no appearance of an animation in progress be resolved; this build animates none.
+		/// </summary>
+		DoNotResolveAnimations       = 0x800000000000000,
+		/// <summary>
 		/// The group of properties that describe the image
 		/// </summary>
 		AllImageProps = Image | ImageHAlign | ImageVAlign | ImageAlpha | ThemedElementAlpha,
@@ -362,6 +390,11 @@ namespace Infragistics.Win
 		/// Property id for Appearance.BorderColor2 property.
 		/// </summary>
 		BorderColor2              = 33,
+
+		/// <summary>
+		/// Property id for a change of the size of the Appearance.FontData property.
+		/// </summary>
+		FontData_FontSize         = 34,
 
         /// <summary>
         /// Property id for Appearance.AppearancesCollection property.

@@ -20,7 +20,11 @@ namespace Infragistics.Win
 		/// Use the AlphaBlend method of antialiasing.  Generally much slower than the Standard setting, but 
 		/// allows for more antialiasing features.
 		/// </summary>
-        Optimized = 2
+        Optimized = 2,
+		/// <summary>
+		/// The default mode: items are drawn as with Disabled, without antialiasing.
+		/// </summary>
+		Default = Disabled
 	}
 
 	/// <summary>

@@ -127,7 +127,8 @@ namespace Infragistics.Win.UltraWinEditors
 		SubObject = 120,
 		CancelButtonAppearance = 121,
 		ComponentRole = 122,
-		AppStyling = 123
+		AppStyling = 123,
+		ButtonsRight = 124
 	}
 
 	public delegate void SpinButtonClickEventHandler(object sender, SpinButtonClickEventArgs e);

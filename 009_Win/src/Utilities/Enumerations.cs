@@ -460,7 +460,19 @@ namespace Infragistics.Win
 		ListItem = 10,
 		ButtonArea = 11,
 		EditorTextArea = 12,
-		Editor = 13
+		Editor = 13,
+		/// <summary>
+		/// Image: the image of the element
+		/// </summary>
+		Image = 14,
+		/// <summary>
+		/// Action: the action (button) area of an editor drawn as a combo editor
+		/// </summary>
+		Action = 15,
+		/// <summary>
+		/// DropDownButton: the button that drops the editor's list down
+		/// </summary>
+		DropDownButton = Button
 	}
 
 	/// <summary>
@@ -515,7 +527,11 @@ namespace Infragistics.Win
 		/// ScenicRibbon
 		/// </summary>
 		ScenicRibbon = 8,
-		Flat = 9
+		Flat = 9,
+		/// <summary>
+		/// The text, the image and the button of the element, in the default look
+		/// </summary>
+		TextImageAndButton = 10
 	}
 
 	/// <summary>

@@ -58,7 +58,7 @@ namespace Infragistics.Win
 		private AlphaBlendMode alphaBlendMode;
 		private int isAlphaBlendingSupported = -1;
 
-		private readonly int MaxPenTypes = 14;
+		private readonly int MaxPenTypes = 15;
 
 		private Dictionary<uint, StringFormat> stringFormats;
 		private StringFormat lastStringFormat;
@@ -1444,6 +1444,11 @@ namespace Infragistics.Win
 							localColor = Color.FromArgb( color.A, SystemColors.ControlDarkDark );
 						break;
 
+					case PenType.WindowsBorderColor:
+						if ( color.IsEmpty )
+							localColor = SystemColors.WindowFrame;
+						break;
+
 					default:
 						break;
 				}
@@ -2306,7 +2311,9 @@ namespace Infragistics.Win
 			/// <summary>Thick pen</summary>
 			Thick = 12,
 			/// <summary>Second solid pen</summary>
-			Solid2 = 13
+			Solid2 = 13,
+			/// <summary>Pen in the border color, or in the window frame color where no color is given</summary>
+			WindowsBorderColor = 14
 		}
 
 		#endregion PenType

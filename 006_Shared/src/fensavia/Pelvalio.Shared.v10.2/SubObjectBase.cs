@@ -329,6 +329,11 @@ namespace Infragistics.Shared
 			/// The Key property.
 			/// </summary>
 			Key = 0x02000000,
+
+			/// <summary>
+			/// A sub object held by the object changed.
+			/// </summary>
+			SubObject = 0x04000000,
 		}
 
 		#endregion // NotifyId

@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.Misc
 					eBtnStyle = UIElementButtonStyle.WindowsVistaButton;
 					break;
 				case ViewStyle.Office2010 :
-					eBtnStyle = UIElementButtonStyle.Office2007RibbonButton;
+					eBtnStyle = UIElementButtonStyle.Office2010Button;
 					break;
 			}
 				

@@ -60,6 +60,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				// When the display style is calced to UltraComboEditor, the action area won't be resolved,
 				// so we need to call ResolveAppearance for the Text elements too. 
 				case EmbeddableEditorArea.Text:
+				case EmbeddableEditorArea.Action:
 					this.Control.ResolveAppearance( ref appearance, ref requestedProps );
 					return true;
 

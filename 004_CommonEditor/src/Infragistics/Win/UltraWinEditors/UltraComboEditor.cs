@@ -1690,14 +1690,16 @@ namespace Infragistics.Win.UltraWinEditors
             {
 				// if the font has been changed resize the control
 				//
-                if (propChangeInfo.FindPropId(AppearancePropIds.FontData) != null )
+                if (propChangeInfo.FindPropId(AppearancePropIds.FontData) != null ||
+                    propChangeInfo.FindPropId(AppearancePropIds.FontData_FontSize) != null )
                 {
                     this.AutoSizeControl();
                 }
 
                 this.SafeDirtyChildElements();
 				
-				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData )
+				if ( (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData ||
+					 (AppearancePropIds)propChangeInfo.PropId == AppearancePropIds.FontData_FontSize )
 				{
 					this.AutoSizeControl();
 				}

@@ -142,6 +142,17 @@ namespace Infragistics.Shared
 		}
 		#endregion //InternalRemove
 
+		#region Sort
+		/// <summary>
+		/// Method provided to enable derived classes to sort the items of the collection.
+		/// </summary>
+		/// <param name="sortComparer">Object with a Compare method.</param>
+		protected void Sort( System.Collections.IComparer sortComparer )
+		{
+			this.List.Sort( sortComparer );
+		}
+		#endregion //Sort
+
 		#endregion //Internal methods
 
 		#endregion //Methods

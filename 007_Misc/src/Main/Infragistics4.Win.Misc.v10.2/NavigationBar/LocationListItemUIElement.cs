@@ -687,7 +687,7 @@ namespace Infragistics.Win.Misc
 			AppearanceData appearance = new AppearanceData();
 			// Don't resolve animation appearances because the animation appearances may have been cleaned up 
 			// by the time we do this. The animations will dirty the element and it will get called again later.
-			AppearancePropFlags flags = AppearancePropFlags.ImageAlpha | AppearancePropFlags.Image | AppearancePropFlags.TextVAlign;
+			AppearancePropFlags flags = AppearancePropFlags.ImageAlpha | AppearancePropFlags.Image | AppearancePropFlags.TextVAlign | AppearancePropFlags.DoNotResolveAnimations;
 
 			this.InitAppearance(ref appearance, ref flags);
 

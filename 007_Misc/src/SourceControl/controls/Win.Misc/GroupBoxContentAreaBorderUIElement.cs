@@ -1013,7 +1013,7 @@ namespace Infragistics.Win.Misc
 			}
 
 			if (null == tempPen)
-				tempPen =  drawParams.GetPen(DrawCache.PenType.Solid, drawParams.AppearanceData.BorderColor);
+				tempPen =  drawParams.GetPen(DrawCache.PenType.WindowsBorderColor, drawParams.AppearanceData.BorderColor);
 
 			if (null == tempPen)
 				tempPen = SystemPens.WindowFrame;

@@ -173,13 +173,13 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
             bool hotTracking, 
             string customArea)
         {
-            // The editors of this build draw the image as part of the text area.
-            if ( area == EmbeddableEditorArea.Text )
+            if ( area == EmbeddableEditorArea.Text ||
+                 area == EmbeddableEditorArea.Image )
             {
                 this.navigationBar.AppearanceManager.ResolveControlAppearance(ref appearance, ref requestedProps, ControlUIState.EditMode);
                 return true;
             }
-            else if ( area == EmbeddableEditorArea.DropDown )
+            else if ( area == EmbeddableEditorArea.DropDownButton )
             {
                 this.navigationBar.AppearanceManager.ResolvePreviousLocationsDropDownListAppearance(ref appearance, ref requestedProps);
                 return true;
@@ -249,7 +249,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
         /// </summary>
         public override EmbeddableElementDisplayStyle GetDisplayStyle(object ownerContext)
         {
-            return EmbeddableElementDisplayStyle.Default;
+            return EmbeddableElementDisplayStyle.TextImageAndButton;
         }
 
         #endregion // GetDisplayStyle

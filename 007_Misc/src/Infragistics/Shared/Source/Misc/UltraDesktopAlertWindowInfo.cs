@@ -29,7 +29,7 @@ namespace Infragistics.Win.Misc
         string key = string.Empty;
         string text = string.Empty;
         Screen screen = Infragistics.Win.Utilities.GetPrimaryScreen();
-        ScreenPosition screenPosition = ScreenPosition.Default;
+        ScreenPosition screenPosition = ScreenPosition.None;
         Point screenLocation = Point.Empty;
         Size calculatedSize = Size.Empty;
 

@@ -303,8 +303,11 @@ namespace Infragistics.Win.Misc
 			// resolve the border info
 			base.InitAppearance(ref appearance, ref requestedProps);
 
-			requestedProps &= ~(AppearancePropFlags.BorderAlpha | 
+			requestedProps &= ~(AppearancePropFlags.BorderColorInner | 
+					AppearancePropFlags.BorderAlphaLevel | 
+					AppearancePropFlags.BorderAlphaLevel2 | 
 					AppearancePropFlags.BorderColor2 | 
+					AppearancePropFlags.BorderColorInner2 | 
 					AppearancePropFlags.BorderColor3DBase);
 		}
 

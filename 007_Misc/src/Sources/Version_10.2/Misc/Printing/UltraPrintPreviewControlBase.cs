@@ -551,6 +551,21 @@ namespace Infragistics.Win.Printing
 
 		#endregion // OnFontChanged / OnResize
 
+		#region OnPropertyChanged
+
+		/// <summary>
+		/// Passes the changes of the control's own settings (its right-to-left layout) on to the metrics.
+		/// </summary>
+		protected override void OnPropertyChanged( Infragistics.Win.PropertyChangedEventArgs e )
+		{
+			if ( e.ChangeInfo.PropId is UltraControlPropIds )
+				this.Metrics.OnPropertyChanged( e.ChangeInfo );
+
+			base.OnPropertyChanged( e );
+		}
+
+		#endregion // OnPropertyChanged
+
 		#region OnSubObjectPropChanged
 
 		/// <summary>

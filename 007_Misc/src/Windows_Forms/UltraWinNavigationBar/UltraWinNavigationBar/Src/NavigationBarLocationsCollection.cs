@@ -614,14 +614,7 @@ namespace Infragistics.Win.Misc
 		/// <param name="sortComparer">Object with a Compare method.</param>
 		public void Sort(IComparer sortComparer)
 		{
-			// The collection base of this build has no Sort: the locations are sorted in the inner list
-			// (which also makes sure they were initialized), and the change is passed on like any other.
-			if (this.Count < 2)
-				return;
-
-			this.List.Sort(sortComparer);
-			this.OnCollectionChanged();
-			this.NotifyPropChange(NavigationBarPropertyIds.Locations);
+			base.Sort(sortComparer);
 		}
 
 		#region IComparer<UltraNavigationBarLocation> Implementation

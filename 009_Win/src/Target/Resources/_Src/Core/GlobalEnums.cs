@@ -1485,7 +1485,11 @@ namespace Infragistics.Win
 		/// StyleLibraryName
 		/// </summary>
 		StyleLibraryName	= 14,
-		Font = 15
+		Font = 15,
+		/// <summary>
+		/// BidiOptions: the right-to-left (bidirectional) layout of the control
+		/// </summary>
+		BidiOptions = 16
 	}
 
 	/// <summary>

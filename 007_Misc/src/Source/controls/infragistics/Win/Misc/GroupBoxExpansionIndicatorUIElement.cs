@@ -191,6 +191,18 @@ namespace Infragistics.Win.Misc
 		}
 		#endregion DrawTheme
 
+		#region PropertyValueIsRelevant
+
+		/// <summary>
+		/// Returns true if the property is among the requested appearance properties.
+		/// </summary>
+		private static bool PropertyValueIsRelevant( AppearancePropFlags requestedProps, AppearancePropFlags prop )
+		{
+			return ( requestedProps & prop ) != 0;
+		}
+
+		#endregion // PropertyValueIsRelevant
+
 		#region InitAppearance
 
 		/// <summary>
@@ -233,12 +245,13 @@ namespace Infragistics.Win.Misc
 			// already set, mask out the font bitflags.
 			//
 			requestedProps &= ~AppearancePropFlags.FontData;
+			requestedProps &= ~AppearancePropFlags.Font;
 
 			// Initialize the BackColor. For the XP style, fall back on the appearances of 
 			// the header, then the groupbox, and then the actual back color of the control.
 			// For all other styles, don't fall back on anything except transparent.
 			//
-			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 &&
+			if ( PropertyValueIsRelevant(requestedProps, AppearancePropFlags.BackColor) &&
 				false == appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor) )
 			{
 				GroupBoxViewStyle viewStyle = expandableGroupBox.ViewStyleResolved;
@@ -272,6 +285,7 @@ namespace Infragistics.Win.Misc
 			
 			// Allow the imagealign appearance prop to be reset.
 			// 
+			requestedProps &= ~AppearancePropFlags.ImageAlign;
 			requestedProps &= ~AppearancePropFlags.ImageHAlign;
 			requestedProps &= ~AppearancePropFlags.ImageVAlign;
 

@@ -1188,6 +1188,7 @@ namespace Infragistics.Win
 		{
 			Utilities.ProcessEvent(this, ControlUIElementBase.ProcessEvent.FontChanged, e);
 			base.OnFontChanged(e);
+			this.NotifyPropChange(UltraControlPropIds.Font);
 		}
 
 		protected override void OnGotFocus(EventArgs e)
@@ -1248,6 +1249,12 @@ namespace Infragistics.Win
 		{
 			Utilities.ProcessEvent(this, ControlUIElementBase.ProcessEvent.Resize, e);
 			base.OnResize(e);
+		}
+
+		protected override void OnRightToLeftChanged(EventArgs e)
+		{
+			base.OnRightToLeftChanged(e);
+			this.NotifyPropChange(UltraControlPropIds.BidiOptions);
 		}
 
 		protected override void OnVisibleChanged(EventArgs e)

@@ -762,7 +762,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
             using (Graphics graphics = Graphics.FromImage(this.windowImage))
 			{
-				alertWindowUI.Draw( graphics, alertWindowUI.Rect, true, AlphaBlendMode.Optimized );
+				alertWindowUI.Draw( graphics, alertWindowUI.Rect, true, AlphaBlendMode.Default );
 			}
         }
         #endregion CreateWindowImage

@@ -1300,7 +1300,7 @@ namespace Infragistics.Win.Misc
 
 			if ( null != this.NavigationBar
 				&& propChange.PropId is SubObjectBase.NotifyId
-				&& SubObjectBase.NotifyId.Key == (SubObjectBase.NotifyId)propChange.PropId )
+				&& SubObjectBase.NotifyId.SubObject == (SubObjectBase.NotifyId)propChange.PropId )
 				OnTextRelatedPropertyChanged( true );
 		}
 
