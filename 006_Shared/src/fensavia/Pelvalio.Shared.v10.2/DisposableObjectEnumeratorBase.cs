@@ -52,12 +52,20 @@ namespace Infragistics.Shared
 		/// <summary>
 		/// Gets the current item in the collection.
 		/// </summary>
-		public object Current
+		object IEnumerator.Current
 		{
 			get
 			{
 				return objects.GetItem(position);
 			}
+		}
+
+		/// <summary>
+		/// Gets the current item in the collection (for the typed Current of the derived enumerators).
+		/// </summary>
+		public object Current
+		{
+			get { return ((IEnumerator)this).Current; }
 		}
 
 		#endregion
