@@ -37,10 +37,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 
                 System.Type resourceOwner = typeof(UltraNavigationBar);
                 Stream resourceStream = resourceOwner.Module.Assembly.GetManifestResourceStream(resourceOwner, imageKey);
-
-                // The image files are not part of this build; without the resource there is no image.
-                if (resourceStream != null)
-                    bitmaps[index] = Image.FromStream(resourceStream) as Bitmap;
+                bitmaps[index] = Image.FromStream(resourceStream) as Bitmap;
 			}
 
 			return bitmaps[index];

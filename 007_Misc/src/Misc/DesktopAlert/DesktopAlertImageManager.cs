@@ -45,10 +45,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 					string imageFileName = String.Format("{0}.{1}.bmp", DesktopAlertImageManager.imageFolderName, imageName.ToString());
 
 					Stream stream = this.owningType.Module.Assembly.GetManifestResourceStream(this.owningType, imageFileName);
-
-					// The image files are not part of this build; without the resource there is no image.
-					if (stream != null)
-						this.bitmaps[bitmapIndex] = Image.FromStream(stream) as Bitmap;
+					this.bitmaps[bitmapIndex] = Image.FromStream(stream) as Bitmap;
 				}
 				else
 				{

@@ -24,11 +24,6 @@ namespace Infragistics.Win.Misc
             string name = string.Format(format, dockName, stateName);
             Type type = base.GetType();
             Stream manifestResourceStream = type.Module.Assembly.GetManifestResourceStream(type, name);
-
-            // The button images are not part of this build; without the resource there is no default image.
-            if (manifestResourceStream == null)
-                return null;
-
             return Image.FromStream(manifestResourceStream);
         }
 
@@ -44,10 +39,7 @@ namespace Infragistics.Win.Misc
             {
                 image = this.GetDefaultButtonImage();
             }
-            if (image != null)
-            {
-                drawParams.DrawImage(image, this.RectInsideBorders, false, null);
-            }
+            drawParams.DrawImage(image, this.RectInsideBorders, false, null);
             base.DrawImage(ref drawParams);
         }
 
