@@ -24,9 +24,11 @@ namespace Infragistics.Win.UltraWinProgressBar
 	/// <p class="body">The control draws through a <see cref="ProgressBarEditor"/> (<see cref="ProgressEditor"/>) whose 
 	/// owner (<see cref="ProgressBarOwner"/>) hands on the values of the control.</p>
 	/// </remarks>
+	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]
 	[ToolboxBitmap(typeof(UltraControlBase), "ToolboxBitmaps.CLR2.UltraProgressBar.bmp")]
+	[UltraLicense("UltraProgressBar")]
 	[DefaultProperty("Value")]
-	public class UltraProgressBar : UltraControlBase, IProgressBarInfoEx
+	public class UltraProgressBar : UltraControlBase, IProgressBarInfoEx, IUltraLicensedComponent
 	{
 		#region Constants
 
@@ -58,6 +60,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 		private ProgressBarControlUIElement controlUIElement;
 		private ProgressBarEditor progressEditor;
 		private ProgressBarEmbeddableOwner progressBarOwner;
+		private UltraLicense license;
 
 		#endregion // Member Variables
 
@@ -68,6 +71,14 @@ namespace Infragistics.Win.UltraWinProgressBar
 		/// </summary>
 		public UltraProgressBar( )
 		{
+			try
+			{
+				this.license = LicenseManager.Validate( typeof( UltraProgressBar ), this ) as UltraLicense;
+			}
+			catch ( System.IO.FileNotFoundException )
+			{
+			}
+
 			this.SetStyle( ControlStyles.ResizeRedraw, true );
 			this.SetStyle( ControlStyles.UserPaint, true );
 			this.SetStyle( ControlStyles.AllPaintingInWmPaint, true );
@@ -187,6 +198,12 @@ namespace Infragistics.Win.UltraWinProgressBar
 				{
 					this.progressEditor.Dispose( );
 					this.progressEditor = null;
+				}
+
+				if ( null != this.license )
+				{
+					this.license.Dispose( );
+					this.license = null;
 				}
 			}
 
@@ -1069,6 +1086,15 @@ namespace Infragistics.Win.UltraWinProgressBar
 		}
 
 		#endregion // IProgressBarInfoEx Members
+
+		#region IUltraLicensedComponent Members
+
+		UltraLicense IUltraLicensedComponent.License
+		{
+			get { return this.license; }
+		}
+
+		#endregion // IUltraLicensedComponent Members
 
 		#region ProgressBarRole
 
