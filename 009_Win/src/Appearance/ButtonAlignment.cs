@@ -16,6 +16,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Aligns the element to the left side of the button
 		/// </summary>
-		Left = 1
+		Left = 1,
+
+		/// <summary>
+		/// The owner's default alignment: the element is aligned to the right side of the button
+		/// </summary>
+		Default = 2
 	}
 }

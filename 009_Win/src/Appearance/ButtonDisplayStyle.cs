@@ -24,6 +24,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Button is only displayed when the mouse is entered
 		/// </summary>
-		OnMouseEnter = 2
+		OnMouseEnter = 2,
+
+		/// <summary>
+		/// The owner's default for the button: a drop down button is always displayed, a spin button never
+		/// </summary>
+		Default = 3
 	}
 }

@@ -195,6 +195,8 @@ namespace Infragistics.Win
 					mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.OnLeft;
 				else if ( ButtonAlignment.Right == this.SpinButtonAlignment )
 					mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.OnRight;
+				else if ( ButtonAlignment.Default == this.SpinButtonAlignment )
+					mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.OnRight;
 			}
 			else if ( ButtonDisplayStyle.OnMouseEnter == this.GetSpinButtonDisplayStyle() )
 			{
@@ -206,10 +208,15 @@ namespace Infragistics.Win
 						mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.OnLeft;
 					else if ( ButtonAlignment.Right == this.SpinButtonAlignment )
 						mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.OnRight;
+					else if ( ButtonAlignment.Default == this.SpinButtonAlignment )
+						mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.OnRight;
 				}
 				else
 					mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.None;
 			}
+			else if ( ButtonDisplayStyle.Default == this.GetSpinButtonDisplayStyle() )
+				// the spin buttons of a date editor are not displayed by default
+				mask.SpinButtonDisplayStyle = SpinButtonDisplayStyle.None;
 		}
 
 
@@ -424,7 +431,8 @@ namespace Infragistics.Win
                     size.Width += SystemInformation.VerticalScrollBarWidth;
 
                 if ( this.SpinButtonDisplayStyle == SpinButtonDisplayStyle.None || 
-					ButtonAlignment.Right == this.SpinButtonAlignment )
+					ButtonAlignment.Right == this.SpinButtonAlignment ||
+					ButtonAlignment.Default == this.SpinButtonAlignment )
 					size.Width += 2;
             }
 

@@ -191,6 +191,10 @@ namespace Infragistics.Win
 				if (editor.DropDownButtonDisplayStyle == ButtonDisplayStyle.Always)
 					return true;
 
+				// the drop down button of a date editor is displayed by default
+				if (editor.DropDownButtonDisplayStyle == ButtonDisplayStyle.Default)
+					return true;
+
 				if (editor.DropDownButtonDisplayStyle == ButtonDisplayStyle.Never)
 					return false;
 
@@ -223,6 +227,10 @@ namespace Infragistics.Win
 					return true;
 
 				if (editor.GetSpinButtonDisplayStyle() == ButtonDisplayStyle.Never)
+					return false;
+
+				// the spin buttons of a date editor are not displayed by default
+				if (editor.GetSpinButtonDisplayStyle() == ButtonDisplayStyle.Default)
 					return false;
 
 				if (editor.GetSpinButtonDisplayStyle() == ButtonDisplayStyle.OnMouseEnter)

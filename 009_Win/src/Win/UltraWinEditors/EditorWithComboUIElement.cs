@@ -106,6 +106,10 @@ namespace Infragistics.Win
 				if (ButtonDisplayStyle.Always == this.editorWithCombo.ButtonDisplayStyle)
 					return true;
 
+				// the drop down button of a combo is displayed by default
+				if (ButtonDisplayStyle.Default == this.editorWithCombo.ButtonDisplayStyle)
+					return true;
+
 				// Use the owner's DrawAsActive setting first.
 				DefaultableBoolean drawAsActive = this.Owner.DrawAsActive( this.OwnerContext );
 

@@ -36,10 +36,10 @@ namespace Infragistics.Win.UltraWinEditors
 
 		private UltraLicense						license = null;
 		private const UIElementBorderStyle			defaultBorderStyle = UIElementBorderStyle.Default;
-		private const ButtonAlignment				defaultDropDownButtonAlignment = ButtonAlignment.Right;
-		private const ButtonAlignment				defaultSpinButtonAlignment = ButtonAlignment.Right;
+		private const ButtonAlignment				defaultDropDownButtonAlignment = ButtonAlignment.Default;
+		private const ButtonAlignment				defaultSpinButtonAlignment = ButtonAlignment.Default;
 		private const ButtonDisplayStyle			defaultDropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
-		private const ButtonDisplayStyle			defaultSpinButtonDisplayStyle = ButtonDisplayStyle.Never;
+		private const ButtonDisplayStyle			defaultSpinButtonDisplayStyle = ButtonDisplayStyle.Default;
 		private const EmbeddableElementDisplayStyle	defaultDisplayStyle = EmbeddableElementDisplayStyle.Default;
 		private const MaskMode						defaultDataMode = MaskMode.Raw;
 		private const MaskMode						defaultDisplayMode = MaskMode.IncludeBoth;
@@ -68,10 +68,10 @@ namespace Infragistics.Win.UltraWinEditors
 		private AppearanceHolder					controlAppearance = null;
 		private	AppearanceHolder					buttonAppearance = null;
 		private AppearanceHolder					dropdownAppearance = null;
-		private	ButtonAlignment						dropDownButtonAlignment = ButtonAlignment.Right;
-		private ButtonAlignment						spinButtonAlignment = ButtonAlignment.Right;
+		private	ButtonAlignment						dropDownButtonAlignment = ButtonAlignment.Default;
+		private ButtonAlignment						spinButtonAlignment = ButtonAlignment.Default;
 		private ButtonDisplayStyle					dropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
-		private ButtonDisplayStyle					spinButtonDisplayStyle = ButtonDisplayStyle.Never; 
+		private ButtonDisplayStyle					spinButtonDisplayStyle = ButtonDisplayStyle.Default; 
         private UIElementButtonStyle				buttonStyle = UIElementButtonStyle.Default; 
 		private DropDownListAlignment				dropdownCalendarAlignment = defaultDropDownCalendarAlignment; 
 
@@ -1884,7 +1884,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(	EditorBrowsableState.Advanced) ]
 		public void ResetDropDownButtonAlignment()
 		{
-			this.DropDownButtonAlignment = ButtonAlignment.Right;
+			this.DropDownButtonAlignment = ButtonAlignment.Default;
 		}
 
 		/// <summary>
@@ -1893,7 +1893,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(	EditorBrowsableState.Advanced) ]
 		public void ResetSpinButtonAlignment()
 		{
-			this.SpinButtonAlignment = ButtonAlignment.Right;
+			this.SpinButtonAlignment = ButtonAlignment.Default;
 		}
 
 		/// <summary>
@@ -1912,7 +1912,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[ EditorBrowsable(	EditorBrowsableState.Advanced) ]
 		public void ResetSpinButtonDisplayStyle()
 		{
-			this.spinButtonDisplayStyle = ButtonDisplayStyle.Never;
+			this.spinButtonDisplayStyle = ButtonDisplayStyle.Default;
 			this.mainElement.DirtyChildElements( true );
 		}
 		/// <summary>
@@ -2134,7 +2134,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>A System.Boolean indicating it the property value has changed from its default.</returns>
 		protected bool ShouldSerializeDropDownButtonAlignment()
 		{
-			return this.dropDownButtonAlignment !=	ButtonAlignment.Right;
+			return this.dropDownButtonAlignment !=	ButtonAlignment.Default;
 		}
 
 		/// <summary>
@@ -2143,7 +2143,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>A System.Boolean indicating it the property value has changed from its default.</returns>
 		protected bool ShouldSerializeSpinButtonAlignment()
 		{
-			return this.spinButtonAlignment != ButtonAlignment.Right;
+			return this.spinButtonAlignment != ButtonAlignment.Default;
 		}
 
 		/// <summary>
@@ -2161,7 +2161,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// <returns>A System.Boolean indicating it the property value has changed from its default.</returns>
 		protected bool ShouldSerializeSpinButtonDisplayStyle()
 		{
-			return this.spinButtonDisplayStyle !=	ButtonDisplayStyle.Never;
+			return this.spinButtonDisplayStyle !=	ButtonDisplayStyle.Default;
 		}
 
 		/// <summary>
