@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinGrid
 						GridEmbeddableEditorOwnerInfoBase ownerInfo = row.GetEditorOwnerInfo( this );
 						bool displayTextValid;
 						object val = editor.GetDataFilteredDestinationValue( 
-							checkValue, ConversionDirection.EditorToOwner, out displayTextValid, ownerInfo, this );
+							checkValue, ConversionDirection.EditorToValue, out displayTextValid, ownerInfo, this );
 						if ( displayTextValid )
 							row.SetCellValueConditionally( this, val );
 					}

@@ -57,7 +57,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// From the editor to the owner.
 		/// </summary>
-		EditorToOwner = 3
+		EditorToOwner = 3,
+		/// <summary>
+		/// From the editor to the value of the owner (the same direction as EditorToOwner).
+		/// </summary>
+		EditorToValue = EditorToOwner
 	}
 
 	/// <summary>
