@@ -94,6 +94,7 @@ namespace Infragistics.Win
 		private DefaultableBoolean nullable = DefaultableBoolean.Default;
 		private string regexPattern;
 		private ValidateAsType validateAsType = ValidateAsType.Unknown;
+		private bool negativeAllowed;
 
 		#endregion // Member Variables
 
@@ -285,6 +286,63 @@ namespace Infragistics.Win
 		}
 
 		#endregion // Properties
+
+		#region None, Range, NegativeAllowed
+
+		/// <summary>
+		/// Returns a constraint without any constraints: every value passes.
+		/// </summary>
+		public static ValueConstraint None
+		{
+			get { return new ValueConstraint( ); }
+		}
+
+		/// <summary>
+		/// Returns a range of numbers from zero up: negative values do not pass unless the range is combined
+		/// with <see cref="NegativeAllowed"/> (<c>Range | NegativeAllowed</c>).
+		/// </summary>
+		public static ValueConstraint Range
+		{
+			get
+			{
+				ValueConstraint range = new ValueConstraint( );
+				range.minInclusive = 0;
+				return range;
+			}
+		}
+
+		/// <summary>
+		/// Returns a constraint that lets negative numbers pass: combined with <see cref="Range"/>, it lifts the
+		/// lower limit of zero of the range.
+		/// </summary>
+		public static ValueConstraint NegativeAllowed
+		{
+			get
+			{
+				ValueConstraint negative = new ValueConstraint( );
+				negative.negativeAllowed = true;
+				return negative;
+			}
+		}
+
+		/// <summary>
+		/// Returns a constraint holding the constraints of both; where either lets negative numbers pass,
+		/// a lower limit of zero is lifted.
+		/// </summary>
+		public static ValueConstraint operator |( ValueConstraint constraint1, ValueConstraint constraint2 )
+		{
+			ValueConstraint combined = new ValueConstraint( );
+			combined.Merge( constraint1 );
+			combined.Merge( constraint2 );
+			combined.negativeAllowed = ( null != constraint1 && constraint1.negativeAllowed ) || ( null != constraint2 && constraint2.negativeAllowed );
+
+			if ( combined.negativeAllowed && 0.Equals( combined.minInclusive ) )
+				combined.minInclusive = null;
+
+			return combined;
+		}
+
+		#endregion // None, Range, NegativeAllowed
 
 		#region Merge
 

@@ -1789,98 +1789,98 @@ namespace Infragistics.Win.UltraWinToolbars
                 typeof( Infragistics.Win.DefaultableBoolean ),       			// 1 - property type
                 Infragistics.Win.DefaultableBoolean.Default,                                   // 2 - default value
                 null,                                                           // 3 - type converter
-                null,                          // 4 - value constraint
+                Infragistics.Win.ValueConstraint.None,                          // 4 - value constraint
                 "LD_UltraToolbarsManager_P_AlwaysShowMenusExpanded",            // 5 - description resource id
 
                 "GrabHandleStyle",                        // 6 - property name
                 typeof( Infragistics.Win.UltraWinToolbars.GrabHandleStyle ),    // 7 - property type
                 Infragistics.Win.UltraWinToolbars.GrabHandleStyle.Default,      // 8 - default value
                 null,                                                           // 9 - type converter
-                null,                          // 10 - value constraint
+                Infragistics.Win.ValueConstraint.None,                          // 10 - value constraint
                 "LD_ToolbarSettings_P_GrabHandleStyle",                        // 11 - description resource id
 
                 "Style",                        // 12 - property name
                 typeof( Infragistics.Win.UltraWinToolbars.ToolbarStyle ),    // 13 - property type
                 Infragistics.Win.UltraWinToolbars.ToolbarStyle.Default,      // 14 - default value
                 null,                                                           // 15 - type converter
-                null,                          // 16 - value constraint
+                Infragistics.Win.ValueConstraint.None,                          // 16 - value constraint
                 "LD_UltraToolbarsManager_P_Style",                        // 17 - description resource id
 
                 "ToolSeparatorColor",                        /* 18 - ToolSeparatorColor */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_ToolSeparatorColor",
 
                 "ToolSeparatorColor2",                        /* 24 - ToolSeparatorColor2 */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_ToolSeparatorColor2",
 
                 "MenuItemSeparatorColor",                        /* 30 - MenuItemSeparatorColor */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_MenuItemSeparatorColor",
 
                 "MenuItemSeparatorColor2",                        /* 36 - MenuItemSeparatorColor2 */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_MenuItemSeparatorColor2",
 
                 "NavigationToolSeparatorColor",                        /* 42 - NavigationToolSeparatorColor */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_NavigationToolSeparatorColor",
 
                 "NavigationToolSeparatorColor2",                        /* 48 - NavigationToolSeparatorColor2 */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_NavigationToolSeparatorColor2",
 
                 "HorizontalToolbarGrabHandleWidth",                        /* 54 - HorizontalToolbarGrabHandleWidth */
                 typeof( int ),
                 0,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_HorizontalToolbarGrabHandleWidth",
 
                 "VerticalToolbarGrabHandleHeight",                        /* 60 - VerticalToolbarGrabHandleHeight */
                 typeof( int ),
                 0,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_UltraToolbarsManager_P_VerticalToolbarGrabHandleHeight",
 
 				"ImageTransparentColor",                        /* 66 - ImageTransparentColor */
 				typeof( System.Drawing.Color ),
 				System.Drawing.Color.Empty,
 				null,
-				null,
+				Infragistics.Win.ValueConstraint.None,
 				"LD_UltraToolbarsManager_P_ImageTransparentColor",
 
                 "RibbonToolSeparatorColor",                        /* 72 - RibbonToolSeparatorColor */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_Ribbon_P_ToolSeparatorColor",
 
                 "RibbonToolSeparatorColor2",                        /* 78 - RibbonToolSeparatorColor2 */
                 typeof( System.Drawing.Color ),
                 System.Drawing.Color.Empty,
                 null,
-                null,
+                Infragistics.Win.ValueConstraint.None,
                 "LD_Ribbon_P_ToolSeparatorColor2",
 
 				"RecentHistoryButtonOffset",                        /* 84 - RecentHistoryButtonOffset */
@@ -1888,7 +1888,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				-4,
 				null,
 #pragma warning disable 436
-				null,
+				Infragistics.Win.ValueConstraint.Range | Infragistics.Win.ValueConstraint.NegativeAllowed,
 #pragma warning restore 436
 				"LD_NavigationToolbarSettings_P_RecentHistoryButtonOffset",
 
