@@ -709,7 +709,7 @@ namespace Infragistics.Win
 			set
 			{
 				if ( (int)value < (int)ValueListDisplayStyle.Default || 
-					(int)value > (int)ValueListDisplayStyle.Picture )
+					(int)value > (int)ValueListDisplayStyle.DropDownList )
 					throw new System.ComponentModel.InvalidEnumArgumentException();
 				
 
@@ -961,6 +961,10 @@ namespace Infragistics.Win
 			this.EnsureSortOrder();
 
 			ValueListDisplayStyle displayStyle = this.DisplayStyle;
+
+			// a drop down list finds its items by their display texts
+			if ( ValueListDisplayStyle.DropDownList == displayStyle )
+				displayStyle = ValueListDisplayStyle.DisplayText;
 
 			if ( ValueListDisplayStyle.DataValue == displayStyle ||
 				ValueListDisplayStyle.DataValueAndPicture == displayStyle )

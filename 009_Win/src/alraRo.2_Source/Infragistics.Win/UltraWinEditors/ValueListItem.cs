@@ -333,6 +333,10 @@ namespace Infragistics.Win
 				else
 					relDisplayStyle = ValueListDisplayStyle.DisplayText; 
 
+				// a drop down list shows the display texts of its items
+				if ( relDisplayStyle == ValueListDisplayStyle.DropDownList )
+					relDisplayStyle = ValueListDisplayStyle.DisplayText;
+
 				if ( relDisplayStyle == ValueListDisplayStyle.Default )
 					if ( this.DisplayText == null || this.DisplayText.Length == 0 )
 						relDisplayStyle = ValueListDisplayStyle.DataValue;

@@ -1725,7 +1725,11 @@ namespace Infragistics.Win
 		/// </summary>
 		Picture					= 5,
 		/// <summary>The display text with the picture on its right.</summary>
-		DisplayTextAndPictureOnRight = 6
+		DisplayTextAndPictureOnRight = 6,
+		/// <summary>
+		/// The display text, the list being a drop down list: a value is picked from the list, not typed
+		/// </summary>
+		DropDownList			= 7
 	}
 
 	/// <summary>
