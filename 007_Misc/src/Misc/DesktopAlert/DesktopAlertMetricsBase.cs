@@ -204,7 +204,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 				UltraDesktopAlert alert = info.DesktopAlert;
 				Size buttonSize = info.DesktopAlertPropertyCache.ButtonImageSizeResolved;
 				Size buttonImagePadding = this.ButtonImagePadding;
-				UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths(alert.ButtonStyleResolved, UIElementButtonState.HotTracking);
+				UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths(alert.ButtonStyleResolved, UIElementButtonState.HotTracked);
 				buttonSize.Width += buttonImagePadding.Width + borders.Left + borders.Right;
 				buttonSize.Height += buttonImagePadding.Height + borders.Top + borders.Bottom;
 				return buttonSize;

@@ -171,12 +171,12 @@ namespace Infragistics.Win.Misc
 
 			if (this.SplitButton.IsDesignMode)
 			{
-				state |= UIElementButtonState.MouseOver;
-				state &= ~UIElementButtonState.MouseDown;
+				state |= UIElementButtonState.Selected;
+				state &= ~UIElementButtonState.Emphasized;
 			}
 			else if (this.SplitButton.IsDroppedDown)
 			{
-				state |= UIElementButtonState.MouseOver | UIElementButtonState.MouseDown;
+				state |= UIElementButtonState.Selected | UIElementButtonState.Emphasized;
 			}
 			else
 			{
@@ -184,7 +184,7 @@ namespace Infragistics.Win.Misc
 
 				// Track the hot tracking states of the primary button for the drop down button.
 				//
-				primaryState &= UIElementButtonState.MouseOver | UIElementButtonState.MouseDown;
+				primaryState &= UIElementButtonState.Selected | UIElementButtonState.Emphasized;
 				state |= primaryState;
 			}
 
@@ -197,8 +197,8 @@ namespace Infragistics.Win.Misc
 
 			if (this.SplitButton.IsDesignMode)
 			{
-				state |= UIElementButtonState.MouseOver;
-				state &= ~UIElementButtonState.MouseDown;
+				state |= UIElementButtonState.Selected;
+				state &= ~UIElementButtonState.Emphasized;
 			}
 			else
 			{
@@ -207,20 +207,20 @@ namespace Infragistics.Win.Misc
 				if (splitButton.IsDroppedDown)
 				{
 					if (splitButton.HasSplitDropDownButton == false)
-						state |= UIElementButtonState.MouseOver | UIElementButtonState.MouseDown;
+						state |= UIElementButtonState.Selected | UIElementButtonState.Emphasized;
 					else
 					{
-						state |= UIElementButtonState.MouseOver;
-						state &= ~UIElementButtonState.MouseDown;
+						state |= UIElementButtonState.Selected;
+						state &= ~UIElementButtonState.Emphasized;
 					}
 				}
 				else if (splitButton.HasSplitDropDownButton)
 				{
 					UIElementButtonState dropDownButtonElementState = this.DropDownElement.ButtonState;
 
-					if ((dropDownButtonElementState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown)) != 0)
+					if ((dropDownButtonElementState & (UIElementButtonState.Selected | UIElementButtonState.Emphasized)) != 0)
 					{
-						state |= UIElementButtonState.MouseOver;
+						state |= UIElementButtonState.Selected;
 					}
 				}
 			}

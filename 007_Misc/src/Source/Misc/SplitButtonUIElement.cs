@@ -266,7 +266,7 @@ namespace Infragistics.Win.Misc
 			imageAndTextElement.WrapText = splitButton.WrapText;
 			imageAndTextElement.MultiLine = true;	//buttons resolve the wraptext from the main control and should always be true(see line above)
 			imageAndTextElement.ReserveShadowSpace = splitButton.ReserveImageShadowSpace;
-			imageAndTextElement.ShadowImage = imageAndTextElement.ReserveShadowSpace && (this.ButtonDisplayState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown)) == UIElementButtonState.MouseOver;
+			imageAndTextElement.ShadowImage = imageAndTextElement.ReserveShadowSpace && (this.ButtonDisplayState & (UIElementButtonState.Selected | UIElementButtonState.Emphasized)) == UIElementButtonState.Selected;
 			imageAndTextElement.Padding = splitButton.Padding;
 
 			AppearanceData appearance = new AppearanceData();

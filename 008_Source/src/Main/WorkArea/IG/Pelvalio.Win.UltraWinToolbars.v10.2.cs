@@ -488,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else
 				{
 					shiftedBitmapRect.Offset( -1, 0 );
-					if ( ( this.ButtonState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown) ) == (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown) )
+					if ( ( this.ButtonState & (UIElementButtonState.Selected | UIElementButtonState.MouseDownButton) ) == (UIElementButtonState.Selected | UIElementButtonState.MouseDownButton) )
 						shiftedBitmapRect.Offset( 1, 1 );
 				}
 
@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( ( requestedProps & AppearancePropFlags.BackColor ) != 0 && !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
 			{
 				if ( this.manager.IsNonOffice2000Style )
-					if ( ( this.ButtonState & (UIElementButtonState.MouseDown | UIElementButtonState.MouseOver) ) == (UIElementButtonState.MouseDown | UIElementButtonState.MouseOver) )
+					if ( ( this.ButtonState & (UIElementButtonState.MouseDownButton | UIElementButtonState.Selected) ) == (UIElementButtonState.MouseDownButton | UIElementButtonState.Selected) )
 				{
 					if ( resolvedStyle == ToolbarStyle.OfficeXP)
 						appearance.BackColor = XPItemColor.HighlightMouseDown;
@@ -555,7 +555,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					requestedProps &= ~AppearancePropFlags.BackColor;
 				}
-				else if ( ( this.ButtonState & (UIElementButtonState.MouseOver | UIElementButtonState.MouseDown ) ) != 0 )
+				else if ( ( this.ButtonState & (UIElementButtonState.Selected | UIElementButtonState.MouseDownButton ) ) != 0 )
 				{
 					if ( resolvedStyle == ToolbarStyle.OfficeXP)
 						appearance.BackColor = XPItemColor.HighlightMouseOver;

@@ -159,7 +159,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // highlight bits for the system menu tool
                 //
                 if (this.tool is SystemMenuTool)
-                    return base.ButtonState & ~(UIElementButtonState.MouseDown | UIElementButtonState.MouseOver);
+                    return base.ButtonState & ~(UIElementButtonState.MouseDown | UIElementButtonState.HotTracked | UIElementButtonState.Pressed);
 
 				if (this.ButtonStyle == UIElementButtonStyle.Office2003ToolbarButton)
 					return base.ButtonState;
@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// Check for DrawAsActive and indicate hot tracked if so
 					if (poptool.IsOpen || poptool.DrawAsActive) 
-						return base.ButtonState | UIElementButtonState.MouseOver;
+						return base.ButtonState | UIElementButtonState.HotTracked;
 				}
 
 				bool drawAsActive = this.tool.DrawAsActive;
@@ -183,14 +183,14 @@ namespace Infragistics.Win.UltraWinToolbars
 							 tool.ButtonStyle != UIElementButtonStyle.ScenicRibbonButton) ||
 						(base.ButtonState & UIElementButtonState.MouseDown) != UIElementButtonState.MouseDown)
 					{
-						return base.ButtonState | UIElementButtonState.MouseOver;
+						return base.ButtonState | UIElementButtonState.HotTracked;
 					}
 
 				}
                 else
                 {
                     if (this.IsMouseOver && !this.tool.EnabledResolved)
-                        buttonStateValue ^= UIElementButtonState.MouseOver;
+                        buttonStateValue ^= UIElementButtonState.HotTracked;
                 }
 
 
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// the mouse has been down it will stay set
 				//
                 if (!drawAsActive)
-                    return base.ButtonState & (~UIElementButtonState.MouseOver); 
+                    return base.ButtonState & (~UIElementButtonState.HotTracked); 
                 else
                     return base.ButtonState;
 			}
@@ -732,7 +732,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// Only change the state if the mouse is NOT over the button, otherwise we will not get the
 						// hot-tracked background when the button loses state.
 						if ( !overlayDrawn )
-							buttonState &= ~UIElementButtonState.MouseOver;
+							buttonState &= ~UIElementButtonState.HotTracked;
 						popupGroupInfo = new ToolBase.ResolveAppearanceRibbonButtonInfo( this.ButtonType, buttonState);
 					}
 					else if (isMousePressed )
@@ -778,7 +778,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( popupGroupInfo == null )
 			{
 				if (!isDrawAsActive)
-					buttonState &= ~UIElementButtonState.MouseOver;
+					buttonState &= ~UIElementButtonState.HotTracked;
 
 				popupGroupInfo = new ToolBase.ResolveAppearanceRibbonButtonInfo(this.ButtonType, buttonState);
 			}
@@ -1559,7 +1559,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// only draw the separators if the active state is cleared
 						UIElementButtonState buttonState = this.ButtonState;
 
-						buttonState &= ~UIElementButtonState.MouseOver;
+						buttonState &= ~UIElementButtonState.Selected;
 
 						if (buttonState != UIElementButtonState.Normal)
 							return false;

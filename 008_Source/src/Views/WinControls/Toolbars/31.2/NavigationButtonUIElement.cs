@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// over
 				if (this.tool != null && !this.tool.EnabledResolved)
 				{
-					this.buttonStateValue &= ~(UIElementButtonState.MouseDown | UIElementButtonState.MouseOver);
+					this.buttonStateValue &= ~(UIElementButtonState.MouseDown | UIElementButtonState.HotTracked);
 
 					// Must call DirtyChildElement here too since the element may not 
 					// otherwise refresh itself.
@@ -118,12 +118,12 @@ namespace Infragistics.Win.UltraWinToolbars
 					return base.ButtonState;
 
 				if (this.ToolbarsManager != null && this.ToolbarsManager.ToolBeingEdited != null)
-					return base.ButtonState & ~ UIElementButtonState.MouseOver;
+					return base.ButtonState & ~ UIElementButtonState.HotTracked;
 
 				// if its in drawAsActive state then we want to show the button as if
 				// its hot tracked		
 				if (this.Tool.DrawAsActive)
-					return base.ButtonState | UIElementButtonState.MouseOver;
+					return base.ButtonState | UIElementButtonState.HotTracked;
 
 				else
 					return base.ButtonState; 
@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return Infragistics.Win.UIElementButtonStyle.WindowsVistaButton;
 
 				// hot tracked while another tool is active
-				if ( this.Tool != mgr.ActiveTool && ( base.ButtonState & UIElementButtonState.MouseOver ) != 0 )
+				if ( this.Tool != mgr.ActiveTool && ( base.ButtonState & UIElementButtonState.HotTracked ) != 0 )
 					return Infragistics.Win.UIElementButtonStyle.WindowsVistaButton;
 
 				return this.Tool.ButtonStyle;

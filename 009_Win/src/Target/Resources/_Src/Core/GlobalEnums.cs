@@ -1215,7 +1215,27 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The button is disabled (same as Inactive).
 		/// </summary>
-		Disabled			= Inactive
+		Disabled			= Inactive,
+		/// <summary>
+		/// The mouse is over the button, which is drawn hot tracked (the MouseOver bit the mouse tracking sets).
+		/// </summary>
+		HotTracked			= MouseOver,
+		/// <summary>
+		/// The button is drawn selected, as when the mouse is over it (the MouseOver bit the mouse tracking sets).
+		/// </summary>
+		Selected			= MouseOver,
+		/// <summary>
+		/// The button is drawn emphasized, as when it is pressed (the MouseDown bit the mouse tracking sets).
+		/// </summary>
+		Emphasized			= MouseDown,
+		/// <summary>
+		/// The button is pressed (the MouseDown bit the mouse tracking sets).
+		/// </summary>
+		Pressed				= MouseDown,
+		/// <summary>
+		/// The mouse button is down on the button (the MouseDown bit the mouse tracking sets).
+		/// </summary>
+		MouseDownButton		= MouseDown
 	}
 
 	/// <summary>

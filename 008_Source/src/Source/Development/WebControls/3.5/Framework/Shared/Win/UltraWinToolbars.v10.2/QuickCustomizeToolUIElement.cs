@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				bool isChecked = this.QuickCustomizeTool.IsOpen || this.QuickCustomizeTool.IsOpen;
 				// The state is a combination of flags, so check for the presence of the flag.
 				//
-				bool isPressed = ((buttonState & UIElementButtonState.MouseDown) == UIElementButtonState.MouseDown);
+				bool isPressed = ((buttonState & UIElementButtonState.Pressed) == UIElementButtonState.Pressed);
 
 				if (!isChecked)
 				{
@@ -931,7 +931,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if (this.IsMouseOver && tool.IsPressed)
 					{
-						state |= UIElementButtonState.MouseDown;
+						state |= UIElementButtonState.Pressed;
 					}
 				}
 
