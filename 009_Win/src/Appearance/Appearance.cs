@@ -221,7 +221,28 @@ namespace Infragistics.Win
 		DrawFontQuality = 0x40000000000000,
 		FontHeight = 0x80000000000000,
 		/// <summary>Resolve even properties that are already resolved.</summary>
-		ForceResolve = 0x100000000000000
+		ForceResolve = 0x100000000000000,
+		/// <summary>Apply even properties that are already resolved (same as ForceResolve).</summary>
+		ForceApply = ForceResolve,
+		/// <summary>The character set of the font (requested with the font data; resolved with the font it merges).</summary>
+		FontCharSet = 0x200000000000000,
+		/// <summary>The vertical alignment of the font's text (superscript, subscript), resolved with the font it merges.</summary>
+		FontVerticalAlign = 0x400000000000000,
+		/// <summary>The style of the border (requested with the border colors; an element that draws no border leaves it out).</summary>
+		BorderStyle = 0x800000000000000,
+		/// <summary>The back color of the border (requested with the border colors; an element that draws no border leaves it out).</summary>
+		BackColorBorder = 0x1000000000000000
+	}
+
+	/// <summary>
+	/// The appearance properties that are logical rather than drawn.
+	/// </summary>
+	public static class LogicalAppearancePropFlagsEx
+	{
+		/// <summary>
+		/// All the logical properties: those that are resolved without being drawn (the cursor).
+		/// </summary>
+		public const AppearancePropFlags AllLogicalProps = AppearancePropFlags.AllRenderAndCursor & ~AppearancePropFlags.AllRender;
 	}
 
 	/// <summary>

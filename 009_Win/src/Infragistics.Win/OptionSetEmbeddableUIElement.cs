@@ -182,7 +182,7 @@ namespace Infragistics.Win
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			// The border is not used for the OptionSet.
-			requestedProps &= ~AppearancePropFlags.BorderColor;
+			requestedProps &= ~AppearancePropFlags.BorderStyle;
 
 			this.Owner.ResolveAppearance(this.OwnerContext, ref appearance, ref requestedProps );
 		}
@@ -223,9 +223,9 @@ namespace Infragistics.Win
 		internal void ResolveOptionElementAppearance(int index, ref AppearanceData appearance, ref AppearancePropFlags requestedProps, OptionSetOptionButtonUIElement optionElem)
 		{
 			// The border is not used for the option buttons.
+			requestedProps &= ~AppearancePropFlags.BorderStyle;
 			requestedProps &= ~AppearancePropFlags.BorderColor;
-			requestedProps &= ~AppearancePropFlags.BorderColor;
-			requestedProps &= ~AppearancePropFlags.BorderColor2;
+			requestedProps &= ~AppearancePropFlags.BackColorBorder;
 
 			#region NAS Performance
 			

@@ -387,6 +387,8 @@ namespace Infragistics.Win
                     | AppearancePropFlags.FontSize;
 				valueList.ResolveItemAppearance(i, ref appearance, ref activationFlags, Infragistics.Win.AppStyling.StyleUtilities.GetComponentRole(owner, ownerContext));
 
+                activationFlags &= ~AppearancePropFlags.ForceApply;
+
 				owner.ResolveAppearance(ownerContext, ref appearance, ref activationFlags);
 
 				Font localFont = control.Font;

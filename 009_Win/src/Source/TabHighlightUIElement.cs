@@ -113,7 +113,7 @@ namespace Infragistics.Win
 				&& !Utilities.IsHighContrast )
 			{
 				TabState itemState = this.TabManager.GetTabItemState( this.tab );
-				AppearancePropFlags logicalAppearanceProps = requestedProps & AppearancePropFlags.Cursor;
+				AppearancePropFlags logicalAppearanceProps = requestedProps & LogicalAppearancePropFlagsEx.AllLogicalProps;
 				requestedProps &= ~logicalAppearanceProps;
 
 				this.tab.ResolveAppearance( itemState, ref appearance, ref requestedProps );

@@ -193,9 +193,15 @@ namespace Infragistics.Win.UltraWinEditors
 	public enum TrackBarButtonLocation
 	{
 		Default = 0,
-		LowerRightOrLeft = 1,
-		UpperRightOrLeft = 2,
-		BothSides = 3
+		Near = 1,
+		Far = 2,
+		Split = 3,
+		LowerRightOrLeft = Near,
+		UpperRightOrLeft = Far,
+		BothSides = Split,
+		Outside = Near,
+		InFrontOfThumb = Far,
+		Inside = Split
 	}
 
 	public enum TrackBarButtonType

@@ -100,7 +100,8 @@ namespace Infragistics.Win.UltraWinForm
 
 	internal enum UltraformAccessibleChildItem
 	{
-		FormCaptionArea = 2,
+		UltraFormCaption = 2,
+		FormCaptionArea = UltraFormCaption,
 		MinimizeButton = 3,
 		MaximizeButton = 4,
 		CloseButton = 5

@@ -126,9 +126,13 @@ namespace Infragistics.Win
 		/// </summary>
 		OfficeXP = 1,
 		/// <summary>
-		/// Office (2000) style: swatches with inset borders and a focus rectangle, without hot tracking.
+		/// Office2000
 		/// </summary>
-		Office = 2,
+		Office2000 = 2,
+		/// <summary>
+		/// Office (2000) style: swatches with inset borders and a focus rectangle, without hot tracking (same as Office2000).
+		/// </summary>
+		Office = Office2000,
 		/// <summary>
 		/// Office2003
 		/// </summary>

@@ -2930,7 +2930,7 @@ namespace Infragistics.Win
 
                 switch ( buttonLocation )
                 {
-                    case TrackBarButtonLocation.LowerRightOrLeft:
+                    case TrackBarButtonLocation.Outside:
                         if ( showMinMax )
                             list.Add( ItemType.Min );
                         if ( showIncDec )
@@ -2943,7 +2943,7 @@ namespace Infragistics.Win
 
                         list.Add( ItemType.Thumb );
                         break;
-                    case TrackBarButtonLocation.UpperRightOrLeft:
+                    case TrackBarButtonLocation.InFrontOfThumb:
                         list.Add( ItemType.Thumb );
 
                         if ( showMinMax )
@@ -2956,7 +2956,7 @@ namespace Infragistics.Win
                         if ( showMinMax )
                             list.Add( ItemType.Max );
                         break;
-                    case TrackBarButtonLocation.BothSides:
+                    case TrackBarButtonLocation.Inside:
                         if ( showMinMax )
                             list.Add( ItemType.Min );
 

@@ -1980,7 +1980,9 @@ namespace Infragistics.Win.UltraMessageBox
 							AppearancePropFlags.FontName |
 							AppearancePropFlags.FontSize |
 							AppearancePropFlags.FontStrikeout |
-							AppearancePropFlags.FontUnderline);
+							AppearancePropFlags.FontUnderline |
+							AppearancePropFlags.FontCharSet |
+							AppearancePropFlags.FontVerticalAlign);
 					}
 
 					SetDefaultBackColor(ref appearance, ref requestedProps, XPThemes.Window.GetThemeSystemColor(SystemColor.Control));

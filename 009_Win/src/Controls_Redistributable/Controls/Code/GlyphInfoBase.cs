@@ -379,8 +379,9 @@ namespace Infragistics.Win
             switch (this.GlyphType)
             {
                 case GlyphType.CheckBox:
-                    // the checked state is drawn from glyphDrawingInfo.ButtonState
-                    cpGlyph = UIElementDrawParams.ControlPaintGlyph.CheckBox;
+                    cpGlyph = (glyphDrawingInfo.UIElementButtonState & UIElementButtonState.Checked) == UIElementButtonState.Checked
+                        ? UIElementDrawParams.ControlPaintGlyph.CheckBoxChecked
+                        : UIElementDrawParams.ControlPaintGlyph.CheckBoxUnchecked;
                     break;
                 case GlyphType.RadioButton:
                     cpGlyph = UIElementDrawParams.ControlPaintGlyph.RadioButton;

@@ -96,10 +96,10 @@ namespace Infragistics.Win.UltraWinEditors
 					case TrackBarViewStyle.Standard:
 					case TrackBarViewStyle.Office2007:
 					case TrackBarViewStyle.WindowsVista:
-						return TrackBarButtonLocation.BothSides;
+						return TrackBarButtonLocation.Split;
 				}
 
-				return  TrackBarButtonLocation.BothSides;
+				return  TrackBarButtonLocation.Split;
 			}
 		}
 

@@ -981,6 +981,8 @@ namespace Infragistics.Win
 			CheckBox,
 			MixedCheckBox,
 			RadioButton,
+			CheckBoxChecked,
+			CheckBoxUnchecked,
 		}
 
 		internal static void DrawControlPaintGlyph(Graphics graphics, ControlPaintGlyph glyph,
@@ -988,6 +990,15 @@ namespace Infragistics.Win
 			Rectangle invalidRect, ColorRenderMode colorRenderMode, bool flatMode)
 		{
 			bool enabled = (buttonState & ButtonState.Inactive) != ButtonState.Inactive;
+
+			// A check box glyph of a given check state is a check box drawn checked or unchecked.
+			if (glyph == ControlPaintGlyph.CheckBoxChecked || glyph == ControlPaintGlyph.CheckBoxUnchecked)
+			{
+				buttonState = glyph == ControlPaintGlyph.CheckBoxChecked
+					? buttonState | ButtonState.Checked
+					: buttonState & ~ButtonState.Checked;
+				glyph = ControlPaintGlyph.CheckBox;
+			}
 
 			if (alphaLevel <= 0)
 				return;

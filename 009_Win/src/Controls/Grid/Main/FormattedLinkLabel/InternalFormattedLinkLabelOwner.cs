@@ -27,7 +27,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				AppearancePropFlags fontFlags = (AppearancePropFlags.FontData & info.flags);
 
 				// Retain font appearance properties which haven't been resolved.
-				if ( 0 != fontFlags )
+				if ( AppearancePropFlags.Empty != fontFlags )
 				{
 					UIElement parent = this.formattedTextElem.Parent;
 
