@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <returns>This method initializes the drag operation and returns true if the drag has been initiated successfully.</returns>
 		protected virtual bool InitiateDrag(Point tabOffset, ITabItem tabToDrag, UIElement tabElement )
 		{
-			this.indicatorManager = new DragDropIndicatorManager( tabOffset, new UIElement[] { tabElement }, tabManager.IsVerticalTab ? Orientation.Horizontal : Orientation.Vertical, tabElement.Control );
+			this.indicatorManager = new DragDropIndicatorManager( tabOffset, tabElement, tabManager.IsVerticalTab ? Orientation.Horizontal : Orientation.Vertical, tabElement.Control );
 			return true;
 		}
 

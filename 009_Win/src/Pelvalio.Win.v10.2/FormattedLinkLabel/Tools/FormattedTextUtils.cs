@@ -551,6 +551,11 @@ namespace Infragistics.Win.FormattedLinkLabel
 				this.combineUsingOr = combineUsingOr;
 			}
 
+			internal MeetsCriteriaChain(IMeetsCriteria<T> criteria1, IMeetsCriteria<T> criteria2, bool combineUsingOr)
+				: this(new IMeetsCriteria<T>[] { criteria1, criteria2 }, combineUsingOr)
+			{
+			}
+
 			public bool MeetsCriteria(T item)
 			{
 				for (int i = 0; i < arr.Length; i++)

@@ -72,6 +72,18 @@ namespace Infragistics.Win
 		/// Constructor for the class.
 		/// </summary>
 		/// <param name="offset">The offset for the drag indicator</param>
+		/// <param name="element">The element used for the drag indicator</param>
+		/// <param name="indicatorOrientation">The orientation of the drop indicator</param>
+		/// <param name="dropSource">The control that the drag drop operation will take place in</param>
+		public DragDropIndicatorManager( Point offset, UIElement element, Orientation indicatorOrientation, Control dropSource ) :
+			this( offset, new UIElement[] { element }, indicatorOrientation, dropSource )
+		{
+		}
+
+		/// <summary>
+		/// Constructor for the class.
+		/// </summary>
+		/// <param name="offset">The offset for the drag indicator</param>
 		/// <param name="elements">The elements used for the drag indicator</param>
 		/// <param name="indicatorOrientation">The orientation of the drop indicator</param>
 		/// <param name="dropSource">The control that the drag drop operation will take place in</param>

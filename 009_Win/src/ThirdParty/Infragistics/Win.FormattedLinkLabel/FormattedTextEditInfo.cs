@@ -3928,7 +3928,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 		private static SectionUIElement GetClosestSectionElem(IEnumerable<UIElement> elems, Point location, FilterElementsBasedOnDirection.Direction direction)
 		{
-			IMeetsCriteria<UIElement> criteria = new FormattedTextUtils.MeetsCriteriaChain<UIElement>(new IMeetsCriteria<UIElement>[] { new FilterSectionElements(), new FilterElementsBasedOnDirection(location, direction) }, false);
+			IMeetsCriteria<UIElement> criteria = new FormattedTextUtils.MeetsCriteriaChain<UIElement>(new FilterSectionElements(), new FilterElementsBasedOnDirection(location, direction), false);
 			elems = new FormattedTextUtils.MeetsCriteriaEnumerable<UIElement>(elems, criteria);
 
 			SectionUIElement closest = null;
