@@ -340,9 +340,10 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 				switch ( resolvedViewStyle )
 				{
-					case ScrollBarViewStyle.Outlook2007:
+					case ScrollBarViewStyle.Office2003:
+					case ScrollBarViewStyle.VisualStudio2005:
 					case ScrollBarViewStyle.Office2007:
-                    case ScrollBarViewStyle.ScenicRibbon:
+                    case ScrollBarViewStyle.Office2010:
 						return UIElementBorderStyle.Solid;
 					default:
 						return base.BorderStyle;

@@ -112,7 +112,15 @@ namespace Infragistics.Win.UltraWinScrollBar
 		Office2007 = 2,
 		Outlook2007 = 3,
 		WindowsVista = 4,
-		ScenicRibbon = 5
+		ScenicRibbon = 5,
+		Office2003 = 6,
+		VisualStudio2005 = 7,
+		Office2010 = ScenicRibbon,
+		ScenicRibbonDark = 8,
+		ScenicRibbonLight = 9,
+		Classic8 = 10,
+		Oulook2000 = 11,
+		VisualStudio = 12
 	}
 
 	public enum ScrollMode

@@ -281,6 +281,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 					switch (viewStyle)
 					{
 						case ScrollBarViewStyle.ScenicRibbon:
+						case ScrollBarViewStyle.ScenicRibbonDark:
+						case ScrollBarViewStyle.ScenicRibbonLight:
+                        case ScrollBarViewStyle.Classic8:
 						retVal = true;
 						break;
 					}

@@ -359,8 +359,10 @@ namespace Infragistics.Win.UltraWinScrollBar
 				if (isMouseActive)
 					switch ( this.StyleInfo.ViewStyleResolved )
 				{
-					case ScrollBarViewStyle.Outlook2007:
+					case ScrollBarViewStyle.Oulook2000:
 					case ScrollBarViewStyle.ScenicRibbon:
+					case ScrollBarViewStyle.VisualStudio:
+					case ScrollBarViewStyle.Office2003:
 						isMouseActive = true;
 						break;
 				    }

@@ -2303,13 +2303,13 @@ namespace Infragistics.Win.UltraWinScrollBar
                 switch ( viewStyle )
                 {
                     case ScrollBarViewStyle.Office2007:
-                    case ScrollBarViewStyle.Outlook2007:
+                    case ScrollBarViewStyle.VisualStudio2005:
                         buttonStyleFromScrollBar = UIElementButtonStyle.Office2007ScrollbarButton;
                         break;
                     case ScrollBarViewStyle.WindowsVista:
                         buttonStyleFromScrollBar = UIElementButtonStyle.WindowsVistaButton;
                         break;
-                    case ScrollBarViewStyle.ScenicRibbon:
+                    case ScrollBarViewStyle.Office2010:
                         buttonStyleFromScrollBar = UIElementButtonStyle.ScenicRibbonScrollbarButton;
                         break;
                 }
