@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinTabs
             }
 
             if (this.cachedScrollButtonsRequired &&
-                this.AreScrollButtonsRequired == DefaultableBoolean.False &&
+                this.AreScrollButtonsRequired == AreScrollButtonsRequiredResult.NotApplicable &&
                 firstVisTab != this.firstDisplayedTabItem &&
                 !this.IsMultiRowTabStyle &&
                 this.cachedCanFitAllTabsInView)
@@ -1637,4 +1637,15 @@ namespace Infragistics.Win.UltraWinTabs
         #endregion //TabItemAccessibleObject class
         #endregion Nested Types
     }
+
+	/// <summary>
+	/// The answers of <b>TabManager.AreScrollButtonsRequired</b> beside required (True) and not required (False).
+	/// </summary>
+	internal static class AreScrollButtonsRequiredResult
+	{
+		/// <summary>
+		/// The tab layout style does not decide whether the scroll buttons are required.
+		/// </summary>
+		internal const DefaultableBoolean NotApplicable = DefaultableBoolean.Default;
+	}
 }
