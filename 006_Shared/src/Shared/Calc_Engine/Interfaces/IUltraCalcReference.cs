@@ -65,5 +65,10 @@ namespace Infragistics.Win.CalcEngine
 		/// Returns whether the specified reference is a subset of this reference.
 		/// </summary>
 		bool IsSubsetReference( IUltraCalcReference inReference );
+
+		/// <summary>
+		/// Returns the user object associated with the reference (a formula provider for the references of one), or null.
+		/// </summary>
+		object Context{get;}
 	}
 }

@@ -55,6 +55,12 @@ namespace Infragistics.Win.CalcEngine
 		/// <summary>Returns whether the reference is a subset of this reference.</summary>
 		public abstract bool IsSubsetReference( IUltraCalcReference inReference );
 
+		/// <summary>Gets the user object associated with the reference this object stands for.</summary>
+		public virtual object Context
+		{
+			get { return null != this.Reference ? this.Reference.Context : null; }
+		}
+
 		#endregion // IUltraCalcReference
 	}
 }

@@ -157,6 +157,14 @@ namespace Infragistics.Win.CalcEngine
 			return false;
 		}
 
+		/// <summary>
+		/// A failed reference has no user object.
+		/// </summary>
+		public object Context
+		{
+			get { return null; }
+		}
+
 		#endregion // IUltraCalcReference
 
 		#region ToString

@@ -816,12 +816,9 @@ namespace Infragistics.Win
 			public override Infragistics.Win.CalcEngine.IUltraCalcReference ResolveReference(Infragistics.Win.CalcEngine.IUltraCalcReference inReference, Infragistics.Win.CalcEngine.ResolveReferenceType referenceType)
 			{
 				// if the reference is within a formula provider context then get the manager correctly
-				// (the context of a reference is exposed by RefBase)
-				object inReferenceContext = inReference is CalcEngine.RefBase ? ((CalcEngine.RefBase)inReference).Context : null;
-
-				if (inReferenceContext != null && inReferenceContext is CalcEngine.IFormulaProviderEx)
+				if (inReference.Context != null && inReference.Context is CalcEngine.IFormulaProviderEx)
 				{
-					CalcEngine.IFormulaProviderEx rpe = (CalcEngine.IFormulaProviderEx)inReferenceContext;
+					CalcEngine.IFormulaProviderEx rpe = (CalcEngine.IFormulaProviderEx)inReference.Context;
 
 					if (this.ContextProvider != null && this.ContextProvider.Context != null)
 					{
