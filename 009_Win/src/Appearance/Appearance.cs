@@ -169,11 +169,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The inner border color; the appearances of this build hold none, so it is never resolved.
 		/// </summary>
-		BorderColorInner             = 0x200000000000000,
+		BorderColorInner             = 0x2000000000000000,
 		/// <summary>
 		/// The second inner border color; never resolved, as BorderColorInner.
 		/// </summary>
-		BorderColorInner2            = 0x400000000000000,
+		BorderColorInner2            = 0x4000000000000000,
 		/// <summary>
 		/// The alpha level of the border (BorderAlpha).
 		/// </summary>
@@ -193,7 +193,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Asks that no appearance of an animation in progress be resolved; this build animates none.
 		/// </summary>
-		DoNotResolveAnimations       = 0x800000000000000,
+		DoNotResolveAnimations       = unchecked((long)0x8000000000000000),
 		/// <summary>
 		/// The group of properties that describe the image
 		/// </summary>
