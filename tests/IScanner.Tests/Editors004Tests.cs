@@ -81,6 +81,8 @@ namespace IScanner.Tests
                 editor.Focus();
                 Application.DoEvents();
                 Assert.True(editor.IsInEditMode);
+                // with the caret in its text box the editor is focused (Enter in Search For searches, job 3)
+                Assert.True(editor.Focused);
 
                 // the editor shows a text box while it is in edit mode; the user types into it
                 TextBox textBox = Assert.IsAssignableFrom<TextBox>(editor.Controls[0]);
@@ -91,6 +93,7 @@ namespace IScanner.Tests
                 Application.DoEvents();
 
                 Assert.False(editor.IsInEditMode);
+                Assert.False(editor.Focused);
                 Assert.Equal("Invoice 7731", editor.Text);
                 Assert.True(valueChanged > 0);
                 form.Close();

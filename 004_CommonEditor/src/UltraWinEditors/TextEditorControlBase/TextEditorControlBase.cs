@@ -1513,6 +1513,18 @@ namespace Infragistics.Win.UltraWinEditors
 
 		#endregion // OnGotFocus
 
+		#region Focused
+
+		/// <summary>
+		/// True when the control has the focus, or the text box of its editor has it in edit mode.
+		/// </summary>
+		public override bool Focused
+		{
+			get { return base.Focused || ( this.HasInternalEditor && this.ControlEditor.Focused ); }
+		}
+
+		#endregion // Focused
+
 		#region OnLeave
 
 		/// <summary>
