@@ -4949,6 +4949,11 @@ namespace Infragistics.Win
 					PrepareForHook();
 
 				SetHook();
+
+				// no user32 hook (Mono): the application filter, which Mono runs in every message loop,
+				// although it reports no message loop once a modal one has ended
+				if (this.hookfailed)
+					SwitchToApplicationFilter();
 			}
 			#endregion //AddNativeFilter
 
