@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
@@ -6,8 +7,8 @@ using Xunit;
 namespace IScanner.Tests
 {
     // Rules of 008_Source (the toolbars manager) the main window rests on: the grid's context menus are
-    // popup menu tools whose clicks reach the form's ToolClick handler (jobs 7, 8, 9), and the toolbars
-    // are saved and loaded with their tools.
+    // popup menu tools whose clicks reach the form's ToolClick handler (jobs 7, 8, 9) and which close
+    // on a click outside or Escape, and the toolbars are saved and loaded with their tools.
     public class Toolbars008Tests
     {
         // The main window's manager: four dock areas, the "GridMenu" and "HeaderMenu" popup menus.
@@ -76,6 +77,40 @@ namespace IScanner.Tests
                 ((PopupMenuTool)manager.Tools["GridMenu"]).Tools["Delete"].AccessibilityObject.DoDefaultAction();
 
                 Assert.Equal(0, clicks);
+            }
+        }
+
+        // The grid's right-click menu (jobs 7-9) closes on a click outside it and on Escape, while the
+        // focus stays on the control it was opened over and no message loop is reported (as under Mono
+        // once a dialog's loop has ended); the messages go through the application's filters as the
+        // message loop hands them on.
+        [Fact]
+        public void GridMenuClosesOnAClickOutsideAndOnEscape()
+        {
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager manager = CreateManager(form);
+                TextBox grid = new TextBox();
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Focus();
+                Application.DoEvents();
+                PopupMenuTool gridMenu = (PopupMenuTool)manager.Tools["GridMenu"];
+
+                gridMenu.ShowPopup(form.PointToScreen(new System.Drawing.Point(20, 20)));
+                Assert.True(gridMenu.IsOpen);
+                Message click = Message.Create(grid.Handle, 0x0201, (IntPtr)1, IntPtr.Zero); // WM_LBUTTONDOWN
+                Application.FilterMessage(ref click);
+                Application.DoEvents();
+                Assert.False(gridMenu.IsOpen);
+
+                gridMenu.ShowPopup(form.PointToScreen(new System.Drawing.Point(20, 20)));
+                Assert.True(gridMenu.IsOpen);
+                Message escape = Message.Create(grid.Handle, 0x0100, (IntPtr)Keys.Escape, IntPtr.Zero); // WM_KEYDOWN
+                Assert.True(Application.FilterMessage(ref escape));
+                Application.DoEvents();
+                Assert.False(gridMenu.IsOpen);
+                form.Close();
             }
         }
 

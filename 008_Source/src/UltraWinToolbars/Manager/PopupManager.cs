@@ -12,12 +12,14 @@ namespace Infragistics.Win.UltraWinToolbars
 	#region PopupManager
 
 	/// <summary>
-	/// Keeps the menu agents whose popups are open, in the order they opened.
+	/// Keeps the menu agents whose popups are open, in the order they opened; while one is open, the
+	/// keys pressed reach the popup opened last first (it does not take the focus from the form).
 	/// </summary>
-	internal sealed class PopupManager
+	internal sealed class PopupManager : IMessageFilter
 	{
 		private readonly UltraToolbarsManager		manager;
 		private readonly List<MenuAgentBase>		openAgents = new List<MenuAgentBase>();
+		private bool								filteringKeys;
 
 		internal PopupManager( UltraToolbarsManager manager )
 		{
@@ -34,6 +36,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.openAgents.Remove( agent );
 			this.openAgents.Add( agent );
+			this.FilterKeys();
 		}
 
 		/// <summary>
@@ -44,8 +47,36 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == agent || !this.openAgents.Remove( agent ) )
 				return;
 
+			this.FilterKeys();
+
 			if ( this.openAgents.Count == 0 && null == this.manager.ToolbarWithCapture )
 				this.manager.InternalSetActiveTool( (ToolBase)null, false, true );
+		}
+
+		// The message filter is in place while popups are open.
+		private void FilterKeys()
+		{
+			bool filter = this.openAgents.Count > 0;
+
+			if ( filter == this.filteringKeys )
+				return;
+
+			this.filteringKeys = filter;
+
+			if ( filter )
+				Utilities.AddMessageFilter( this );
+			else
+				Utilities.RemoveMessageFilter( this );
+		}
+
+		// A key goes to the control with the focus; the popup opened last processes it first, as it
+		// would with the focus (its Escape closes it).
+		bool IMessageFilter.PreFilterMessage( ref Message m )
+		{
+			PopupControlBase popup = this.CurrentPopupControl;
+
+			return 0x0100 == m.Msg // WM_KEYDOWN
+				&& null != popup && !popup.ContainsFocus && popup.PreProcessMessage( ref m );
 		}
 
 		internal bool HasOpenPopups
@@ -128,6 +159,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				else
 					this.openAgents.RemoveAt( i );
 			}
+
+			this.FilterKeys();
 
 			if ( exitMenuMode )
 			{

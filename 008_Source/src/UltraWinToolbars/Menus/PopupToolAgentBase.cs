@@ -1,6 +1,7 @@
 // PopupToolAgentBase: the menu agent of a popup tool (menus, popup control containers, quick customize buttons),
 // which remembers the control the popup was shown for; written from its callers.
 
+using System;
 using System.Windows.Forms;
 
 using Infragistics.Win;
@@ -39,6 +40,16 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void InternalSetSourceControl( Control sourceControl )
 		{
 			this.sourceControl = sourceControl;
+		}
+
+		/// <summary>
+		/// Tells the popup manager that the popup closed, which MenuAgentBase leaves to the agents of popup tools.
+		/// </summary>
+		protected internal override void OnPopupClosed( object sender, EventArgs e )
+		{
+			base.OnPopupClosed( sender, e );
+
+			this.ToolbarsManager.PopupManager.PopupClosed( this, this.popupTool );
 		}
 
 		/// <summary>
