@@ -13,6 +13,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// drop-down window, and the row picked there gives the cell its value.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraDropDown" )]
 	public class UltraDropDown : UltraDropDownBase
 	{
 		#region Member Variables
@@ -25,6 +27,24 @@ namespace Infragistics.Win.UltraWinGrid
 		private static readonly object EVENT_ROWSELECTED = new object( );
 
 		#endregion // Member Variables
+
+		#region Constructor
+
+		/// <summary>
+		/// Creates a drop-down.
+		/// </summary>
+		public UltraDropDown( )
+		{
+			try
+			{
+				this.license = LicenseManager.Validate( typeof( UltraDropDown ), this ) as UltraLicense;
+			}
+			catch ( System.IO.FileNotFoundException )
+			{
+			}
+		}
+
+		#endregion // Constructor
 
 		#region Events
 

@@ -15,6 +15,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// and delete rows and cells, and raises the grid events.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraGrid" )]
 	public partial class UltraGrid : UltraGridBase, ISelectionManager
 	{
 		#region Member Variables
@@ -38,6 +40,13 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public UltraGrid()
 		{
+			try
+			{
+				this.license = LicenseManager.Validate( typeof( UltraGrid ), this ) as UltraLicense;
+			}
+			catch ( System.IO.FileNotFoundException )
+			{
+			}
 		}
 
 		#endregion // Constructor

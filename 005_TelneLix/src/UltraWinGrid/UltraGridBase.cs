@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// the active scroll regions and row, and the events the layout's objects raise through the control.
 	/// </summary>
 	[ToolboxItem( false )]
-	public abstract partial class UltraGridBase : UltraControlBase, ISupportInitialize
+	public abstract partial class UltraGridBase : UltraControlBase, ISupportInitialize, IUltraLicensedComponent
 	{
 		#region Member Variables
 
@@ -39,6 +39,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool inSet_ListManager;
 		internal bool tempActiveRow_ScrollIntoView;
+
+		// Set by the constructors of the grid, the combo and the drop-down as they validate their licence.
+		internal UltraLicense license;
 
 		#endregion // Member Variables
 
@@ -380,6 +383,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Constructor
+
+		#region License
+
+		UltraLicense IUltraLicensedComponent.License
+		{
+			get { return this.license; }
+		}
+
+		#endregion // License
 
 		#region DisplayLayout
 
