@@ -364,10 +364,14 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( null != valueList )
 				{
-					// A ValueList's display styles hold no drop-down-list style,
-					// so a value list gives the DropDown style.
+					// Only set it to DropDownList if the value list is of type ValueList.
 					//
-					return ColumnStyle.DropDown;
+					ValueList vl = valueList as ValueList;
+
+					if ( null != vl && ValueListDisplayStyle.DropDownList == vl.DisplayStyle )
+						return ColumnStyle.DropDownList;
+					else
+						return ColumnStyle.DropDown;
 				}
 
 				if ( false == this.HasActiveFormula )
@@ -701,7 +705,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		internal void GetColumnWidthRange( bool byMouse, bool adjustGroupWidthAlso,
-			ref int minWidth, ref int maxWidth )
+			out int minWidth, out int maxWidth )
 		{			
 			if ( this.IsWidthFixed( byMouse, false, null ) )
 			{
@@ -715,7 +719,7 @@ namespace Infragistics.Win.UltraWinGrid
 				 RowLayoutStyle.None == this.Band.RowLayoutStyle )
 			{
 				parentGroup.GetColumnWidthRange( byMouse, adjustGroupWidthAlso, this,
-										ref minWidth, ref maxWidth );
+										out minWidth, out maxWidth );
 			}
 			else
 			{

@@ -820,7 +820,7 @@ namespace Infragistics.Win.UltraWinGrid
             
 			UltraGridColumn column = this.GetDisplayMemberColumnResolved();
 
-			Infragistics.Win.AppearanceBase appearance = null;
+			Infragistics.Win.Appearance appearance = null;
 
 			// Get external appearance for the cell in this item
 			// that corresponds to the current displaymember column

@@ -885,7 +885,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="column">The column whose position is being set.</param>
 		/// <param name="newPos">The new visible position of the column.</param>
 		/// <param name="changed">Set to true if the position of the column was changed.</param>
-		internal void SetVisiblePosition( UltraGridColumn column, int newPos, ref bool changed )
+		internal void SetVisiblePosition( UltraGridColumn column, int newPos, out bool changed )
 		{
 			changed = false;
 

@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="column"></param>
 		/// <param name="minWidth"></param>
 		/// <param name="maxWidth"></param>
-		internal void GetColumnWidthRange( bool byMouse, bool adjustGroupWidthAlso, UltraGridColumn column, ref int minWidth, ref int maxWidth )
+		internal void GetColumnWidthRange( bool byMouse, bool adjustGroupWidthAlso, UltraGridColumn column, out int minWidth, out int maxWidth )
 		{
 			int level = column.Level;
 			UltraGridColumn tempColumn = null;
@@ -1157,10 +1157,12 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="newPosition"></param>
 		/// <param name="changed"></param>
 		/// <returns></returns>
-		internal bool SetVisiblePosition( UltraGridColumn column, short newPosition, ref bool changed )
+		internal bool SetVisiblePosition( UltraGridColumn column, short newPosition, out bool changed )
 		{
 			if ( this.readOnly )
 				throw new ArgumentException( SR.GetString("LE_ArgumentException_152") );
+
+			changed = false;
 			
 			// get the column's current level
 			short curLevel = -1;
@@ -1178,8 +1180,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="column"></param>
 		/// <param name="visiblePosition"></param>
 		/// <returns></returns>
-		internal bool GetVisiblePosition( UltraGridColumn column, ref int visiblePosition )
+		internal bool GetVisiblePosition( UltraGridColumn column, out int visiblePosition )
 		{
+			visiblePosition = -1;
+
 			// now call the main GetPosition method with the level dummy parameter
 			short dummy = -1;
 			return this.GetPosition( column, ref visiblePosition, ref dummy );
@@ -1192,10 +1196,12 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="newLevel"></param>
 		/// <param name="changed"></param>
 		/// <returns></returns>
-		internal bool SetLevel( UltraGridColumn column, short newLevel, ref bool changed )
+		internal bool SetLevel( UltraGridColumn column, short newLevel, out bool changed )
 		{
 			if ( this.readOnly )
 				throw new ArgumentException( SR.GetString("LE_ArgumentException_152") );
+
+			changed = false;
 			
 			// convert the level to a position value of -1
 			return this.SetPosition( column, -1, newLevel, ref changed );

@@ -921,11 +921,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void GetColumnWidthRange( bool byMouse, 
 										   bool adjustGroupWidthAlso,
 										   UltraGridColumn column, 
-										   ref int minWidth, 
-										   ref int maxWidth )
+										   out int minWidth, 
+										   out int maxWidth )
 		{
 			if ( null != this.groupColumnsCollection )
-				this.groupColumnsCollection.GetColumnWidthRange( byMouse,  adjustGroupWidthAlso, column, ref minWidth, ref maxWidth );
+				this.groupColumnsCollection.GetColumnWidthRange( byMouse,  adjustGroupWidthAlso, column, out minWidth, out maxWidth );
+			else
+			{
+				minWidth = column.MinWidth;
+				maxWidth = column.MaxWidth;
+			}
 		}
 
 		private void GetGroupWidthRange( bool byMouse, 

@@ -54,8 +54,8 @@ namespace Infragistics.Win.UltraWinGrid
 			bool adjustAllColsInGroup, bool adjustGroupWidthAlso,
 			bool syncOtherColumns, bool enforceColumnMinWidthMaxWidth, bool autoFit)
 		{
-			int minWidth = 0;
-			int maxWidth = 0;
+			int minWidth;
+			int maxWidth;
 
 			if (enforceColumnMinWidthMaxWidth)
 			{
@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 			else
 			{
-				this.GetColumnWidthRange( byMouse, adjustGroupWidthAlso, ref minWidth, ref maxWidth );
+				this.GetColumnWidthRange( byMouse, adjustGroupWidthAlso, out minWidth, out maxWidth );
 			}
 
 			newWidth = Math.Max( newWidth, minWidth);
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			posChanged = false;
 			if (this.Group == null || this.Band == null || this.Band.RowLayoutStyle == RowLayoutStyle.GroupLayout)
-				this.Band.SetVisiblePosition( this, newVisPos, ref posChanged );
+				this.Band.SetVisiblePosition( this, newVisPos, out posChanged );
 			else
 			{
 				// set the position of the column relative to the other columns in its group
@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (groupColumns == null)
 					throw new OutOfMemoryException();
 
-				groupColumns.SetVisiblePosition(this, (short)newVisPos, ref posChanged);
+				groupColumns.SetVisiblePosition(this, (short)newVisPos, out posChanged);
 			}
 
 			if (posChanged)
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if (groupColumns != null)
 					{
 						bool moved = true;
-						groupColumns.SetLevel(this, (short)level, ref moved);
+						groupColumns.SetLevel(this, (short)level, out moved);
 						this.level = level;
 					}
 				}
@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinGrid
 					throw new OutOfMemoryException();
 
 				int visiblePos = -1;
-				groupColumns.GetVisiblePosition(this, ref visiblePos );
+				groupColumns.GetVisiblePosition(this, out visiblePos );
 				return visiblePos;
 			}
 

@@ -1725,7 +1725,8 @@ namespace Infragistics.Win
 		/// </summary>
 		Picture					= 5,
 		/// <summary>The display text with the picture on its right.</summary>
-		DisplayTextAndPictureOnRight = 6
+		DisplayTextAndPictureOnRight = 6,
+		DropDownList = 7
 	}
 
 	/// <summary>
