@@ -147,7 +147,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				ThemedExplorer.BackgroundType backgroundType;
 
-				backgroundType = ThemedExplorer.BackgroundType.NormalGroup;
+				backgroundType = ThemedExplorer.BackgroundType.FlatBorder;
 
 				bool success = explorer.DrawBackground( backgroundType, ref drawParams, this.Rect, this.ClipRect );
 				return success;	
@@ -315,9 +315,20 @@ namespace Infragistics.Win.UltraWinGrid
 				textElement = new TextUIElement( this, this.Row.CardCaption );
 			else
 			{
-				// The TextUIElement keeps its HAlign/VAlign at Default (resolved through the
-				// appearance) and caches no text metrics, so only the text needs refreshing.
+                if (textElement.TextHAlign == HAlign.Default)
+                {
+                    textElement.TextHAlign = textElement.DefaultTextHAlign;
+                }
+                if (textElement.TextVAlign == VAlign.Default)
+                {
+                    textElement.TextVAlign = textElement.DefaultTextVAlign;
+                }
+
+				// Make sure we dirty the metrics so that we regenerate the draw
+				// info since we reset/reinit the HAlign/VAlign properties
 				//
+				textElement.DirtyMetrics();
+
                 textElement.Text = this.Row.CardCaption;
 			}
             textElement.MultiLine = this.Row.Band.HasCardSettings ? this.Row.Band.CardSettings.CaptionLines > 1 : false;

@@ -241,22 +241,22 @@ namespace Infragistics.Win.UltraWinGrid
 	/// <summary>Event arguments for the grid's BeforeCellUpdate event.</summary>
 	public class BeforeCellUpdateEventArgs : CancelEventArgs
 	{
-		private UltraGridCell cell;
+		private UltraGridRow row;
 		private UltraGridColumn column;
 		private object newValue;
 
 		/// <summary>Constructor.</summary>
-		public BeforeCellUpdateEventArgs( UltraGridCell cell, UltraGridColumn column, object newValue )
+		public BeforeCellUpdateEventArgs( UltraGridRow row, UltraGridColumn column, object newValue )
 		{
-			this.cell = cell;
+			this.row = row;
 			this.column = column;
 			this.newValue = newValue;
 		}
 
-		/// <summary>The cell handed to the event.</summary>
+		/// <summary>The cell being updated: the row's cell of the column.</summary>
 		public UltraGridCell Cell
 		{
-			get { return this.cell; }
+			get { return this.row.Cells[ this.column ]; }
 		}
 
 		/// <summary>The column handed to the event.</summary>

@@ -1028,6 +1028,24 @@ namespace Infragistics.Win
 
 		#endregion DrawForeground
 
+		#region DirtyMetrics
+
+		/// <summary>
+		/// Drops the text metrics of the last drawing (the text size and area, the characters rendered), so that
+		/// they are worked out again as the element is drawn next, and invalidates the element.
+		/// </summary>
+		public void DirtyMetrics( )
+		{
+			this.textSize = Size.Empty;
+			this.textArea = Rectangle.Empty;
+			this.charactersRendered = 0;
+
+			if ( false == this.IsDrawing )
+				this.Invalidate( );
+		}
+
+		#endregion DirtyMetrics
+
 		#region ToolTipEnabled
 
 		/// <summary>

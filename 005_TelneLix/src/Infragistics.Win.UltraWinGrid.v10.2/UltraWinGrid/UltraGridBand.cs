@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinGrid
                 
                 RowColRegionIntersectionUIElement rowColElem = 
                     elemsRoot.GetDescendant( typeof(RowColRegionIntersectionUIElement), 
-                        new object[] { this.layout.ActiveRowScrollRegion, this.layout.ActiveColScrollRegion } ) as RowColRegionIntersectionUIElement;
+                        this.layout.ActiveRowScrollRegion, this.layout.ActiveColScrollRegion ) as RowColRegionIntersectionUIElement;
 
                 if ( null != rowColElem )
                 {

@@ -103,7 +103,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if (null != row)
                 {
                     UIElement rcrElement = this.GetRCRIntersectionElem(ownerContext);
-                    cellElement = null != rcrElement ? (CellUIElementBase)rcrElement.GetDescendant(typeof(CellUIElementBase), new object[] { row, this.Column }) : null;
+                    cellElement = null != rcrElement ? (CellUIElementBase)rcrElement.GetDescendant(typeof(CellUIElementBase), row, this.Column) : null;
                 }
             }
 

@@ -443,7 +443,7 @@ namespace Infragistics.Win.UltraWinGrid
                 UltraGridRow row = GridEmbeddableEditorOwnerInfoBase.GetRowFromOwnerContext(ownerContext);
 
                 if (null != cellElem && null != row)
-                    cellElem = cellElem.GetDescendant(typeof(FilterOperatorUIElement), new object[] { row, this.column });
+                    cellElem = cellElem.GetDescendant(typeof(FilterOperatorUIElement), row, this.column);
             }
 
             if (null != cellElem)

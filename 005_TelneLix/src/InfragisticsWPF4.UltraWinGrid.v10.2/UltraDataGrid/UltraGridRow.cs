@@ -628,7 +628,7 @@ namespace Infragistics.Win.UltraWinGrid
 			els = this.band.Layout.DataAreaElement;
 
 			if (els != null)
-				els = els.GetDescendant(typeof(RowUIElementBase), new object[] { this, rsr, csr });
+				els = els.GetDescendant(typeof(RowUIElementBase), this, rsr, csr);
 
 			return els;
 		}
@@ -1043,6 +1043,17 @@ namespace Infragistics.Win.UltraWinGrid
 				this.inInitializeRowEvent = false;
 				layout.ResumeInitializeRowFor( this );
 			}
+		}
+
+		// Fires InitializeRow again for a row whose columns changed; the event then tells the
+		// handler that the row is being re-initialized.
+		//
+		internal void FireInitializeRow( bool reInitialize )
+		{
+			if ( reInitialize )
+				this.initializeRowEventFired = true;
+
+			this.FireInitializeRow( );
 		}
 
 		#endregion // FireInitializeRow
@@ -1502,7 +1513,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// 
 					if ( fireCellUpdateEvents && grid != null )
 					{
-						BeforeCellUpdateEventArgs e = new BeforeCellUpdateEventArgs(this.Cells[column], column, modifiedValue);
+						BeforeCellUpdateEventArgs e = new BeforeCellUpdateEventArgs(this, column, modifiedValue);
 						grid.FireEvent(GridEventIds.BeforeCellUpdate, e);
 						if ( e.Cancel )
 							return false; 

@@ -255,7 +255,7 @@ namespace Infragistics.Win {
             return this.GetDescendant(type, contexts);
         }
 
-        public virtual UIElement GetDescendant(Type type, object[] contexts) {
+        public virtual UIElement GetDescendant(Type type, params object[] contexts) {
             if (IsContextOfType(this, type)) {
                 bool wantedElement = true;
                 if (contexts != null) {

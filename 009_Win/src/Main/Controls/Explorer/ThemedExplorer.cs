@@ -482,9 +482,14 @@ namespace Infragistics.Win
                 case (BackgroundType.SpecialGroupHeader):
                     itemPart = (int)XPThemes.NativeWindowMethods.EXPLORERBAR_CLASSPARTS.EBP_SPECIALGROUPHEAD;
                     break;
+                case (BackgroundType.FlatBorder):
+                    // The flat, bordered background of a normal group, drawn from the theme part
+                    // itself and not from the pictures of the shell style.
+                    itemPart = (int)XPThemes.NativeWindowMethods.EXPLORERBAR_CLASSPARTS.EBP_NORMALGROUPBACKGROUND;
+                    break;
             }
 
-            if (type != BackgroundType.Header)
+            if (type != BackgroundType.Header && type != BackgroundType.FlatBorder)
             {
                 if (!XPThemes.ThemesSupported)
                     return false;
@@ -2514,7 +2519,9 @@ namespace Infragistics.Win
 
 			NormalGroupHeader,
 
-			SpecialGroupHeader
+			SpecialGroupHeader,
+
+			FlatBorder
 		}
 		#endregion BackgroundType Enum
 		

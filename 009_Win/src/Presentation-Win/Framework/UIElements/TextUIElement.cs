@@ -141,6 +141,47 @@ namespace Infragistics.Win
 
         #endregion // TextVAlign
 
+        #region DefaultTextHAlign, DefaultTextVAlign
+
+		/// <summary>
+		/// The horizontal alignment the text takes when the element sets none: the one the appearances of
+		/// its parents resolve to, else Left (as the text is drawn).
+		/// </summary>
+		public HAlign DefaultTextHAlign
+		{
+			get
+			{
+				HAlign hAlign = this.ResolveParentAlignment( ).TextHAlign;
+				return HAlign.Default != hAlign ? hAlign : HAlign.Left;
+			}
+		}
+
+		/// <summary>
+		/// The vertical alignment the text takes when the element sets none: the one the appearances of
+		/// its parents resolve to, else Top (as the text is drawn).
+		/// </summary>
+		public VAlign DefaultTextVAlign
+		{
+			get
+			{
+				VAlign vAlign = this.ResolveParentAlignment( ).TextVAlign;
+				return VAlign.Default != vAlign ? vAlign : VAlign.Top;
+			}
+		}
+
+		private AppearanceData ResolveParentAlignment( )
+		{
+			AppearanceData appData = new AppearanceData( );
+			AppearancePropFlags flags = AppearancePropFlags.TextHAlign | AppearancePropFlags.TextVAlign;
+
+			if ( null != this.Parent )
+				this.Parent.ResolveParentAppearance( ref appData, ref flags );
+
+			return appData;
+		}
+
+        #endregion // DefaultTextHAlign, DefaultTextVAlign
+
         #region Text
 
         /// <summary>

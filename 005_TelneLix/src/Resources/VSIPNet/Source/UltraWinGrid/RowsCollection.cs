@@ -578,7 +578,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			RowColRegionIntersectionUIElement regionIntersectionsUIElement = layoutUIElement.GetDescendant( 
 				typeof( RowColRegionIntersectionUIElement ),
-				new object[] { rsr, csr } ) as RowColRegionIntersectionUIElement;
+				rsr, csr ) as RowColRegionIntersectionUIElement;
 			if ( null == regionIntersectionsUIElement )
 				return null;
 

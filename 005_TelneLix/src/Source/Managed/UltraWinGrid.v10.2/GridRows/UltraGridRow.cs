@@ -714,7 +714,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			if ( ! this.Layout.InitializingAllSubItems )
-				this.FireInitializeRow( );
+				this.FireInitializeRow( true );
 		}
 
 		internal void InternalOnSubObjectPropChanged( PropChangeInfo propChange )

@@ -239,6 +239,8 @@ namespace Infragistics.Win.UltraWinGrid
 
             text.Rect = cellRect;
 
+            text.NavigationTarget = cellUIElement.Row;
+
             this.ChildElements.Add( text );
 
             oldChildElements.Clear();

@@ -184,6 +184,16 @@ namespace Infragistics.Win
 		
 			this.provider = provider;
 		}
+
+		/// <summary>
+		/// The object the text stands for (the row of a cell's button): it is the element's own context,
+		/// so that the element is found and hit-tested as an element of that object.
+		/// </summary>
+		public object NavigationTarget
+		{
+			get { return this.PrimaryContext; }
+			set { this.PrimaryContext = value; }
+		}
 		#endregion
 
 		#region Overridden Properties
