@@ -257,6 +257,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Repaints the item in every scroll region, keeping its element rects.
+		/// </summary>
+		internal void InvalidateItemAllRegions( )
+		{
+			this.InvalidateItemAllRegions( false );
+		}
+
+		/// <summary>
 		/// Repaints the item in every scroll region.
 		/// </summary>
 		internal void InvalidateItemAllRegions( bool recalcRects )

@@ -340,6 +340,14 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Resolves all the rendering properties of the header's appearance.
+		/// </summary>
+		public void ResolveAppearance( ref AppearanceData appData )
+		{
+			this.ResolveAppearance( ref appData, AppearancePropFlags.AllRender );
+		}
+
+		/// <summary>
 		/// Resolves the appearance of the header.
 		/// </summary>
 		public void ResolveAppearance( ref AppearanceData appData, AppearancePropFlags requestedProps )

@@ -323,7 +323,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Selects the cells in place of the current cell selection; returns false if that was cancelled.
 		/// </summary>
-		internal bool SelectNewSelection( List<UltraGridCell> cells )
+		internal bool SelectNewSelection( IList<UltraGridCell> cells )
 		{
 			Selected newSelection = new Selected();
 			foreach ( UltraGridCell cell in cells )

@@ -262,11 +262,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Raises a common event unless the control is still initializing; checkInitializing false raises it anyway.
+		/// Returns whether the event was raised.
 		/// </summary>
-		internal void FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInitializing )
+		internal bool FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInitializing )
 		{
 			if ( checkInitializing && this.Initializing )
-				return;
+				return false;
 
 			object key;
 			switch ( id )
@@ -289,10 +290,11 @@ namespace Infragistics.Win.UltraWinGrid
 				case CommonEventIds.BeforeHeaderCheckStateChanged: key = EVENT_BEFOREHEADERCHECKSTATECHANGED; break;
 				case CommonEventIds.AfterHeaderCheckStateChanged: key = EVENT_AFTERHEADERCHECKSTATECHANGED; break;
 				case CommonEventIds.AfterRowFilterDropDownPopulate: key = EVENT_AFTERROWFILTERDROPDOWNPOPULATE; break;
-				default: return;
+				default: return false;
 			}
 
 			this.RaiseEvent( key, e );
+			return true;
 		}
 
 		/// <summary>

@@ -160,7 +160,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private FilterComparisonType filterComparisonType = FilterComparisonType.Default;
 		private DefaultableBoolean filterClearButtonVisible = DefaultableBoolean.Default;
 		private FilterComparisonStyle filterComparisonStyle = FilterComparisonStyle.Default;
-		private AutoSuggestFilterMode autoSuggestFilterMode = AutoSuggestFilterMode.Default;
+		private AutoSuggestFilterMode autoCompleteFilterMode = AutoSuggestFilterMode.Default;
 		private GroupByMode groupByMode = GroupByMode.Value;
 		private SortComparisonType sortComparisonType = SortComparisonType.Default;
 		private string columnChooserCaption = null;
@@ -517,7 +517,7 @@ namespace Infragistics.Win.UltraWinGrid
 					this.filterComparisonStyle = (FilterComparisonStyle)Utils.DeserializeProperty( entry, typeof( FilterComparisonStyle ), this.filterComparisonStyle );
 					break;
 				case "AutoSuggestFilterMode":
-					this.autoSuggestFilterMode = (AutoSuggestFilterMode)Utils.DeserializeProperty( entry, typeof( AutoSuggestFilterMode ), this.autoSuggestFilterMode );
+					this.autoCompleteFilterMode = (AutoSuggestFilterMode)Utils.DeserializeProperty( entry, typeof( AutoSuggestFilterMode ), this.autoCompleteFilterMode );
 					break;
 				case "GroupByMode":
 					this.groupByMode = (GroupByMode)Utils.DeserializeProperty( entry, typeof( GroupByMode ), this.groupByMode );
@@ -1007,28 +1007,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 				return this.constraint;
 			}
-		}
-
-		// Copies the constraints the source sets; with resetOthers the ones it does not set are cleared.
-		//
-		private static void CopyConstraint( ValueConstraint source, ValueConstraint dest, bool resetOthers )
-		{
-			if ( null == source || null == dest )
-				return;
-
-			if ( source.HasEnumeration || resetOthers ) dest.Enumeration = source.Enumeration;
-			if ( source.HasFixedValue || resetOthers ) dest.FixedValue = source.FixedValue;
-			if ( source.HasMaxExclusive || resetOthers ) dest.MaxExclusive = source.MaxExclusive;
-			if ( source.HasMaxInclusive || resetOthers ) dest.MaxInclusive = source.MaxInclusive;
-			if ( source.HasMinExclusive || resetOthers ) dest.MinExclusive = source.MinExclusive;
-			if ( source.HasMinInclusive || resetOthers ) dest.MinInclusive = source.MinInclusive;
-			if ( source.HasMaxLength || resetOthers ) dest.MaxLength = source.MaxLength;
-			if ( source.HasMinLength || resetOthers ) dest.MinLength = source.MinLength;
-			if ( source.HasTotalDigits || resetOthers ) dest.TotalDigits = source.TotalDigits;
-			if ( source.HasFractionDigits || resetOthers ) dest.FractionDigits = source.FractionDigits;
-			if ( source.HasRegexPattern || resetOthers ) dest.RegexPattern = source.RegexPattern;
-			if ( DefaultableBoolean.Default != source.Nullable || resetOthers ) dest.Nullable = source.Nullable;
-			if ( ValidateAsType.Unknown != source.ValidateAsType || resetOthers ) dest.ValidateAsType = source.ValidateAsType;
 		}
 
 		/// <summary>
@@ -2406,8 +2384,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return AutoSuggestFilterMode.Default != this.autoSuggestFilterMode
-					? this.autoSuggestFilterMode
+				return AutoSuggestFilterMode.Default != this.autoCompleteFilterMode
+					? this.autoCompleteFilterMode
 					: AutoSuggestFilterMode.StartsWith;
 			}
 		}
@@ -4691,14 +4669,14 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return this.autoSuggestFilterMode;
+				return this.autoCompleteFilterMode;
 			}
 			set
 			{
-				if ( value != this.autoSuggestFilterMode )
+				if ( value != this.autoCompleteFilterMode )
 				{
 					GridUtils.ValidateEnum( typeof( AutoSuggestFilterMode ), value );
-					this.autoSuggestFilterMode = value;
+					this.autoCompleteFilterMode = value;
 					this.NotifyPropChange( PropertyIds.AutoSuggestFilterMode );
 				}
 			}
@@ -4709,7 +4687,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		internal bool ShouldSerializeAutoSuggestFilterMode()
 		{
-			return this.autoSuggestFilterMode != AutoSuggestFilterMode.Default;
+			return this.autoCompleteFilterMode != AutoSuggestFilterMode.Default;
 		}
 
 		/// <summary>

@@ -179,7 +179,7 @@ namespace Infragistics.Win.UltraWinGrid
             Graphics gr = this.Layout.GetCachedGraphics();
             AppearanceData appData = new AppearanceData();
             
-			this.Header.ResolveAppearance( ref appData, AppearancePropFlags.AllRender );
+			this.Header.ResolveAppearance( ref appData );
             UltraGridLayout layout = this.Layout; // optimization
 
 			Font lastFont = layout.Grid.Font;

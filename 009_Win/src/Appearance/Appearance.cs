@@ -389,6 +389,8 @@ namespace Infragistics.Win
 		/// <summary>The border style.</summary>
 		BorderStyle = 1006,
 		/// <summary>The 3-D border effect.</summary>
-		Border3DEffect = 1007
+		Border3DEffect = 1007,
+		/// <summary>The font data changed (the appearance passes on a change of its FontData as FontData).</summary>
+		FontDataChanged = FontData
 	}
 }

@@ -334,6 +334,33 @@ namespace Infragistics.Win
 
 		#endregion // Merge
 
+		#region InitializeFrom
+
+		/// <summary>
+		/// Copies the constraints the source sets; with resetOthers the ones it does not set are cleared too.
+		/// </summary>
+		public void InitializeFrom( ValueConstraint source, bool resetOthers )
+		{
+			if ( null == source )
+				return;
+
+			if ( source.HasEnumeration || resetOthers ) this.Enumeration = source.Enumeration;
+			if ( source.HasFixedValue || resetOthers ) this.FixedValue = source.FixedValue;
+			if ( source.HasMaxExclusive || resetOthers ) this.MaxExclusive = source.MaxExclusive;
+			if ( source.HasMaxInclusive || resetOthers ) this.MaxInclusive = source.MaxInclusive;
+			if ( source.HasMinExclusive || resetOthers ) this.MinExclusive = source.MinExclusive;
+			if ( source.HasMinInclusive || resetOthers ) this.MinInclusive = source.MinInclusive;
+			if ( source.HasMaxLength || resetOthers ) this.MaxLength = source.MaxLength;
+			if ( source.HasMinLength || resetOthers ) this.MinLength = source.MinLength;
+			if ( source.HasTotalDigits || resetOthers ) this.TotalDigits = source.TotalDigits;
+			if ( source.HasFractionDigits || resetOthers ) this.FractionDigits = source.FractionDigits;
+			if ( source.HasRegexPattern || resetOthers ) this.RegexPattern = source.RegexPattern;
+			if ( DefaultableBoolean.Default != source.Nullable || resetOthers ) this.Nullable = source.Nullable;
+			if ( ValidateAsType.Unknown != source.ValidateAsType || resetOthers ) this.ValidateAsType = source.ValidateAsType;
+		}
+
+		#endregion // InitializeFrom
+
 		#region Validate
 
 		/// <summary>

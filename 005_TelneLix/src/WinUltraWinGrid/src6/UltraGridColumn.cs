@@ -258,7 +258,7 @@ namespace Infragistics.Win.UltraWinGrid
             // Pass in false because if we are initializing a col from one source into another one, we
             // don't want any settings to get lost if a code gen source is re-initialized.
             //
-			CopyConstraint( source.constraint, this.Constraint, false );
+			this.Constraint.InitializeFrom( source.Constraint, false );
             
 			this.xsdSuppliedConstraints = source.xsdSuppliedConstraints;
 
@@ -361,7 +361,7 @@ namespace Infragistics.Win.UltraWinGrid
 				? ( source.AutoEdit_Legacy ? Infragistics.Win.AutoCompleteMode.Default : Infragistics.Win.AutoCompleteMode.None )
 				: sourceAutoCompleteMode;
 
-			this.autoSuggestFilterMode = source.autoSuggestFilterMode;
+			this.autoCompleteFilterMode = source.autoCompleteFilterMode;
 
 			this.proportionalResize		= source.ProportionalResize;
 

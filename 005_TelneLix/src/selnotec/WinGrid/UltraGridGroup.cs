@@ -1137,7 +1137,7 @@ namespace Infragistics.Win.UltraWinGrid
 				//
 				movedGroups.ClearClonedGroups();
 				movedGroups.AddClonedGroup( this.Key );
-				AfterGroupPosChangedEventArgs args = new AfterGroupPosChangedEventArgs( PosChanged.Sized, DragStrategy.ToGroupHeaderArray( new UltraGridGroup[] { this } ) );
+				AfterGroupPosChangedEventArgs args = new AfterGroupPosChangedEventArgs( PosChanged.Sized, DragStrategy.ToGroupHeaderArray( this ) );
 				grid.FireAfterGroupPosChanged( args );
 
 				// Dispose off the swapped group

@@ -6,7 +6,7 @@ namespace Infragistics.Shared
 	/// Supports a simple enumeration over an instance of <see cref="DisposableObjectCollectionBase" />, 
 	/// which implements <see cref="IEnumerable" />.
 	/// </summary>
-	public class DisposableObjectEnumeratorBase : IEnumerator
+	public class DisposableObjectEnumeratorBase : IEnumerator, System.IDisposable
 	{
 		private DisposableObjectCollectionBase objects;
 
@@ -30,7 +30,7 @@ namespace Infragistics.Shared
 		/// <see langword="false"/> if the enumerator has passed the end of the collection.</returns>
 		public bool MoveNext()
 		{
-			if (position < objects.Count - 1)
+			if (null != objects && position < objects.Count - 1)
 			{
 				position++;
 				return true;
@@ -58,6 +58,19 @@ namespace Infragistics.Shared
 			{
 				return objects.GetItem(position);
 			}
+		}
+
+		#endregion
+
+		#region IDisposable Members
+
+		/// <summary>
+		/// Ends the enumeration: the enumerator lets go of the collection, after which MoveNext returns false.
+		/// </summary>
+		public void Dispose()
+		{
+			objects = null;
+			position = -1;
 		}
 
 		#endregion

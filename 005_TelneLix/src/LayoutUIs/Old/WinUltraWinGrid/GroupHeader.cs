@@ -801,6 +801,7 @@ namespace Infragistics.Win.UltraWinGrid
 				int sourcePos = pivotItem.VisiblePosition;
 
 				ColumnHeaderEnumerator columnEnumerator = initialSelection.Columns.GetEnumerator();
+				using ( columnEnumerator )
 				{
 					while ( columnEnumerator.MoveNext() )
 					{

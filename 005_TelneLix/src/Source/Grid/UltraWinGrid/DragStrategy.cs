@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return headerList.ToArray( );
 		}
 
-		internal static GroupHeader [] ToGroupHeaderArray( UltraGridGroup [] array )
+		internal static GroupHeader [] ToGroupHeaderArray( params UltraGridGroup [] array )
 		{
 			GroupHeader [] result = new GroupHeader[ array.Length ];
 

@@ -963,7 +963,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                     BeforeSortChangeEventArgs args = new BeforeSortChangeEventArgs( band, newSortedColumns );
 
-                    Grid.FireCommonEvent( CommonEventIds.BeforeSortChange, args, true );
+                    fireEvents = Grid.FireCommonEvent( CommonEventIds.BeforeSortChange, args, true );
 
                     // populate the variables that we need to continue on
                     canceled = args.Cancel;

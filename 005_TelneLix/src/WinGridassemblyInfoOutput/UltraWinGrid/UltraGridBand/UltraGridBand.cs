@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridRow row = this.GetCurrentRow( false, true );
 
 			if ( null != row )
-				row.InvalidateItemAllRegions( false );
+				row.InvalidateItemAllRegions( );
 		}
 
 		internal void DataSource_PositionChanged( object sender, System.EventArgs ea )

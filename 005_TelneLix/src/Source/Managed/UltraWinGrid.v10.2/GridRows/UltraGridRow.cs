@@ -740,7 +740,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.Band.Layout.BumpCellChildElementsCacheVersion();
 
 				if ( null != propChange.FindPropId( AppearancePropIds.FontData ) || 
-					null != propChange.FindPropId( AppearancePropIds.FontData ) )
+					null != propChange.FindPropId( AppearancePropIds.FontDataChanged ) )
 				{
 					band.Layout.DirtyGridElement( true );
 				}

@@ -890,7 +890,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 cells = tmpCells;
 
-                bool selectionIsEmpty = ! grid.SelectNewSelection( tmpCells );
+                bool selectionIsEmpty = ! grid.SelectNewSelection( cells );
                 if ( selectionIsEmpty && cells.Count > 0 )
                 {
                     UltraGridCell firstCell = cells[ 0 ];
