@@ -669,12 +669,21 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		internal TipStyle TipStyleCellResolved
+		/// <summary>
+		/// The tip style of the cell of the column in the row: the band's override setting, else the layout's,
+		/// else Show.
+		/// </summary>
+		internal TipStyle TipStyleCellResolved( UltraGridRow row, UltraGridColumn column )
 		{
-			get
-			{
-				return this.ResolveOverrideSetting( o => o.TipStyleCell, TipStyle.Default, TipStyle.Show );
-			}
+			return this.ResolveOverrideSetting( o => o.TipStyleCell, TipStyle.Default, TipStyle.Show );
+		}
+
+		/// <summary>
+		/// The tip style of the cell (of its row and column; the band's setting when there is no cell).
+		/// </summary>
+		internal TipStyle TipStyleCellResolved( UltraGridCell cell )
+		{
+			return this.TipStyleCellResolved( null != cell ? cell.Row : null, null != cell ? cell.Column : null );
 		}
 
 		internal TipStyle TipStyleHeaderResolved

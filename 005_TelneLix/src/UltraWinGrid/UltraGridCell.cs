@@ -928,7 +928,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				UltraGridBand band = this.Band;
-				if ( null != band && TipStyle.Hide == band.TipStyleCellResolved )
+				if ( null != band && TipStyle.Hide == band.TipStyleCellResolved( this ) )
 					return null;
 
 				return this.Text;

@@ -13,12 +13,16 @@ namespace Infragistics.Win
 		private EmbeddableElementType elementType;
 
 		/// <summary>
-		/// Creates the arguments of a click on the text (isButton false) or on a button (isButton true) of an element.
+		/// Creates the arguments of a click on the text (isButton false) or on a button (isButton true) of an element;
+		/// a click on the text of an element that shows buttons is a click on an editor with buttons.
 		/// </summary>
 		/// <param name="embeddableElement">The element clicked.</param>
 		/// <param name="isButton">True if a button of the element was clicked.</param>
 		public EmbeddableClickEventArgs( EmbeddableUIElementBase embeddableElement, bool isButton )
-			: this( embeddableElement, isButton ? EmbeddableClickEventArgs.EmbeddableElementType.Button : EmbeddableClickEventArgs.EmbeddableElementType.Text )
+			: this( embeddableElement, isButton ? EmbeddableClickEventArgs.EmbeddableElementType.Button
+				: null != embeddableElement && null != embeddableElement.GetDescendant( typeof( ButtonUIElementBase ) )
+				? EmbeddableClickEventArgs.EmbeddableElementType.EditorWithButton
+				: EmbeddableClickEventArgs.EmbeddableElementType.Text )
 		{
 		}
 
@@ -81,7 +85,10 @@ namespace Infragistics.Win
 			Button = 1,
 
 			/// <summary>The embeddable element is of type link.</summary>
-			Link = 2
+			Link = 2,
+
+			/// <summary>The embeddable element is the text area of an editor that shows buttons.</summary>
+			EditorWithButton = 3
 		}
 	}
 

@@ -352,7 +352,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( ( 0 != ( modifierKeys & Keys.Control ) || 
 					   0 != ( modifierKeys & Keys.Shift ) ) )				
 				{
-					if ( EmbeddableClickEventArgs.EmbeddableElementType.Button == e.ElementType )						
+					if ( EmbeddableClickEventArgs.EmbeddableElementType.EditorWithButton == e.ElementType )						
 					{
 						if ( null == cell || ! cell.IsInEditMode )						
 							e.EatMessage = false;
@@ -362,7 +362,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 
 				if ( ( e.IsButton && null != cell.EditorResolved && cell.EditorResolved.SupportsDropDown ) || 
-					EmbeddableClickEventArgs.EmbeddableElementType.Button == e.ElementType ||
+					EmbeddableClickEventArgs.EmbeddableElementType.EditorWithButton == e.ElementType ||
 					CellClickAction.Edit == cell.CellClickActionResolved ||
 					CellClickAction.EditAndSelectText == cell.CellClickActionResolved ) 
 				{
@@ -378,7 +378,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 							e.EatMessage = true;
 						}
-						else if ( EmbeddableClickEventArgs.EmbeddableElementType.Button == e.ElementType )
+						else if ( EmbeddableClickEventArgs.EmbeddableElementType.EditorWithButton == e.ElementType )
 						{
 							// Since combo editors don't have any buttons, we need
 							// to make the combo editor selected and activated when user clicks on its
@@ -594,7 +594,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// If tooltips are to be shown for the cell, then assign a tooltip item that
 			// computes the tooltip when the element gets asked for it.
 			// 
-			ToolTipItem = TipStyle.Show == row.BandInternal.TipStyleCellResolved
+			ToolTipItem = TipStyle.Show == row.BandInternal.TipStyleCellResolved( row, column )
 				? CellElementToolTipItem.VALUE : null;
 		}
 
@@ -1828,7 +1828,7 @@ namespace Infragistics.Win.UltraWinGrid
 			string toolTipText = null;
 			bool returnDefault = true;
 
-			if ( TipStyle.Hide != column.Band.TipStyleCellResolved )
+			if ( TipStyle.Hide != column.Band.TipStyleCellResolved( cell ) )
 			{
 				if ( null == cell || ! cell.IsInEditMode )
 				{
