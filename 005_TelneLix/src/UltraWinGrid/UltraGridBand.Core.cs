@@ -418,6 +418,15 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		// The resolved add button caption, kept until the band reports a change (null: not resolved yet).
+		//
+		private string cachedAddButtonCaptionResolved;
+
+		// Set on a deserialized band: its columns are not linked into the layout's synchronized column
+		// lists yet, which InitLayout then has the layout rebuild.
+		//
+		private bool synchronizedColListsDirty;
+
 		/// <summary>
 		/// The caption of the band's button in the add-new box: AddButtonCaption, else the band's key.
 		/// </summary>
@@ -425,11 +434,24 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				if ( null != this.addButtonCaption && this.addButtonCaption.Length > 0 )
-					return this.addButtonCaption;
+				if ( null == this.cachedAddButtonCaptionResolved )
+				{
+					this.cachedAddButtonCaptionResolved = null != this.addButtonCaption && this.addButtonCaption.Length > 0
+						? this.addButtonCaption : this.Key;
+				}
 
-				return this.Key;
+				return this.cachedAddButtonCaptionResolved;
 			}
+		}
+
+		/// <summary>
+		/// Drops the resolved values the band keeps whenever it reports a change of itself.
+		/// </summary>
+		protected override void OnObjectPropChanged( PropChangeInfo propChange )
+		{
+			this.cachedAddButtonCaptionResolved = null;
+
+			base.OnObjectPropChanged( propChange );
 		}
 
 		/// <summary>
@@ -1582,6 +1604,12 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != this.sortedColumns )
 				this.sortedColumns.InitBand( this );
 
+			if ( this.synchronizedColListsDirty && null != layout )
+			{
+				layout.SynchronizedColListsDirty = true;
+				this.synchronizedColListsDirty = false;
+			}
+
 			if ( null != layout && this.parentIndex >= 0 && null == this.parentBand && this.parentIndex < layout.BandsInternal.Count )
 				this.SetParentBand( layout.BandsInternal[ this.parentIndex ] );
 
@@ -1614,6 +1642,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == source || source == this )
 				return;
 
+			this.cachedAddButtonCaptionResolved = null;
 			this.addButtonCaption = source.addButtonCaption;
 			this.addButtonToolTipText = source.addButtonToolTipText;
 			this.autoPreviewField = source.autoPreviewField;

@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             switch (drawParams.AppearanceData.ImageBackgroundStyle)
             {
-                case ImageBackgroundStyle.Default:
+                case ImageBackgroundStyle.Centered:
 
                     // position the image on the page header
                     Rectangle imgRect = new Rectangle(0, 0,

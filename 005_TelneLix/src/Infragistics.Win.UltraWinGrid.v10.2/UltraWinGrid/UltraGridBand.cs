@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinGrid
             GridBagLayoutManager mgr = new GridBagLayoutManager( );
             mgr.ExpandToFitWidth = true;
             mgr.ExpandToFitHeight = true;
-            mgr.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Standard;
+            mgr.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Compact;
 
             return mgr;
         }

@@ -524,6 +524,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 			excludeFromColumnChooser = ExcludeFromColumnChooser.Default;
 
+			this.cachedAddButtonCaptionResolved = null;
+
+            this.propertyCache = new Infragistics.Win.AppStyling.StylePropertyCache( 82 );
+
+			this.synchronizedColListsDirty = true;
+
 			this.groupsVersion = -1;
 
 			this.autoFit_columnLastAdjustmentFullyAppliedToIndex = -1;

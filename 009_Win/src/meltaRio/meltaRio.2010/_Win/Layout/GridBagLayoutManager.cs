@@ -68,7 +68,12 @@ namespace Infragistics.Win.Layout
             /// Layout from left to right
             /// (arrangement is based on originY, then originX, spanY, spanX).
             /// </summary>
-            LeftToRight
+            LeftToRight,
+            /// <summary>
+            /// The compact arrangement the grid's row layouts ask for: the items are packed by where they end,
+            /// left to right (same as LeftToRight).
+            /// </summary>
+            Compact = LeftToRight
         }
 
         private GridBagLayoutMode gridBagMode = GridBagLayoutMode.Standard;
