@@ -15,6 +15,8 @@ namespace Infragistics.Win.UltraWinGrid
 	/// and delete rows and cells, and raises the grid events.
 	/// </summary>
 	[ToolboxItem( true )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraGrid" )]
 	public partial class UltraGrid : UltraGridBase, ISelectionManager
 	{
 		#region Member Variables
@@ -38,6 +40,13 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public UltraGrid()
 		{
+			try
+			{
+				this.license = LicenseManager.Validate( typeof( UltraGrid ), this ) as UltraLicense;
+			}
+			catch ( System.IO.FileNotFoundException )
+			{
+			}
 		}
 
 		#endregion // Constructor
@@ -314,7 +323,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <summary>
 		/// Selects the cells in place of the current cell selection; returns false if that was cancelled.
 		/// </summary>
-		internal bool SelectNewSelection( List<UltraGridCell> cells )
+		internal bool SelectNewSelection( IList<UltraGridCell> cells )
 		{
 			Selected newSelection = new Selected();
 			foreach ( UltraGridCell cell in cells )

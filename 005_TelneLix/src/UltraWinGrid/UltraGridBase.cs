@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinGrid
 	/// the active scroll regions and row, and the events the layout's objects raise through the control.
 	/// </summary>
 	[ToolboxItem( false )]
-	public abstract partial class UltraGridBase : UltraControlBase, ISupportInitialize
+	public abstract partial class UltraGridBase : UltraControlBase, ISupportInitialize, IUltraLicensedComponent
 	{
 		#region Member Variables
 
@@ -39,6 +39,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool inSet_ListManager;
 		internal bool tempActiveRow_ScrollIntoView;
+
+		// Set by the constructors of the grid, the combo and the drop-down as they validate their licence.
+		internal UltraLicense license;
 
 		#endregion // Member Variables
 
@@ -259,11 +262,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Raises a common event unless the control is still initializing; checkInitializing false raises it anyway.
+		/// Returns whether the event was raised.
 		/// </summary>
-		internal void FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInitializing )
+		internal bool FireCommonEvent( CommonEventIds id, EventArgs e, bool checkInitializing )
 		{
 			if ( checkInitializing && this.Initializing )
-				return;
+				return false;
 
 			object key;
 			switch ( id )
@@ -286,10 +290,11 @@ namespace Infragistics.Win.UltraWinGrid
 				case CommonEventIds.BeforeHeaderCheckStateChanged: key = EVENT_BEFOREHEADERCHECKSTATECHANGED; break;
 				case CommonEventIds.AfterHeaderCheckStateChanged: key = EVENT_AFTERHEADERCHECKSTATECHANGED; break;
 				case CommonEventIds.AfterRowFilterDropDownPopulate: key = EVENT_AFTERROWFILTERDROPDOWNPOPULATE; break;
-				default: return;
+				default: return false;
 			}
 
 			this.RaiseEvent( key, e );
+			return true;
 		}
 
 		/// <summary>
@@ -380,6 +385,15 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		#endregion // Constructor
+
+		#region License
+
+		UltraLicense IUltraLicensedComponent.License
+		{
+			get { return this.license; }
+		}
+
+		#endregion // License
 
 		#region DisplayLayout
 

@@ -546,7 +546,7 @@ namespace Infragistics.Win.UltraWinGrid
             GridBagLayoutManager mgr = new GridBagLayoutManager( );
             mgr.ExpandToFitWidth = true;
             mgr.ExpandToFitHeight = true;
-            mgr.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Standard;
+            mgr.LayoutMode = GridBagLayoutManager.GridBagLayoutMode.Compact;
 
             return mgr;
         }
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinGrid
                 
                 RowColRegionIntersectionUIElement rowColElem = 
                     elemsRoot.GetDescendant( typeof(RowColRegionIntersectionUIElement), 
-                        new object[] { this.layout.ActiveRowScrollRegion, this.layout.ActiveColScrollRegion } ) as RowColRegionIntersectionUIElement;
+                        this.layout.ActiveRowScrollRegion, this.layout.ActiveColScrollRegion ) as RowColRegionIntersectionUIElement;
 
                 if ( null != rowColElem )
                 {

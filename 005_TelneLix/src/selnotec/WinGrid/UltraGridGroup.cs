@@ -921,11 +921,16 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void GetColumnWidthRange( bool byMouse, 
 										   bool adjustGroupWidthAlso,
 										   UltraGridColumn column, 
-										   ref int minWidth, 
-										   ref int maxWidth )
+										   out int minWidth, 
+										   out int maxWidth )
 		{
 			if ( null != this.groupColumnsCollection )
-				this.groupColumnsCollection.GetColumnWidthRange( byMouse,  adjustGroupWidthAlso, column, ref minWidth, ref maxWidth );
+				this.groupColumnsCollection.GetColumnWidthRange( byMouse,  adjustGroupWidthAlso, column, out minWidth, out maxWidth );
+			else
+			{
+				minWidth = column.MinWidth;
+				maxWidth = column.MaxWidth;
+			}
 		}
 
 		private void GetGroupWidthRange( bool byMouse, 
@@ -1132,7 +1137,7 @@ namespace Infragistics.Win.UltraWinGrid
 				//
 				movedGroups.ClearClonedGroups();
 				movedGroups.AddClonedGroup( this.Key );
-				AfterGroupPosChangedEventArgs args = new AfterGroupPosChangedEventArgs( PosChanged.Sized, DragStrategy.ToGroupHeaderArray( new UltraGridGroup[] { this } ) );
+				AfterGroupPosChangedEventArgs args = new AfterGroupPosChangedEventArgs( PosChanged.Sized, DragStrategy.ToGroupHeaderArray( this ) );
 				grid.FireAfterGroupPosChanged( args );
 
 				// Dispose off the swapped group
