@@ -588,6 +588,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.toolbarsManager.IsDesignMode && null != dockWithinForm
 						// We shouldn't get the text in embeddable ui elements mode.
 						// 
+						&& this.toolbarsManager.FormDisplayStyle != FormDisplayStyle.None
 						)
 					{
 						PropertyDescriptor textPropDesc = TypeDescriptor.GetProperties( 

@@ -971,7 +971,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == tbManager )
 					return System.Drawing.Size.Empty;
 
-				if ( tbManager.StyleResolved == ToolbarStyle.Office2007 )
+				if ( tbManager.StyleResolved == ToolbarStyle.Office2007 && tbManager.FormDisplayStyleResolved != FormDisplayStyle.MdiChildWindow )
 				{
 					System.Drawing.Size size = SystemInformation.CaptionButtonSize;
 					return new System.Drawing.Size( size.Height, SystemInformation.CaptionButtonSize.Height );

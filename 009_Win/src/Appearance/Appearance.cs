@@ -221,7 +221,35 @@ namespace Infragistics.Win
 		DrawFontQuality = 0x40000000000000,
 		FontHeight = 0x80000000000000,
 		/// <summary>Resolve even properties that are already resolved.</summary>
-		ForceResolve = 0x100000000000000
+		ForceResolve = 0x100000000000000,
+		/// <summary>Same as ForceResolve: the force bit a tool keeps out of its own phases and hands to its owner's.</summary>
+		Force = ForceResolve,
+		/// <summary>Same as ForceResolve: forces the displayed appearance to be resolved.</summary>
+		ForceDisplayAppearance = ForceResolve,
+		/// <summary>The brush properties: back colors, gradient style and border colors.</summary>
+		AllColors2 = BackColor | BackColor2 | BackGradientStyle | BorderColor | BorderColor2,
+		/// <summary>Every property an embeddable element draws with.</summary>
+		EmbeddableElementAppearance = AllRender,
+		/// <summary>The properties of the disabled state.</summary>
+		StateDisabled = ForeColorDisabled | BackColorDisabled | BackColorDisabled2 | ImageBackgroundDisabled,
+		/// <summary>The alpha of the back gradient: the back color alpha, which applies to both back colors.</summary>
+		BackGradientAlpha = BackColorAlpha,
+		/// <summary>The alpha of the disabled back color: the back color alpha, which applies to every back color.</summary>
+		BackColorDisabledAlpha = BackColorAlpha,
+		/// <summary>The orientation of the text (set by the application style roles; AppearanceData holds none).</summary>
+		TextOrientation = 0x200000000000000,
+		/// <summary>The formatting applied to the text (AppearanceData holds none).</summary>
+		FormattingApplied = 0x400000000000000,
+		/// <summary>The size the image is drawn at (AppearanceData holds none).</summary>
+		ImageSize = 0x800000000000000,
+		/// <summary>The color scaling of the image (AppearanceData holds none).</summary>
+		ImageScaleColors = 0x1000000000000000,
+		/// <summary>Parts of the color scaling of the image, see ImageScaleColors.</summary>
+		ImageScaleDownColors = ImageScaleColors, ImageScaleHue = ImageScaleColors, ImageScaleSaturation = ImageScaleColors, ImageScaleTint = ImageScaleColors, ImageScaleValue = ImageScaleColors, ImageScaleDownHue = ImageScaleColors, ImageScaleDownSaturation = ImageScaleColors, ImageScaleDownTint = ImageScaleColors, ImageScaleDownValue = ImageScaleColors,
+		/// <summary>The color scaling of the background image (AppearanceData holds none).</summary>
+		ImageBackgroundScaleColors = 0x2000000000000000,
+		/// <summary>Parts of the color scaling of the background image, see ImageBackgroundScaleColors.</summary>
+		ImageBackgroundScaleDownColors = ImageBackgroundScaleColors, ImageBackgroundScaleHue = ImageBackgroundScaleColors, ImageBackgroundScaleSaturation = ImageBackgroundScaleColors, ImageBackgroundScaleTint = ImageBackgroundScaleColors, ImageBackgroundScaleValue = ImageBackgroundScaleColors, ImageBackgroundScaleDownHue = ImageBackgroundScaleColors, ImageBackgroundScaleDownSaturation = ImageBackgroundScaleColors, ImageBackgroundScaleDownTint = ImageBackgroundScaleColors, ImageBackgroundScaleDownValue = ImageBackgroundScaleColors
 	}
 
 	/// <summary>

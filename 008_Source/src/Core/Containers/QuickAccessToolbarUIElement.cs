@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // way the qat behaves normally
             QuickAccessToolbar qat = this.Tool.OwningToolbarBase as QuickAccessToolbar;
             if (qat != null && qat.Location == QuickAccessToolbarLocation.AboveRibbon)
-                requestedProps &= ~AppearancePropFlags.None;
+                requestedProps &= ~AppearancePropFlags.ForceDisplayAppearance;
         }
         #endregion // InitAppearance
 

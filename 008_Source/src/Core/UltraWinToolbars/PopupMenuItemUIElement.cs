@@ -266,7 +266,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                                          AppearancePropFlags.BackGradientStyle |
                                                          AppearancePropFlags.BackColor2 |
                                                          AppearancePropFlags.BackHatchStyle |
-                                                         AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2;
+                                                         AppearancePropFlags.StateDisabled;
                     this.MenuItem.ResolveAppearance(ref appearance, ref requestedProps, false);
 
                     bool hasImageAppearance = false;
@@ -344,7 +344,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                                                  AppearancePropFlags.BackGradientStyle |
                                                                  AppearancePropFlags.BackColor2 |
                                                                  AppearancePropFlags.BackHatchStyle |
-                                                                 AppearancePropFlags.BackColorDisabled | AppearancePropFlags.BackColorDisabled2;
+                                                                 AppearancePropFlags.StateDisabled;
 
                             this.MenuItem.ResolveAppearance(ref appearance, ref requestedProps, false);
                         }

@@ -333,6 +333,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if ( this.toolbarsManager != null )
 			{
+				if ( this.toolbarsManager.CurrentFormDisplayStyle == FormDisplayStyle.BorderlessMaximized )
+					requestedProps ^= AppearancePropFlags.BackGradientAlpha;
+
 				this.ResolveCaptionAreaAppearance( isActive, this.toolbarsManager.HasGlassArea, ref appearance, ref requestedProps );
 				return;
 			}

@@ -288,6 +288,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			try
 			{
+				// Separated the implicit HotTracking property from the Force bit
+				AppearancePropFlags forcePropsFlag = requestedProps & AppearancePropFlags.Force;
+				requestedProps &= ~AppearancePropFlags.Force;
 				if ( 0 != requestedProps )
 				{
 					resInfo.SetPhase( AppearanceResolutionPhase.Initial );
@@ -318,6 +321,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					toolObject.ResolveAppearancePhase( ref resInfo, ref appearance, ref requestedProps );
 				}					
 
+				// Put the forcePropsFlag back in order to resolve tool owner
+				requestedProps |= forcePropsFlag;
 
 				// Tool Owner
 				//

@@ -1141,7 +1141,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns>True if the UltraToolbarsManager should render the <see cref="TransparentRegion"/> of the glass area; otherwise, false.</returns>
 		public static bool ShouldToolbarsManagerRenderCustomGlassArea(FormDisplayStyle formDisplayStyle)
 		{
-			return formDisplayStyle == FormDisplayStyle.Standard;
+			return formDisplayStyle == FormDisplayStyle.Standard || formDisplayStyle == FormDisplayStyle.MdiContainer;
 		}
 
 		#endregion //ShouldToolbarsManagerRenderCustomGlassArea

@@ -142,7 +142,7 @@ namespace Infragistics.Win.UltraWinToolbars
             requestedProps &= ~(AppearancePropFlags.BackColor |
                 AppearancePropFlags.BackColorAlpha |
                 AppearancePropFlags.BackColorDisabled |
-                AppearancePropFlags.BackColorDisabled2 |
+                AppearancePropFlags.BackColorDisabledAlpha |
                 AppearancePropFlags.BorderColor |
                 AppearancePropFlags.ForeColor |
                 AppearancePropFlags.ForeColorDisabled );

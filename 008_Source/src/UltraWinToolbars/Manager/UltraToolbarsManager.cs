@@ -26,7 +26,10 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[ToolboxItem( true )]
 	[DefaultEvent( "ToolClick" )]
+	[LicenseProvider( typeof( UltraLicenseProvider ) )]
+	[UltraLicense( "UltraToolbarsManager" )]
 	public partial class UltraToolbarsManager : UltraComponentControlManagerBase,
+		IUltraLicensedComponent,
 		ISupportInitialize,
 		IToolsCollectionOwner,
 		IToolbarsManager,
@@ -35,6 +38,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		#region Member Variables
 
+		private UltraLicense					license;
 		private Control							dockWithinContainer;
 		private readonly List<UltraToolbarsDockArea>	dockAreas = new List<UltraToolbarsDockArea>();
 
@@ -118,6 +122,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public UltraToolbarsManager()
 		{
+			try
+			{
+				this.license = LicenseManager.Validate( typeof( UltraToolbarsManager ), this ) as UltraLicense;
+			}
+			catch ( FileNotFoundException )
+			{
+			}
+
 			this.tools			= new RootToolsCollection( this );
 			this.mergedTools	= new MergedToolsCollection( this );
 			this.toolbars		= new ToolbarsCollection( this );
@@ -1360,6 +1372,12 @@ namespace Infragistics.Win.UltraWinToolbars
 								UltraToolbarsManager.managers.RemoveAt( i );
 						}
 					}
+
+					if ( null != this.license )
+					{
+						this.license.Dispose();
+						this.license = null;
+					}
 				}
 				finally
 				{
@@ -1371,6 +1389,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		#endregion // UltraComponentControlManagerBase Overrides
+
+		#region IUltraLicensedComponent
+
+		UltraLicense IUltraLicensedComponent.License
+		{
+			get { return this.license; }
+		}
+
+		#endregion // IUltraLicensedComponent
 
 		#region Save and Load
 

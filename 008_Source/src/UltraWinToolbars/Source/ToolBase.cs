@@ -180,7 +180,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
             AppearanceData appearance = new AppearanceData();
 
-			AppearancePropFlags flags = AppearancePropFlags.FontData;
+			AppearancePropFlags flags = (AppearancePropFlags)( 
+				AppearancePropFlags.FontData | 
+				AppearancePropFlags.FormattingApplied |
+				AppearancePropFlags.TextOrientation );
 
 			this.ResolveAppearance( ref appearance, ref flags, false, false );
 

@@ -301,8 +301,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 					}
 
-					if ( this.ultraProgressBar1.Value < this.ultraProgressBar1.Maximum )
-						this.ultraProgressBar1.Value++;
+					this.ultraProgressBar1.PerformStep();
 
 					if( item.IsParent )
 					{
@@ -369,6 +368,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.ultraProgressBar1.Minimum = 0;
 			this.ultraProgressBar1.Maximum = controlCount;
+			this.ultraProgressBar1.Step = 1;
 			this.ultraProgressBar1.Value = 0;
 			this.ultraProgressBar1.Visible = true;
 			this.ultraProgressBar1.Refresh();

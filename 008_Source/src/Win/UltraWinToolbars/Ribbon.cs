@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							this.formCaptionButtonStyle = UIElementButtonStyle.Office2007RibbonButton;
 						else
 						{
-							if (tbm.FormDisplayStyleResolved == FormDisplayStyle.Standard)
+							if (tbm.FormDisplayStyleResolved == FormDisplayStyle.StandardToolWindow)
 							{
 								this.formCaptionButtonStyle = UIElementButtonStyle.Borderless;
 							}

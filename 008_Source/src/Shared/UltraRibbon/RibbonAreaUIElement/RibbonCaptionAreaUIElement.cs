@@ -639,7 +639,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != tm )
 			{
 				if ( tm.StyleResolved != ToolbarStyle.Office2007 ||
-					FormDisplayStyle.Standard == tm.FormDisplayStyleResolved )
+					FormDisplayStyle.OffsetWindowOnBorder == tm.FormDisplayStyleResolved )
 				{
 					if ( tm.ThemesActive )
 						workRect.Width -= 2;	// Provide padding in themed application.

@@ -875,9 +875,31 @@ namespace Infragistics.Win.UltraWinToolbars
 						& ~AppearancePropFlags.ImageAlpha
 						& ~AppearancePropFlags.ImageBackground
 						& ~AppearancePropFlags.ImageBackgroundAlpha
+						& ~AppearancePropFlags.ImageBackgroundScaleColors
+						& ~AppearancePropFlags.ImageBackgroundScaleDownColors
+						& ~AppearancePropFlags.ImageBackgroundScaleDownHue
+						& ~AppearancePropFlags.ImageBackgroundScaleDownSaturation
+						& ~AppearancePropFlags.ImageBackgroundScaleDownTint
+						& ~AppearancePropFlags.ImageBackgroundScaleDownValue
+						& ~AppearancePropFlags.ImageBackgroundScaleHue
+						& ~AppearancePropFlags.ImageBackgroundScaleSaturation
+						& ~AppearancePropFlags.ImageBackgroundScaleTint
+						& ~AppearancePropFlags.ImageBackgroundScaleValue
 						& ~AppearancePropFlags.ImageHAlign
+						& ~AppearancePropFlags.ImageScaleColors
+						& ~AppearancePropFlags.ImageScaleDownColors
+						& ~AppearancePropFlags.ImageScaleDownHue
+						& ~AppearancePropFlags.ImageScaleDownSaturation
+						& ~AppearancePropFlags.ImageScaleDownTint
+						& ~AppearancePropFlags.ImageScaleDownValue
+						& ~AppearancePropFlags.ImageScaleHue
+						& ~AppearancePropFlags.ImageScaleSaturation
+						& ~AppearancePropFlags.ImageScaleTint
+						& ~AppearancePropFlags.ImageScaleValue
+						& ~AppearancePropFlags.ImageSize
 						& ~AppearancePropFlags.ImageVAlign
 						& ~AppearancePropFlags.TextHAlign
+						& ~AppearancePropFlags.TextOrientation
 						& ~AppearancePropFlags.TextTrimming
 						& ~AppearancePropFlags.TextVAlign;
 					break;

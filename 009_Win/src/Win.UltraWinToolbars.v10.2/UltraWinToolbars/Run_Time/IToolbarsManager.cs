@@ -31,7 +31,37 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Standard border used together with a ribbon
 		/// </summary>
-		StandardWithRibbon = 4
+		StandardWithRibbon = 4,
+
+		/// <summary>
+		/// The form's display is left to Windows: no border or caption is drawn for it
+		/// </summary>
+		None = 5,
+
+		/// <summary>
+		/// Standard border of a form shown as an MDI child window
+		/// </summary>
+		MdiChildWindow = 6,
+
+		/// <summary>
+		/// Standard border of a form that is an MDI container
+		/// </summary>
+		MdiContainer = 7,
+
+		/// <summary>
+		/// Standard border of a tool window (small caption)
+		/// </summary>
+		StandardToolWindow = 8,
+
+		/// <summary>
+		/// A rounded form that is maximized: drawn without its borders
+		/// </summary>
+		BorderlessMaximized = 9,
+
+		/// <summary>
+		/// A rounded form whose window is offset by the width of its border (its border lies outside the screen)
+		/// </summary>
+		OffsetWindowOnBorder = 10
 	}
 
 	/// <summary>

@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 // we need to preserve the settings brush properties 
                 // and then restore them after the merge.
                 //
-                AppearancePropFlags settingsBrushFlags = requestedProps & ( AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 );
+                AppearancePropFlags settingsBrushFlags = requestedProps & AppearancePropFlags.AllColors2;
                 requestedProps &= ~settingsBrushFlags;
 
                 this.toolbarsManager.Appearance.MergeData(ref appearance, ref requestedProps);
@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 // we need to preserve the settings brush properties 
                 // and then restore them after the merge.
                 //
-                AppearancePropFlags settingsBrushFlags = requestedProps & ( AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 );
+                AppearancePropFlags settingsBrushFlags = requestedProps & AppearancePropFlags.AllColors2;
                 requestedProps &= ~settingsBrushFlags;
 
                 toolbarsManager.Appearance.MergeData(ref appearance, ref requestedProps);
@@ -616,7 +616,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                     // we need to preserve the settings brush properties 
                     // and then restore them after the merge.
                     //
-                    AppearancePropFlags settingsBrushFlags = requestedProps & ( AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 );
+                    AppearancePropFlags settingsBrushFlags = requestedProps & AppearancePropFlags.AllColors2;
                     requestedProps &= ~settingsBrushFlags;
 
                     if (groupSettings_ != null && groupSettings_.HasAppearance)
@@ -649,7 +649,7 @@ namespace Infragistics.Win.UltraWinToolbars {
             // or we have an even stronger settings color to apply later on. So in either case,
             // we should temporarily clear it.
             //
-            AppearancePropFlags settingsBrushFlags = shouldUseStyle ? 0 : requestedProps & ( AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 );
+            AppearancePropFlags settingsBrushFlags = shouldUseStyle ? 0 : requestedProps & AppearancePropFlags.AllColors2;
             requestedProps &= ~settingsBrushFlags;
 
             if (order.UseStyleBefore && role != null)
@@ -663,7 +663,7 @@ namespace Infragistics.Win.UltraWinToolbars {
                 // properties because then the group settings colors will override the colors currently
                 // set via appearances.
                 //
-                AppearancePropFlags settingsBrushFlags_ = requestedProps & ( AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BorderColor | AppearancePropFlags.BorderColor2 );
+                AppearancePropFlags settingsBrushFlags_ = requestedProps & AppearancePropFlags.AllColors2;
                 requestedProps &= ~settingsBrushFlags_;
 
                 if (groupSettings != null)

@@ -375,10 +375,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Added ability for third party theme to draw the advanced button.
 			// Set the ThemedElementAlpha property to Transparent.
 			//
-			if ( AppearancePropFlags.ThemedElementAlpha == ( AppearancePropFlags.ThemedElementAlpha & requestedProps ) )
+			if ( AppearancePropFlags.EmbeddableElementAppearance == ( AppearancePropFlags.EmbeddableElementAppearance & requestedProps ) )
 			{
 				appearanceData.ThemedElementAlpha = Alpha.Transparent;
-				requestedProps = requestedProps ^ AppearancePropFlags.ThemedElementAlpha;
+				requestedProps = requestedProps ^ AppearancePropFlags.EmbeddableElementAppearance;
 			}
 		}
 

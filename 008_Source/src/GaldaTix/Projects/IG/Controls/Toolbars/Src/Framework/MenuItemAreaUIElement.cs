@@ -145,7 +145,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         itemRect = new Rectangle( 0, 0, 0, 0 );
 
                     AppearanceData appData = new AppearanceData( );
-                    AppearancePropFlags flags = Infragistics.Win.AppearancePropFlags.AllRender;
+                    AppearancePropFlags flags = Infragistics.Win.AppearancePropFlags.EmbeddableElementAppearance;
                     menuItem.ResolveAppearance( ref appData, ref flags, menuItem.DrawAsActive );
                     UIElement existingElement = (UIElement)UIElement.ExtractExistingElement( elements, menuItem.GetMenuUIElementType( ), true, menuItem );
                     UIElement buttonElement = menuItem.GetMenuItemUIElement( this, existingElement );
