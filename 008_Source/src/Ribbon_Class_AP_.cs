@@ -57,6 +57,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		// KeyTip members
 		private bool reserveMenuBarKeyTips = true;
+		private bool minimizeButtonVisible = true;
 		private const bool DefaultReserveMenuBarKeyTips = true;
 		private const string DefaultReservedKeyTipToolTipText = null;
 		private const string DefaultReservedKeyTipToolTipTitle = null;

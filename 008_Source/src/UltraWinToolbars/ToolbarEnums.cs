@@ -485,7 +485,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		ToolAreaRight = 268,
 		ContextMenuTools = 269,
 		TopAreaAppearance = 270,
-		BottomAreaAppearance = 271
+		BottomAreaAppearance = 271,
+		MinimizeButtonVisible = 272
 	}
 
 	public enum QuickAccessToolbarLocation

@@ -3,6 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
+// The appearance property flags, named for the appearance data they are held in.
+using AppearanceDataFlags = Infragistics.Win.AppearancePropFlags;
+
 namespace Infragistics.Win.UltraWinToolbars
 {
 	#region AddRemoveButtonsUIElement Class
@@ -1160,11 +1163,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			this.Tool.ResolveAppearanceHelper( false, true, false, ref appearance, ref requestedProps, drawAsActive, this.DrawAsPressed, false, null, this.UIRole, this );
 
-            // The appearance set on the tool's appearances, if any.
-            AppearanceBase toolAppearance = this.Tool.SharedProps.AppearancesSmall.HasAppearance
-                ? this.Tool.SharedProps.AppearancesSmall.Appearance
-                : null;
-
             switch( ToolbarsManager.StyleResolved )
             {
                     case ToolbarStyle.Office2007:
@@ -1181,7 +1179,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// Only set our own appearance if none is set in the appearances collection.
 							//
 							&& null != this.ToolbarsManager.MSColors 
-							&& null == toolAppearance )
+							&& null == this.Tool.SharedProps.Appearances.Sure )
 						{
 							// Set Backcolor to empty to allow inheritance to work
 							appearance.BackColor = Color.Empty;
@@ -1202,21 +1200,21 @@ namespace Infragistics.Win.UltraWinToolbars
 							// If an appearance is set on the appearances collection of a special 
 							// menu item tool, we use that instead of the MSColors built in colors.
 							//
-                            if ( ( null != toolAppearance && toolAppearance.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle ) )
+                            if ( this.Tool.SharedProps.Appearances.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle )
 								|| 0 != ( requestedProps & ( AppearancePropFlags.BackGradientStyle | AppearancePropFlags.BackHatchStyle ) ) )
 							{
                                 // The flag values are held in AppearanceDataFlags.
-                                AppearancePropFlags appFlags = AppearancePropFlags.None;
+                                AppearanceDataFlags appFlags = new AppearanceDataFlags( );
 
-                                if ( ( null == toolAppearance || false == toolAppearance.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) ) )
-									appearance.BackGradientStyle = GradientStyle.Vertical;
+                                if ( false == this.Tool.SharedProps.Appearances.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) )
+									appearance.BackGradientStyle = this.ToolbarsManager.MSColors.MenuToolbarGradientStyle;
 								else
-                                    appFlags |= AppearancePropFlags.BackGradientStyle;
+                                    appFlags |= AppearanceDataFlags.BackGradientStyle;
 
-                                if ( ( null == toolAppearance || false == toolAppearance.HasPropertyBeenSet( AppearancePropFlags.BackHatchStyle ) ) )
+                                if ( false == this.Tool.SharedProps.Appearances.HasPropertyBeenSet( AppearancePropFlags.BackHatchStyle ) )
 									appearance.BackHatchStyle = BackHatchStyle.None;
 								else
-                                    appFlags |= AppearancePropFlags.BackHatchStyle;
+                                    appFlags |= AppearanceDataFlags.BackHatchStyle;
 
                                 this.Tool.ToolbarsManager.ResolveAppearance( ref appearance, ref appFlags, AppearancePropFlags.None, null );
 							}

@@ -811,6 +811,31 @@ namespace Infragistics.Win
 		/// <seealso cref="UIElementButtonStyle"/>
 		public static UIElementButtonStyle AdjustedButtonStyle( UIElementButtonStyle buttonStyle, bool flat )
 		{
+			// The variants of a style are drawn as that style.
+			switch ( buttonStyle )
+			{
+				case UIElementButtonStyle.OfficeCompressedToolbar:
+				case UIElementButtonStyle.Office2003ContextMenuButton:
+					buttonStyle = UIElementButtonStyle.Office2003ToolbarButton;
+					break;
+				case UIElementButtonStyle.Office2007SlimRibbonButton:
+				case UIElementButtonStyle.Office2007ButtonSquare:
+				case UIElementButtonStyle.RibbonButtonToolbarTop:
+				case UIElementButtonStyle.RibbonButtonToolbarBottom:
+					buttonStyle = UIElementButtonStyle.Office2007RibbonButton;
+					break;
+				case UIElementButtonStyle.ScenicRibbonButtonEmbossed:
+				case UIElementButtonStyle.ScenicRibbonButtonFlat:
+					buttonStyle = UIElementButtonStyle.ScenicRibbonButton;
+					break;
+				case UIElementButtonStyle.WindowsCommonDialog:
+					buttonStyle = UIElementButtonStyle.WindowsVistaButton;
+					break;
+				case UIElementButtonStyle.WindowsVistaStateButton:
+					buttonStyle = UIElementButtonStyle.WindowsVistaToolbarButton;
+					break;
+			}
+
 			if ( !flat )
 				return buttonStyle;
 

@@ -203,6 +203,15 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
+		/// Determines if this object needs to be serialized: here, if its Tag does; derived objects add their own state.
+		/// </summary>
+		/// <returns>True if the object should be serialized.</returns>
+		public virtual bool ShouldSerialize()
+		{
+			return this.ShouldSerializeTag();
+		}
+
+		/// <summary>
 		/// Clears the Tag.
 		/// </summary>
 		protected void ResetTag()
@@ -300,15 +309,24 @@ namespace Infragistics.Shared
 		#region ForceApplyResources
 
 		/// <summary>
-		/// For internal use only.
+		/// For internal use only. An object with properties of the Appearance type always has the form's resources
+		/// applied to it (the images of its appearances are kept there).
 		/// </summary>
 		[Browsable(false)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ForceApplyResources
 		{
-			get { return this.forceApplyResources; }
+			get { return null == this.forceApplyResources && this.IsAppearanceObject ? string.Empty : this.forceApplyResources; }
 			set { this.forceApplyResources = value; }
+		}
+
+		/// <summary>
+		/// Indicates if there are custom properties that are of the Appearance type.
+		/// </summary>
+		protected virtual bool IsAppearanceObject
+		{
+			get { return false; }
 		}
 
 		#endregion // ForceApplyResources

@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.DrawBorderAroundImage(ref drawParams);
                     break;
 
-                case UIElementButtonStyle.WindowsVistaToolbarButton:
+                case UIElementButtonStyle.WindowsVistaStateButton:
                     if (drawAsActive)
                     {
                         DrawUtility.DrawWindowsVistaToolbarButtonBorders(ref drawParams);

@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						if (FormWindowState.Minimized == form.WindowState)
 							retVal |= FormCaptionButtons.Restore;
-						else
+						else if (this.MinimizeButtonVisible)
 							retVal |= FormCaptionButtons.Minimize;
 					}
 					else if (form.HelpButton)

@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 PopupGalleryTool galleryTool = this.GalleryTool;
-                if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ToolbarButton)
+                if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ContextMenuButton)
                     return UIElementBorderStyle.None;
 
                 bool active, pressed, selected;
@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars
             base.DrawBorders(ref drawParams);
 
             PopupGalleryTool galleryTool = this.GalleryTool;
-            if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ToolbarButton)
+            if (galleryTool != null && galleryTool.ButtonStyle == UIElementButtonStyle.Office2003ContextMenuButton)
                 return;
 
             // don't draw the borders in high contrast mode

@@ -123,7 +123,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				switch ( buttonStyle )
 				{
 					case UIElementButtonStyle.Office2007RibbonButton:
-					case UIElementButtonStyle.ScenicRibbonButton:
+					case UIElementButtonStyle.ScenicRibbonButtonEmbossed:
+					case UIElementButtonStyle.ScenicRibbonButtonFlat:
 					{
 						if ( Utilities.IsHighContrast )
 							return false;
@@ -456,7 +457,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     break;
                 }
-                case UIElementButtonStyle.ScenicRibbonButton:
+                case UIElementButtonStyle.ScenicRibbonButtonFlat:
                 {
                     if ( !Utilities.IsHighContrast )
                     {

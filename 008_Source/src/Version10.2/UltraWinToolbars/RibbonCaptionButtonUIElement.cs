@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					role.ResolveAppearance( ref appearanceData, ref requestedProps, RoleState.Normal );
 			}
 
-			if ( this.ButtonStyle == UIElementButtonStyle.Office2007RibbonButton )
+			if ( this.ButtonStyle == UIElementButtonStyle.Office2007ButtonSquare )
 			{
                 if ( (requestedProps & AppearancePropFlags.BackColor) != 0 &&
 					!appearanceData.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )

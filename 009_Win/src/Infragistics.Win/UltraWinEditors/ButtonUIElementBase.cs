@@ -273,7 +273,7 @@ namespace Infragistics.Win
 			if ( this.ImageRegion != null && null != this.ImageRegion.Region )
 				return false;
 
-			bool isDefault = this.ButtonType == UIElementButtonType.Toggle || this.isDefaultButton;
+			bool isDefault = this.ButtonType == UIElementButtonType.Toggle || this.DrawsAsDefaultButton;
 
 			return XPThemes.Button.DrawPushButton( ref drawParams, this.Rect, drawParams.InvalidRect, this.ButtonState, isDefault );
 		}
@@ -1082,12 +1082,12 @@ namespace Infragistics.Win
 		{
 			if (this.ImageRegion != null && null != this.ImageRegion.Region)
 			{
-				drawParams.DrawButtonRegion( this.ImageRegion, this.ButtonStyle, this.ButtonState, this.isDefaultButton );
+				drawParams.DrawButtonRegion( this.ImageRegion, this.ButtonStyle, this.ButtonState, this.DrawsAsDefaultButton );
 				return;
 			}
 
 			drawParams.DrawButtonBorders( this.ButtonStyle, this.ButtonState, this.BorderSides, 
-				this.Rect, drawParams.InvalidRect, this.isDefaultButton );
+				this.Rect, drawParams.InvalidRect, this.DrawsAsDefaultButton );
 		}
 
 		/// <summary>
@@ -1670,6 +1670,12 @@ namespace Infragistics.Win
 			}
 		}
 
+
+		// The default button look: the button is the default button, or it is preselected.
+		private bool DrawsAsDefaultButton
+		{
+			get { return this.isDefaultButton || 0 != ( this.buttonStateValue & UIElementButtonState.Preselected ); }
+		}
 
 		/// <summary>
 		/// Returns whether or not the default outline area is reserved for display.  This affects whether

@@ -223,7 +223,11 @@ namespace Infragistics.Win
 			/// <summary>
 			/// corresponds to the WM_MDIACTIVATE
 			/// </summary>
-			MDIActivate = 2
+			MDIActivate = 2,
+			/// <summary>
+			/// a drop down was shown: the activation went from its owner to it
+			/// </summary>
+			DropDown = 3
 		}
 
 		/// <summary>
@@ -1559,6 +1563,16 @@ namespace Infragistics.Win
 			}
 		
 			currentManager.ShowDropDown();	
+
+			Control dropDownControl = dropDownManagerParameters.DropDownControl;
+			Control dropDownOwner = dropDownManagerParameters.Owner;
+			DropDownManager.RaiseActivationChangedEvent( new DropDownManager.ActivationChangedEventArgs
+				(
+				0,
+				DropDownManager.ActivationChangeType.DropDown,
+				null != dropDownControl && dropDownControl.IsHandleCreated ? dropDownControl.Handle : IntPtr.Zero,
+				null != dropDownOwner && dropDownOwner.IsHandleCreated ? dropDownOwner.Handle : IntPtr.Zero
+				) );
 
 			// Hook the application exit so we can do some clean up
 			//

@@ -385,7 +385,10 @@ namespace Infragistics.Win
 					return true;
 			}
 
-			return false;
+			// a variant of a style tracks as that style does
+			UIElementButtonStyle drawnStyle = DrawUtility.AdjustedButtonStyle( buttonStyle, false );
+
+			return drawnStyle != buttonStyle && DrawUtility.IsHotTrackingButtonStyle( drawnStyle );
 		}
 
 		#endregion //IsHotTrackingButtonStyle

@@ -379,6 +379,19 @@ namespace Infragistics.Win
 
         #endregion // MenuItemCheckmarkHighlight
 
+        #region MenuToolbarGradientStyle
+
+        /// <summary>
+        /// Gets the gradient style of the highlight behind hot tracked and pressed menu and toolbar items: from the
+        /// light to the dark highlight color, top to bottom.
+        /// </summary>
+        public virtual GradientStyle MenuToolbarGradientStyle
+        {
+            get { return GradientStyle.Vertical; }
+        }
+
+        #endregion // MenuToolbarGradientStyle
+
         #region MenuDroppedBackColor
 
         /// <summary>

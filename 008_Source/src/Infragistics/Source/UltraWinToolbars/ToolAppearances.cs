@@ -318,6 +318,22 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// The appearance, if one has been set; null otherwise (none is created).
+		/// </summary>
+		internal AppearanceBase Sure
+		{
+			get { return this.HasAppearance ? this.Appearance : null; }
+		}
+
+		/// <summary>
+		/// True if the appearance has been set and has any of the properties set.
+		/// </summary>
+		internal bool HasPropertyBeenSet( AppearancePropFlags props )
+		{
+			return this.HasAppearance && this.Appearance.HasPropertyBeenSet( props );
+		}
+
+		/// <summary>
 		/// Returns true if an appearance has been assigned to the Appearance property
 		/// </summary>
 		[Browsable(false)]

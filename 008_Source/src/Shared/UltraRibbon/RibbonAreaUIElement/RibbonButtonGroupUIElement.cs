@@ -252,7 +252,12 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (roInfo.UseStyleBefore || roInfo.UseStyleAfter)
                     uiRole.ResolveAppearance(ref appearance, ref requestedProps,
-                        AppStyling.RoleState.Normal);
+                        AppStyling.RoleState.Normal
+                        // Pass in the context so we are able to retrieve the whole group
+                        // item's context and determine if the whole group item is active or
+                        // not via RibbonGroupItemIsActive.
+                        //
+                        , this.GetContext(typeof(RibbonGroupLayoutItem), true));
             }
 
             if (tm.StyleResolved == ToolbarStyle.Office2007)

@@ -1680,7 +1680,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( 0 != ( AppearancePropFlags.ForeColor & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.ForeColor = ScenicRibbonColorTable.Colors.PopupGalleryItemForeColor;
 				else
 					appearance.ForeColor = Office2007ColorTable.Colors.PopupGalleryItemForeColor;
@@ -1740,7 +1740,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			UIElementButtonStyle buttonStyle = this.GalleryTool.ButtonStyle;
 			if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor = ScenicRibbonColorTable.Colors.PopupGalleryItemHotTrackedGradientDark;
 				else
 					appearance.BackColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedGradientDark;
@@ -1750,7 +1750,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( 0 != ( AppearancePropFlags.BackColor2 & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor2 = ScenicRibbonColorTable.Colors.PopupGalleryItemHotTrackedGradientLight;
 				else
 					appearance.BackColor2 = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedGradientLight;
@@ -1766,7 +1766,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			if ( 0 != (AppearancePropFlags.BorderColor & requestedProps) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BorderColor = ScenicRibbonColorTable.Colors.PopupGalleryItemHotTrackedBorderColor;
 				else
 					appearance.BorderColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedBorderColor;
@@ -1810,7 +1810,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			UIElementButtonStyle buttonStyle = this.GalleryTool.ButtonStyle;
 			if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor = ScenicRibbonColorTable.Colors.PopupGalleryItemHotTrackedSelectedGradientDark;
 				else
 				appearance.BackColor = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedSelectedGradientDark;
@@ -1820,7 +1820,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( 0 != ( AppearancePropFlags.BackColor2 & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor2 = ScenicRibbonColorTable.Colors.PopupGalleryItemHotTrackedSelectedGradientLight;
 				else
 					appearance.BackColor2 = Office2007ColorTable.Colors.PopupGalleryItemHotTrackedSelectedGradientLight;
@@ -1834,7 +1834,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 			}
 
-			if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton && 
+			if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar && 
 				0 != (AppearancePropFlags.BorderColor & requestedProps) )
 			{
 				appearance.BorderColor = ScenicRibbonColorTable.Colors.PopupGalleryItemHotTrackedSelectedBorderColor;
@@ -1878,7 +1878,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			UIElementButtonStyle buttonStyle = this.GalleryTool.ButtonStyle;
 			if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor = ScenicRibbonColorTable.Colors.PopupGalleryItemPressedGradientDark;
 				else
 					appearance.BackColor = Office2007ColorTable.Colors.PopupGalleryItemPressedGradientDark;
@@ -1888,7 +1888,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( 0 != ( AppearancePropFlags.BackColor2 & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor2 = ScenicRibbonColorTable.Colors.PopupGalleryItemPressedGradientLight;
 				else
 					appearance.BackColor2 = Office2007ColorTable.Colors.PopupGalleryItemPressedGradientLight;
@@ -1902,7 +1902,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 			}
 
-			if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton && 0 != (AppearancePropFlags.BorderColor & requestedProps) )
+			if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar && 0 != (AppearancePropFlags.BorderColor & requestedProps) )
 			{
 				appearance.BorderColor = ScenicRibbonColorTable.Colors.PopupGalleryItemPressedBorderColor;
 
@@ -1945,7 +1945,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			UIElementButtonStyle buttonStyle = this.GalleryTool.ButtonStyle;
 			if ( 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor = ScenicRibbonColorTable.Colors.PopupGalleryItemSelectedGradientDark;
 				else
 					appearance.BackColor = Office2007ColorTable.Colors.PopupGalleryItemSelectedGradientDark;
@@ -1955,7 +1955,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( 0 != ( AppearancePropFlags.BackColor2 & requestedProps ) )
 			{
-				if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+				if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar )
 					appearance.BackColor2 = ScenicRibbonColorTable.Colors.PopupGalleryItemSelectedGradientLight;
 				else
 					appearance.BackColor2 = Office2007ColorTable.Colors.PopupGalleryItemSelectedGradientLight;
@@ -1969,7 +1969,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				requestedProps &= ~AppearancePropFlags.BackGradientStyle;
 			}
 
-			if ( buttonStyle == UIElementButtonStyle.ScenicRibbonButton && 0 != ( AppearancePropFlags.BorderColor & requestedProps ) )
+			if ( buttonStyle == UIElementButtonStyle.OfficeCompressedToolbar && 0 != ( AppearancePropFlags.BorderColor & requestedProps ) )
 			{
 				appearance.BorderColor = ScenicRibbonColorTable.Colors.PopupGalleryItemSelectedBorderColor;
 

@@ -36,7 +36,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			bool enabled = this.EnabledResolved;
 
 			// AS 9/18/08 BR36403
-			bool isScenicToolOrPopupTool = UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle;
+			bool isScenicToolOrPopupTool = UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle
+				|| UIElementButtonStyle.Office2007SlimRibbonButton == this.ButtonStyle;
 			if (isScenicToolOrPopupTool)
 			{
 				bool shouldDrawAsPressed = false;
@@ -63,7 +64,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							(ResolveAppearanceRibbonButtonInfo)phaseInfo.Context;
 
 						bool isMouseDown = true;
-						if (UIElementButtonStyle.ScenicRibbonButton == ButtonStyle)
+						if (UIElementButtonStyle.OfficeScenic2007 == ButtonStyle)
 						{
 							// for sli rbbons, the gradient should only be the "bright style" if 
 							// we are only over the button - otherwise we should darken it 
@@ -103,7 +104,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 							if (this.OwnerIsToolbarInternal && this.OwningToolbarInternal is ApplicationMenuFooterToolbar)
 							{
-								if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
+								if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
 								{
 									if (0 != (requestedProps & AppearancePropFlags.BackColor))
 									{
@@ -146,7 +147,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							}
 						}
 
-						if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
+						if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
 						{
 							ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appearance, ref requestedProps, enabled,
 								resolveAppearanceRibbonButtonInfo.IsMouseDown, resolveAppearanceRibbonButtonInfo.IsStateButton,
@@ -172,7 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						{
 							if (Utilities.IsHighContrast && ToolBase.AppearanceResolutionPhase.HotTrack == phaseInfo.Phase)
 								appearance.ForeColor = SystemColors.HighlightText;
-							else if(UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
+							else if(UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
 								appearance.ForeColor = ScenicRibbonColorTable.Colors.MenuItemForeColor;
 							else
 								appearance.ForeColor = Office2007ColorTable.Colors.MenuItemForeColor;
@@ -182,7 +183,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 
 
-						if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
+						if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
 						{
 							if(((long)requestedProps & (long)AppearancePropFlags.ForeColorDisabled) != 0 &&
 														!appearance.HasPropertyBeenSet(AppearancePropFlags.ForeColorDisabled))
@@ -198,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// ensure that the text is forecolor is right for these scenic tools in general 
 						// because they can appear on the menu, zero toolbar, etc.
 						bool highlighted = phaseInfo.Phase == AppearanceResolutionPhase.HotTrack;
-						if (UIElementButtonStyle.ScenicRibbonButton == this.ButtonStyle)
+						if (UIElementButtonStyle.OfficeScenic2007 == this.ButtonStyle)
 						{
 							// JAS 2/7/08 BR30385
 							ButtonUIElementBase.ResolveScenicRibbonButtonAppearance(ref appearance, ref requestedProps, enabled, false, false, false, highlighted);

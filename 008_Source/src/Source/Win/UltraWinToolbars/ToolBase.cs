@@ -483,6 +483,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		#region IsAppearanceObject
+
+        /// <summary>
+		/// Indicates if there are custom properties that are of the Appearance type.
+        /// </summary>
+        protected override bool IsAppearanceObject
+        {
+            get { return true; }
+        }
+        #endregion //IsAppearanceObject
+
         /// <summary>
 		/// Indicates if the tool instance currently displays an image. For example consider a button tool with shortcut key set. There are DisplayStyle property
 		/// available to hide the image and/or text. By default certain tools have display style of text only. If DisplayStyle set to default for tool type, then

@@ -165,6 +165,32 @@ namespace Infragistics.Win.AppStyling
 			requestedProps = requestedProps & ~usedFilter; //remove the set ones
 			requestedProps = requestedProps | applyableProps; //mark the used ones for return
 		}
+
+		/// <summary>
+		/// Resolves the appearance of the state for an element within a larger item: when the context (that item) is
+		/// an <see cref="IRoleStateContext"/> in a state of its own, that state's appearance comes first.
+		/// </summary>
+		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps, RoleState state, object context)
+		{
+			IRoleStateContext stateContext = context as IRoleStateContext;
+			RoleState contextState = null != stateContext ? stateContext.RoleState : RoleState.None;
+
+			if (contextState != RoleState.None && contextState != state)
+				this.ResolveAppearance(ref appearance, ref requestedProps, contextState);
+
+			this.ResolveAppearance(ref appearance, ref requestedProps, state);
+		}
+	}
+
+	/// <summary>
+	/// An item whose elements resolve their role's appearance with it as their context: the state the whole item is in.
+	/// </summary>
+	public interface IRoleStateContext
+	{
+		/// <summary>
+		/// The state of the item (Active while the user works in it), or None.
+		/// </summary>
+		RoleState RoleState { get; }
 	}
 
 	/// <summary>

@@ -114,7 +114,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// If the style is WinCommonDialog (which is the only style that supports RadioButtons), 
 				// then we should just delegate to the base that way the check states will work.
 				// 
-				if ( this.ButtonStyle == UIElementButtonStyle.WindowsXPCommandButton )
+				if ( this.ButtonStyle == UIElementButtonStyle.WindowsCommonDialog )
 					return base.ButtonState;
 
 				if (this.ToolbarsManager != null && this.ToolbarsManager.ToolBeingEdited != null)
@@ -221,8 +221,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			object resolveAppearanceContext = null;
 			UIElementButtonStyle buttonStyle = this.ButtonStyle;			
-			if ( buttonStyle == UIElementButtonStyle.Office2007RibbonButton ||
-				buttonStyle == UIElementButtonStyle.ScenicRibbonButton )
+			if ( buttonStyle == UIElementButtonStyle.RibbonButtonToolbarTop ||
+				buttonStyle == UIElementButtonStyle.RibbonButtonToolbarBottom )
 			{
 				// pass along the button type and state to indicate this is a drop button
                 resolveAppearanceContext = new ToolBase.ResolveAppearanceRibbonButtonInfo(this.ButtonType, this.ButtonState);

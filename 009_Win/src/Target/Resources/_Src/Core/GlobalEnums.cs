@@ -1215,7 +1215,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The button is disabled (same as Inactive).
 		/// </summary>
-		Disabled			= Inactive
+		Disabled			= Inactive,
+		/// <summary>
+		/// The button is preselected: drawn as the default button, the one Enter would click.
+		/// </summary>
+		Preselected			= 0x1000
 	}
 
 	/// <summary>
@@ -1315,7 +1319,51 @@ namespace Infragistics.Win
 		/// ScenicRibbonScrollbarButton
 		/// </summary>
 		ScenicRibbonScrollbarButton	= 22,
-		Office2010Button = 23
+		Office2010Button = 23,
+		/// <summary>
+		/// An Office toolbar button compressed to the height of its content (drawn as Office2003ToolbarButton)
+		/// </summary>
+		OfficeCompressedToolbar = 24,
+		/// <summary>
+		/// The button of an Office 2003 context menu item (drawn as Office2003ToolbarButton)
+		/// </summary>
+		Office2003ContextMenuButton = 25,
+		/// <summary>
+		/// A button of the slim Office 2007 ribbon (drawn as Office2007RibbonButton)
+		/// </summary>
+		Office2007SlimRibbonButton = 26,
+		/// <summary>
+		/// The embossed variant of the scenic ribbon button (drawn as ScenicRibbonButton)
+		/// </summary>
+		ScenicRibbonButtonEmbossed = 27,
+		/// <summary>
+		/// The flat variant of the scenic ribbon button (drawn as ScenicRibbonButton)
+		/// </summary>
+		ScenicRibbonButtonFlat = 28,
+		/// <summary>
+		/// An Office 2007 button with square corners (drawn as Office2007RibbonButton)
+		/// </summary>
+		Office2007ButtonSquare = 29,
+		/// <summary>
+		/// A ribbon button on a toolbar above the ribbon (drawn as Office2007RibbonButton)
+		/// </summary>
+		RibbonButtonToolbarTop = 30,
+		/// <summary>
+		/// A ribbon button on a toolbar below the ribbon (drawn as Office2007RibbonButton)
+		/// </summary>
+		RibbonButtonToolbarBottom = 31,
+		/// <summary>
+		/// The back and forward buttons of the Windows common dialogs (drawn as WindowsVistaButton)
+		/// </summary>
+		WindowsCommonDialog = 32,
+		/// <summary>
+		/// A Windows Vista state button (drawn as WindowsVistaToolbarButton)
+		/// </summary>
+		WindowsVistaStateButton = 33,
+		/// <summary>
+		/// Same as ScenicRibbonButton
+		/// </summary>
+		OfficeScenic2007 = ScenicRibbonButton
 	}
 
 	/// <summary>

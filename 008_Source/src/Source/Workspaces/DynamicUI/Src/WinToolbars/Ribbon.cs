@@ -202,6 +202,44 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 
         /// <summary>
+        /// Gets or sets whether the caption area of the ribbon shows the button that minimizes the form.
+        /// </summary>
+        [LocalizedCategory("LC_Behavior")]
+        [DefaultValue(true)]
+        public bool MinimizeButtonVisible
+        {
+            get
+            {
+                return this.minimizeButtonVisible;
+            }
+            set
+            {
+                if (this.minimizeButtonVisible != value)
+                {
+                    this.minimizeButtonVisible = value;
+                    this.Metrics.Dirty(RibbonMetricsFlags.RibbonCaptionChanged);
+                    this.NotifyPropChange(PropertyIds.MinimizeButtonVisible);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Determines if the <see cref="MinimizeButtonVisible"/> property needs to be serialized.
+        /// </summary>
+        protected bool ShouldSerializeMinimizeButtonVisible()
+        {
+            return !this.minimizeButtonVisible;
+        }
+
+        /// <summary>
+        /// Resets the <see cref="MinimizeButtonVisible"/> property.
+        /// </summary>
+        public void ResetMinimizeButtonVisible()
+        {
+            this.MinimizeButtonVisible = true;
+        }
+
+        /// <summary>
         /// Gets or sets the appearance for the Ribbon area.
         /// </summary>
         /// <remarks>
@@ -1103,7 +1141,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// Determines if this object needs to be serialized.
         /// </summary>
         /// <returns>true when this object needs to be serialized.</returns>
-        public virtual bool ShouldSerialize()
+        public override bool ShouldSerialize()
         {
             return this.caption != null ||
                 this.groupBorderStyle != UIElementBorderStyle.Default ||
@@ -1112,6 +1150,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 this.ShouldSerializeContextualTabGroups() ||
                 this.ShouldSerializeGroupSettings() ||
                 this.ShouldSerializeIsMinimized() ||
+                this.ShouldSerializeMinimizeButtonVisible() ||
                 this.ShouldSerializeQuickAccessToolbar() ||
                 this.ShouldSerializeTabs() ||
                 this.visible ||

@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		
 		private void OnActivationChanged( object sender, DropDownManager.ActivationChangedEventArgs e )
 		{
-			if ( DropDownManager.ActivationChangeType.Activate == e.Type && null != this.ManagerBeingDesigned )
+			if ( DropDownManager.ActivationChangeType.DropDown == e.Type && null != this.ManagerBeingDesigned )
 				this.ManagerBeingDesigned.ExitCustomizeMode( this );
 		}
 		#endregion // OnActivationChanged

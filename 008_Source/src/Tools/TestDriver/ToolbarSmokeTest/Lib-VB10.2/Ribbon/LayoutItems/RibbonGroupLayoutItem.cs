@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// A layout item representing a ribbon group.
     /// </summary>
-    internal class RibbonGroupLayoutItem : RibbonContainerLayoutItem
+    internal class RibbonGroupLayoutItem : RibbonContainerLayoutItem, Infragistics.Win.AppStyling.IRoleStateContext
     {
         #region Fields
 
@@ -269,6 +269,22 @@ namespace Infragistics.Win.UltraWinToolbars
         #region Public Properties
 
         #region Group
+
+        /// <summary>
+        /// Active while the active tool of the toolbars manager is one of the group's tools.
+        /// </summary>
+        Infragistics.Win.AppStyling.RoleState Infragistics.Win.AppStyling.IRoleStateContext.RoleState
+        {
+            get
+            {
+                UltraToolbarsManager manager = this.group.ToolbarsManager;
+                ToolBase activeTool = null != manager ? manager.ActiveTool : null;
+
+                return null != activeTool && activeTool.OwnerIsRibbonGroup && activeTool.OwningRibbonGroup == this.group
+                    ? Infragistics.Win.AppStyling.RoleState.Active
+                    : Infragistics.Win.AppStyling.RoleState.None;
+            }
+        }
 
         /// <summary>
         /// Returns the <see cref="RibbonGroup"/> associated with this layout item.

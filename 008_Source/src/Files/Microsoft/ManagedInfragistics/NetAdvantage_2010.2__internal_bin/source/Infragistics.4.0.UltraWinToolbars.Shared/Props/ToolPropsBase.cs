@@ -242,6 +242,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// The appearances the tool is drawn with on menus and toolbars, where it shows its small image.
+		/// </summary>
+		internal ToolAppearances Appearances
+		{
+			get { return this.AppearancesSmall; }
+		}
+
+		/// <summary>
 		/// Returns or sets the appearance for an element of a ToolbarsManger user interface. Read/Write.
 		/// </summary>
 		/// <remarks><p class="body">All items on Infragistics menus, toolbars, shortcut menus &amp; status bar <i>panels</i> have an Appearance object, which allows you to directly customize the appearance of items in your user interface. The Appearance objects allow you to specify settings such as a backcolor, image, and border styles.</p></remarks>
