@@ -162,7 +162,9 @@ namespace Infragistics.Win.UltraWinToolbars {
                     rect.X = System.Math.Max(rect.X, rectImageArea.Right);
                     rect.Width -= rect.X - x;
 
-					System.Drawing.Rectangle rectBorder = parent.RectInsideBorders;
+					System.Drawing.Rectangle rectBorder = MenuAgent.UsesPopupResolvedStyle
+						? parent.Rect
+						: parent.RectInsideBorders;
 
 					drawParams.DrawImageBackground(ref appearance, rectBorder, rect, this.Enabled);
 

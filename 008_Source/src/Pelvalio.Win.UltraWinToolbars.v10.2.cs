@@ -737,6 +737,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (this.serializedProps != null)
             {
+                // should not be any instance items
+                Debug.Assert(!this.HasExtraSharedProps);
 
                 this.ExtraSharedProps.displayArrangeIconsCommand = this.serializedProps.displayArrangeIconsCommand;
                 this.ExtraSharedProps.displayCascadeCommand = this.serializedProps.displayCascadeCommand;
@@ -798,6 +800,12 @@ namespace Infragistics.Win.UltraWinToolbars
         #endregion Base Class Overrides
 
         #region Extra Shared Props
+
+        // True once the extra shared properties have been created (they are created on first use).
+        private bool HasExtraSharedProps
+        {
+            get { return this.GetExtraSharedProps(base.ExtraSharedPropsCount) is MdiWindowListToolExtraSharedProps; }
+        }
 
         private MdiWindowListToolExtraSharedProps ExtraSharedProps
         {

@@ -4782,7 +4782,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     UIElement element = this.activeItem.GetUIElement(this.galleryInstanceWithActiveItem, this.groupWithActiveItem, this.activeItemLocation);
 
                     if (null != element && this.owningTool.AreItemTransitionsEnabled)
-                        element.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
+                        element.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTrack);
 
                     this.activeItem.SetIsActiveInternal(false);
                 }

@@ -169,7 +169,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						Infragistics.Win.UIElement tabElement = this.TabManager.GetUIElement(tab);
 
 						if (null != tabElement)					
-							tabElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
+							tabElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Forward);
 					}
 				}
 			}

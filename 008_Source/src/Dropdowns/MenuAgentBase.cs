@@ -226,6 +226,17 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 		#endregion //DropDownBorderStyle
 
+		#region UsesPopupResolvedStyle
+		/// <summary>
+		/// True when the drop-down is drawn in the rounded, etched popup of the resolved style (Office 2007, scenic):
+		/// its border is drawn over the items' background, which then fills the whole area.
+		/// </summary>
+		internal bool UsesPopupResolvedStyle
+		{
+			get { return UIElementBorderStyle.Rounded1Etched == this.DropDownBorderStyle; }
+		}
+		#endregion //UsesPopupResolvedStyle
+
 		#region DropDownRect
 		internal Rectangle DropDownRect
 		{

@@ -488,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 tm.HideToolTip();
 
                 if (tm.Ribbon.AreTransitionsEnabled)
-                    this.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
+                    this.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.ShowLinearGradientSlideOut);
             }
 				
 			base.OnMouseLeave();

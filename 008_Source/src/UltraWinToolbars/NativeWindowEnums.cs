@@ -85,4 +85,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		Restore				= ButtonIdRestore,
 		ContextHelp			= ButtonIdHelp
 	}
+
+	// The action a system action tool performs on the (MDI child) window: the system command it sends.
+	internal enum ActionType
+	{
+		CloseWindow			= SystemButtonId.ButtonIdClose,
+		MinimizeWindow		= SystemButtonId.ButtonIdMinimize,
+		RestoreWindow		= SystemButtonId.ButtonIdRestore
+	}
 }

@@ -42,6 +42,14 @@ namespace Infragistics.Win.UltraWinToolbars
         private bool isChecked;
 
 		/// <summary>
+		/// Creates an SystemActionTool that performs the action on the window.
+		/// </summary>
+        internal SystemActionTool(string key, object owner, ActionType action, bool isChecked, string caption)
+			: this(key, owner, (int)action, isChecked, caption)
+        {
+        }
+
+		/// <summary>
 		/// Creates an SystemActionTool.
 		/// </summary>
         internal SystemActionTool(string key, object owner, int menuID, bool isChecked, string caption) : base(key)

@@ -417,6 +417,8 @@ namespace Infragistics.Win
 		/// <summary>The border style.</summary>
 		BorderStyle = 1006,
 		/// <summary>The 3-D border effect.</summary>
-		Border3DEffect = 1007
+		Border3DEffect = 1007,
+		/// <summary>The background image of the control the appearance is applied to (its size can change the layout).</summary>
+		BackgroundImage = 1008
 	}
 }

@@ -620,7 +620,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// ThemedWithGlow
 		/// </summary>
-		ThemedWithGlow = 0x40
+		ThemedWithGlow = 0x40,
+		/// <summary>
+		/// The text's ampersands are drawn as they are, not as mnemonic prefixes.
+		/// </summary>
+		NoPrefix = 0x80
 	}
 
 	/// <summary>

@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region DisplayFormCaptionToolTip
 		internal void DisplayFormCaptionToolTip(SystemButtonId id)
 		{
-			if (null == this.ToolbarsManager || !this.ToolbarsManager.ShowToolTips)
+			if (null == this.ToolbarsManager || this.ToolbarsManager.ToolTipDisplayStyle == ToolTipDisplayStyle.None)
 				return;
 
 			System.Windows.Forms.Form toolbarsForm = this.ToolbarsManager.DockWithinContainer as System.Windows.Forms.Form;

@@ -90,9 +90,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal bool autoGenerateKeyTips = true;
 
 		// BR17617 Office2003 Compat
-		internal bool office2007UICompatibility = true;
+		private bool office2007UICompatibility = true;
 
 		#endregion Private Members
+
+		// The Office2007UICompatibility setting read from the stream.
+		internal bool Office2007UICompatibility
+		{
+			get { return this.office2007UICompatibility; }
+		}
 
 		#region Constructor
 

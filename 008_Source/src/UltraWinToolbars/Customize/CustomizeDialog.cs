@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// The dialog that lets the user show, hide, create, rename, delete and reset toolbars, rearrange their commands
 	/// and set the options of the toolbars while the manager is in customize mode.
 	/// </summary>
-	internal class CustomizeDialog : Form, IToolbarCustomizer
+	public class CustomizeDialog : Form, IToolbarCustomizer
 	{
 		#region Member Variables
 

@@ -1684,7 +1684,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.formDisplayStyle					= streamer.formDisplayStyle;
 			this.transitionAreas					= streamer.transitionAreas;
 			this.autoGenerateKeyTips				= streamer.autoGenerateKeyTips;
-			this.office2007UICompatibility			= streamer.office2007UICompatibility;
+			this.office2007UICompatibility			= streamer.Office2007UICompatibility;
 
 			StyleUtils.DirtyCachedPropertyVals( this );
 

@@ -1014,7 +1014,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = displayedTool.UIElement;
 
 				if ( null != element )
-					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade );
+					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracked );
             }
 
             // Support the notification of the toolbar that
@@ -1050,7 +1050,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = this.UIElement;
 
 				if ( null != element )
-					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade );
+					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracked );
             }
 
             // Just as a precaution, we should always DirtyOwnerElements.

@@ -1270,7 +1270,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				get 
 				{ 
-					return this.ribbon.ToolbarsManager.ShowToolTips;
+					return this.ribbon.ToolbarsManager.ToolTipDisplayStyle != ToolTipDisplayStyle.None;
 				}
 			}
 

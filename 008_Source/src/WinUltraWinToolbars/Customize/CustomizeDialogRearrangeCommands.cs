@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#endregion
         #region Constructor
 
-        internal CustomizeDialogRearrangeCommands(UltraToolbarsManager toolbarsManager, CustomizeDialog customizeDialog)
+        public CustomizeDialogRearrangeCommands(UltraToolbarsManager toolbarsManager, CustomizeDialog customizeDialog)
 		{
 			InitializeComponent();
 

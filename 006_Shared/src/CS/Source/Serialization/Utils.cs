@@ -501,6 +501,14 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>
+		/// Deserializes a boolean property value; succeeded is set to whether the conversion succeeded.
+		/// </summary>
+		public static object DeserializeProperty(SerializationEntry entry, Type destinationType, bool defaultValue, ref bool succeeded)
+		{
+			return DeserializeProperty(entry, destinationType, (object)defaultValue, out succeeded);
+		}
+
+		/// <summary>
 		/// Deserializes a property value and reports whether the conversion succeeded.
 		/// </summary>
 		public static object DeserializeProperty(SerializationEntry entry, Type destinationType, object defaultValue, out bool succeeded)

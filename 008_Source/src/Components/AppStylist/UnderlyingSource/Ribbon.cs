@@ -526,7 +526,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         setNoPrefix = form.WindowState != FormWindowState.Maximized;
 
                     if ( setNoPrefix )
-                        baseFlags |= GdiDrawStringFlags.None;
+                        baseFlags |= GdiDrawStringFlags.NoPrefix;
                 }
             }
 
@@ -640,7 +640,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (ribbon.AreTransitionsEnabled)
                 {
                     UIElement tabUIElement = this.GetUIElement(tab);
-                    tabUIElement?.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
+                    tabUIElement?.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTrackBack);
                 }
             }
 

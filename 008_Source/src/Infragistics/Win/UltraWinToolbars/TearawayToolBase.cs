@@ -42,7 +42,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					case "AllowTearaway":
 					{
-						bool deserializedVal = (bool)Utils.DeserializeProperty( entry, typeof(bool), false, out succeeded );
+						bool deserializedVal = (bool)Utils.DeserializeProperty( entry, typeof(bool), false, ref succeeded );
 
 						if ( succeeded )
 						{

@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (this.MenuAgent != null &&
                     this.MenuAgent.AreTransitionsEnabled)
-                    uiElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);
+                    uiElement.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracking);
 
                 uiElement.DirtyChildElements();
             }

@@ -877,7 +877,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Windows Vista style.
 		/// </summary>
-		WindowsVista	= 4
+		WindowsVista	= 4,
+		/// <summary>
+		/// No tool tips are displayed.
+		/// </summary>
+		None			= 5
 	}
 
 	/// <summary>
@@ -1454,7 +1458,35 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Fade
 		/// </summary>
-		Fade	= 0
+		Fade	= 0,
+		/// <summary>
+		/// The element fades into its hot tracked look (drawn as Fade)
+		/// </summary>
+		HotTrack	= 1,
+		/// <summary>
+		/// The element fades back out of its hot tracked look (drawn as Fade)
+		/// </summary>
+		HotTrackBack	= 2,
+		/// <summary>
+		/// The element fades into its hot tracked look (same as HotTrack)
+		/// </summary>
+		HotTracked	= HotTrack,
+		/// <summary>
+		/// The element fades into its hot tracked look (same as HotTrack)
+		/// </summary>
+		HotTracking	= HotTrack,
+		/// <summary>
+		/// The element's background color fades to its new one (drawn as Fade)
+		/// </summary>
+		BackgroundColor	= 3,
+		/// <summary>
+		/// The element moves forward to its new look, as a tab being selected (drawn as Fade)
+		/// </summary>
+		Forward	= 4,
+		/// <summary>
+		/// The new look slides out over the old one behind a linear gradient (drawn as Fade)
+		/// </summary>
+		ShowLinearGradientSlideOut	= 5
 	}
 
 	/// <summary>

@@ -405,6 +405,15 @@ namespace Infragistics.Win
                 tff |= TextFormatFlags.NoPrefix | TextFormatFlags.WordBreak;
 	        }
 
+            // an ampersand is drawn as it is, not as a mnemonic prefix
+            //
+            if ((drawStringFlags & GdiDrawStringFlags.NoPrefix)
+                == GdiDrawStringFlags.NoPrefix)
+            {
+                tff &= ~TextFormatFlags.HidePrefix;
+                tff |= TextFormatFlags.NoPrefix;
+            }
+
             // set up padding
             //
             if ((drawStringFlags & GdiDrawStringFlags.NoPadding)

@@ -1001,6 +1001,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							case AppearancePropIds.ImageBackgroundStyle:
 							case AppearancePropIds.ImageHAlign:
 							case AppearancePropIds.ImageVAlign:
+							case AppearancePropIds.BackgroundImage:
 								return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
 						}
 					}
@@ -1065,7 +1066,7 @@ namespace Infragistics.Win.UltraWinToolbars
             switch (appearanceProperty)
             {
                 case AppearancePropIds.FontData:
-                case AppearancePropIds.ImageBackground:
+                case AppearancePropIds.BackgroundImage:
                     return true;
 
                 default:

@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				if ( null == this.closeWindowTool )
-					this.closeWindowTool = new SystemActionTool( "", this, (int)SystemButtonId.ButtonIdClose, false, null );
+					this.closeWindowTool = new SystemActionTool( "", this, ActionType.CloseWindow, false, null );
 
 				return this.closeWindowTool;
 			}
@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				if ( null == this.minimizeWindowTool )
-					this.minimizeWindowTool = new SystemActionTool( "", this, (int)SystemButtonId.ButtonIdMinimize, false, null );
+					this.minimizeWindowTool = new SystemActionTool( "", this, ActionType.MinimizeWindow, false, null );
 
 				return this.minimizeWindowTool;
 			}
@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return null;
 
 				if ( null == this.restoreWindowTool )
-					this.restoreWindowTool = new SystemActionTool( "", this, (int)SystemButtonId.ButtonIdRestore, false, null );
+					this.restoreWindowTool = new SystemActionTool( "", this, ActionType.RestoreWindow, false, null );
 
 				return this.restoreWindowTool;
 			}

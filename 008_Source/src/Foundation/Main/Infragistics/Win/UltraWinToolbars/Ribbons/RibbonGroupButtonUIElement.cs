@@ -480,7 +480,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.group != null && this.group.AreToolTransitionsEnabled)
 			{
 				// allow other elements to fade up/down as the mouse leaves
-				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);                						
+				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.BackgroundColor);                						
 			}
 
 			base.OnMouseLeave();

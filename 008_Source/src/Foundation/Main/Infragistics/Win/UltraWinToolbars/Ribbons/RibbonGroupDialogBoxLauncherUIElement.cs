@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (group != null && group.AreToolTransitionsEnabled)
 			{
 				// allow other elements to fade up/down as the mouse leaves
-				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);                						
+				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.BackgroundColor);                						
 			}
 
 			base.OnMouseLeave();

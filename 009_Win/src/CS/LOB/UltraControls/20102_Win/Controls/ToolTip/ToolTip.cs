@@ -1719,6 +1719,10 @@ namespace Infragistics.Win
 			bool useTargetLocation
 			)
         {
+			// no tool tips are displayed in this style
+			if ( ToolTipDisplayStyle.None == this.DisplayStyle )
+				return;
+
             if (editor == null)
                 throw new ArgumentNullException( 
 					Infragistics.Shared.SR.GetString("LE_ArgumentNullException_165"),
@@ -2075,6 +2079,10 @@ namespace Infragistics.Win
 			bool rightAlign,
 			bool useTargetLocation)
 		{
+			// no tool tips are displayed in this style
+			if ( ToolTipDisplayStyle.None == this.DisplayStyle )
+				return;
+
 			// Check to see if the tooltip style is formatted and if so
 			// call the ShowHelper overload that takes an EmbeddableEditorBase
 			//
