@@ -460,6 +460,10 @@ namespace Infragistics.Win
 		ListItem = 10,
 		ButtonArea = 11,
 		EditorTextArea = 12,
+		/// <summary>
+		/// The area the editor's text is edited in (same as EditorTextArea).
+		/// </summary>
+		TextArea = EditorTextArea,
 		Editor = 13
 	}
 

@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					break;
 #endregion //Office2007 caption
-				case ToolbarFormBorderStyle.None:
+				case ToolbarFormBorderStyle.XP_Squared:
 					#region XP_Squared
 
 					if ( ( requestedProps & AppearancePropFlags.ForeColor ) > 0 &&

@@ -390,7 +390,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					//
 					if (honorMdiChildActivation && form.IsMdiChild && null != formMdiParent
 						&& null != formMdiParent.ActiveMdiChild && formMdiParent.ActiveMdiChild != form
-						&& ToolbarFormBorderStyle.None == this.ToolbarsManager.CurrentToolbarFormBorderStyle)
+						&& ToolbarFormBorderStyle.DockedToolbars == this.ToolbarsManager.CurrentToolbarFormBorderStyle)
 						return FormCaptionButtons.None;
 
 

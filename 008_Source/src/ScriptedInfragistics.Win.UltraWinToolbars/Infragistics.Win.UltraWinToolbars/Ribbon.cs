@@ -416,7 +416,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
             // Only fallback to the drawn colors we would draw if there was no glass if the form is inactive.
-            if (!this.DrawCaptionAsActive && this.Style == RibbonStyle.Office2007 && !this.IsOnGlassArea)
+            if (!this.DrawCaptionAsActive && this.Style == RibbonStyle.Office2K7 && !this.IsOnGlassArea)
             {
                 Infragistics.Win.AppearanceData captionAreaAppearance = new Infragistics.Win.AppearanceData();
                 Infragistics.Win.AppearancePropFlags captionAreaRequestedProps = ( 

@@ -38,9 +38,9 @@ namespace Infragistics.Win.UltraWinToolbars
         {
                 switch (area)
                 {
-                    case EmbeddableEditorArea.Label:
                     case EmbeddableEditorArea.Text:
-                        this.ResolveAppearance(area == EmbeddableEditorArea.Text, ref appearance, ref requestedProps, this.IsActiveTool, false);
+                    case EmbeddableEditorArea.TextArea:
+                        this.ResolveAppearance(area == EmbeddableEditorArea.TextArea, ref appearance, ref requestedProps, this.IsActiveTool, false);
                         break;
                     default:
                         return false;

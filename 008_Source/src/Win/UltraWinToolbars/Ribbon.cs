@@ -758,7 +758,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						int minimumCaptionAreaWidth = captionButtonsSize.Width + RibbonMetrics.MinimumCaptionWidth;
 
-						if (ribbon.Style == RibbonStyle.Office2007)
+						if (ribbon.Style == RibbonStyle.Traditional)
 						{
 							availableToolWidth -= RibbonMetrics.QatRightRegionWidth;
 
@@ -818,7 +818,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						extent = this.QatWidthActual;
 
-						if (this.ribbon.Style == RibbonStyle.Office2007)
+						if (this.ribbon.Style == RibbonStyle.Traditional)
 						{
 							extent += RibbonMetrics.QatRightRegionWidth;
 

@@ -1086,7 +1086,12 @@ namespace Infragistics.Win
 				return;
 			}
 
-			drawParams.DrawButtonBorders( this.ButtonStyle, this.ButtonState, this.BorderSides, 
+			// a button forced flat draws the borders of its style's flat equivalent
+			UIElementButtonStyle borderStyle = 0 != ( this.buttonStateValue & UIElementButtonState.ForceFlat )
+				? DrawUtility.AdjustedButtonStyle( this.ButtonStyle, true )
+				: this.ButtonStyle;
+
+			drawParams.DrawButtonBorders( borderStyle, this.ButtonState, this.BorderSides, 
 				this.Rect, drawParams.InvalidRect, this.DrawsAsDefaultButton );
 		}
 

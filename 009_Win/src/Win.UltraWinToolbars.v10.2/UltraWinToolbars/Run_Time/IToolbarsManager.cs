@@ -91,7 +91,17 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// Specifies that a dockable form should use the border around a ribbon form, when it is floating or actually changes the borders of the form when the form is being displayed inside a window.
         /// </summary>
-        ScenicRibbon = 4
+        ScenicRibbon = 4,
+
+        /// <summary>
+        /// Displays the dockable form with the square cornered border of Windows XP themes.
+        /// </summary>
+        XP_Squared = 5,
+
+        /// <summary>
+        /// The form shows no title bar of its own: the toolbars docked at its top stand for it.
+        /// </summary>
+        DockedToolbars = 6
 
     }
 

@@ -1223,7 +1223,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The button is preselected: drawn as the default button, the one Enter would click.
 		/// </summary>
-		Preselected			= 0x1000
+		Preselected			= 0x1000,
+		/// <summary>
+		/// The button is drawn with the borders of its style's flat equivalent.
+		/// </summary>
+		ForceFlat			= 0x2000
 	}
 
 	/// <summary>
