@@ -3003,7 +3003,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 int height, hotHeight;
 
                 // Use the normal height for calculating the filterbar height.
-                Size size = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None);
+                Size size = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None, null);
                 height = size.Height;
 
                 // Calculate the the filterbar height based on the hot tracked appearance
@@ -3012,7 +3012,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 this.ResolveFilterBarAppearance(ref appData, ref flags, this.FilterBarUIRole, true);
 
-                hotHeight = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None).Height;
+                hotHeight = mgr.MeasureString(ref appData, null, "Ay", false, HotkeyPrefix.None, null).Height;
 
                 // We need to use the next tallest so we can account for differencs in HotTrack/Normal appearances.
                 // added border to prevent text run over.

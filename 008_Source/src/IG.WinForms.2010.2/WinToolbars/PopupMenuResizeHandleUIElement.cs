@@ -5,6 +5,7 @@ using System.Drawing;
 // shared stuff
 using Infragistics.Shared;
 using Infragistics.Win;
+using Infragistics.Win.AppStyling;
 using System.Windows.Forms;
 
 
@@ -124,10 +125,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (resolutionOrder.UseStyleBefore)
             {
-                Infragistics.Win.AppStyling.UIRole role = this.UIRole;
+                UIRole role = this.UIRole;
 
-                if (null != role)
-                    role.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal);
+                StyleUtils.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal, role);
             }
 
             if (resolutionOrder.UseControlInfo && tbm.HasAppearance)
@@ -135,10 +135,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
             if (resolutionOrder.UseStyleAfter)
             {
-                Infragistics.Win.AppStyling.UIRole role = this.UIRole;
+                UIRole role = this.UIRole;
 
-                if (null != role)
-                    role.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal);
+                StyleUtils.ResolveAppearance(ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal, role);
             }
 
 

@@ -2085,6 +2085,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									styleValue = ToolbarStyle.ScenicRibbon;
 									break;
 								}
+							case Infragistics.Win.AppStyling.ViewStyle.WindowsXP:
 							case Infragistics.Win.AppStyling.ViewStyle.OfficeXp:
 								{
 									styleValue = ToolbarStyle.OfficeXP;
@@ -2161,6 +2162,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			return cr.GetRole((int)role);
 		}
 		#endregion // GetRole
+
+		#region ResolveAppearance
+
+		// Resolves the appearance of the role (if any) in the state.
+		internal static void ResolveAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps,
+			Infragistics.Win.AppStyling.RoleState state, Infragistics.Win.AppStyling.UIRole role )
+		{
+			if ( null != role )
+				role.ResolveAppearance( ref appearance, ref requestedProps, state );
+		}
+
+		#endregion // ResolveAppearance
 
         #region GetResolutionOrder
 

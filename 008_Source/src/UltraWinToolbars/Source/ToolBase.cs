@@ -873,7 +873,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( manager != null )
 			{
-				return manager.MeasureString( ref appearance, font, stringToMeasure, this.IsVertical, this.HotkeyPrefix );
+				// Pass this tool so we don't compensate when we aren't visible on the menu
+				return manager.MeasureString( ref appearance, font, stringToMeasure, this.IsVertical, this.HotkeyPrefix, this );
 			}
 
 			return Size.Empty;

@@ -146,7 +146,9 @@ namespace Infragistics.Win.AppStyling
 		/// <summary>Windows 7.</summary>
 		Windows7,
 		/// <summary>Office 2010.</summary>
-		Office2010
+		Office2010,
+		/// <summary>Windows XP: the standard controls in the Windows XP themes (drawn as Standard where a component has no XP look).</summary>
+		WindowsXP
 	}
 
 	/// <summary>
