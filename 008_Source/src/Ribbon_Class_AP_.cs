@@ -57,6 +57,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		// KeyTip members
 		private bool reserveMenuBarKeyTips = true;
+		private bool minimizeButtonVisible = true;
 		private const bool DefaultReserveMenuBarKeyTips = true;
 		private const string DefaultReservedKeyTipToolTipText = null;
 		private const string DefaultReservedKeyTipToolTipTitle = null;
@@ -588,6 +589,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.toolbarsManager.IsDesignMode && null != dockWithinForm
 						// We shouldn't get the text in embeddable ui elements mode.
 						// 
+						&& this.toolbarsManager.FormDisplayStyle != FormDisplayStyle.None
 						)
 					{
 						PropertyDescriptor textPropDesc = TypeDescriptor.GetProperties( 

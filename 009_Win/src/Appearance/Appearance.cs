@@ -169,11 +169,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The inner border color; the appearances of this build hold none, so it is never resolved.
 		/// </summary>
-		BorderColorInner             = 0x2000000000000000,
+		BorderColorInner             = 0x1000000000000000,
 		/// <summary>
-		/// The second inner border color; never resolved, as BorderColorInner.
+		/// The second inner border color; never resolved, as BorderColorInner, whose bit it shares.
 		/// </summary>
-		BorderColorInner2            = 0x4000000000000000,
+		BorderColorInner2            = BorderColorInner,
 		/// <summary>
 		/// The alpha level of the border (BorderAlpha).
 		/// </summary>
@@ -254,12 +254,40 @@ namespace Infragistics.Win
 		ForceApply = ForceResolve,
 		/// <summary>The character set of the font (requested with the font data; resolved with the font it merges).</summary>
 		FontCharSet = 0x200000000000000,
-		/// <summary>The vertical alignment of the font's text (superscript, subscript), resolved with the font it merges.</summary>
-		FontVerticalAlign = 0x400000000000000,
+		/// <summary>The vertical alignment of the font's text (superscript, subscript), resolved with the font it merges; shares the bit of FontCharSet.</summary>
+		FontVerticalAlign = FontCharSet,
 		/// <summary>The style of the border (requested with the border colors; an element that draws no border leaves it out).</summary>
 		BorderStyle = 0x800000000000000,
-		/// <summary>The back color of the border (requested with the border colors; an element that draws no border leaves it out).</summary>
-		BackColorBorder = 0x1000000000000000
+		/// <summary>The back color of the border (requested with the border colors; an element that draws no border leaves it out); shares the bit of BorderStyle.</summary>
+		BackColorBorder = BorderStyle,
+		/// <summary>Same as ForceResolve: the force bit a tool keeps out of its own phases and hands to its owner's.</summary>
+		Force = ForceResolve,
+		/// <summary>Same as ForceResolve: forces the displayed appearance to be resolved.</summary>
+		ForceDisplayAppearance = ForceResolve,
+		/// <summary>The brush properties: back colors, gradient style and border colors.</summary>
+		AllColors2 = BackColor | BackColor2 | BackGradientStyle | BorderColor | BorderColor2,
+		/// <summary>Every property an embeddable element draws with.</summary>
+		EmbeddableElementAppearance = AllRender,
+		/// <summary>The properties of the disabled state.</summary>
+		StateDisabled = ForeColorDisabled | BackColorDisabled | BackColorDisabled2 | ImageBackgroundDisabled,
+		/// <summary>The alpha of the back gradient: the back color alpha, which applies to both back colors.</summary>
+		BackGradientAlpha = BackColorAlpha,
+		/// <summary>The alpha of the disabled back color: the back color alpha, which applies to every back color.</summary>
+		BackColorDisabledAlpha = BackColorAlpha,
+		/// <summary>The orientation of the text (set by the application style roles; AppearanceData holds none).</summary>
+		TextOrientation = 0x400000000000000,
+		/// <summary>The formatting applied to the text (AppearanceData holds none); shares the bit of TextOrientation.</summary>
+		FormattingApplied = TextOrientation,
+		/// <summary>The size the image is drawn at (AppearanceData holds none).</summary>
+		ImageSize = 0x2000000000000000,
+		/// <summary>The color scaling of the image (AppearanceData holds none).</summary>
+		ImageScaleColors = 0x4000000000000000,
+		/// <summary>Parts of the color scaling of the image, see ImageScaleColors.</summary>
+		ImageScaleDownColors = ImageScaleColors, ImageScaleHue = ImageScaleColors, ImageScaleSaturation = ImageScaleColors, ImageScaleTint = ImageScaleColors, ImageScaleValue = ImageScaleColors, ImageScaleDownHue = ImageScaleColors, ImageScaleDownSaturation = ImageScaleColors, ImageScaleDownTint = ImageScaleColors, ImageScaleDownValue = ImageScaleColors,
+		/// <summary>The color scaling of the background image (AppearanceData holds none); shares the bit of ImageScaleColors.</summary>
+		ImageBackgroundScaleColors = ImageScaleColors,
+		/// <summary>Parts of the color scaling of the background image, see ImageBackgroundScaleColors.</summary>
+		ImageBackgroundScaleDownColors = ImageBackgroundScaleColors, ImageBackgroundScaleHue = ImageBackgroundScaleColors, ImageBackgroundScaleSaturation = ImageBackgroundScaleColors, ImageBackgroundScaleTint = ImageBackgroundScaleColors, ImageBackgroundScaleValue = ImageBackgroundScaleColors, ImageBackgroundScaleDownHue = ImageBackgroundScaleColors, ImageBackgroundScaleDownSaturation = ImageBackgroundScaleColors, ImageBackgroundScaleDownTint = ImageBackgroundScaleColors, ImageBackgroundScaleDownValue = ImageBackgroundScaleColors
 	}
 
 	/// <summary>
@@ -445,6 +473,8 @@ namespace Infragistics.Win
 		/// <summary>The 3-D border effect.</summary>
 		Border3DEffect = 1007,
 		/// <summary>The font data changed (the appearance passes on a change of its FontData as FontData).</summary>
-		FontDataChanged = FontData
+		FontDataChanged = FontData,
+		/// <summary>The background image of the control the appearance is applied to (its size can change the layout).</summary>
+		BackgroundImage = 1008
 	}
 }

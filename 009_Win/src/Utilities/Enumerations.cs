@@ -468,6 +468,10 @@ namespace Infragistics.Win
 		ListItem = 10,
 		ButtonArea = 11,
 		EditorTextArea = 12,
+		/// <summary>
+		/// The area the editor's text is edited in (same as EditorTextArea).
+		/// </summary>
+		TextArea = EditorTextArea,
 		Editor = 13,
 		/// <summary>
 		/// Image: the image of the element
@@ -644,7 +648,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// ThemedWithGlow
 		/// </summary>
-		ThemedWithGlow = 0x40
+		ThemedWithGlow = 0x40,
+		/// <summary>
+		/// The text's ampersands are drawn as they are, not as mnemonic prefixes.
+		/// </summary>
+		NoPrefix = 0x80
 	}
 
 	/// <summary>

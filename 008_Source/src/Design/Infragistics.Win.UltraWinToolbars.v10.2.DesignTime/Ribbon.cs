@@ -333,6 +333,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if ( this.toolbarsManager != null )
 			{
+				if ( this.toolbarsManager.CurrentFormDisplayStyle == FormDisplayStyle.BorderlessMaximized )
+					requestedProps ^= AppearancePropFlags.BackGradientAlpha;
+
 				this.ResolveCaptionAreaAppearance( isActive, this.toolbarsManager.HasGlassArea, ref appearance, ref requestedProps );
 				return;
 			}
@@ -671,7 +674,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					break;
 #endregion //Office2007 caption
-				case ToolbarFormBorderStyle.None:
+				case ToolbarFormBorderStyle.XP_Squared:
 					#region XP_Squared
 
 					if ( ( requestedProps & AppearancePropFlags.ForeColor ) > 0 &&

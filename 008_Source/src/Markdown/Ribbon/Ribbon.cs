@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region DisplayFormCaptionToolTip
 		internal void DisplayFormCaptionToolTip(SystemButtonId id)
 		{
-			if (null == this.ToolbarsManager || !this.ToolbarsManager.ShowToolTips)
+			if (null == this.ToolbarsManager || this.ToolbarsManager.ToolTipDisplayStyle == ToolTipDisplayStyle.None)
 				return;
 
 			System.Windows.Forms.Form toolbarsForm = this.ToolbarsManager.DockWithinContainer as System.Windows.Forms.Form;
@@ -390,7 +390,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					//
 					if (honorMdiChildActivation && form.IsMdiChild && null != formMdiParent
 						&& null != formMdiParent.ActiveMdiChild && formMdiParent.ActiveMdiChild != form
-						&& ToolbarFormBorderStyle.None == this.ToolbarsManager.CurrentToolbarFormBorderStyle)
+						&& ToolbarFormBorderStyle.DockedToolbars == this.ToolbarsManager.CurrentToolbarFormBorderStyle)
 						return FormCaptionButtons.None;
 
 
@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						if (FormWindowState.Minimized == form.WindowState)
 							retVal |= FormCaptionButtons.Restore;
-						else
+						else if (this.MinimizeButtonVisible)
 							retVal |= FormCaptionButtons.Minimize;
 					}
 					else if (form.HelpButton)

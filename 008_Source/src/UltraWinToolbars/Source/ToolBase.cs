@@ -180,7 +180,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
             AppearanceData appearance = new AppearanceData();
 
-			AppearancePropFlags flags = AppearancePropFlags.FontData;
+			AppearancePropFlags flags = (AppearancePropFlags)( 
+				AppearancePropFlags.FontData | 
+				AppearancePropFlags.FormattingApplied |
+				AppearancePropFlags.TextOrientation );
 
 			this.ResolveAppearance( ref appearance, ref flags, false, false );
 
@@ -870,7 +873,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( manager != null )
 			{
-				return manager.MeasureString( ref appearance, font, stringToMeasure, this.IsVertical, this.HotkeyPrefix );
+				// Pass this tool so we don't compensate when we aren't visible on the menu
+				return manager.MeasureString( ref appearance, font, stringToMeasure, this.IsVertical, this.HotkeyPrefix, this );
 			}
 
 			return Size.Empty;
@@ -1011,7 +1015,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = displayedTool.UIElement;
 
 				if ( null != element )
-					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade );
+					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracked );
             }
 
             // Support the notification of the toolbar that
@@ -1047,7 +1051,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UIElement element = this.UIElement;
 
 				if ( null != element )
-					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade );
+					element.InitiateTransition( UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.HotTracked );
             }
 
             // Just as a precaution, we should always DirtyOwnerElements.

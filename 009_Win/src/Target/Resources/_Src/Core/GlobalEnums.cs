@@ -877,7 +877,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Windows Vista style.
 		/// </summary>
-		WindowsVista	= 4
+		WindowsVista	= 4,
+		/// <summary>
+		/// No tool tips are displayed.
+		/// </summary>
+		None			= 5
 	}
 
 	/// <summary>
@@ -1235,7 +1239,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The mouse button is down on the button (the MouseDown bit the mouse tracking sets).
 		/// </summary>
-		MouseDownButton		= MouseDown
+		MouseDownButton		= MouseDown,
+		/// <summary>
+		/// The button is preselected: drawn as the default button, the one Enter would click.
+		/// </summary>
+		Preselected			= 0x1000,
+		/// <summary>
+		/// The button is drawn with the borders of its style's flat equivalent.
+		/// </summary>
+		ForceFlat			= 0x2000
 	}
 
 	/// <summary>
@@ -1335,7 +1347,51 @@ namespace Infragistics.Win
 		/// ScenicRibbonScrollbarButton
 		/// </summary>
 		ScenicRibbonScrollbarButton	= 22,
-		Office2010Button = 23
+		Office2010Button = 23,
+		/// <summary>
+		/// An Office toolbar button compressed to the height of its content (drawn as Office2003ToolbarButton)
+		/// </summary>
+		OfficeCompressedToolbar = 24,
+		/// <summary>
+		/// The button of an Office 2003 context menu item (drawn as Office2003ToolbarButton)
+		/// </summary>
+		Office2003ContextMenuButton = 25,
+		/// <summary>
+		/// A button of the slim Office 2007 ribbon (drawn as Office2007RibbonButton)
+		/// </summary>
+		Office2007SlimRibbonButton = 26,
+		/// <summary>
+		/// The embossed variant of the scenic ribbon button (drawn as ScenicRibbonButton)
+		/// </summary>
+		ScenicRibbonButtonEmbossed = 27,
+		/// <summary>
+		/// The flat variant of the scenic ribbon button (drawn as ScenicRibbonButton)
+		/// </summary>
+		ScenicRibbonButtonFlat = 28,
+		/// <summary>
+		/// An Office 2007 button with square corners (drawn as Office2007RibbonButton)
+		/// </summary>
+		Office2007ButtonSquare = 29,
+		/// <summary>
+		/// A ribbon button on a toolbar above the ribbon (drawn as Office2007RibbonButton)
+		/// </summary>
+		RibbonButtonToolbarTop = 30,
+		/// <summary>
+		/// A ribbon button on a toolbar below the ribbon (drawn as Office2007RibbonButton)
+		/// </summary>
+		RibbonButtonToolbarBottom = 31,
+		/// <summary>
+		/// The back and forward buttons of the Windows common dialogs (drawn as WindowsVistaButton)
+		/// </summary>
+		WindowsCommonDialog = 32,
+		/// <summary>
+		/// A Windows Vista state button (drawn as WindowsVistaToolbarButton)
+		/// </summary>
+		WindowsVistaStateButton = 33,
+		/// <summary>
+		/// Same as ScenicRibbonButton
+		/// </summary>
+		OfficeScenic2007 = ScenicRibbonButton
 	}
 
 	/// <summary>
@@ -1426,7 +1482,35 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Fade
 		/// </summary>
-		Fade	= 0
+		Fade	= 0,
+		/// <summary>
+		/// The element fades into its hot tracked look (drawn as Fade)
+		/// </summary>
+		HotTrack	= 1,
+		/// <summary>
+		/// The element fades back out of its hot tracked look (drawn as Fade)
+		/// </summary>
+		HotTrackBack	= 2,
+		/// <summary>
+		/// The element fades into its hot tracked look (same as HotTrack)
+		/// </summary>
+		HotTracked	= HotTrack,
+		/// <summary>
+		/// The element fades into its hot tracked look (same as HotTrack)
+		/// </summary>
+		HotTracking	= HotTrack,
+		/// <summary>
+		/// The element's background color fades to its new one (drawn as Fade)
+		/// </summary>
+		BackgroundColor	= 3,
+		/// <summary>
+		/// The element moves forward to its new look, as a tab being selected (drawn as Fade)
+		/// </summary>
+		Forward	= 4,
+		/// <summary>
+		/// The new look slides out over the old one behind a linear gradient (drawn as Fade)
+		/// </summary>
+		ShowLinearGradientSlideOut	= 5
 	}
 
 	/// <summary>

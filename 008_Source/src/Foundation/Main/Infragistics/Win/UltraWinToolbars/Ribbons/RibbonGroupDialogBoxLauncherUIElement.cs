@@ -375,10 +375,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Added ability for third party theme to draw the advanced button.
 			// Set the ThemedElementAlpha property to Transparent.
 			//
-			if ( AppearancePropFlags.ThemedElementAlpha == ( AppearancePropFlags.ThemedElementAlpha & requestedProps ) )
+			if ( AppearancePropFlags.EmbeddableElementAppearance == ( AppearancePropFlags.EmbeddableElementAppearance & requestedProps ) )
 			{
 				appearanceData.ThemedElementAlpha = Alpha.Transparent;
-				requestedProps = requestedProps ^ AppearancePropFlags.ThemedElementAlpha;
+				requestedProps = requestedProps ^ AppearancePropFlags.EmbeddableElementAppearance;
 			}
 		}
 
@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (group != null && group.AreToolTransitionsEnabled)
 			{
 				// allow other elements to fade up/down as the mouse leaves
-				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.Fade);                						
+				base.InitiateTransition(UltraToolbarsManager.DefaultTransitionSettings, UIElementTransitionType.BackgroundColor);                						
 			}
 
 			base.OnMouseLeave();
