@@ -145,13 +145,13 @@ namespace Infragistics.Win.UltraWinTabs
 						case TabOrientation.LeftTop:		
 						case TabOrientation.LeftBottom:
 						default:
-							pen = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlLightLight : DrawCache.PenType.LightLight, borderColor );
+							pen = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlLightLight : DrawCache.PenType.ShadowLightLight, borderColor );
 							break;						
 						case TabOrientation.BottomLeft:
 						case TabOrientation.BottomRight:
 						case TabOrientation.RightTop:
 						case TabOrientation.RightBottom:
-							pen = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlDarkDark : DrawCache.PenType.DarkDark, borderColor );
+							pen = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlDarkDark : DrawCache.PenType.ShadowDarkDark, borderColor );
 							break;						
 					}
 				
@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 					bool isControlColor = SystemColors.Control == borderColor;
 
-					Pen pen = drawParams.GetPen( isControlColor ? DrawCache.PenType.Control : DrawCache.PenType.Solid, borderColor );
+					Pen pen = drawParams.GetPen( isControlColor ? DrawCache.PenType.Control : DrawCache.PenType.Default, borderColor );
 					
 					this.DrawLine( ref drawParams, pen, this.Orientation, rect, selTabRect );
 					break;
@@ -203,13 +203,13 @@ namespace Infragistics.Win.UltraWinTabs
 
 					if ( isTopTab )
 					{						
-						penShadow = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlLightLight : DrawCache.PenType.LightLight, borderColor ); 
-						penShadowDark = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlLight : DrawCache.PenType.Light, borderColor );
+						penShadow = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlLightLight : DrawCache.PenType.ShadowLightLight, borderColor ); 
+						penShadowDark = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlLight : DrawCache.PenType.ShadowLight, borderColor );
 					}
 					else
 					{						
-						penShadow = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlDarkDark : DrawCache.PenType.DarkDark, borderColor );
-						penShadowDark = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlDark : DrawCache.PenType.Dark, borderColor );
+						penShadow = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlDarkDark : DrawCache.PenType.ShadowDarkDark, borderColor );
+						penShadowDark = drawParams.GetPen( isControlColor ? DrawCache.PenType.ControlDark : DrawCache.PenType.ShadowDark, borderColor );
 					}					
 
 					if ( isTopTab )

@@ -166,6 +166,15 @@ namespace Infragistics.Win.UltraWinTabs
 			return TabGroupUIElement.GetButtonRectangle(btnSize, tabOrientation, ref workRect, alignment, alignmentRect, 0);
 		}
 
+		internal static Rectangle GetButtonRectangle(Size btnSize, TabOrientation tabOrientation, ref Rectangle workRect, VAlign alignment, Rectangle alignmentRect, TabAction action)
+		{
+			// The close button of a tab item keeps 2 pixels on each side along the tab
+			// (the padding the tab item button element gives its close button).
+			int extentPadding = TabAction.Close == action ? 2 : 0;
+
+			return TabGroupUIElement.GetButtonRectangle(btnSize, tabOrientation, ref workRect, alignment, alignmentRect, extentPadding);
+		}
+
 		internal static Rectangle GetButtonRectangle(Size btnSize, TabOrientation tabOrientation, ref Rectangle workRect, VAlign alignment, Rectangle alignmentRect, int extentPadding)
 		{
 			bool align = (VAlign.Default == alignment || VAlign.Bottom == alignment);

@@ -193,7 +193,13 @@ namespace Infragistics.Win.UltraWinTabs
 		SwapRow = 1,
 		HighlightTab = 2,
 		ScrollRow = 3,
-		ScrollRowWrap = 4
+		ScrollRowWrap = 4,
+		ScrollRowSquish = 5,
+		SelectedFirst = 6,
+		Sliding = 7,
+		SelectedRowUnchanged = SwapRow,
+		SelectedTabUnchanged = ScrollRow,
+		ScrollRowByRow = ScrollRow
 	}
 
 	public enum ScrollArrowStyle
@@ -359,6 +365,11 @@ namespace Infragistics.Win.UltraWinTabs
 		Padding = 42,
 		TabsPerRow = 43,
 		MaxTabWidth = 44
+	}
+
+	public enum TabAction
+	{
+		Close = 0
 	}
 
 	public enum TabScrollButtons

@@ -2313,7 +2313,33 @@ namespace Infragistics.Win
 			/// <summary>Second solid pen</summary>
 			Solid2 = 13,
 			/// <summary>Pen in the border color, or in the window frame color where no color is given</summary>
-			WindowsBorderColor = 14
+			WindowsBorderColor = 14,
+			/// <summary>Pen in the color given (same as Solid)</summary>
+			Default = Solid,
+			/// <summary>ControlDark color pen (same as ControlDark)</summary>
+			StockPreset2 = ControlDark,
+			/// <summary>ControlDarkDark color pen (same as ControlDarkDark)</summary>
+			StockPreset3 = ControlDarkDark,
+			/// <summary>ControlLight color pen (same as ControlLight)</summary>
+			StockPreset4 = ControlLight,
+			/// <summary>ControlLightLight color pen (same as ControlLightLight)</summary>
+			StockPreset5 = ControlLightLight,
+			/// <summary>Dark shade of the background color (same as Dark)</summary>
+			Background_Dark = Dark,
+			/// <summary>DarkDark shade of the background color (same as DarkDark)</summary>
+			Background_DarkDark = DarkDark,
+			/// <summary>Light shade of the background color (same as Light)</summary>
+			Background_Light = Light,
+			/// <summary>LightLight shade of the background color (same as LightLight)</summary>
+			Background_LightLight = LightLight,
+			/// <summary>Dark shadow of the border color (same as Dark)</summary>
+			ShadowDark = Dark,
+			/// <summary>DarkDark shadow of the border color (same as DarkDark)</summary>
+			ShadowDarkDark = DarkDark,
+			/// <summary>Light shadow of the border color (same as Light)</summary>
+			ShadowLight = Light,
+			/// <summary>LightLight shadow of the border color (same as LightLight)</summary>
+			ShadowLightLight = LightLight
 		}
 
 		#endregion PenType

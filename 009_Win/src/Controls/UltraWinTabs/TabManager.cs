@@ -30,10 +30,11 @@ namespace Infragistics.Win.UltraWinTabs
 
 			switch ( tabStyle )
 			{
-				case TabStyle.PropertyPageFlat: 
+				case TabStyle.XPButtons: 
 					return DrawUtility.CalculateButtonBorderWidths( this.TabButtonStyleResolved, UIElementButtonState.Normal,
 						this.TabBorderSides, null, true );
 				case TabStyle.Excel:
+                case TabStyle.Office2003:
 				case TabStyle.VisualStudio:
 				case TabStyle.StateButtons:
 					break;
@@ -712,6 +713,8 @@ namespace Infragistics.Win.UltraWinTabs
 				case SpinButtonTypes.NextOrPreviousItem:
 					return this.IsScrollBackButton( direction ) ? ScrollType.Previous : ScrollType.Next;
 				case SpinButtonTypes.NextOrPreviousPage:
+				case SpinButtonTypes.PreviousPage:
+				case SpinButtonTypes.NextPage:
 					return this.IsScrollBackButton( direction ) ? ScrollType.PreviousPage : ScrollType.NextPage;
 			}
 		}
@@ -909,6 +912,7 @@ namespace Infragistics.Win.UltraWinTabs
 					switch ( multiRowSelectionStyle )
 					{
 						case MultiRowSelectionStyle.ScrollRowWrap:
+						case MultiRowSelectionStyle.ScrollRowSquish:
 							break;
 						default:
 							if ( rowNumber + this.cachedTabRowsVisible - 1 > this.cachedTabRowsTotal )
@@ -1119,6 +1123,7 @@ namespace Infragistics.Win.UltraWinTabs
 						switch ( multiRowSelectionStyle )
 						{
 							case MultiRowSelectionStyle.ScrollRowWrap:
+							case MultiRowSelectionStyle.ScrollRowSquish:
 								end = this.TabRowCount;
 								break;
 							default:

@@ -467,21 +467,26 @@ namespace Infragistics.Win.UltraWinTabs
 				switch ( this.MultiRowSelectionStyleResolved )
 				{
 					case MultiRowSelectionStyle.ScrollRowWrap:
+					case MultiRowSelectionStyle.ScrollRowSquish:
 					{
 						if ( scrollBackButton )
 							return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != 1;
 						else
 							return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != this.TabRowCount;
 					}
-					case MultiRowSelectionStyle.ScrollRow:
+					case MultiRowSelectionStyle.ScrollRowByRow:
 					{
 						switch (spinButtonType)
 						{
+							case SpinButtonTypes.Previous:
+							case SpinButtonTypes.Next:
 							case SpinButtonTypes.NextOrPreviousItem:
 								if ( scrollBackButton )
 									return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != 1;
 								else
 									return this.GetTabItemRowNumber(this.FirstDisplayedTabItem) != this.TabRowCount;
+							case SpinButtonTypes.NextPage:
+							case SpinButtonTypes.PreviousPage:
 							case SpinButtonTypes.NextOrPreviousPage:
 								return this.TabRowCount > this.VisibleTabRowCount;
 						}
@@ -584,6 +589,7 @@ namespace Infragistics.Win.UltraWinTabs
 				{
 					case TabStyle.Default:
 					case TabStyle.StateButtons:
+					case TabStyle.XPButtons:
 					case TabStyle.Wizard:
 						return false;
 					case TabStyle.PropertyPage:
@@ -593,6 +599,7 @@ namespace Infragistics.Win.UltraWinTabs
 					case TabStyle.Excel:
 					case TabStyle.PropertyPageFlat:
 					case TabStyle.PropertyPage2003:
+					case TabStyle.Office2003:
 					case TabStyle.VisualStudio2005:
 					case TabStyle.Office2007Ribbon:
 						return true;

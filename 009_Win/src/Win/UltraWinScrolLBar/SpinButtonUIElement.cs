@@ -691,9 +691,13 @@ namespace Infragistics.Win
 					sourceRect = new Rectangle( 22, 0, 11, 11 );
 					break;
 				case SpinButtonTypes.NextOrPreviousItem:
+				case SpinButtonTypes.Previous:
+				case SpinButtonTypes.Next:
 					sourceRect = new Rectangle( 0, 0, 11, 11 );
 					break;
 				case SpinButtonTypes.NextOrPreviousPage:
+				case SpinButtonTypes.PreviousPage:
+				case SpinButtonTypes.NextPage:
 					sourceRect = new Rectangle( 11, 0, 11, 11 );
 					break;
 			}

@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinTabs
                 
 				// Use the correct role for active and non-active tab close buttons.
 				//
-				return this.TabManager.GetRole( isSelectedTab ? TabManager.TabRole.SelectedTabItemCloseButton : TabManager.TabRole.CloseButton );
+				return this.TabManager.GetRole( isSelectedTab ? TabManager.TabRole.ActiveTabItemButton : TabManager.TabRole.ItemButton );
 			}
 		}
 

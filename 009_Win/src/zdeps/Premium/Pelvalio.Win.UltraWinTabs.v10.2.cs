@@ -480,6 +480,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
                 case Infragistics.Win.UltraWinTabs.TabStyle.PropertyPageFlat:
                     return Infragistics.Win.UIElementBorderStyle.RaisedSoft;
                 case Infragistics.Win.UltraWinTabs.TabStyle.StateButtons:
+                case Infragistics.Win.UltraWinTabs.TabStyle.XPButtons:
                 case Infragistics.Win.UltraWinTabs.TabStyle.Excel:
                     return Infragistics.Win.UIElementBorderStyle.None;
             }
@@ -628,6 +629,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
             int result;
             switch (this.StyleResolved) {
                 case Infragistics.Win.UltraWinTabs.TabStyle.StateButtons:
+                case Infragistics.Win.UltraWinTabs.TabStyle.XPButtons:
                     result = 6;
                     break;
                 case Infragistics.Win.UltraWinTabs.TabStyle.Wizard:
@@ -856,6 +858,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
                 case Infragistics.Win.UltraWinTabs.TabStyle.Wizard:
                     return 0;
                 case Infragistics.Win.UltraWinTabs.TabStyle.StateButtons:
+                case Infragistics.Win.UltraWinTabs.TabStyle.XPButtons:
                     return System.Windows.Forms.Border3DSide.All;
             }
 

@@ -152,7 +152,7 @@ namespace Infragistics.Win.UltraWinTabs
 					// 
 					switch ( this.MultiRowSelectionStyleResolved )
 					{
-						case MultiRowSelectionStyle.SwapRow:
+						case MultiRowSelectionStyle.SelectedRowUnchanged:
 							// If the row that the selected tab is on
 							// is not the first row swap the order so
 							// that it becomes the first row
@@ -160,14 +160,15 @@ namespace Infragistics.Win.UltraWinTabs
 							this.SwapSelectedRow();
 							break;
 
-						case MultiRowSelectionStyle.ScrollRow:
+						case MultiRowSelectionStyle.SelectedTabUnchanged:
 							// For this case we just want to bring the selected
 							// tab into view at its current position
 							//
 							this.EnsureTabItemInView( this.selectedTabItem );
 							break;
 
-						case MultiRowSelectionStyle.ScrollRowWrap:
+						case MultiRowSelectionStyle.SelectedFirst:
+						case MultiRowSelectionStyle.Sliding:
 
 							// For this case just make the selected
 							// tab the first displayed tab
@@ -536,14 +537,20 @@ namespace Infragistics.Win.UltraWinTabs
 
 			switch ( buttonType )
 			{
+				case SpinButtonTypes.Previous:
 				case SpinButtonTypes.NextOrPreviousItem:
-					imageIndex = xpTheme ? TabButtonImage.ScrollItemXp : TabButtonImage.ScrollItem;
+					imageIndex = xpTheme ? TabButtonImage.LeftScrollXP : TabButtonImage.LeftScroll;
 					break;
+				case SpinButtonTypes.Next:
+					imageIndex = xpTheme ? TabButtonImage.RightScrollXP : TabButtonImage.RightScroll;
+					break;
+				case SpinButtonTypes.PreviousPage:
+				case SpinButtonTypes.NextPage:
 				case SpinButtonTypes.NextOrPreviousPage:
 					imageIndex = xpTheme ? TabButtonImage.ScrollPageXp : TabButtonImage.ScrollPage;
 					break;
 				default:
-					imageIndex = xpTheme ? TabButtonImage.DropDown : TabButtonImage.DropDownVS2005;
+					imageIndex = xpTheme ? TabButtonImage.DropDownXP : TabButtonImage.DropDownVS2005;
 					break;
 			}
 

@@ -180,7 +180,14 @@ namespace Infragistics.Win.UltraWinTabs
 			Close = 7,
 
 			DropDownVS2005 = 8,
-			DropDownNoBarVS2005 = 9
+			DropDownNoBarVS2005 = 9,
+
+			// The scroll images point left and are turned to the button's direction when drawn.
+			LeftScroll = ScrollItem,
+			RightScroll = ScrollItem,
+			LeftScrollXP = ScrollItemXp,
+			RightScrollXP = ScrollItemXp,
+			DropDownXP = DropDown
 		}
 		#endregion // TabButtonImage
 
@@ -195,6 +202,8 @@ namespace Infragistics.Win.UltraWinTabs
 			CloseButton = 2,
 			TabListButton = 3,
 			SelectedTabItemCloseButton = 4,
+			ItemButton = CloseButton,
+			ActiveTabItemButton = SelectedTabItemCloseButton,
 		}
 		#endregion //TabRole
 	}

@@ -84,6 +84,16 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>
 		/// Displays as flat property page tabs where only the selected tab is drawn as a property page.
 		/// </summary>
-		PropertyPageFlatSelected = 15
+		PropertyPageFlatSelected = 15,
+
+		/// <summary>
+		/// Displays the tabs as buttons in the Windows XP manner, drawn in the tab button style.
+		/// </summary>
+		XPButtons = 16,
+
+		/// <summary>
+		/// Displays as tabs in the "Office 2003" manner.
+		/// </summary>
+		Office2003 = 17
     }
 }

@@ -305,13 +305,13 @@ namespace Infragistics.Win.UltraWinTabs
             int Left = rect.Left;
             int Right = rect.Right - 1;
             bool controlColor = (baseColor == SystemColors.Control);
-            DrawCache.PenType dpt = controlColor ? DrawCache.PenType.ControlDarkDark : DrawCache.PenType.DarkDark;
+            DrawCache.PenType dpt = controlColor ? DrawCache.PenType.StockPreset3 : DrawCache.PenType.Background_DarkDark;
             Pen darkDark = drawParams.GetPen(dpt, baseColor);
-            dpt = controlColor ? DrawCache.PenType.ControlDark : DrawCache.PenType.Dark;
+            dpt = controlColor ? DrawCache.PenType.StockPreset2 : DrawCache.PenType.Background_Dark;
             Pen dark = drawParams.GetPen(dpt, baseColor);
-            dpt = controlColor ? DrawCache.PenType.ControlLightLight : DrawCache.PenType.LightLight;
+            dpt = controlColor ? DrawCache.PenType.StockPreset5 : DrawCache.PenType.Background_LightLight;
             Pen light = drawParams.GetPen(dpt, baseColor);
-            dpt = controlColor ? DrawCache.PenType.ControlLight : DrawCache.PenType.Light;
+            dpt = controlColor ? DrawCache.PenType.StockPreset4 : DrawCache.PenType.Background_Light;
             Pen lightLight = drawParams.GetPen(dpt, baseColor);
             bool isSelectedTab = (tab == this.SelectedTabItem);
             bool beginSelected = false;

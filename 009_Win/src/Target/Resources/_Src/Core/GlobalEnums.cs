@@ -541,7 +541,23 @@ namespace Infragistics.Win
 		/// <summary>
 		/// This type of Spin Buttons allows you to go NextPage and Previous Page
 		/// </summary>
-		NextOrPreviousPage	= 0x0004
+		NextOrPreviousPage	= 0x0004,
+		/// <summary>
+		/// The button that goes to the Previous Item.
+		/// </summary>
+		Previous			= 0x0008,
+		/// <summary>
+		/// The button that goes to the Next Item.
+		/// </summary>
+		Next				= 0x0010,
+		/// <summary>
+		/// The button that goes to the Previous Page.
+		/// </summary>
+		PreviousPage		= 0x0020,
+		/// <summary>
+		/// The button that goes to the Next Page.
+		/// </summary>
+		NextPage			= 0x0040
 	}
 
 	/// <summary>

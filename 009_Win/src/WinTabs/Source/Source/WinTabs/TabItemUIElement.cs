@@ -590,7 +590,7 @@ namespace Infragistics.Win.UltraWinTabs
 						// Update the rect to take into account the close button.
                         //
 						TabGroupUIElement.GetButtonRectangle( t.ButtonSize, t.GetCloseButtonTabOrientation(this.TabItem),
-							ref rect, t.ButtonAlignment, rect, 2 );
+							ref rect, t.ButtonAlignment, rect, TabAction.Close );
 					}
 					
 					if (itemIsSelectedTab)
@@ -1290,7 +1290,7 @@ namespace Infragistics.Win.UltraWinTabs
 				// Use the rect with the padding removed.
 				tabManager.RemoveTabPadding(ref rect);
 				
-				Rectangle buttonRect		= TabGroupUIElement.GetButtonRectangle( tabManager.ButtonSize, tabManager.GetCloseButtonTabOrientation( this.tabItem ), ref rect, this.TextVAlign, rect, 2 );
+				Rectangle buttonRect		= TabGroupUIElement.GetButtonRectangle( tabManager.ButtonSize, tabManager.GetCloseButtonTabOrientation( this.tabItem ), ref rect, this.TextVAlign, rect, TabAction.Close );
 
 				CloseBtnElement.Rect = buttonRect;
 				this.ChildElements.Add(this.CloseBtnElement);

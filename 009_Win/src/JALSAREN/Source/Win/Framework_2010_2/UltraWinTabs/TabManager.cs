@@ -936,6 +936,7 @@ namespace Infragistics.Win.UltraWinTabs
 					case TabStyle.Excel:
 						return 0;
 					case TabStyle.StateButtons:
+					case TabStyle.XPButtons:
 						if ( tabProvider.TabLayoutStyle == TabLayoutStyle.SingleRowJustified )
 							return 3;
 						return 4;
@@ -986,6 +987,7 @@ namespace Infragistics.Win.UltraWinTabs
 					case TabStyle.Excel:
 						return 0;
 					case TabStyle.StateButtons:
+					case TabStyle.XPButtons:
 						if ( tabProvider.TabLayoutStyle == TabLayoutStyle.SingleRowJustified )
 							return 2;
 						return 0;
