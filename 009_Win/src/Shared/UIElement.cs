@@ -558,6 +558,8 @@ namespace Infragistics.Win
 					break;
 
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 					widthFactor = rightFactor = 1;
 					break;
 				
@@ -825,6 +827,7 @@ namespace Infragistics.Win
 					return UIElementButtonStyle.Flat;
 
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
 				case UIElementButtonStyle.PopupSoft:
 				case UIElementButtonStyle.PopupBorderless:
 					return UIElementButtonStyle.FlatBorderless;

@@ -468,6 +468,9 @@ namespace Infragistics.Win
 					switch( vlid ) 
 					{
 						case ValueListPropIds.ValueListItems:
+						case ValueListPropIds.ValueListItemAppearance:
+						case ValueListPropIds.SortedValueListItems:
+						case ValueListPropIds.SubItemsAppearance:
 						case ValueListPropIds.ValueListItem:
 						case ValueListPropIds.Add:
 						case ValueListPropIds.AddRange:

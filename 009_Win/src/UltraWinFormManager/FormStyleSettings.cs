@@ -3690,7 +3690,7 @@ namespace Infragistics.Win.UltraWinForm
 									if ( Utilities.IsHighContrast )
 										this.formCaptionButtonStyle = UIElementButtonStyle.VisualStudio2005Button;
 									else
-										this.formCaptionButtonStyle = UIElementButtonStyle.OfficeXPToolbarButton;
+										this.formCaptionButtonStyle = UIElementButtonStyle.ImageBackgroundBorderFill;
 									break;
 
 								case UltraFormStyle.WindowsVista:

@@ -1896,6 +1896,7 @@ namespace Infragistics.Win
 					break;
 				
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
 					if ( maxOffset || isToggledDown )
 						result = new Size( 1, 1 );
 					break;
@@ -1905,6 +1906,7 @@ namespace Infragistics.Win
 				case UIElementButtonStyle.Borderless:
 				case UIElementButtonStyle.ButtonSoftExtended:
 				case UIElementButtonStyle.OfficeXPToolbarButton:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 				case UIElementButtonStyle.Office2003ToolbarButton:
 				case UIElementButtonStyle.VisualStudio2005Button:
 				case UIElementButtonStyle.Office2007RibbonButton:
@@ -1977,6 +1979,7 @@ namespace Infragistics.Win
 				// Prevent offsetting text on flat borderless
 				case UIElementButtonStyle.FlatBorderless:
 				case UIElementButtonStyle.OfficeXPToolbarButton:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 				case UIElementButtonStyle.Office2003ToolbarButton:
 				case UIElementButtonStyle.VisualStudio2005Button:
 				case UIElementButtonStyle.Office2007RibbonButton:

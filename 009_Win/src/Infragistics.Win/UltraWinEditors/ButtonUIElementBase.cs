@@ -406,6 +406,7 @@ namespace Infragistics.Win
             switch (buttonStyle)
             {
                 case UIElementButtonStyle.OfficeXPToolbarButton:
+                case UIElementButtonStyle.ImageBackgroundBorderFill:
 				{
 					if ( this.IsMouseDown || this.IsMouseOver || this.IsStateButtonDown )
 					{
@@ -1173,6 +1174,7 @@ namespace Infragistics.Win
 					case Infragistics.Win.UIElementButtonStyle.Button:
 					case Infragistics.Win.UIElementButtonStyle.ButtonSoft:
 					case Infragistics.Win.UIElementButtonStyle.Flat:
+					case Infragistics.Win.UIElementButtonStyle.ButtonFlatOverlap:
 					case Infragistics.Win.UIElementButtonStyle.Borderless:
 					case Infragistics.Win.UIElementButtonStyle.Button3D:
 					case Infragistics.Win.UIElementButtonStyle.Button3DOldStyle:
@@ -1185,6 +1187,7 @@ namespace Infragistics.Win
 					case Infragistics.Win.UIElementButtonStyle.PopupBorderless:					
 					case Infragistics.Win.UIElementButtonStyle.ButtonSoftExtended:
 					case Infragistics.Win.UIElementButtonStyle.OfficeXPToolbarButton:
+					case Infragistics.Win.UIElementButtonStyle.ImageBackgroundBorderFill:
 					case Infragistics.Win.UIElementButtonStyle.WindowsXPCommandButton:
 					case Infragistics.Win.UIElementButtonStyle.Office2003ToolbarButton:
 					case Infragistics.Win.UIElementButtonStyle.VisualStudio2005Button:

@@ -69,6 +69,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				case UIElementButtonStyle.ButtonSoft : 
 				case UIElementButtonStyle.Flat :
 				case UIElementButtonStyle.FlatBorderless :
+				case UIElementButtonStyle.ButtonFlatOverlap :
 				case UIElementButtonStyle.ScenicRibbonScrollbarButton:
 					base.InitializeDefaultAppearance( ref appearanceData, ref requestedProps );
 				

@@ -361,6 +361,7 @@ namespace Infragistics.Win
 				case UIElementButtonStyle.Button:
 				case UIElementButtonStyle.ButtonSoft:
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
 				case UIElementButtonStyle.Borderless:
 				case UIElementButtonStyle.Button3D:
 				case UIElementButtonStyle.Button3DOldStyle:
@@ -373,6 +374,7 @@ namespace Infragistics.Win
 				case UIElementButtonStyle.PopupBorderless:
 				case UIElementButtonStyle.ButtonSoftExtended:
 				case UIElementButtonStyle.OfficeXPToolbarButton:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 				case UIElementButtonStyle.WindowsXPCommandButton:
 				case UIElementButtonStyle.Office2003ToolbarButton:
 				case UIElementButtonStyle.VisualStudio2005Button:

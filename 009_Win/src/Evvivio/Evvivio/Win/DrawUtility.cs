@@ -172,6 +172,14 @@ namespace Infragistics.Win
 						}
 						break;
 
+					case UIElementButtonStyle.ButtonFlatOverlap:
+					case UIElementButtonStyle.ImageBackgroundBorderFill:
+					{
+						Pen pen = drawCache.GetPen( DrawCache.PenType.Solid, borderColor );
+						penTop = penBottom = pen;
+						break;
+					}
+
 					case UIElementButtonStyle.Borderless:
 						// this style draws no borders
 						return;

@@ -105,6 +105,7 @@ namespace Infragistics.Win
                     case ValueListPropIds.Add:				
                     case ValueListPropIds.Clear:
                     case ValueListPropIds.Remove: 
+                    case ValueListPropIds.Insert:
                     case ValueListPropIds.AddRange:
                         isCheckedItemsDirty = true;
                         this.isDirty = true;

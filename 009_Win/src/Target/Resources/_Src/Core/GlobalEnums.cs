@@ -1351,7 +1351,15 @@ namespace Infragistics.Win
 		/// ScenicRibbonScrollbarButton
 		/// </summary>
 		ScenicRibbonScrollbarButton	= 22,
-		Office2010Button = 23
+		Office2010Button = 23,
+		/// <summary>
+		/// A flat button whose single line border overlaps the border of the button beside it.
+		/// </summary>
+		ButtonFlatOverlap			= 24,
+		/// <summary>
+		/// A button that always draws its single line border and fills its background in the Office XP manner when hot tracked, pressed or checked.
+		/// </summary>
+		ImageBackgroundBorderFill	= 25
 	}
 
 	/// <summary>
@@ -1950,7 +1958,23 @@ namespace Infragistics.Win
 		/// <summary>
 		/// DropDownResizeHandleStyle
 		/// </summary>
-		DropDownResizeHandleStyle		= 20
+		DropDownResizeHandleStyle		= 20,
+		/// <summary>
+		/// ValueListItemAppearance
+		/// </summary>
+		ValueListItemAppearance			= 21,
+		/// <summary>
+		/// SortedValueListItems
+		/// </summary>
+		SortedValueListItems			= 22,
+		/// <summary>
+		/// SubItemsAppearance
+		/// </summary>
+		SubItemsAppearance				= 23,
+		/// <summary>
+		/// Insert
+		/// </summary>
+		Insert							= 24
 	}
 
 	/// <summary>
