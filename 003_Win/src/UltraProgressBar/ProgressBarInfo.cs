@@ -641,7 +641,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			get 
 			{
 				if ( null == this.componentRole )
-					return ResolutionOrder.Default;
+					return ResolutionOrder.BeforeAndAfterStyle;
 
 				return componentRole.ResolutionOrder;
 			}

@@ -2025,7 +2025,7 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		protected bool ShouldSerializeTrackClickAction( )
 		{
-			return this.trackClickAction != TrackClickAction.Default;
+			return this.trackClickAction != TrackClickAction.None;
 		}
 		/// <summary>
 		/// Resets the <see cref="TrackClickAction"/> property to its default Value.
@@ -2033,7 +2033,7 @@ namespace Infragistics.Win.UltraWinEditors
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		public void ResetTrackClickAction( )
 		{
-			this.TrackClickAction = TrackClickAction.Default;
+			this.TrackClickAction = TrackClickAction.None;
 		}
 		#endregion // TrackClickAction
 

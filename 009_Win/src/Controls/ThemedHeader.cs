@@ -28,7 +28,13 @@ namespace Infragistics.Win
 			HeaderItemLeft = 1,
 
 			/// <summary>Specifies a part that's drawn as a partial rectangle with the right side missing.</summary>
-			HeaderItemRight = 2 
+			HeaderItemRight = 2,
+
+			/// <summary>Specifies a part that's drawn as a rectangle (same as HeaderItem).</summary>
+			Normal = HeaderItem,
+
+			/// <summary>Specifies a part that's drawn without the separator on its right side.</summary>
+			SortedNoSeparators = 3
 		};
 
 

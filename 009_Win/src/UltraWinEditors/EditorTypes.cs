@@ -346,6 +346,9 @@ namespace Infragistics.Win.UltraWinEditors
 		Default = 0,
 		SetValue = 1,
 		UseLargeChange = 2,
-		UseSmallChange = 3
+		UseSmallChange = 3,
+		None = Default,
+		PageScroll = UseLargeChange,
+		SmallIncrementDecrement = UseSmallChange
 	}
 }

@@ -651,7 +651,7 @@ namespace Infragistics.Win.Misc
 											UIElementButtonStyle controlVal, UIElementButtonStyle resolveVal )
 		{
 			return (UIElementButtonStyle)StyleUtilities.CalculateResolvedValue(
-				componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.ControlThenApplication, 
+				componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.PropertyValueThenStyle, 
 				StyleUtils.GetRoleButtonStyle(componentRole, role),
 				controlVal, UIElementButtonStyle.Default, resolveVal );
 		}
@@ -676,7 +676,7 @@ namespace Infragistics.Win.Misc
 											UIElementBorderStyle controlVal, UIElementBorderStyle resolveVal )
 		{
             return (UIElementBorderStyle)StyleUtilities.CalculateResolvedValue(
-                componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.ControlThenApplication,
+                componentRole != null ? componentRole.ResolutionOrder : ResolutionOrder.PropertyValueThenStyle,
                 StyleUtils.GetRoleBorderStyle(componentRole, role),
                 controlVal, UIElementBorderStyle.Default, resolveVal );
 		}

@@ -886,11 +886,11 @@ namespace Infragistics.Win.UltraWinEditors
             // fire our editor events
             switch (this.TrackBarEditor.TrackClickActionResolved)
             {
-                case TrackClickAction.UseLargeChange:
+                case TrackClickAction.PageScroll:
 
                     return this.TrackBarEditor.PerformAction(isAfterThumb ? TrackBarAction.LargeIncrement : TrackBarAction.LargeDecrement, TrackBarActionSource.Track);
 
-                case TrackClickAction.UseSmallChange:
+                case TrackClickAction.SmallIncrementDecrement:
 
                     return this.TrackBarEditor.PerformAction(isAfterThumb ? TrackBarAction.SmallIncrement : TrackBarAction.SmallDecrement, TrackBarActionSource.Track);
             }

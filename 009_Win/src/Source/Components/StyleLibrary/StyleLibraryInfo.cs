@@ -615,7 +615,7 @@ namespace Infragistics.Win.AppStyling
 						StringReader stringReader = new StringReader( dataString );
 						XmlTextReader reader = new XmlTextReader( stringReader );
 						reader.XmlResolver = null;
-						StyleParseInfo parseInfo = new StyleParseInfo( StyleLoadOption.ValidateAndStore, this );
+						StyleParseInfo parseInfo = new StyleParseInfo( StyleLoadOption.Validate, this );
 
 						while ( reader.Read( ) )
 						{

@@ -518,7 +518,7 @@ namespace Infragistics.Win
 
             // set the tooltip style
             this.ToolTip.DisplayStyle = this.DisplayStyle == CustomColorBoxDisplayStyle.Office2007 
-                ? ToolTipDisplayStyle.Office2007 : ToolTipDisplayStyle.Standard;
+                ? ToolTipDisplayStyle.Office2007 : ToolTipDisplayStyle.Classic;
 
             if (showImediately)
             {

@@ -675,7 +675,7 @@ namespace Infragistics.Win
 
 			switch (this.toolTip.BorderStyleUnresolved)
 			{
-                case ToolTipBorderStyle.Raised:
+                case ToolTipBorderStyle.Single:
                     borderStyle = this.toolTip.IsBalloon ? UIElementBorderStyle.Solid : UIElementBorderStyle.RaisedSoft;
                     break;
 

@@ -706,7 +706,7 @@ namespace Infragistics.Win.AppStyling
 			if ( HeaderStyle != HeaderStyle.Default )
 				w.WriteAttributeString( "headerStyle", this.headerStyle.ToString() );
 
-			if ( this.resolutionOrder != ResolutionOrder.Default )
+			if ( this.resolutionOrder != ResolutionOrder.Normal )
 				w.WriteAttributeString( "resolutionOrder", this.resolutionOrder.ToString() );
 
 			if ( this.ViewStyle != ViewStyle.Default )
@@ -809,7 +809,7 @@ namespace Infragistics.Win.AppStyling
             return !(this.ViewStyle == ViewStyle.Default &&
                 this.ButtonStyle == UIElementButtonStyle.Default &&
                 this.HeaderStyle == HeaderStyle.Default &&
-                this.ResolutionOrder == ResolutionOrder.Default && 
+                this.ResolutionOrder == ResolutionOrder.Normal && 
                 this.UseFlatMode == DefaultableBoolean.Default &&
                 this.UseOsThemes == DefaultableBoolean.Default &&
                 this.BasedOn == null &&

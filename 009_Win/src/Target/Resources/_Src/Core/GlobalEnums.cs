@@ -866,7 +866,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// No border.
 		/// </summary>
-		None		= 3
+		None		= 3,
+		/// <summary>
+		/// A single soft raised border; a single solid line around a balloon tip.
+		/// </summary>
+		Single		= 4
 	}
 
 	/// <summary>
@@ -893,7 +897,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Windows Vista style.
 		/// </summary>
-		WindowsVista	= 4
+		WindowsVista	= 4,
+		/// <summary>
+		/// The classic tool tip (same as Standard).
+		/// </summary>
+		Classic			= Standard
 	}
 
 	/// <summary>

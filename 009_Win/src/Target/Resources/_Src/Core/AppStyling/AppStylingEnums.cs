@@ -159,7 +159,9 @@ namespace Infragistics.Win.AppStyling
 		/// <summary>Invalid values are dropped.</summary>
 		ValidateAndDiscard,
 		/// <summary>Invalid values are kept as they were read.</summary>
-		ValidateAndStore
+		ValidateAndStore,
+		/// <summary>Validated while the contents are read and stored (same as ValidateAndStore).</summary>
+		Validate = ValidateAndStore
 	}
 
 	/// <summary>

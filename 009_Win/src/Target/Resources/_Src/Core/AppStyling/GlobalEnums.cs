@@ -70,6 +70,18 @@ namespace Infragistics.Win.AppStyling
 		/// <summary>
 		/// No settings are resolved.
 		/// </summary>
-		None					= 5
+		None					= 5,
+		/// <summary>
+		/// Application settings, then control settings, then application settings again.
+		/// </summary>
+		BeforeAndAfterStyle		= 6,
+		/// <summary>
+		/// The order of the default (same as Default).
+		/// </summary>
+		Normal					= Default,
+		/// <summary>
+		/// The property values, then the style (same as ControlThenApplication).
+		/// </summary>
+		PropertyValueThenStyle	= ControlThenApplication
 	}
 }

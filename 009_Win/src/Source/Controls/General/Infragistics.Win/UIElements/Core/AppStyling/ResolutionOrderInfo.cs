@@ -45,6 +45,9 @@ namespace Infragistics.Win.AppStyling
 				case ResolutionOrder.None:
 					this.useStyleBefore = this.useStyleAfter = this.useControlInfo = false;
 					break;
+				case ResolutionOrder.BeforeAndAfterStyle:
+					this.useStyleBefore = this.useStyleAfter = this.useControlInfo = true;
+					break;
 				default :
 					this.useStyleBefore = this.useControlInfo = true;
 					this.useStyleAfter = false;

@@ -128,8 +128,8 @@ namespace Infragistics.Win
 				return false;
 
 			ThemedHeader.HeaderItemType newType = this.RequiresSeparator ? 
-				ThemedHeader.HeaderItemType.HeaderItem :
-				ThemedHeader.HeaderItemType.HeaderItemRight; // no separator: the right side is not drawn
+				ThemedHeader.HeaderItemType.Normal :
+				ThemedHeader.HeaderItemType.SortedNoSeparators;
 
             return XPThemes.Header.DrawHeaderItem(newType, ref drawParams, this.Rect, drawParams.InvalidRect, this.HeaderState);
         }
