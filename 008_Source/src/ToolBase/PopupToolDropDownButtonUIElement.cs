@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     UIElementButtonState state = ButtonState;
 
                     if (isDropDownButtonOpen)
-                        state &= ~UIElementButtonState.MouseOver;
+                        state &= ~UIElementButtonState.Highlighted;
 
                     object context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.PushButton, state);
 
@@ -499,7 +499,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     }
                     else if (popupTool.DrawAsActive)
                     {
-                        state |= UIElementButtonState.MouseOver;
+                        state |= UIElementButtonState.Highlighted;
                     }
                 }
 

@@ -525,6 +525,9 @@ namespace Infragistics.Win
 		{
 			buttonStyle = AdjustedButtonStyle(buttonStyle, element);
 
+			if ( ( buttonState & UIElementButtonState.ForceFlat ) != 0 )
+				buttonStyle = AdjustedButtonStyle(buttonStyle, true);
+
 			UIElementBorderWidths widths = new UIElementBorderWidths();
 			int widthFactor = 0;
 			int rightFactor = 0;

@@ -1008,6 +1008,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						boundRect.X += size.Width + 4;
 						boundRect.Width -= size.Width + 4;
 	
+						btnElement.ButtonState |= UIElementButtonState.Preselected; 
 						btnElement.Rect = btnRect;
 						this.ChildElements.Add(btnElement);
 					}

@@ -2391,7 +2391,7 @@ namespace Infragistics.Win.UltraWinEditors
 				case EditCheckStyle.Button:
 					UIElementBorderWidths borderWidths = DrawUtility.CalculateButtonBorderWidths(
 						this.ButtonStyleResolved, 
-						UIElementButtonState.Checked);
+						UIElementButtonState.NormalAndChecked);
 
 					width += borderWidths.Left + borderWidths.Right;
 					height += borderWidths.Bottom + borderWidths.Top;

@@ -48,6 +48,12 @@ namespace Infragistics.Win
 			if (buttonStyle == UIElementButtonStyle.Default)
 				buttonStyle = UIElementButtonStyle.Button;
 
+			// a button forced flat is drawn as in the flat mode of its control, a preselected one with the default button's frame
+			if ( ( buttonState & UIElementButtonState.ForceFlat ) != 0 )
+				flatMode = true;
+			if ( ( buttonState & UIElementButtonState.Preselected ) != 0 )
+				isDefault = true;
+
 			buttonStyle = DrawUtility.AdjustedButtonStyle(buttonStyle, flatMode || isPrint);
 
 			// the default button gets an extra frame around it

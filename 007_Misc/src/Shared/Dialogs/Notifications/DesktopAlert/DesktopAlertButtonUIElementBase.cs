@@ -62,7 +62,7 @@ namespace Infragistics.Win.Misc
                 UIElementButtonState buttonState = this.ButtonState;
                 ButtonUIState state = ButtonUIState.Normal;
 
-                if ( ( UIElementButtonState.MouseOver & buttonState ) == UIElementButtonState.MouseOver )
+                if ( ( UIElementButtonState.MouseOverButton & buttonState ) == UIElementButtonState.MouseOverButton )
                     state |= ButtonUIState.HotTracked;
                 if ( ( UIElementButtonState.MouseDownAndOver & buttonState ) == UIElementButtonState.MouseDownAndOver )
                     state |= ButtonUIState.Pressed;

@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 
             if (isRibbon)
             {
-                context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.PushButton, UIElementButtonState.None);
+                context = new ToolBase.ResolveAppearanceRibbonButtonInfo(UIElementButtonType.PushButton, UIElementButtonState.StateButtonUp);
             }
 
             this.Tool.ResolveAppearance(false, ref appearance, ref requestedProps, false, false, context);

@@ -1259,7 +1259,35 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The mouse button is down on the button (the MouseDown bit the mouse tracking sets).
 		/// </summary>
-		MouseDownButton		= MouseDown
+		MouseDownButton		= MouseDown,
+		/// <summary>
+		/// The mouse is over the button (the MouseOver bit the mouse tracking sets).
+		/// </summary>
+		MouseOverButton		= MouseOver,
+		/// <summary>
+		/// The button is drawn highlighted, as when the mouse is over it (the MouseOver bit).
+		/// </summary>
+		Highlighted			= MouseOver,
+		/// <summary>
+		/// The button is drawn selected and active, as when the mouse is down over it.
+		/// </summary>
+		SelectedActive		= MouseDownAndOver,
+		/// <summary>
+		/// A state button that is up: no state flags are set (same as Normal).
+		/// </summary>
+		StateButtonUp		= None,
+		/// <summary>
+		/// The button is in its normal state and checked.
+		/// </summary>
+		NormalAndChecked	= Normal | Checked,
+		/// <summary>
+		/// The button is drawn flat, as in the flat mode of its control, whatever its style.
+		/// </summary>
+		ForceFlat			= 0x0020,
+		/// <summary>
+		/// The button is drawn as the one selected beforehand, with the frame of a default button.
+		/// </summary>
+		Preselected			= 0x0040
 	}
 
 	/// <summary>

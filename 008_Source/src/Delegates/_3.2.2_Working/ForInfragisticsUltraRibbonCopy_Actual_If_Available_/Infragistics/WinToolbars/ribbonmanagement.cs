@@ -1123,7 +1123,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 element.ImageAndTextElement.TextVAlign = Infragistics.Win.VAlign.Middle;
                 element.ImageAndTextElement.ImageHAlign = Infragistics.Win.HAlign.Left;
                 element.ImageAndTextElement.ImageVAlign = Infragistics.Win.VAlign.Middle;
-                element.ButtonState |= UIElementButtonState.None;
+                element.ButtonState |= UIElementButtonState.ForceFlat;
                 element.ImageAndTextElement.MultiLine = true;
                 element.ImageAndTextElement.WrapText = true;
                 element.Rect = rect;

@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != this.group )
 			{
 				if ( this.group.IsGroupPopupOpen )
-					buttonState |= UIElementButtonState.StateButtonDown;
+					buttonState |= UIElementButtonState.SelectedActive;
 				else if ( this.IsMouseOver && ! group.CanHotTrack )
 				{
 					buttonState &= ~UIElementButtonState.MouseOver;
