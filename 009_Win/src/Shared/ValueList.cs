@@ -712,7 +712,7 @@ namespace Infragistics.Win
 			set
 			{
 				if ( (int)value < (int)ValueListDisplayStyle.Default || 
-					(int)value > (int)ValueListDisplayStyle.DropDownList )
+					(int)value > (int)ValueListDisplayStyle.DisplayFullFormattedText )
 					throw new System.ComponentModel.InvalidEnumArgumentException();
 				
 
@@ -963,11 +963,7 @@ namespace Infragistics.Win
 			
 			this.EnsureSortOrder();
 
-			ValueListDisplayStyle displayStyle = this.DisplayStyle;
-
-			// a drop down list finds its items by their display texts
-			if ( ValueListDisplayStyle.DropDownList == displayStyle )
-				displayStyle = ValueListDisplayStyle.DisplayText;
+			ValueListDisplayStyle displayStyle = ValueList.GetItemDisplayStyle( this.DisplayStyle );
 
 			if ( ValueListDisplayStyle.DataValue == displayStyle ||
 				ValueListDisplayStyle.DataValueAndPicture == displayStyle )
@@ -988,6 +984,26 @@ namespace Infragistics.Win
 		}
 
 		#endregion // FindByDisplayText [Internal]
+
+		#region GetItemDisplayStyle [Internal]
+
+		// The display style the items are shown and found in: a drop down list and the full formatted
+		// text show their display texts, the data value as text shows the (formatted) data values.
+		internal static ValueListDisplayStyle GetItemDisplayStyle( ValueListDisplayStyle displayStyle )
+		{
+			switch ( displayStyle )
+			{
+				case ValueListDisplayStyle.DropDownList:
+				case ValueListDisplayStyle.DisplayFullFormattedText:
+					return ValueListDisplayStyle.DisplayText;
+				case ValueListDisplayStyle.DataValueAsText:
+					return ValueListDisplayStyle.DataValue;
+			}
+
+			return displayStyle;
+		}
+
+		#endregion // GetItemDisplayStyle [Internal]
 
 		#region FindFirstPicture
 

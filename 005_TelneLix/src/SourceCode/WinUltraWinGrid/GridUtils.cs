@@ -1277,7 +1277,7 @@ namespace Infragistics.Win.UltraWinGrid
                 switch ( valueList1.DisplayStyle )
                 {
                         case ValueListDisplayStyle.DisplayText:
-						case ValueListDisplayStyle.DisplayTextAndPicture:
+						case ValueListDisplayStyle.DataValueAsText:
                             return true;
                 }
             }

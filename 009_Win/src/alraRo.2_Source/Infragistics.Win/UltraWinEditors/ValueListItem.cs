@@ -333,9 +333,7 @@ namespace Infragistics.Win
 				else
 					relDisplayStyle = ValueListDisplayStyle.DisplayText; 
 
-				// a drop down list shows the display texts of its items
-				if ( relDisplayStyle == ValueListDisplayStyle.DropDownList )
-					relDisplayStyle = ValueListDisplayStyle.DisplayText;
+				relDisplayStyle = ValueList.GetItemDisplayStyle( relDisplayStyle );
 
 				if ( relDisplayStyle == ValueListDisplayStyle.Default )
 					if ( this.DisplayText == null || this.DisplayText.Length == 0 )

@@ -320,7 +320,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
                 {
                     this.valueList = new ValueList();
                     this.valueList.DropDownListAlignment = DropDownListAlignment.Right;
-                    this.valueList.DisplayStyle = ValueListDisplayStyle.DisplayTextAndPicture;
+                    this.valueList.DisplayStyle = ValueListDisplayStyle.DisplayFullFormattedText;
                 }
 
                 return this.valueList;

@@ -1813,7 +1813,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The display text, the list being a drop down list: a value is picked from the list, not typed
 		/// </summary>
-		DropDownList			= 7
+		DropDownList			= 7,
+		/// <summary>
+		/// The data value, shown as text (the formatted data value, no picture)
+		/// </summary>
+		DataValueAsText			= 8,
+		/// <summary>
+		/// The full display text of the item (no picture)
+		/// </summary>
+		DisplayFullFormattedText	= 9
 	}
 
 	/// <summary>
