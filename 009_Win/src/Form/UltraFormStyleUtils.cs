@@ -110,6 +110,7 @@ namespace Infragistics.Win.UltraWinForm
                             }
                             case ViewStyle.Standard:
                             case ViewStyle.OfficeXp:
+                            case ViewStyle.WindowsXP:
                             {
                                 styleVal = UltraFormStyle.OfficeXP;
                                 break;

@@ -2085,7 +2085,8 @@ namespace Infragistics.Win.UltraWinToolbars
 									styleValue = ToolbarStyle.ScenicRibbon;
 									break;
 								}
-							case Infragistics.Win.AppStyling.ViewStyle.OfficeXp:
+							case Infragistics.Win.AppStyling.ViewStyle.WindowsXP:
+							case Infragistics.Win.AppStyling.ViewStyle.OfficeXP:
 								{
 									styleValue = ToolbarStyle.OfficeXP;
 									break;

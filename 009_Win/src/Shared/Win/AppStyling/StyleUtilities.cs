@@ -1848,6 +1848,7 @@ namespace Infragistics.Win.AppStyling
 				case ViewStyle.Office2000:
 					return EmbeddableElementDisplayStyle.Office2000;
 				case ViewStyle.OfficeXp:
+				case ViewStyle.WindowsXP:
 					return EmbeddableElementDisplayStyle.OfficeXP;
 				case ViewStyle.Office2003:
 					return EmbeddableElementDisplayStyle.Office2003;

@@ -146,7 +146,11 @@ namespace Infragistics.Win.AppStyling
 		/// <summary>Windows 7.</summary>
 		Windows7,
 		/// <summary>Office 2010.</summary>
-		Office2010
+		Office2010,
+		/// <summary>Windows XP (drawn as Office XP).</summary>
+		WindowsXP,
+		/// <summary>Office XP (same as OfficeXp).</summary>
+		OfficeXP = OfficeXp
 	}
 
 	/// <summary>
