@@ -115,8 +115,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			switch (this.ButtonStyle)
 			{
-				case UIElementButtonStyle.WindowsVistaToolbarButton:
-				case UIElementButtonStyle.WindowsVistaButton:
+				case UIElementButtonStyle.WindowsVistaRibbonGalleryItem:
+				case UIElementButtonStyle.WindowsVistaRibbonButton:
 					base.InitializeDefaultAppearance( ref appearanceData, ref requestedProps );
 					break;
 			}

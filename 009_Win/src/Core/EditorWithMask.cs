@@ -584,21 +584,21 @@ namespace Infragistics.Win
                 // so we have to be on the last or see foreward navigation
                 if ((keyDataArg & Keys.Shift) == Keys.Shift)
                 {
-                    if (0 != ((int)MaskedEditState.FirstEditSection & 
+                    if (0 != ((int)MaskedEditState.SelectionAtFirstEditSection & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.FirstCharacter & 
+                        0 != ((int)MaskedEditState.SelectionAtFirstDisplayChar & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.FirstSection & 
+                        0 != ((int)MaskedEditState.SelectionAtFirstEditChar & 
                         (int)currentState ) )
                         return false;
                 }
                 else
                 {
-                    if (0 != ((int)MaskedEditState.LastEditSection & 
+                    if (0 != ((int)MaskedEditState.SelectionAtLastEditSection & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.LastCharacter & 
+                        0 != ((int)MaskedEditState.SelectionAtLastDisplayChar & 
                         (int)currentState ) ||
-                        0 != ((int)MaskedEditState.AfterLastCharacter & 
+                        0 != ((int)MaskedEditState.SelectionAtLastEditChar & 
                         (int)currentState ) )
                         return false;
                 }

@@ -79,6 +79,8 @@ namespace Infragistics.Win.UltraWinForm
 
 			switch ( displayStyle )
 			{
+				case FormDisplayStyle.WindowsVista:
+				case FormDisplayStyle.OfficeAqua:
 				case FormDisplayStyle.RoundedSizable:
 				case FormDisplayStyle.RoundedFixed:
 				case FormDisplayStyle.Standard:

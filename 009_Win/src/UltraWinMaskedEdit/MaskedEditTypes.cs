@@ -88,7 +88,13 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		LastEditSection = 4096,
 		NotInEditMode = 8192,
 		TabBySections = 16384,
-		NextSectionFraction = 32768
+		NextSectionFraction = 32768,
+		SelectionAtFirstEditChar = 128,
+		SelectionAtLastEditChar = 65536,
+		SelectionAtFirstEditSection = FirstEditSection,
+		SelectionAtLastEditSection = LastEditSection,
+		SelectionAtFirstDisplayChar = FirstCharacter,
+		SelectionAtLastDisplayChar = LastCharacter
 	}
 
 	public enum MaskedEditTabNavigation

@@ -170,7 +170,7 @@ namespace Infragistics.Win.UltraWinStatusBar
             switch (statusBar.ToolbarsManager.FormDisplayStyle)
             {
                 case FormDisplayStyle.Standard:
-                case FormDisplayStyle.StandardWithRibbon:
+                case FormDisplayStyle.StandardWithFormRegion:
                     
                    if (statusBar.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Office2007)
                     {

@@ -31,7 +31,22 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Standard border used together with a ribbon
 		/// </summary>
-		StandardWithRibbon = 4
+		StandardWithRibbon = 4,
+
+		/// <summary>
+		/// Standard border on a form that has a region of its own
+		/// </summary>
+		StandardWithFormRegion = 5,
+
+		/// <summary>
+		/// Border in the Windows Vista manner
+		/// </summary>
+		WindowsVista = 6,
+
+		/// <summary>
+		/// Border in the Office Aqua manner
+		/// </summary>
+		OfficeAqua = 7
 	}
 
 	/// <summary>

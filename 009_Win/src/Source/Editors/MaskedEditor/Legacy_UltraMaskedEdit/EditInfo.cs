@@ -509,6 +509,15 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 if (null != lastPrimarySection && currentSection == lastPrimarySection)
                     myState |= MaskedEditState.LastEditSection;
 
+                // the caret before the first character of the first edit section,
+                // or on or after the last character of the last edit section
+                if (null != firstPrimarySection && currDispChar == firstPrimarySection.FirstDisplayChar)
+                    myState |= MaskedEditState.SelectionAtFirstEditChar;
+
+                if (null != lastPrimarySection && ( null == currDispChar || currDispChar == lastPrimarySection.LastDisplayChar
+                    || currDispChar.PrevDisplayChar == lastPrimarySection.LastDisplayChar ))
+                    myState |= MaskedEditState.SelectionAtLastEditChar;
+
                 if (null != firstSection && currDispChar == firstSection.FirstDisplayChar)
                     myState |= MaskedEditState.FirstCharacter;
 

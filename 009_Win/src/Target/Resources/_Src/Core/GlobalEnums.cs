@@ -1395,7 +1395,19 @@ namespace Infragistics.Win
 		/// <summary>
 		/// A button that always draws its single line border and fills its background in the Office XP manner when hot tracked, pressed or checked.
 		/// </summary>
-		ImageBackgroundBorderFill	= 25
+		ImageBackgroundBorderFill	= 25,
+		/// <summary>
+		/// A button with rounded corners.
+		/// </summary>
+		RoundedButton				= 26,
+		/// <summary>
+		/// An item of a gallery of the Windows Vista ribbon.
+		/// </summary>
+		WindowsVistaRibbonGalleryItem	= 27,
+		/// <summary>
+		/// A button of the Windows Vista ribbon.
+		/// </summary>
+		WindowsVistaRibbonButton	= 28
 	}
 
 	/// <summary>

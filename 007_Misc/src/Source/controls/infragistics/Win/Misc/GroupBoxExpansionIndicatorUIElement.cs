@@ -61,7 +61,7 @@ namespace Infragistics.Win.Misc
 					if ( viewStyle == GroupBoxViewStyle.VisualStudio2005 )
 					{
 						if ( this.IsMouseOver)
-							return UIElementButtonStyle.VisualStudio2005Button;
+							return UIElementButtonStyle.RoundedButton;
 						else
 							return UIElementButtonStyle.FlatBorderless;
 					}
