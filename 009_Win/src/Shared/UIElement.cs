@@ -525,6 +525,9 @@ namespace Infragistics.Win
 		{
 			buttonStyle = AdjustedButtonStyle(buttonStyle, element);
 
+			if ( ( buttonState & UIElementButtonState.ForceFlat ) != 0 )
+				buttonStyle = AdjustedButtonStyle(buttonStyle, true);
+
 			UIElementBorderWidths widths = new UIElementBorderWidths();
 			int widthFactor = 0;
 			int rightFactor = 0;
@@ -558,6 +561,8 @@ namespace Infragistics.Win
 					break;
 
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 					widthFactor = rightFactor = 1;
 					break;
 				
@@ -850,6 +855,7 @@ namespace Infragistics.Win
 					return UIElementButtonStyle.Flat;
 
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
 				case UIElementButtonStyle.PopupSoft:
 				case UIElementButtonStyle.PopupBorderless:
 					return UIElementButtonStyle.FlatBorderless;

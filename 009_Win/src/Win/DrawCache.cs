@@ -1896,6 +1896,7 @@ namespace Infragistics.Win
 					break;
 				
 				case UIElementButtonStyle.Flat:
+				case UIElementButtonStyle.ButtonFlatOverlap:
 					if ( maxOffset || isToggledDown )
 						result = new Size( 1, 1 );
 					break;
@@ -1905,6 +1906,7 @@ namespace Infragistics.Win
 				case UIElementButtonStyle.Borderless:
 				case UIElementButtonStyle.ButtonSoftExtended:
 				case UIElementButtonStyle.OfficeXPToolbarButton:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 				case UIElementButtonStyle.Office2003ToolbarButton:
 				case UIElementButtonStyle.VisualStudio2005Button:
 				case UIElementButtonStyle.Office2007RibbonButton:
@@ -1977,6 +1979,7 @@ namespace Infragistics.Win
 				// Prevent offsetting text on flat borderless
 				case UIElementButtonStyle.FlatBorderless:
 				case UIElementButtonStyle.OfficeXPToolbarButton:
+				case UIElementButtonStyle.ImageBackgroundBorderFill:
 				case UIElementButtonStyle.Office2003ToolbarButton:
 				case UIElementButtonStyle.VisualStudio2005Button:
 				case UIElementButtonStyle.Office2007RibbonButton:
@@ -2313,7 +2316,33 @@ namespace Infragistics.Win
 			/// <summary>Second solid pen</summary>
 			Solid2 = 13,
 			/// <summary>Pen in the border color, or in the window frame color where no color is given</summary>
-			WindowsBorderColor = 14
+			WindowsBorderColor = 14,
+			/// <summary>Pen in the color given (same as Solid)</summary>
+			Default = Solid,
+			/// <summary>ControlDark color pen (same as ControlDark)</summary>
+			StockPreset2 = ControlDark,
+			/// <summary>ControlDarkDark color pen (same as ControlDarkDark)</summary>
+			StockPreset3 = ControlDarkDark,
+			/// <summary>ControlLight color pen (same as ControlLight)</summary>
+			StockPreset4 = ControlLight,
+			/// <summary>ControlLightLight color pen (same as ControlLightLight)</summary>
+			StockPreset5 = ControlLightLight,
+			/// <summary>Dark shade of the background color (same as Dark)</summary>
+			Background_Dark = Dark,
+			/// <summary>DarkDark shade of the background color (same as DarkDark)</summary>
+			Background_DarkDark = DarkDark,
+			/// <summary>Light shade of the background color (same as Light)</summary>
+			Background_Light = Light,
+			/// <summary>LightLight shade of the background color (same as LightLight)</summary>
+			Background_LightLight = LightLight,
+			/// <summary>Dark shadow of the border color (same as Dark)</summary>
+			ShadowDark = Dark,
+			/// <summary>DarkDark shadow of the border color (same as DarkDark)</summary>
+			ShadowDarkDark = DarkDark,
+			/// <summary>Light shadow of the border color (same as Light)</summary>
+			ShadowLight = Light,
+			/// <summary>LightLight shadow of the border color (same as LightLight)</summary>
+			ShadowLightLight = LightLight
 		}
 
 		#endregion PenType

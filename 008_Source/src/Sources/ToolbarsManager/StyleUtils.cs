@@ -2086,7 +2086,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									break;
 								}
 							case Infragistics.Win.AppStyling.ViewStyle.WindowsXP:
-							case Infragistics.Win.AppStyling.ViewStyle.OfficeXp:
+							case Infragistics.Win.AppStyling.ViewStyle.OfficeXP:
 								{
 									styleValue = ToolbarStyle.OfficeXP;
 									break;

@@ -61,7 +61,22 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// A rounded form whose window is offset by the width of its border (its border lies outside the screen)
 		/// </summary>
-		OffsetWindowOnBorder = 10
+		OffsetWindowOnBorder = 10,
+
+		/// <summary>
+		/// Standard border on a form that has a region of its own
+		/// </summary>
+		StandardWithFormRegion = 11,
+
+		/// <summary>
+		/// Border in the Windows Vista manner
+		/// </summary>
+		WindowsVista = 12,
+
+		/// <summary>
+		/// Border in the Office Aqua manner
+		/// </summary>
+		OfficeAqua = 13
 	}
 
 	/// <summary>

@@ -541,7 +541,23 @@ namespace Infragistics.Win
 		/// <summary>
 		/// This type of Spin Buttons allows you to go NextPage and Previous Page
 		/// </summary>
-		NextOrPreviousPage	= 0x0004
+		NextOrPreviousPage	= 0x0004,
+		/// <summary>
+		/// The button that goes to the Previous Item.
+		/// </summary>
+		Previous			= 0x0008,
+		/// <summary>
+		/// The button that goes to the Next Item.
+		/// </summary>
+		Next				= 0x0010,
+		/// <summary>
+		/// The button that goes to the Previous Page.
+		/// </summary>
+		PreviousPage		= 0x0020,
+		/// <summary>
+		/// The button that goes to the Next Page.
+		/// </summary>
+		NextPage			= 0x0040
 	}
 
 	/// <summary>
@@ -850,7 +866,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// No border.
 		/// </summary>
-		None		= 3
+		None		= 3,
+		/// <summary>
+		/// A single soft raised border; a single solid line around a balloon tip.
+		/// </summary>
+		Single		= 4
 	}
 
 	/// <summary>
@@ -881,7 +901,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// No tool tips are displayed.
 		/// </summary>
-		None			= 5
+		None			= 5,
+		/// <summary>
+		/// The classic tool tip (same as Standard).
+		/// </summary>
+		Classic			= Standard
 	}
 
 	/// <summary>
@@ -1241,13 +1265,33 @@ namespace Infragistics.Win
 		/// </summary>
 		MouseDownButton		= MouseDown,
 		/// <summary>
-		/// The button is preselected: drawn as the default button, the one Enter would click.
+		/// The mouse is over the button (the MouseOver bit the mouse tracking sets).
 		/// </summary>
-		Preselected			= 0x1000,
+		MouseOverButton		= MouseOver,
 		/// <summary>
-		/// The button is drawn with the borders of its style's flat equivalent.
+		/// The button is drawn highlighted, as when the mouse is over it (the MouseOver bit).
 		/// </summary>
-		ForceFlat			= 0x2000
+		Highlighted			= MouseOver,
+		/// <summary>
+		/// The button is drawn selected and active, as when the mouse is down over it.
+		/// </summary>
+		SelectedActive		= MouseDownAndOver,
+		/// <summary>
+		/// A state button that is up: no state flags are set (same as Normal).
+		/// </summary>
+		StateButtonUp		= None,
+		/// <summary>
+		/// The button is in its normal state and checked.
+		/// </summary>
+		NormalAndChecked	= Normal | Checked,
+		/// <summary>
+		/// The button is drawn flat, as in the flat mode of its control, whatever its style.
+		/// </summary>
+		ForceFlat			= 0x0020,
+		/// <summary>
+		/// The button is drawn as the one selected beforehand, with the frame of a default button.
+		/// </summary>
+		Preselected			= 0x0040
 	}
 
 	/// <summary>
@@ -1391,7 +1435,27 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Same as ScenicRibbonButton
 		/// </summary>
-		OfficeScenic2007 = ScenicRibbonButton
+		OfficeScenic2007 = ScenicRibbonButton,
+		/// <summary>
+		/// A flat button whose single line border overlaps the border of the button beside it.
+		/// </summary>
+		ButtonFlatOverlap			= 34,
+		/// <summary>
+		/// A button that always draws its single line border and fills its background in the Office XP manner when hot tracked, pressed or checked.
+		/// </summary>
+		ImageBackgroundBorderFill	= 35,
+		/// <summary>
+		/// A button with rounded corners.
+		/// </summary>
+		RoundedButton				= 36,
+		/// <summary>
+		/// An item of a gallery of the Windows Vista ribbon.
+		/// </summary>
+		WindowsVistaRibbonGalleryItem	= 37,
+		/// <summary>
+		/// A button of the Windows Vista ribbon.
+		/// </summary>
+		WindowsVistaRibbonButton	= 38
 	}
 
 	/// <summary>
@@ -1837,7 +1901,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The display text, the list being a drop down list: a value is picked from the list, not typed
 		/// </summary>
-		DropDownList			= 7
+		DropDownList			= 7,
+		/// <summary>
+		/// The data value, shown as text (the formatted data value, no picture)
+		/// </summary>
+		DataValueAsText			= 8,
+		/// <summary>
+		/// The full display text of the item (no picture)
+		/// </summary>
+		DisplayFullFormattedText	= 9
 	}
 
 	/// <summary>
@@ -2018,7 +2090,23 @@ namespace Infragistics.Win
 		/// <summary>
 		/// DropDownResizeHandleStyle
 		/// </summary>
-		DropDownResizeHandleStyle		= 20
+		DropDownResizeHandleStyle		= 20,
+		/// <summary>
+		/// ValueListItemAppearance
+		/// </summary>
+		ValueListItemAppearance			= 21,
+		/// <summary>
+		/// SortedValueListItems
+		/// </summary>
+		SortedValueListItems			= 22,
+		/// <summary>
+		/// SubItemsAppearance
+		/// </summary>
+		SubItemsAppearance				= 23,
+		/// <summary>
+		/// Insert
+		/// </summary>
+		Insert							= 24
 	}
 
 	/// <summary>

@@ -147,8 +147,10 @@ namespace Infragistics.Win.AppStyling
 		Windows7,
 		/// <summary>Office 2010.</summary>
 		Office2010,
-		/// <summary>Windows XP: the standard controls in the Windows XP themes (drawn as Standard where a component has no XP look).</summary>
-		WindowsXP
+		/// <summary>Windows XP (drawn as Office XP).</summary>
+		WindowsXP,
+		/// <summary>Office XP (same as OfficeXp).</summary>
+		OfficeXP = OfficeXp
 	}
 
 	/// <summary>
@@ -161,7 +163,9 @@ namespace Infragistics.Win.AppStyling
 		/// <summary>Invalid values are dropped.</summary>
 		ValidateAndDiscard,
 		/// <summary>Invalid values are kept as they were read.</summary>
-		ValidateAndStore
+		ValidateAndStore,
+		/// <summary>Validated while the contents are read and stored (same as ValidateAndStore).</summary>
+		Validate = ValidateAndStore
 	}
 
 	/// <summary>
