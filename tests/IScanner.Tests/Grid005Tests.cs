@@ -45,6 +45,7 @@ namespace IScanner.Tests
             using (Form form = new Form())
             {
                 UltraGrid grid = new UltraGrid();
+                grid.Dock = DockStyle.Fill;
                 int initialized = 0;
                 grid.InitializeRow += delegate { initialized++; };
                 form.Controls.Add(grid);
@@ -65,10 +66,12 @@ namespace IScanner.Tests
                 Assert.Equal("t0", grid.Rows[0].Cells["Thumb"].Value);
                 Assert.Null(grid.Rows[1].Cells["Thumb"].Value);
 
-                // a document added to the list appears as a row
+                // a document added to the list (Import, Scan: mScans.AddNew) appears as a row, and is drawn
                 list.Add(new Doc { Name = "new" });
                 Assert.Equal(4, grid.Rows.Count);
                 Assert.Equal("new", grid.Rows[3].Cells["Name"].Value);
+                Application.DoEvents();
+                Assert.Equal(4, grid.ActiveRowScrollRegion.VisibleRows.Count);
             }
         }
 

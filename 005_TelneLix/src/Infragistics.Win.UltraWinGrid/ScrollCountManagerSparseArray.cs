@@ -101,14 +101,28 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
-		// Called when the scroll count of a row in this array changed (expanded, collapsed, hidden, rows added):
-		// the scroll count of the parent row, when it is expanded, takes in this array's rows, so it changes too.
+		// Called when the scroll count of a row in this array changed (expanded, collapsed, hidden).
 		//
 		internal void NotifyItemScrollCountChanged( UltraGridRow row )
 		{
-			UltraGridRow parentRow = this.ownerRowsCollection.ParentRow;
-			if ( null != parentRow && parentRow.Expanded )
-				parentRow.NotifyScrollCountChanged( );
+			this.OnScrollCountChanged( );
+		}
+
+		protected override void OnCountChanged( )
+		{
+			this.OnScrollCountChanged( );
+		}
+
+		// The rows collection hands the change on to its parent row (the scroll count of an expanded parent row
+		// takes in this array's rows); the rows of the top level are the ones the row scroll regions place.
+		//
+		private void OnScrollCountChanged( )
+		{
+			this.ownerRowsCollection.DirtyParentRowScrollCount( );
+
+			UltraGridLayout layout = this.ownerRowsCollection.Layout;
+			if ( null == this.ownerRowsCollection.ParentRow && null != layout )
+				layout.RowScrollRegions.DirtyAllVisibleRows( );
 		}
 
 		// The scroll index of the row among the scrollable rows of this array; -1 if the row is not in it.

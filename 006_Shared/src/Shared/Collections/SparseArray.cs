@@ -145,6 +145,13 @@ namespace Infragistics.Shared
 				this.SetOwnerData( item, null );
 		}
 
+		/// <summary>
+		/// Called after slots were added or removed.
+		/// </summary>
+		protected virtual void OnCountChanged()
+		{
+		}
+
 		#endregion // Owner data
 
 		#region Count, indexer
@@ -186,6 +193,7 @@ namespace Infragistics.Shared
 		{
 			int index = this.items.Add( item );
 			this.OnItemPlaced( item, index );
+			this.OnCountChanged();
 			return index;
 		}
 
@@ -205,6 +213,7 @@ namespace Infragistics.Shared
 		{
 			this.items.Insert( index, item );
 			this.OnItemPlaced( item, index );
+			this.OnCountChanged();
 		}
 
 		/// <summary>
@@ -212,8 +221,12 @@ namespace Infragistics.Shared
 		/// </summary>
 		public void Expand( int count )
 		{
+			if ( this.items.Count >= count )
+				return;
+
 			while ( this.items.Count < count )
 				this.items.Add( null );
+			this.OnCountChanged();
 		}
 
 		#endregion // Add, AddRange, Insert
@@ -238,6 +251,7 @@ namespace Infragistics.Shared
 			object item = this.items[ index ];
 			this.items.RemoveAt( index );
 			this.OnItemLeft( item );
+			this.OnCountChanged();
 		}
 
 		/// <summary>
@@ -249,6 +263,7 @@ namespace Infragistics.Shared
 				this.OnItemLeft( item );
 
 			this.items.Clear();
+			this.OnCountChanged();
 		}
 
 		#endregion // Remove, RemoveAt, Clear
