@@ -385,7 +385,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != editor )
 			{
 				val = editor.GetDataFilteredDestinationValue( val,
-					Infragistics.Win.ConversionDirection.OwnerToEditor, column.EditorOwnerInfo, row );
+					Infragistics.Win.ConversionDirection.DataSourceToEditor, column.EditorOwnerInfo, row );
 
 				if ( forceGetDisplayValue || ! editor.ComparesByValue( column.EditorOwnerInfo, row ) )
 				{

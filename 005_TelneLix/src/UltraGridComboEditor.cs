@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <returns>The converted value.</returns>
 		protected override object GetAutoConvertedDestinationValue( ConversionDirection direction, object sourceVal, Type destinationType, out bool isValidConversion, EmbeddableEditorOwnerBase owner, object ownerContext )
 		{
-			if ( direction == ConversionDirection.EditorToOwner || direction == ConversionDirection.OwnerToEditor )
+			if ( direction == ConversionDirection.EditorToGet || direction == ConversionDirection.GetToEditor )
 			{
 				if ( IsValueProvidedByCheckedItems( owner, ownerContext ) )
 				{

@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 if (groupToolIndex < 0)
                 {
                     ComboBoxTool groupTool = new ComboBoxTool(DesignerUtilities.ButtonGroupToolKey);
-                    groupTool.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
+                    groupTool.DropDownStyle = Infragistics.Win.DropDownStyle.Default;
                     groupTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
                     groupTool.SharedProps.Caption = SR.GetString("CustomizeDlgButtonGroup");
                     manager.Tools.Add(groupTool);

@@ -258,7 +258,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								else
 									this.tabPageBorderStyle = UIElementBorderStyle.Rounded4;
 								break;
-							case TabStyle.PropertyPage2003:
+							case TabStyle.Office2003:
 								if ( this.ribbon.ToolbarsManager.StyleResolved == ToolbarStyle.Office2003 )
 									this.tabPageBorderStyle = UIElementBorderStyle.Rounded1;
 								else
@@ -365,10 +365,10 @@ namespace Infragistics.Win.UltraWinToolbars
 						switch ( this.ribbon.ToolbarsManager.StyleResolved )
 						{
 							case ToolbarStyle.Office2000:
-								this.tabStyle = TabStyle.Default;
+								this.tabStyle = TabStyle.Standard;
 								break;
 							case ToolbarStyle.Office2003:
-								this.tabStyle = TabStyle.PropertyPage2003;
+								this.tabStyle = TabStyle.Office2003;
 								break;
 							case ToolbarStyle.OfficeXP:
 								this.tabStyle = TabStyle.Flat;

@@ -1228,6 +1228,10 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 set
                 {
+                    // Default stands for the tool's own default style
+                    if ( DropDownStyle.Default == value )
+                        value = this.owningTool.DefaultDropDownStyle;
+
                     if ( value != this.dropDownStyle )
                     {
                         this.owningTool.VerifyCanBeModified( );

@@ -275,8 +275,8 @@ namespace Infragistics.Win
 
 								# region Horizontal Down
 
-							case TabOrientation.BottomLeft:
-							case TabOrientation.BottomRight:
+							case TabOrientation.HorizontalBottom:
+							case TabOrientation.HorizontalBottomFlippedImages:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -351,8 +351,8 @@ namespace Infragistics.Win
 
 								#region VerticalRight
 
-							case TabOrientation.RightTop:
-							case TabOrientation.RightBottom:
+							case TabOrientation.VerticalRight:
+							case TabOrientation.VerticalRightFlippedImages:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -426,8 +426,8 @@ namespace Infragistics.Win
 
 								#region VerticalLeft
 
-							case TabOrientation.LeftTop:
-							case TabOrientation.LeftBottom:
+							case TabOrientation.VerticalLeft:
+							case TabOrientation.VerticalLeftFlippedImages:
 
 								if ( Office2007ColorTable.ColorSchemeResolved == Office2007ColorScheme.Black )
 								{
@@ -562,8 +562,8 @@ namespace Infragistics.Win
 							break;
 
 						# region Horizontal Down
-						case TabOrientation.BottomLeft:
-						case TabOrientation.BottomRight:
+						case TabOrientation.HorizontalBottom:
+						case TabOrientation.HorizontalBottomFlippedImages:
 							
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Vertical );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Vertical );
@@ -596,8 +596,8 @@ namespace Infragistics.Win
 
 						# region VerticalRight
 
-						case TabOrientation.RightTop:
-						case TabOrientation.RightBottom:
+						case TabOrientation.VerticalRight:
+						case TabOrientation.VerticalRightFlippedImages:
 							
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Horizontal );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Horizontal );
@@ -630,8 +630,8 @@ namespace Infragistics.Win
 
 						# region VerticalLeft
 
-						case TabOrientation.LeftTop:
-						case TabOrientation.LeftBottom:
+						case TabOrientation.VerticalLeft:
+						case TabOrientation.VerticalLeftFlippedImages:
 							
 							brightBrush = new LinearGradientBrush( bounds, darkOuterGlowColorEnd, darkOuterGlowColorStart, LinearGradientMode.Horizontal );
 							darkBrush = new LinearGradientBrush( bounds, darkOuterGlowColorStart, darkOuterGlowColorEnd, LinearGradientMode.Horizontal );

@@ -67,7 +67,19 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		UpKeyAction = 15,
 		DownKeyAction = 16,
 		NextControl = 17,
-		PrevControl = 18
+		PrevControl = 18,
+		// The same actions under the names the edit info's switch uses
+		MoveForward = NextCharacter,
+		MoveBackward = PrevCharacter,
+		MoveToFirstChar = FirstCharacter,
+		MoveToLastChar = AfterLastCharacter,
+		MoveForwardSection = NextSection,
+		MoveBackwardSection = PrevSection,
+		BackspaceKeyAction = Backspace,
+		ToggleInsertMode = ToggleInsertionMode,
+		InitializeSelection = SetPivot,
+		SelectAll = SelectSection,
+		PreviousControl = PrevControl
 	}
 
 	[Flags]

@@ -230,7 +230,12 @@ namespace Infragistics.Win.UltraWinTabs
 		PreviousPage = 3,
 		First = 4,
 		Last = 5,
-		Other = 6
+		Other = 6,
+		// The tabs move forward, toward the end of the tab area, bringing the previous tabs into view (same as Previous):
+		// the scroll bar's value is the offset of the first displayed tab, which a large decrement lowers.
+		Forward = Previous,
+		// The tabs move backward, toward the start of the tab area, bringing the next tabs into view (same as Next).
+		Backward = Next
 	}
 
 	public enum SelectTabDirection
@@ -315,7 +320,21 @@ namespace Infragistics.Win.UltraWinTabs
 		LeftTopVertical = 9,
 		LeftBottomVertical = 10,
 		RightTopVertical = 11,
-		RightBottomVertical = 12
+		RightBottomVertical = 12,
+		// The same sides under the names the tab highlight and tab line drawing use: the horizontal tabs along the
+		// top or the bottom, the vertical tabs on the left or the right; the flipped or outside rotated ones are the
+		// second alignment of their side
+		HorizontalTop = TopLeft,
+		HorizontalBottom = BottomLeft,
+		HorizontalBottomFlippedImages = BottomRight,
+		VerticalLeft = LeftTop,
+		VerticalOnLeft = LeftTop,
+		VerticalLeftFlippedImages = LeftBottom,
+		LeftOutsideRotated = LeftBottom,
+		VerticalRight = RightTop,
+		VerticalOnRight = RightTop,
+		VerticalRightFlippedImages = RightBottom,
+		RightOutsideRotated = RightBottom
 	}
 
 	public enum TabPropertyIds
@@ -376,7 +395,9 @@ namespace Infragistics.Win.UltraWinTabs
 	{
 		None = 0,
 		Always = 1,
-		Automatic = 2
+		Automatic = 2,
+		// The default: the scroll buttons are shown when the tabs don't fit (same as Automatic)
+		Default = Automatic
 	}
 
 	public delegate void TabScrolledEventHandler(object sender, TabScrolledEventArgs e);

@@ -61,7 +61,51 @@ namespace Infragistics.Win
 		/// <summary>
 		/// From the editor to the value of the owner (the same direction as EditorToOwner).
 		/// </summary>
-		EditorToValue = EditorToOwner
+		EditorToValue = EditorToOwner,
+		/// <summary>
+		/// From the control that owns the editor to the editor (the same direction as OwnerToEditor).
+		/// </summary>
+		ControlToEditor = OwnerToEditor,
+		/// <summary>
+		/// From the editor to the control that owns it (the same direction as EditorToOwner).
+		/// </summary>
+		EditorToControl = EditorToOwner,
+		/// <summary>
+		/// From the owner's data source to the editor (the same direction as OwnerToEditor).
+		/// </summary>
+		DataSourceToEditor = OwnerToEditor,
+		/// <summary>
+		/// From the editor to the value the owner gets (the same direction as EditorToOwner).
+		/// </summary>
+		EditorToGet = EditorToOwner,
+		/// <summary>
+		/// From the value the owner gets to the editor (the same direction as OwnerToEditor).
+		/// </summary>
+		GetToEditor = OwnerToEditor,
+		/// <summary>
+		/// From the editor to the owner's data type, the destination data type (the same direction as EditorToOwner).
+		/// </summary>
+		ConvertToDestinationDataType = EditorToOwner,
+		/// <summary>
+		/// From the editor to the displayed string (the same direction as EditorToDisplay).
+		/// </summary>
+		ConvertToString = EditorToDisplay,
+		/// <summary>
+		/// From the edit value of an editor tool, its owner's value, to the editor's data (the same direction as OwnerToEditor).
+		/// </summary>
+		EditorToData = OwnerToEditor,
+		/// <summary>
+		/// From the editor's data to the displayed value (the same direction as EditorToDisplay).
+		/// </summary>
+		DataToValue = EditorToDisplay,
+		/// <summary>
+		/// From the displayed value to the editor's data (the same direction as DisplayToEditor).
+		/// </summary>
+		ValueToData = DisplayToEditor,
+		/// <summary>
+		/// From the editor's data to the edit value of an editor tool, its owner's value (the same direction as EditorToOwner).
+		/// </summary>
+		DataToEditor = EditorToOwner
 	}
 
 	/// <summary>
@@ -358,7 +402,12 @@ namespace Infragistics.Win
 		/// <summary>
 		/// DropDownList
 		/// </summary>
-		DropDownList = 1
+		DropDownList = 1,
+		/// <summary>
+		/// The owner's default style: a combo box tool takes its DefaultDropDownStyle, a text drop down control,
+		/// which only asks whether it is a DropDownList, is edited as a DropDown.
+		/// </summary>
+		Default = 2
 	}
 
 	/// <summary>
@@ -652,7 +701,11 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The text's ampersands are drawn as they are, not as mnemonic prefixes.
 		/// </summary>
-		NoPrefix = 0x80
+		NoPrefix = 0x80,
+		/// <summary>
+		/// The text is drawn rotated, which only GDI+ does (as vertical text).
+		/// </summary>
+		RotatedText = 0x100
 	}
 
 	/// <summary>

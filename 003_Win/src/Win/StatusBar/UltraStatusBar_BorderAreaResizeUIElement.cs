@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         {
             get
             {
-                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed)
+                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.Standard)
                 {
                     switch (hitTestCode)
                     {
@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         {
             get
             {
-                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed)
+                if (statusBar.ToolbarFormBorderStyle == ToolbarFormBorderStyle.Standard)
                 {
                     return UIElementBorderStyle.Raised;
                 }
@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinStatusBar
                 case FormDisplayStyle.Standard:
                 case FormDisplayStyle.StandardWithFormRegion:
                     
-                   if (statusBar.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Office2007)
+                   if (statusBar.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Rounded)
                     {
                         base.DrawBorders(ref drawParams);
                         return;
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinStatusBar
             if (null == mgr)
                 return base.DrawTheme(ref drawParams);
 
-            if (mgr.ToolbarFormBorderStyle != ToolbarFormBorderStyle.Themed)
+            if (mgr.ToolbarFormBorderStyle != ToolbarFormBorderStyle.WindowsXP)
                 return base.DrawTheme(ref drawParams);
 
             bool fActive = mgr.IsFormActive;

@@ -833,7 +833,8 @@ namespace Infragistics.Win.UltraWinGrid
 					return true;
 			}
 
-			return UIElementInputType.MouseDownUp != inputType 
+			return UIElementInputType.MouseDown != inputType 
+				&& UIElementInputType.MouseUp != inputType 
 				&& UIElementInputType.MouseMove != inputType;
 		}
 		#endregion WantsInputNotification

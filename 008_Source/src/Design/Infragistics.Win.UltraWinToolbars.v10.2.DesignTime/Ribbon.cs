@@ -573,7 +573,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			switch ( this.ToolbarsManager.CurrentToolbarFormBorderStyle )
 			{
-				case ToolbarFormBorderStyle.NonThemed:
+				case ToolbarFormBorderStyle.ThreeD:
 
 					if ( ( requestedProps & AppearancePropFlags.BackColor ) > 0 &&
 						!appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
@@ -710,7 +710,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				#endregion//XP_Squared
 
-				case ToolbarFormBorderStyle.Themed:
+				case ToolbarFormBorderStyle.XP:
 					
 					if ( ( requestedProps & AppearancePropFlags.BackColor ) > 0 &&
 					!appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )

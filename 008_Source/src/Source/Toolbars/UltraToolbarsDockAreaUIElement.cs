@@ -60,7 +60,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (clientPt.Y < 2 + verticalAdjustment)
 				{
 					// perform our element-from-point hittest logic
-					UIElement element = this.ElementFromPoint(clientPt, false, UIElementInputType.MouseClick);
+					UIElement element = this.ElementFromPoint(clientPt, false, UIElementInputType.Mouse);
 
 					// if the point is over our qat top element, adjust the point
 					if (element is QatTopAreaUIElement)
@@ -384,7 +384,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// we want to honor the toolbar list request anyway.
 						Point p = new Point(msgInfo.X, msgInfo.Y);
 
-						UIElement uiElement = this.ElementFromPoint(p, false, UIElementInputType.MouseDownUp);
+						UIElement uiElement = this.ElementFromPoint(p, false, UIElementInputType.RightMouseDown);
 						ToolBase toolUnderMouse = uiElement == null ? null : uiElement.GetContext(typeof(ToolBase)) as ToolBase;
 
 						QatQuickCustomizeTool quick = toolUnderMouse as QatQuickCustomizeTool;

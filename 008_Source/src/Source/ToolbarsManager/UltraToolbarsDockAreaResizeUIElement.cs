@@ -333,7 +333,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 return base.DrawTheme( ref drawParams );
 
 
-			if( tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.Themed )
+			if( tbm.CurrentToolbarFormBorderStyle != ToolbarFormBorderStyle.XPStyle )
 				return base.DrawTheme( ref drawParams );
 
 			bool active = tbm.DrawCaptionAsActive;
@@ -443,7 +443,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (tbm == null)
 					return base.BorderSides;
 
-				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed )
+				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.VsNetStyle )
 				{
 					switch ( this.hitTestCode )
 					{
@@ -481,7 +481,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (tbm == null)
 					return base.BorderStyle;
 
-				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.NonThemed )
+				if ( tbm.CurrentToolbarFormBorderStyle == ToolbarFormBorderStyle.VsNetStyle )
 					return UIElementBorderStyle.Raised;
 
 				return base.BorderStyle;

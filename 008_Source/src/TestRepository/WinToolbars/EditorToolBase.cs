@@ -256,12 +256,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 					bool isConvertedValid;
                     object filteredEditValue = this.Editor.GetDataFilteredDestinationValue(
-                        this.EditValue, ConversionDirection.OwnerToEditor,
+                        this.EditValue, ConversionDirection.EditorToData,
                         out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
 					if (isConvertedValid)
 						filteredEditValue = this.Editor.GetDataFilteredDestinationValue(
-							filteredEditValue,ConversionDirection.EditorToDisplay, 
+							filteredEditValue,ConversionDirection.DataToValue, 
 							out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
 					if (isConvertedValid)
@@ -278,12 +278,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				bool isConvertedValid;
                 object foundEditValue = this.Editor.GetDataFilteredDestinationValue(
-                    value, ConversionDirection.DisplayToEditor,
+                    value, ConversionDirection.ValueToData,
                     out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
 				if (isConvertedValid)
 					foundEditValue = this.Editor.GetDataFilteredDestinationValue(
-						foundEditValue, ConversionDirection.EditorToOwner,
+						foundEditValue, ConversionDirection.DataToEditor,
                         out isConvertedValid, this.ToolbarsManager.EmbeddableEditorOwner, this);
 
                 if (!isConvertedValid)

@@ -1243,7 +1243,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			TabScrollButtons ITabProvider.ScrollButtons
 			{
-				get { return TabScrollButtons.Automatic; }
+				get { return TabScrollButtons.Default; }
 			}
 
 			int ITabProvider.ScrollTrackExtent

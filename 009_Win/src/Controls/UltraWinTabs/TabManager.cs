@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 					return ret3;
 				}
-				case TabStyle.VisualStudio2005:
+				case TabStyle.VS2005:
 				{
 					UIElementBorderWidths ret4 = new UIElementBorderWidths( );
 					switch ( this.TabOrientationResolved )
@@ -305,7 +305,7 @@ namespace Infragistics.Win.UltraWinTabs
 					case ScaleImage.Always:
 				        tabMetrics.ImageSize = imageSize;
 				        break;
-					case ScaleImage.OnlyWhenNeeded:
+					case ScaleImage.DownOnly:
 						if (imageSize.Width < tabMetrics.ImageSize.Width ||
 						    imageSize.Height < tabMetrics.ImageSize.Height)
 						{
@@ -343,7 +343,7 @@ namespace Infragistics.Win.UltraWinTabs
 						    // Added isVerticalText argument above.
 						    // 
 						    isVerticalText, g, this.MetricsFont, ref appearance, // 6/11/03 UWT32 - TabCaption requirement 
-						    null, false, this.cachedDrawStringFlags | ( isRotatedText ? GdiDrawStringFlags.DirectionVertical : GdiDrawStringFlags.None ) );
+						    null, false, this.cachedDrawStringFlags | ( isRotatedText ? GdiDrawStringFlags.RotatedText : GdiDrawStringFlags.None ) );
 				    }
 				    else
 				    {
@@ -752,7 +752,7 @@ namespace Infragistics.Win.UltraWinTabs
 				throw new ArgumentNullException( );
 
 			return Size.Ceiling( DrawUtility.MeasureString( g, text, font, PointF.Empty, stringformat,
-				this.cachedDrawStringFlags | ( this.IsRotatedText ? GdiDrawStringFlags.DirectionVertical : GdiDrawStringFlags.None ) ) );
+				this.cachedDrawStringFlags | ( this.IsRotatedText ? GdiDrawStringFlags.RotatedText : GdiDrawStringFlags.None ) ) );
 		}
 		#endregion GetTextSize
 

@@ -217,8 +217,8 @@ namespace Infragistics.Win.FormattedLinkLabel
         {
             switch (inputType)
             {
-                case UIElementInputType.MouseDownUp:                                        
-                case UIElementInputType.MouseEnterLeave:                    
+                case UIElementInputType.MouseDownOnLink:                                        
+                case UIElementInputType.HotTracking:                    
                     return true;
                 default:
                     break;

@@ -648,7 +648,7 @@ public partial class TabManager : Infragistics.Shared.SubObjectBase, IToolTipIte
                 case Infragistics.Win.UltraWinTabs.TabStyle.Office2007Ribbon:
                     result = -1;
                     break;
-                case Infragistics.Win.UltraWinTabs.TabStyle.Excel:
+                case Infragistics.Win.UltraWinTabs.TabStyle.ExcelWorkbook:
                     result = 5;
                     break;
                 default:

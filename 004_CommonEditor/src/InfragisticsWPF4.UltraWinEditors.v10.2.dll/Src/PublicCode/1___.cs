@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinEditors
       private const ButtonAlignment             defaultDropDownButtonAlignment = ButtonAlignment.Right;
       private const DropDownListAlignment		defaultDropDownListAlignment = DropDownListAlignment.Left;
       private const ButtonDisplayStyle			defaultDropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
-      private const DropDownStyle				defaultDropDownStyle			= DropDownStyle.DropDown;
+      private const DropDownStyle				defaultDropDownStyle			= DropDownStyle.Default;
       private const UIElementButtonStyle        defaultButtonStyle              = UIElementButtonStyle.Default;
       private const EmbeddableElementDisplayStyle defaultDisplayStyle         = EmbeddableElementDisplayStyle.Default;
       private const bool                        defaultAlwaysInEditMode         = false;

@@ -1672,10 +1672,10 @@ namespace Infragistics.Win.UltraWinTabs
 
 					switch ( TabOrientationResolved ) 
 					{
-						case TabOrientation.RightTop:
-						case TabOrientation.LeftTop:
-						case TabOrientation.BottomLeft:
-						case TabOrientation.TopLeft:
+						case TabOrientation.VerticalOnRight:
+						case TabOrientation.VerticalOnLeft:
+						case TabOrientation.HorizontalBottom:
+						case TabOrientation.HorizontalTop:
 							Color tmp = darkColor;
 							darkColor = lightColor;
 							lightColor = tmp;
@@ -1684,8 +1684,8 @@ namespace Infragistics.Win.UltraWinTabs
 
 							break;
 						
-						case TabOrientation.LeftBottom:
-						case TabOrientation.RightBottom:
+						case TabOrientation.LeftOutsideRotated:
+						case TabOrientation.RightOutsideRotated:
 							break;
 					}
 

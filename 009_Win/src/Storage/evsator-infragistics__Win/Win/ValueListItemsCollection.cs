@@ -534,7 +534,7 @@ namespace Infragistics.Win
 
 			string formatString = this.valueList != null ? this.valueList.FormatString : null;
 			IFormatProvider formatProvider = this.valueList != null ? this.valueList.FormatProvider : null;
-			ValueListItemMatchingMode matchingMode = this.valueList != null ? this.valueList.ItemMatchingMode : ValueListItemMatchingMode.DoNotConvertDataValueToString;
+			ValueListItemMatchingMode matchingMode = this.valueList != null ? this.valueList.ItemMatchingMode : ValueListItemMatchingMode.None;
 
 			// first check if the item was the last one returned to help us get through large lists
 			if ( lastValueListIndex > 0 && lastValueListIndex < this.Count )

@@ -116,7 +116,42 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <summary>
         /// The form shows no title bar of its own: the toolbars docked at its top stand for it.
         /// </summary>
-        DockedToolbars = 6
+        DockedToolbars = 6,
+
+        /// <summary>
+        /// Displays the dockable form with the standard, raised border (same as NonThemed).
+        /// </summary>
+        Standard = NonThemed,
+
+        /// <summary>
+        /// Displays the dockable form with the standard, raised three-dimensional border (same as NonThemed).
+        /// </summary>
+        ThreeD = NonThemed,
+
+        /// <summary>
+        /// Displays the dockable form with the standard, raised border of Visual Studio .Net (same as NonThemed).
+        /// </summary>
+        VsNetStyle = NonThemed,
+
+        /// <summary>
+        /// Displays the dockable form with the rounded Office 2007 border (same as Office2007).
+        /// </summary>
+        Rounded = Office2007,
+
+        /// <summary>
+        /// Displays the dockable form with the themed border of Windows XP (same as Themed).
+        /// </summary>
+        WindowsXP = Themed,
+
+        /// <summary>
+        /// Displays the dockable form with the themed border of Windows XP (same as Themed).
+        /// </summary>
+        XP = Themed,
+
+        /// <summary>
+        /// Displays the dockable form with the themed border of Windows XP (same as Themed).
+        /// </summary>
+        XPStyle = Themed
 
     }
 

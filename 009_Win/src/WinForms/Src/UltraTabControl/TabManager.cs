@@ -59,11 +59,11 @@ namespace Infragistics.Win.UltraWinTabs
 			switch ( e.Type )
 			{
 				case ScrollEventType.LargeDecrement:
-					this.ScrollTabs( invertScrollBarValues ? ScrollType.Previous : ScrollType.Next, 1 );
+					this.ScrollTabs( invertScrollBarValues ? ScrollType.Backward : ScrollType.Forward, 1 );
 					break;
 
 				case ScrollEventType.LargeIncrement:
-					this.ScrollTabs( invertScrollBarValues ? ScrollType.Next : ScrollType.Previous, 1 );
+					this.ScrollTabs( invertScrollBarValues ? ScrollType.Forward : ScrollType.Backward, 1 );
 					break;
 
 				case ScrollEventType.ThumbTrack:

@@ -405,7 +405,7 @@ namespace Infragistics.Win
 				if ( null != this.ValueList )
 				{
 					ValueList valueList = this.ValueList;
-					if ( valueList.ItemMatchingMode == ValueListItemMatchingMode.AllowConvertDataValueToString )
+					if ( valueList.ItemMatchingMode == ValueListItemMatchingMode.UseFormatString )
 						displayText = Utils.ConvertToString( this.DataValue, valueList.FormatString, valueList.FormatProvider );
 				}
 				else

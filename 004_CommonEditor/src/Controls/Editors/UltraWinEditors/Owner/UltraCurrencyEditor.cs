@@ -114,7 +114,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// InputDataType method.
 				//
 				object destVal = Editor.GetDataFilteredDestinationValue( 
-					this.ValueObject, ConversionDirection.EditorToOwner, this.EditorOwner, this );
+					this.ValueObject, ConversionDirection.EditorToControl, this.EditorOwner, this );
 
 				if ( null == destVal || DBNull.Value == destVal )
 					return Decimal.Zero;
@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// InputDataType method.
 				// 
 				object destVal = Editor.GetDataFilteredDestinationValue( 
-					value, ConversionDirection.OwnerToEditor, this.EditorOwner, this );
+					value, ConversionDirection.ControlToEditor, this.EditorOwner, this );
 
 				// While this value property is being set, any setting of the ValueObject property should not
 				// be restrained by this value.
@@ -271,7 +271,7 @@ namespace Infragistics.Win.UltraWinEditors
 			set
 			{
 				object testValue = this.Editor.GetDataFilteredDestinationValue(	value,
-																			ConversionDirection.EditorToOwner, 
+																			ConversionDirection.EditorToControl, 
 																			this.EditorOwner, this );
 
 				// Need to see if value is compatible so we can do range checking.
@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinEditors
 						
 				testValue = this.Editor.GetDataFilteredDestinationValue(
 																	testValue,
-																	ConversionDirection.OwnerToEditor, 
+																	ConversionDirection.ControlToEditor, 
 																	this.EditorOwner, this );
 
 				// If the value passed in is null or DBNull then
@@ -446,7 +446,7 @@ namespace Infragistics.Win.UltraWinEditors
 				// If the supplied object is DBNull.Value then treat it
 				// as a null.
 				//
-				value = this.Editor.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToOwner,
+				value = this.Editor.GetDataFilteredDestinationValue( value, ConversionDirection.EditorToControl,
 					this.EditorOwner, this );
 
 				if ( value == null || value == DBNull.Value )

@@ -719,8 +719,8 @@ namespace Infragistics.Win.UltraWinEditors
 
         private string GetDisplayStrFromColor( Color ownerColor )
         {
-            object dataValue = this.ControlEditor.GetDataFilteredDestinationValue( ownerColor, ConversionDirection.EditorToOwner, this.Owner, this );
-            object displayValue = this.ControlEditor.GetDataFilteredDestinationValue( dataValue, ConversionDirection.EditorToDisplay, this.Owner, this );
+            object dataValue = this.ControlEditor.GetDataFilteredDestinationValue( ownerColor, ConversionDirection.ConvertToDestinationDataType, this.Owner, this );
+            object displayValue = this.ControlEditor.GetDataFilteredDestinationValue( dataValue, ConversionDirection.ConvertToString, this.Owner, this );
             return (string)displayValue;
         }
 

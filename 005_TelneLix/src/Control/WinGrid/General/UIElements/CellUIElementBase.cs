@@ -1903,7 +1903,8 @@ namespace Infragistics.Win.UltraWinGrid
 							AppearancePropFlags propFlags = AppearancePropFlags.FontData |
 								AppearancePropFlags.TextVAlign |
 								AppearancePropFlags.TextHAlign |
-								AppearancePropFlags.TextTrimming;
+								AppearancePropFlags.TextTrimming |
+								AppearancePropFlags.TextOrientation;
 
 							InitAppearance( ref appRuntime, ref propFlags );
 

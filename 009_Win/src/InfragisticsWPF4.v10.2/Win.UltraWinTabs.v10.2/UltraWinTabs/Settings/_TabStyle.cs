@@ -94,6 +94,21 @@ namespace Infragistics.Win.UltraWinTabs
 		/// <summary>
 		/// Displays as tabs in the "Office 2003" manner.
 		/// </summary>
-		Office2003 = 17
+		Office2003 = 17,
+
+		/// <summary>
+		/// Displays as tabs similar to "Microsoft Visual Studio .Net 2005" (same as VisualStudio2005).
+		/// </summary>
+		VS2005 = VisualStudio2005,
+
+		/// <summary>
+		/// Displays as the sheet tabs of a "Microsoft Excel" workbook (same as Excel).
+		/// </summary>
+		ExcelWorkbook = Excel,
+
+		/// <summary>
+		/// Displays the standard tabs of the tab manager: its default style (same as Default).
+		/// </summary>
+		Standard = Default
     }
 }

@@ -456,6 +456,8 @@ namespace Infragistics.Win
 				bool isVertical = ( ( drawStringFlags & GdiDrawStringFlags.DirectionVertical ) 
 					== GdiDrawStringFlags.DirectionVertical  )  
                     ||
+					( drawStringFlags & GdiDrawStringFlags.RotatedText ) == GdiDrawStringFlags.RotatedText
+                    ||
 					( stringFormat != null && ( stringFormat.FormatFlags & StringFormatFlags.DirectionVertical ) == StringFormatFlags.DirectionVertical )  ;
 
 				if ( isPrinting || isVertical )

@@ -1462,12 +1462,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 switch(actionCode)
                 {
 				
-                    case MaskedEditAction.NextCharacter:
+                    case MaskedEditAction.MoveForward:
                         this.GotoNextChar();
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.PrevCharacter:
+                    case MaskedEditAction.MoveBackward:
                         this.GotoPrevChar();
                         SectionBase sb = CurrentSection;
                         if (null != sb && sb.NextEditSection is FractionPartContinuous)
@@ -1476,7 +1476,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         needToRedraw = true;                        
                         break;
 
-                    case MaskedEditAction.FirstCharacter:
+                    case MaskedEditAction.MoveToFirstChar:
                         SectionBase ss = this.FirstSection;
 
                         bool ctrlKeyIsDown = (0 != (System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Control));
@@ -1501,17 +1501,17 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.AfterLastCharacter:
+                    case MaskedEditAction.MoveToLastChar:
                         this.CaretPosition = this.GetTotalNumberOfDisplayChars();
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.NextSection:
+                    case MaskedEditAction.MoveForwardSection:
                         this.GotoNextEditSection();
                         needToRedraw = true;
                         break;
 
-                    case MaskedEditAction.PrevSection:
+                    case MaskedEditAction.MoveBackwardSection:
                         this.GotoPrevEditSection();
 
                         SectionBase sb1 = this.CurrentSection;
@@ -1533,7 +1533,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         }
                         break;
 
-                    case MaskedEditAction.Backspace:
+                    case MaskedEditAction.BackspaceKeyAction:
                         if (false == this.ReadOnly)
                         {
                             dispCharOne = this.GetCurrentDisplayChar();                        
@@ -1767,16 +1767,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         needToRedrawDirtied = true;
                         break;
 
-                    case MaskedEditAction.ToggleInsertionMode:
+                    case MaskedEditAction.ToggleInsertMode:
                         this.ToggleInsertMode();
                         break;
 
-                    case MaskedEditAction.SetPivot:
+                    case MaskedEditAction.InitializeSelection:
                         this.SetPivot();
                         needToRedraw = true;
                         break;
                         
-                    case MaskedEditAction.SelectSection:
+                    case MaskedEditAction.SelectAll:
                         section = this.CurrentSection as EditSectionBase;
 
                         if (null != section)
@@ -1810,7 +1810,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                         }
                         break;
                         
-                    case MaskedEditAction.PrevControl:
+                    case MaskedEditAction.PreviousControl:
                         ctl = this.MaskInfo.Owner.GetControl(this.MaskInfo.OwnerContext) as UltraControlBase;
 
                         if (null != ctl)

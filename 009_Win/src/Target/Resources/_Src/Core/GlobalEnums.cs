@@ -353,7 +353,11 @@ namespace Infragistics.Win
         /// <summary>
         /// The image is scaled to fit evenly within the area allocated for it if the image is larger than the area.
         /// </summary>
-		OnlyWhenNeeded	= 2
+		OnlyWhenNeeded	= 2,
+        /// <summary>
+        /// The image is only scaled down, when it is larger than the area reserved for it (same as OnlyWhenNeeded).
+        /// </summary>
+		DownOnly		= OnlyWhenNeeded
 	}
 
 	/// <summary>
@@ -1535,7 +1539,31 @@ namespace Infragistics.Win
 		/// <summary>
 		/// MouseMove
 		/// </summary>
-		MouseMove			= 7
+		MouseMove			= 7,
+		/// <summary>
+		/// Any mouse input: the element under the mouse, whichever input the elements that leave out some of them take.
+		/// </summary>
+		Mouse				= 8,
+		/// <summary>
+		/// A mouse button pressed (same as MouseDownUp, the input of a button pressed or released).
+		/// </summary>
+		MouseDown			= MouseDownUp,
+		/// <summary>
+		/// A mouse button released (same as MouseDownUp, the input of a button pressed or released).
+		/// </summary>
+		MouseUp				= MouseDownUp,
+		/// <summary>
+		/// The right mouse button pressed (same as MouseDownUp, the input of any button pressed or released).
+		/// </summary>
+		RightMouseDown		= MouseDownUp,
+		/// <summary>
+		/// A mouse button pressed on a link of formatted text (same as MouseDownUp).
+		/// </summary>
+		MouseDownOnLink		= MouseDownUp,
+		/// <summary>
+		/// The mouse entering or leaving an element that hot tracks (same as MouseEnterLeave).
+		/// </summary>
+		HotTracking			= MouseEnterLeave
 	}
 
 	/// <summary>
@@ -1999,7 +2027,15 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The data value is not converted to a string for matching.
 		/// </summary>
-		DoNotConvertDataValueToString	= 1
+		DoNotConvertDataValueToString	= 1,
+		/// <summary>
+		/// No conversion of the data value to a string for matching (same as DoNotConvertDataValueToString).
+		/// </summary>
+		None							= DoNotConvertDataValueToString,
+		/// <summary>
+		/// The data value is converted to a string with the format string and format provider of the value list for matching (same as AllowConvertDataValueToString).
+		/// </summary>
+		UseFormatString					= AllowConvertDataValueToString
 	}
 
 	/// <summary>
