@@ -1450,7 +1450,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					toolbarsManager.ImageSizeSmall.Width + toolbarsManager.Metrics.MenuitemImagePaddingLeft + toolbarsManager.Metrics.MenuitemImagePaddingRight;
 
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags flags = AppearancePropFlags.FontData;
+			AppearancePropFlags flags = FontData.DefaultResolveOrder;
 
 			bool isOffice2007 = false, isVista = false, isScenic = false;
 

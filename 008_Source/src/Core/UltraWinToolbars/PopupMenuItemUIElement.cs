@@ -1363,7 +1363,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (null != formattedText)
                 {
                     AppearanceData appData = new AppearanceData();
-                    AppearancePropFlags flags = AppearancePropFlags.FontData;
+                    AppearancePropFlags flags = FormattedCachedTextMetricsHelper.DescriptionOnMenuFontFlags;
                     this.InitAppearance(ref appData, ref flags);
 
                     Size descSize = formattedText.CalcSize(this.Control, ref appData, rectText.Width);

@@ -670,7 +670,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			AppearanceData appearance = new AppearanceData();
 
-			AppearancePropFlags flags = AppearancePropFlags.AllRender;
+			AppearancePropFlags flags = DrawUtility.AllRibbonCaptionProps;
 
 			this.ResolveCaptionAppearance(
 				ref appearance,
@@ -1022,7 +1022,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			// clear all unused props
-			requestedProps &= ~(AppearancePropFlags.AllRender);
+			requestedProps &= ~(DrawUtility.AllRibbonCaptionProps);
 		}
 
 		internal void VerifyCanBeModified()

@@ -35,4 +35,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			return false;
 		}
 	}
+
+	/// <summary>
+	/// What the metrics of the formatted text shown on menus are measured with.
+	/// </summary>
+	internal static class FormattedCachedTextMetricsHelper
+	{
+		/// <summary>
+		/// The appearance properties a description on a menu is measured with: its font.
+		/// </summary>
+		internal const AppearancePropFlags DescriptionOnMenuFontFlags = AppearancePropFlags.FontData;
+	}
 }

@@ -10,6 +10,11 @@ namespace Infragistics.Win
     /// </summary>
     public partial class DrawUtility
     {
+		/// <summary>
+		/// The appearance properties a ribbon caption (the caption of a contextual tab group among them) is measured and drawn with: every rendering property.
+		/// </summary>
+		public const AppearancePropFlags AllRibbonCaptionProps = AppearancePropFlags.AllRender;
+
         #region Rounding
 
 		/// <summary>

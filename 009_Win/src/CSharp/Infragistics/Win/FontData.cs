@@ -34,6 +34,11 @@ namespace Infragistics.Win
 		private const string FalseAsString = "False";
 		private const string DefaultAsString = "Default";
 
+		/// <summary>
+		/// The appearance properties resolved when no narrower set is asked for: every rendering property, the font data among them.
+		/// </summary>
+		public const AppearancePropFlags DefaultResolveOrder = AppearancePropFlags.AllRender;
+
 		#endregion Private/Internal Constants
 
 		#region Private Vars
