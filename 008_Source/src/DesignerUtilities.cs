@@ -132,7 +132,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                 if (groupToolIndex < 0)
                 {
                     ComboBoxTool groupTool = new ComboBoxTool(DesignerUtilities.ButtonGroupToolKey);
-                    groupTool.DropDownStyle = Infragistics.Win.DropDownStyle.DropDownList;
+                    groupTool.DropDownStyle = Infragistics.Win.DropDownStyle.Default;
                     groupTool.SharedProps.DisplayStyle = ToolDisplayStyle.ImageAndText;
                     groupTool.SharedProps.Caption = SR.GetString("CustomizeDlgButtonGroup");
                     manager.Tools.Add(groupTool);
@@ -1450,7 +1450,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					toolbarsManager.ImageSizeSmall.Width + toolbarsManager.Metrics.MenuitemImagePaddingLeft + toolbarsManager.Metrics.MenuitemImagePaddingRight;
 
 			AppearanceData appData = new AppearanceData();
-			AppearancePropFlags flags = AppearancePropFlags.FontData;
+			AppearancePropFlags flags = FontData.DefaultResolveOrder;
 
 			bool isOffice2007 = false, isVista = false, isScenic = false;
 
