@@ -461,7 +461,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 if (this.IsPreviewVisible)
-                    return SplitMonitorAction.UseMonitorWithLargerDropRectPortion;
+                    return SplitMonitorAction.DisplaySplitButton;
 
                 return base.DefaultSplitMonitorAction;
             }

@@ -131,7 +131,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private RibbonPagerAreaUIElement.ScrollPositionCallback scrollPositionChangedCallback;
 		private RibbonPagerAreaUIElement.ScrollPositionCallback tabItemAreaScrolledCallback;
 		private int tabItemAreaScrollPos;
-		private Infragistics.Win.SplitMonitorAction pendingDropDownSplitMonitorAction = SplitMonitorAction.None;
+		private Infragistics.Win.SplitMonitorAction pendingDropDownSplitMonitorAction = SplitMonitorAction.ReturnFalse;
 		private bool allowMinimizeRibbonDropDown = true;
 
 		// Since we want to execute the dropdown procedure on the mouse up, keep track of

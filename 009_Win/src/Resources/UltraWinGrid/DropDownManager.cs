@@ -634,6 +634,8 @@ namespace Infragistics.Win
 					break;
 				}
 				case SplitMonitorAction.UseMonitorWithCursor :
+				case SplitMonitorAction.LeavingContainer :
+				case SplitMonitorAction.AlignLeft :
 				{
 					Screen screen = Utilities.ScreenFromPoint(Cursor.Position);
 					if (requestedRect.IntersectsWith(screen.WorkingArea))
@@ -649,11 +651,14 @@ namespace Infragistics.Win
 					break;
 				}
 				case SplitMonitorAction.UseMonitorWithLargerDropRectPortion :
+				case SplitMonitorAction.DisplaySplitButton :
 				{
 					useLargerDropRectPortionScreen = true;
 					break;
 				}
 				case SplitMonitorAction.None :
+				case SplitMonitorAction.EnteringContainer :
+				case SplitMonitorAction.ReturnFalse :
 				{
 					restrictToRect = Rectangle.FromLTRB( short.MinValue, short.MinValue, short.MaxValue, short.MaxValue );
 					return requestedRect;

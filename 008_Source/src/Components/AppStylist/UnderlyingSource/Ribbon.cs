@@ -812,7 +812,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
             protected override void TabClick(ITabItem tab)
             {
-                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.UseMonitorWithCursor;
+                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.LeavingContainer;
 
                 bool wasPopupOpenOnSelectedTab = ribbon.IsTabPopupOpen && ribbon.SelectedTab == tab;
 
@@ -825,7 +825,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         ribbon.DropDown();
                 }
 
-                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.None;
+                ribbon.pendingDropDownSplitMonitorAction = SplitMonitorAction.EnteringContainer;
             }
             
             protected override Color TabItemSeparatorColor

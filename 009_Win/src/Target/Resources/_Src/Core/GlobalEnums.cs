@@ -589,6 +589,26 @@ namespace Infragistics.Win
         /// No alignment will be done.
         /// </summary>
         None                                = 0x0004,
+        /// <summary>
+        /// The control leaves its container (a minimized ribbon's tab was clicked): it is aligned to the monitor where the cursor is, as with UseMonitorWithCursor.
+        /// </summary>
+        LeavingContainer                    = 0x0005,
+        /// <summary>
+        /// The control drops down within its container again (no tab click pending): no alignment will be done, as with None.
+        /// </summary>
+        EnteringContainer                   = 0x0006,
+        /// <summary>
+        /// No monitor is chosen for the control (the split monitor check returns false): no alignment will be done, as with None.
+        /// </summary>
+        ReturnFalse                         = 0x0007,
+        /// <summary>
+        /// The control displays a preview beside its split button: it is aligned to the monitor with the larger drop rectangle portion, as with UseMonitorWithLargerDropRectPortion.
+        /// </summary>
+        DisplaySplitButton                  = 0x0008,
+        /// <summary>
+        /// The control drops from the left edge of its button, under the cursor: it is aligned to the monitor where the cursor is, as with UseMonitorWithCursor.
+        /// </summary>
+        AlignLeft                           = 0x0009,
     }
 
 	/// <summary>

@@ -2183,7 +2183,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			controlElement.VerifyChildElements();
 
-			this.DropDown(SplitMonitorAction.UseMonitorWithCursor);
+			this.DropDown(SplitMonitorAction.AlignLeft);
 		}
 
 		#endregion //OnGroupButtonClicked
