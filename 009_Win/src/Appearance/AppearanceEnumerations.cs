@@ -251,7 +251,39 @@ namespace Infragistics.Win
 		/// <summary>
 		/// VerticalWithGlassLeft50
 		/// </summary>
-		VerticalWithGlassLeft50 = 38
+		VerticalWithGlassLeft50 = 38,
+		/// <summary>
+		/// Glass over the icon area in the Office 2007 blue scheme: the glass of GlassTop50
+		/// </summary>
+		GlassIconAreaBlue = 39,
+		/// <summary>
+		/// Glass over the icon area in the Office 2007 silver scheme: the bright glass of GlassTop50Bright
+		/// </summary>
+		GlassIconAreaSilver = 40,
+		/// <summary>
+		/// Windows Vista vertical gradient: Vertical with the two-part Vista button glass over it
+		/// </summary>
+		VistaVertical = 41,
+		/// <summary>
+		/// Vertical with the GlassTop50 glass over it
+		/// </summary>
+		GlassVertical = 42,
+		/// <summary>
+		/// Vertical raised band: BackColor at the top and bottom edges, BackColor2 in the middle
+		/// </summary>
+		Vertical3D = 43,
+		/// <summary>
+		/// Light glass over the top half: the bright glass of GlassTop50Bright
+		/// </summary>
+		GlassLight50 = 44,
+		/// <summary>
+		/// The default gradient of calendar elements: Vertical
+		/// </summary>
+		CalendarDefault = 45,
+		/// <summary>
+		/// Horizontal, from BackColor to a dark shade of BackColor2
+		/// </summary>
+		DarkColor2 = 46
 	}
 
 	/// <summary>

@@ -379,7 +379,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 AppearanceData appearance = new AppearanceData();
                 appearance.BackColor = Color.FromArgb(255, 209, 127);
                 appearance.BackColor2 = Color.FromArgb(255, 237, 220);
-                appearance.BackGradientStyle = GradientStyle.Vertical;
+                appearance.BackGradientStyle = GradientStyle.CalendarDefault;
 
                 Rectangle clip = Rectangle.Intersect(rLeft, drawParams.InvalidRect);
                 drawParams.DrawBackColor(ref appearance, rLeft, clip, true);
@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 appearance.BackColor = Color.FromArgb(255, 213, 135);
                 appearance.BackColor2 = Color.FromArgb(255, 241, 216);
-                appearance.BackGradientStyle = GradientStyle.Horizontal;
+                appearance.BackGradientStyle = GradientStyle.DarkColor2;
 
                 clip = Rectangle.Intersect(rBottom, drawParams.InvalidRect);
                 drawParams.DrawBackColor(ref appearance, rBottom, clip, true);

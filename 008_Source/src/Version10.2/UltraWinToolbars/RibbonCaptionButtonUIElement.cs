@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					!appearanceData.HasPropertyBeenSet( AppearancePropFlags.BackGradientStyle ) )
 				{
 					if ( mouseDown || mouseOver )
-						appearanceData.BackGradientStyle = GradientStyle.GlassTop50Bright;
+						appearanceData.BackGradientStyle = GradientStyle.GlassLight50;
 					else
 						appearanceData.BackGradientStyle = GradientStyle.VerticalBump;
 

@@ -76,6 +76,8 @@ namespace Infragistics.Win
 				case GradientStyle.VerticalWithGlassRight50:
 				case GradientStyle.HorizontalWithGlassBottom50:
 				case GradientStyle.VerticalWithGlassLeft50:
+				case GradientStyle.VistaVertical:
+				case GradientStyle.GlassVertical:
 
 					requireDistinctColors = false;
 					break;
@@ -281,7 +283,10 @@ namespace Infragistics.Win
 						case GradientStyle.Vertical:
 						case GradientStyle.VerticalWithGlassRight50:
 						case GradientStyle.VerticalWithGlassLeft50:
-							drawGlassOverlay = gradientStyle != GradientStyle.Vertical;
+						case GradientStyle.VistaVertical:
+						case GradientStyle.GlassVertical:
+						case GradientStyle.CalendarDefault:
+							drawGlassOverlay = gradientStyle != GradientStyle.Vertical && gradientStyle != GradientStyle.CalendarDefault;
 							rect.Inflate(1, 1);
 							gradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, backColor, backColor2, LinearGradientMode.Vertical);
 							rect.Inflate(-1, -1);
@@ -292,6 +297,11 @@ namespace Infragistics.Win
 							drawGlassOverlay = gradientStyle != GradientStyle.Horizontal;
 							rect.Inflate(1, 1);
 							gradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rect, backColor, backColor2, LinearGradientMode.Horizontal);
+							rect.Inflate(-1, -1);
+							break;
+						case GradientStyle.DarkColor2:
+							rect.Inflate(1, 1);
+							gradientBrush = new LinearGradientBrush(rect, backColor, DrawUtility.Dark(backColor2), LinearGradientMode.Horizontal);
 							rect.Inflate(-1, -1);
 							break;
 						#endregion //Vertical, Horizontal
@@ -319,6 +329,7 @@ namespace Infragistics.Win
 						#endregion //VerticalWithCenter
 						#region HorizontalWithCenter
 						case GradientStyle.HorizontalBump:
+						case GradientStyle.Vertical3D:
 							rect.Inflate(1, 1);
 							gradientBrush = new LinearGradientBrush(inset1, backColor, backColor2, 90f, true);
 							((LinearGradientBrush)gradientBrush).SetBlendTriangularShape(.5f, 1f);
@@ -387,6 +398,9 @@ namespace Infragistics.Win
 						case GradientStyle.GlassRight20Bright:
 						case GradientStyle.GlassRight37Bright:
 						case GradientStyle.GlassRight50Bright:
+						case GradientStyle.GlassIconAreaBlue:
+						case GradientStyle.GlassIconAreaSilver:
+						case GradientStyle.GlassLight50:
 						{
 							inset2 = rect;
 							rect.Inflate(1, 1);
@@ -410,6 +424,9 @@ namespace Infragistics.Win
 								case GradientStyle.GlassBottom50:
 								case GradientStyle.GlassTop50Bright:
 								case GradientStyle.GlassBottom50Bright:
+								case GradientStyle.GlassIconAreaBlue:
+								case GradientStyle.GlassIconAreaSilver:
+								case GradientStyle.GlassLight50:
 									glassMode = LinearGradientMode.Vertical;
 									glassExtent = 0.5f;
 									break;
@@ -510,6 +527,7 @@ namespace Infragistics.Win
 								case GradientStyle.GlassRight20:
 								case GradientStyle.GlassRight37:
 								case GradientStyle.GlassRight50:
+								case GradientStyle.GlassIconAreaBlue:
 									stretchExtent = false;
 									break;
 							}
@@ -598,6 +616,19 @@ namespace Infragistics.Win
 					case GradientStyle.VerticalWithGlassLeft50:
 						gradientStyle = GradientStyle.GlassLeft50;
 						break;
+					case GradientStyle.GlassVertical:
+						gradientStyle = GradientStyle.GlassTop50;
+						break;
+					case GradientStyle.VistaVertical:
+						// The two-part glass of Windows Vista buttons
+						rect.Inflate(1, 1);
+						using (LinearGradientBrush vistaBrush = new LinearGradientBrush(rect, Color.Empty, Color.Empty, LinearGradientMode.Vertical))
+						{
+							vistaBrush.InterpolationColors = WindowsVistaButtonBlendNormal;
+							if (!inset1.IsEmpty)
+								graphics.FillRectangle(vistaBrush, inset1);
+						}
+						return;
 					default:
 						return;
 				}

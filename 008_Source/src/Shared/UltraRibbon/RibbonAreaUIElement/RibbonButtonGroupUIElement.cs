@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
                     !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
                 {
-                    appearance.BackGradientStyle = GradientStyle.VerticalBump;
+                    appearance.BackGradientStyle = GradientStyle.Vertical3D;
                     requestedProps &= ~AppearancePropFlags.BackGradientStyle;
                 }
                 if ((requestedProps & AppearancePropFlags.BorderColor) != 0 &&
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ((requestedProps & AppearancePropFlags.BackGradientStyle) != 0 &&
                     !appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
                 {
-                    appearance.BackGradientStyle = GradientStyle.VerticalBump;
+                    appearance.BackGradientStyle = GradientStyle.Vertical3D;
                     requestedProps &= ~AppearancePropFlags.BackGradientStyle;
                 }
                 if ((requestedProps & AppearancePropFlags.BorderColor) != 0 &&

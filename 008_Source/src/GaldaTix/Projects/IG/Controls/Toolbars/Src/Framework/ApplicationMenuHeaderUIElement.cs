@@ -101,10 +101,10 @@ namespace Infragistics.Win.UltraWinToolbars
                                 break;
                             default:
                             case Office2007ColorScheme.Blue:
-				                appearance.BackGradientStyle = GradientStyle.GlassTop50;
+				                appearance.BackGradientStyle = GradientStyle.GlassIconAreaBlue;
                                 break;
                             case Office2007ColorScheme.Silver:
-				                appearance.BackGradientStyle = GradientStyle.GlassTop50;
+				                appearance.BackGradientStyle = GradientStyle.GlassIconAreaSilver;
                                 break;
                         }
 				        requestedProps = requestedProps ^ AppearancePropFlags.BackGradientStyle;
@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     if ( 0 != ( AppearancePropFlags.BackGradientStyle & requestedProps ) )
 			        {
-				        appearance.BackGradientStyle = GradientStyle.Vertical;
+				        appearance.BackGradientStyle = GradientStyle.VistaVertical;
 				        requestedProps = requestedProps ^ AppearancePropFlags.BackGradientStyle;
 			        }
 

@@ -761,7 +761,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if ((requestedProps & AppearancePropFlags.BackGradientStyle) == AppearancePropFlags.BackGradientStyle &&
                         !appearanceData.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle))
                     {
-                        appearanceData.BackGradientStyle = GradientStyle.GlassTop50;
+                        appearanceData.BackGradientStyle = GradientStyle.GlassVertical;
 
                         requestedProps = requestedProps & ~AppearancePropFlags.BackGradientStyle;
                     }
