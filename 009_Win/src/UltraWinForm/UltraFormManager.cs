@@ -120,6 +120,7 @@ namespace Infragistics.Win.UltraWinForm
 					}
 					
 					break;
+				case FormDisplayStyle.ScenicRibbon:
 				case FormDisplayStyle.StandardWithRibbon:
 					if ( ! initializing )
 					{

@@ -76,7 +76,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Border in the Office Aqua manner
 		/// </summary>
-		OfficeAqua = 13
+		OfficeAqua = 13,
+
+		/// <summary>
+		/// The caption and borders are drawn by a Scenic ribbon
+		/// </summary>
+		ScenicRibbon = 14
 	}
 
 	/// <summary>
