@@ -857,6 +857,10 @@ namespace Infragistics.Win
 		/// <summary>
 		/// WindowsVista
 		/// </summary>
-		WindowsVista = 4
+		WindowsVista = 4,
+		/// <summary>
+		/// Office2007
+		/// </summary>
+		Office2007 = 5
 	}
 }

@@ -695,7 +695,7 @@ namespace Infragistics.Win.UltraWinGrid
 						return false;
 					case HeaderStyle.XPThemed:
 					case HeaderStyle.WindowsXPCommand:
-					case HeaderStyle.WindowsVista:
+					case HeaderStyle.Office2007:
 						return true;
 					default:
 						return false;
