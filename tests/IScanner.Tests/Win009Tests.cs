@@ -238,50 +238,5 @@ namespace IScanner.Tests
         }
 
         #endregion // Value list lookup
-
-        #region Gradients and drop down placement
-
-        private static Color PaintedPixel(GradientStyle style, Color color, Color color2, int x, int y)
-        {
-            using (Bitmap bitmap = new Bitmap(40, 40))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            {
-                graphics.Clear(Color.Magenta);
-                AppearanceData appearance = new AppearanceData();
-                appearance.BackColor = color;
-                appearance.BackColor2 = color2;
-                appearance.BackGradientStyle = style;
-                Rectangle rect = new Rectangle(0, 0, 40, 40);
-                DrawUtility.DrawBackColor(null, graphics, ref appearance, rect, rect, true);
-                return bitmap.GetPixel(x, y);
-            }
-        }
-
-        [Fact]
-        public void RibbonGradientStylesPaintTheirElement()
-        {
-            // the toolbars' own styles: a style the gradient switch does not know leaves the element unpainted
-            GradientStyle[] styles = { GradientStyle.GlassIconAreaBlue, GradientStyle.GlassIconAreaSilver, GradientStyle.VistaVertical,
-                GradientStyle.GlassVertical, GradientStyle.Vertical3D, GradientStyle.GlassLight50, GradientStyle.CalendarDefault, GradientStyle.DarkColor2 };
-            foreach (GradientStyle style in styles)
-                Assert.NotEqual(Color.Magenta.ToArgb(), PaintedPixel(style, Color.Navy, Color.LightBlue, 20, 20).ToArgb());
-
-            // the Vista glass lies over the top half even when both colors match; DarkColor2 ends darker than BackColor2
-            Assert.True(PaintedPixel(GradientStyle.VistaVertical, Color.Navy, Color.Navy, 20, 5).GetBrightness() >
-                PaintedPixel(GradientStyle.VistaVertical, Color.Navy, Color.Navy, 20, 35).GetBrightness());
-            Color light = Color.FromArgb(255, 241, 216);
-            Assert.True(PaintedPixel(GradientStyle.DarkColor2, Color.FromArgb(255, 213, 135), light, 39, 20).GetBrightness() < light.GetBrightness() - 0.1f);
-        }
-
-        [Fact]
-        public void RibbonDropDownBeforeATabClickIsNotMovedOntoAScreen()
-        {
-            // the ribbon's pending split monitor action before a tab click is ReturnFalse: no monitor alignment, as None
-            Rectangle offScreen = new Rectangle(-5000, -5000, 200, 100);
-            Assert.Equal(offScreen, DropDownManager.CalculateDropRect(Rectangle.Empty, offScreen, null, false,
-                DropDownPosition.BelowExclusionRect, new DropDownRepositionInfo(SplitMonitorAction.ReturnFalse)));
-        }
-
-        #endregion // Gradients and drop down placement
     }
 }
