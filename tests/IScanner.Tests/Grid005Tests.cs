@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
@@ -114,6 +116,56 @@ namespace IScanner.Tests
                 loaded.DisplayLayout.CopyFrom(clone);
                 Assert.Equal("Document", loadedColumns["Name"].Header.Caption);
             }
+        }
+
+        // frmScanList's Edit Selected, Download Selected and Delete act on Selected.Rows: a plain click on a row
+        // replaces the selection, Shift extends it from the last row clicked, Ctrl adds or removes one row. The
+        // row selectors' strategy (SelectTypeRow Extended) is driven with the modifier keys given.
+        [Fact]
+        public void RowClicksReplaceExtendOrToggleTheSelection()
+        {
+            using (Form form = new Form())
+            {
+                UltraGrid grid = ShowGrid(form, Docs(4));
+                grid.DisplayLayout.Override.SelectTypeRow = SelectType.Extended;
+                ISelectionStrategy strategy = ((ISelectionManager)grid).GetSelectionStrategy(grid.Rows[0]);
+                Func<string> selected = delegate
+                {
+                    string names = string.Empty;
+                    foreach (UltraGridRow row in grid.Selected.Rows)
+                        names += row.Cells["Name"].Value + ";";
+                    return names;
+                };
+
+                strategy.ProcessKeyBoardItem(grid.Rows[0], false, false);
+                strategy.ProcessKeyBoardItem(grid.Rows[2], true, false);
+                Assert.Equal("doc0;doc1;doc2;", selected());
+
+                strategy.ProcessKeyBoardItem(grid.Rows[1], false, false);
+                Assert.Equal("doc1;", selected());
+                Assert.True(grid.Rows[1].Selected && !grid.Rows[0].Selected);
+
+                strategy.ProcessKeyBoardItem(grid.Rows[3], false, true, true);
+                Assert.Equal("doc1;doc3;", selected());
+                strategy.ProcessKeyBoardItem(grid.Rows[1], false, true, true);
+                Assert.Equal("doc3;", selected());
+
+                // a selected row is drawn highlighted: the text of its cells takes the selected colors
+                Application.DoEvents();
+                Assert.Equal(SystemColors.Highlight, TextBackColor(grid.Rows[3].Cells["Name"]));
+                Assert.Equal(SystemColors.Window, TextBackColor(grid.Rows[1].Cells["Name"]));
+            }
+        }
+
+        // The back color the text of the cell is drawn with (EditorWithText asks its owner for the Text area).
+        private static Color TextBackColor(UltraGridCell cell)
+        {
+            UIElement element = cell.GetUIElement(cell.Band.Layout.Grid.ActiveRowScrollRegion, cell.Band.Layout.Grid.ActiveColScrollRegion, true);
+            EmbeddableUIElementBase editorElement = (EmbeddableUIElementBase)element.GetDescendant(typeof(EmbeddableUIElementBase));
+            AppearanceData appearance = new AppearanceData();
+            AppearancePropFlags flags = AppearancePropFlags.BackColor;
+            editorElement.Owner.ResolveAppearance(editorElement.OwnerContext, ref appearance, ref flags, EmbeddableEditorArea.Text, false, null);
+            return appearance.BackColor;
         }
 
         [Fact]

@@ -1149,7 +1149,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			if ( AppearancePropFlags.AllRender != ( flags & AppearancePropFlags.AllRender ) )
-				row.ResolveCellAppearance( column, ref appData, ref flags, false, false, ForceActive.None, hotTrackingRow, hotTrackingCell, false, false );
+				row.ResolveCellAppearance( column, ref appData, ref flags, false, false, ForceActive.None, false, hotTrackingCell, hotTrackingRow, false );
 			else
 			{
 				if ( this.lastResolvedCellRow != row || this.lastResolvedCellColumn != column 
@@ -1159,7 +1159,7 @@ namespace Infragistics.Win.UltraWinGrid
 					this.lastResolvedCellFlags = AppearancePropFlags.AllRender;
 					this.lastResolvedCellAppData = new Infragistics.Win.AppearanceData( );
 						
-					row.ResolveCellAppearance( column, ref this.lastResolvedCellAppData, ref this.lastResolvedCellFlags, false, false, ForceActive.None, hotTrackingRow, hotTrackingCell, false, false );
+					row.ResolveCellAppearance( column, ref this.lastResolvedCellAppData, ref this.lastResolvedCellFlags, false, false, ForceActive.None, false, hotTrackingCell, hotTrackingRow, false );
 
 					this.lastResolvedCellColumn = column;
 					this.lastResolvedCellRow    = row;

@@ -999,16 +999,12 @@ namespace Infragistics.Win.UltraWinGrid
 			return false;
 		}
 
-		bool ISelectionManager.SelectItem( ISelectableItem item, bool forceToggle )
+		// The selection strategies pass true for a plain click (the item replaces the selection) and false
+		// for a Ctrl click (the item is added to it).
+		//
+		bool ISelectionManager.SelectItem( ISelectableItem item, bool clearExistingSelection )
 		{
-			GridItemBase gridItem = item as GridItemBase;
-			if ( null == gridItem )
-				return false;
-
-			if ( forceToggle && gridItem.Selected )
-				return this.InternalUnselectItem( gridItem );
-
-			return this.InternalSelectItem( gridItem, !forceToggle, true );
+			return this.InternalSelectItem( item as GridItemBase, clearExistingSelection, true );
 		}
 
 		bool ISelectionManager.UnselectItem( ISelectableItem item, bool forceToggle )
@@ -1016,9 +1012,9 @@ namespace Infragistics.Win.UltraWinGrid
 			return this.InternalUnselectItem( item as GridItemBase );
 		}
 
-		bool ISelectionManager.SelectRange( ISelectableItem item, bool forceToggle )
+		bool ISelectionManager.SelectRange( ISelectableItem item, bool clearExistingSelection )
 		{
-			return this.InternalSelectRange( item as GridItemBase, !forceToggle, true );
+			return this.InternalSelectRange( item as GridItemBase, clearExistingSelection, true );
 		}
 
 		bool ISelectionManager.UnselectRange( ISelectableItem item, bool forceToggle )

@@ -1149,6 +1149,15 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( 0 == context.UnresolvedProps )
 				return;
 
+			// A selected item takes the layout's selected colors (highlight). The passes for a state (active,
+			// selected, in edit) end here: the default appearance and colors come with the normal pass after them.
+			//
+			if ( context.IsSelected && context.ResolveDefaultColors )
+				this.ResolveColors( ref appData, ref context, this.DefaultSelectedBackColorResolved, Color.Empty, this.DefaultSelectedForeColorResolved, true );
+
+			if ( context.IsSelected || context.IsActiveRow || context.IsActiveCell || context.IsInEdit )
+				return;
+
 			if ( context.IsCaption )
 			{
 				this.MergeLayoutAppearances( ref appData, ref context, LayoutAppearanceIndex.Caption,

@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal void Initialize( VisibleRow parentVisibleRow, UltraGridRow row )
 		{
 			this.parentVisibleRow = parentVisibleRow;
-			this.row = row;
+			this.SetRow( row );
 			this.attachedHeadersRow = null;
 			this.top = 0;
 			this.tier = 0;
@@ -58,6 +58,18 @@ namespace Infragistics.Win.UltraWinGrid
 			this.clipBottomTo = -1;
 			this.isFullyVisibleOverride = DefaultableBoolean.Default;
 			this.specialFlags = ViewStyleSpecialFlags.None;
+		}
+
+		// The row counts the visible rows that stand for it (UltraGridRow.IsPotentiallyVisibleOnScreen).
+		private void SetRow( UltraGridRow row )
+		{
+			if ( null != this.row )
+				this.row.DecrementVisibleRowCounter();
+
+			this.row = row;
+
+			if ( null != row )
+				row.IncrementVisibleRowCounter();
 		}
 
 		#endregion // Initialize
@@ -434,7 +446,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		public void Dispose()
 		{
-			this.row = null;
+			this.SetRow( null );
 			this.parentVisibleRow = null;
 			this.attachedHeadersRow = null;
 		}

@@ -460,7 +460,10 @@ namespace Infragistics.Win
 		ListItem = 10,
 		ButtonArea = 11,
 		EditorTextArea = 12,
-		Editor = 13
+		/// <summary>
+		/// Editor: the text area of the editor, under the name the grid's and the editors' owners use for it
+		/// </summary>
+		Editor = Text
 	}
 
 	/// <summary>
