@@ -762,15 +762,16 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Returns the origin of the header on screen in the column scroll region: the overall origin less the
-		/// region's scroll position, or the unscrolled position for a fixed header.
+		/// region's scroll position, or the unscrolled position for a fixed header. The first header of the band
+		/// spans the row selectors; without includeRowSelectors its origin is where its cells start, past them.
 		/// </summary>
-		internal int GetOnScreenOrigin( ColScrollRegion csr, bool includePreRowArea )
+		internal int GetOnScreenOrigin( ColScrollRegion csr, bool includeRowSelectors )
 		{
 			int x = this.OverallOrigin;
 			UltraGridBand band = this.Band;
 
-			if ( includePreRowArea && null != band && this.FirstItem )
-				x -= band.PreRowAreaExtent;
+			if ( ! includeRowSelectors )
+				x += this.RowSelectorExtent;
 
 			if ( null == csr )
 				return x;
@@ -792,7 +793,7 @@ namespace Infragistics.Win.UltraWinGrid
 			switch ( originBase )
 			{
 				case DimOriginBase.OnScreen:
-					x = this.GetOnScreenOrigin( csr, false );
+					x = this.GetOnScreenOrigin( csr, true );
 					break;
 				case DimOriginBase.Relative:
 					x = this.OverallOrigin;

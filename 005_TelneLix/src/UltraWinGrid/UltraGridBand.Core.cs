@@ -506,7 +506,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return this.ResolveOverrideSetting( o => o.ExpansionIndicator, ShowExpansionIndicator.Default, ShowExpansionIndicator.CheckOnExpand );
+				return this.ResolveOverrideSetting( o => o.ExpansionIndicator, ShowExpansionIndicator.Default, ShowExpansionIndicator.Default );
 			}
 		}
 
