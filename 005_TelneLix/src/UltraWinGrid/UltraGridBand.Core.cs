@@ -519,7 +519,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// What a click on a column header does. Drop downs sort by the column.
+		/// What a click on a column header does: it sorts by the column (one column at a time in drop downs).
 		/// </summary>
 		internal HeaderClickAction HeaderClickActionResolved
 		{
@@ -536,7 +536,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal HeaderClickAction GetHeaderClickActionResolved( bool resolveExternal )
 		{
 			HeaderClickAction action = this.ResolveOverrideSetting( o => o.HeaderClickAction, HeaderClickAction.Default,
-				this.IsDropDown ? HeaderClickAction.SortSingle : HeaderClickAction.Select );
+				this.IsDropDown ? HeaderClickAction.SortSingle : HeaderClickAction.SortMulti );
 
 			if ( !resolveExternal )
 			{

@@ -17,7 +17,7 @@ namespace Infragistics.Win
 	/// <remarks>
 	/// <p class="body">Where user32 does not exist (Mono), SetWindowPos, ShowWindow and GetAncestorApi
 	/// act on the managed control of the window handle instead. Mono maps user32 to its libMonoSupportW,
-	/// which lacks GetAncestor: the EntryPointNotFoundException of that call is taken the same way.</p>
+	/// which lacks GetAncestor and ShowWindow: the EntryPointNotFoundException of those calls is taken the same way.</p>
 	/// </remarks>
 	[ComVisible(false), SuppressUnmanagedCodeSecurity]
 	internal static class NativeWindowMethods
@@ -1117,7 +1117,7 @@ namespace Infragistics.Win
 			{
 				return ShowWindowNative( hWnd, nCmdShow );
 			}
-			catch ( DllNotFoundException )
+			catch ( TypeLoadException )
 			{
 				Control control = Control.FromHandle( hWnd );
 
@@ -1125,7 +1125,18 @@ namespace Infragistics.Win
 					return false;
 
 				bool wasVisible = control.Visible;
+
+				// SW_SHOWNOACTIVATE and SW_SHOWNA leave the focus where it is (a drag indicator is shown while
+				// the grid holds the mouse capture); Mono focuses a form it shows unless the form is disabled.
+				bool keepFocus = control is Form && ( (int)ShowWindowEnum.ShowNoActivate == nCmdShow || (int)ShowWindowCommand.SW_SHOWNA == nCmdShow );
+				bool enabled = control.Enabled;
+				if ( keepFocus )
+					control.Enabled = false;
+
 				control.Visible = nCmdShow != SW_HIDE;
+
+				if ( keepFocus )
+					control.Enabled = enabled;
 
 				return wasVisible;
 			}
