@@ -528,7 +528,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return this.ResolveOverrideSetting( o => o.ExpansionIndicator, ShowExpansionIndicator.Default, ShowExpansionIndicator.CheckOnExpand );
+				return this.ResolveOverrideSetting( o => o.ExpansionIndicator, ShowExpansionIndicator.Default, ShowExpansionIndicator.Default );
 			}
 		}
 
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// What a click on a column header does. Drop downs sort by the column.
+		/// What a click on a column header does: it sorts by the column (one column at a time in drop downs).
 		/// </summary>
 		internal HeaderClickAction HeaderClickActionResolved
 		{
@@ -558,7 +558,7 @@ namespace Infragistics.Win.UltraWinGrid
 		internal HeaderClickAction GetHeaderClickActionResolved( bool resolveExternal )
 		{
 			HeaderClickAction action = this.ResolveOverrideSetting( o => o.HeaderClickAction, HeaderClickAction.Default,
-				this.IsDropDown ? HeaderClickAction.SortSingle : HeaderClickAction.Select );
+				this.IsDropDown ? HeaderClickAction.SortSingle : HeaderClickAction.SortMulti );
 
 			if ( !resolveExternal )
 			{

@@ -521,7 +521,10 @@ namespace Infragistics.Win
 		/// The area the editor's text is edited in (same as EditorTextArea).
 		/// </summary>
 		TextArea = EditorTextArea,
-		Editor = 13,
+		/// <summary>
+		/// Editor: the text area of the editor, under the name the grid's and the editors' owners use for it
+		/// </summary>
+		Editor = Text,
 		/// <summary>
 		/// Image: the image of the element
 		/// </summary>
