@@ -1048,6 +1048,7 @@ namespace IScanner
 			this.UltraGrid1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
 			this.UltraGrid1.DataSource = this.Doc_ScansBindingSource;
 			this.UltraGrid1.DisplayLayout.Override.AllowDelete = Infragistics.Win.DefaultableBoolean.True;
+			this.UltraGrid1.DisplayLayout.Override.CellClickAction = Infragistics.Win.UltraWinGrid.CellClickAction.RowSelect;
 			this.UltraGrid1.DisplayLayout.Override.SelectTypeRow = Infragistics.Win.UltraWinGrid.SelectType.Extended;
 			this.UltraGrid1.Location = new System.Drawing.Point(3, 63);
 			this.UltraGrid1.Name = "UltraGrid1";
