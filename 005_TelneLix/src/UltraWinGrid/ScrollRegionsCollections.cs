@@ -300,17 +300,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == region || 0 == delta )
 				return;
 
-			int newExtent = Math.Max( 1, region.Extent + delta );
-			delta = newExtent - region.Extent;
-
-			if ( null != next )
-			{
-				int nextExtent = Math.Max( 1, next.Extent - delta );
-				delta = next.Extent - nextExtent;
-				next.SetOriginAndExtent( next.Origin + delta, nextExtent );
-			}
-
-			region.SetOriginAndExtent( region.Origin, region.Extent + delta );
+			ScrollRegionsCollectionHelper.Resize( region, next, delta );
 
 			if ( null != this.layout )
 				this.layout.DirtyGridElement();
@@ -660,17 +650,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null == region || 0 == delta )
 				return;
 
-			int newExtent = Math.Max( 1, region.Extent + delta );
-			delta = newExtent - region.Extent;
-
-			if ( null != next )
-			{
-				int nextExtent = Math.Max( 1, next.Extent - delta );
-				delta = next.Extent - nextExtent;
-				next.SetOriginAndExtent( next.Origin + delta, nextExtent );
-			}
-
-			region.SetOriginAndExtent( region.Origin, region.Extent + delta );
+			ScrollRegionsCollectionHelper.Resize( region, next, delta );
 
 			if ( null != this.layout )
 				this.layout.DirtyGridElement();
@@ -711,9 +691,25 @@ namespace Infragistics.Win.UltraWinGrid
 
 	#region ScrollRegionsCollectionHelper
 
-	// Stores and reads the regions of a scroll regions collection.
+	// Stores and reads the regions of a scroll regions collection, and resizes them.
 	internal static class ScrollRegionsCollectionHelper
 	{
+		// Resizes a region by the delta (each region keeps at least 1), taking the space from (or giving it to) the next.
+		internal static void Resize( ScrollRegionBase region, ScrollRegionBase next, int delta )
+		{
+			int newExtent = Math.Max( 1, region.Extent + delta );
+			delta = newExtent - region.Extent;
+
+			if ( null != next )
+			{
+				int nextExtent = Math.Max( 1, next.Extent - delta );
+				delta = next.Extent - nextExtent;
+				next.SetOriginAndExtent( next.Origin + delta, nextExtent );
+			}
+
+			region.SetOriginAndExtent( region.Origin, region.Extent + delta );
+		}
+
 		internal static void Serialize( SubObjectsCollectionBase regions, SerializationInfo info )
 		{
 			Utils.SerializeProperty( info, "Count", regions.Count );
