@@ -162,7 +162,8 @@ namespace Infragistics.UltraGauge.Resources
 			if ( fr == 0 )
 				fr = 1;
 
-			for ( decimal v = sv + pi; v <= ev - pt; v = v + ti * fr )
+			decimal dir = ti < 0 ? -1 : 1;
+			for ( decimal v = sv + pi * dir; ( ev - pt * dir - v ) * dir >= 0; v = v + ti * fr )
 				arrayList.Add( ( double )( double )v );
 
 			return ( double[] )arrayList.ToArray( typeof( double ) );
