@@ -123,7 +123,8 @@ namespace Infragistics.UltraGauge.Resources
 			
 			System.Collections.ArrayList arrayList = new ArrayList( );
 
-			for (DateTime t = StartValue + new TimeSpan((long)postInitial); t <= EndValue - new TimeSpan((long)preTerminal); t += new TimeSpan((long)(TickmarkInterval.Ticks *frequency)) )
+			long dir = TickmarkInterval.Ticks > 0 ? 1 : -1;
+			for (DateTime t = StartValue + new TimeSpan((long)(postInitial * dir)); dir > 0 ? t <= EndValue - new TimeSpan((long)(preTerminal * dir)) : t >= EndValue - new TimeSpan((long)(preTerminal * dir)); t += new TimeSpan((long)(TickmarkInterval.Ticks *frequency)) )
 				arrayList.Add( t ) ;
 			
 			return ( DateTime[] ) arrayList.ToArray( typeof( DateTime ) ) ;
