@@ -525,7 +525,7 @@ namespace Infragistics.UltraGauge.Resources
 
 				this.PreviousValue = axis.InverseNumericOf( currentGain );
 
-				if ( currentGain == nextV )
+				if ( currentGain == ( this.StaticGain * nextV ) )
 				{
 					this.Timer.Stop( );
 					this.StopWatch.Stop( );
