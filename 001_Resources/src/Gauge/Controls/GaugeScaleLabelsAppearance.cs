@@ -171,7 +171,8 @@ namespace Infragistics.UltraGauge.Resources
 					this._Frequency != 1.0	||
 					this._PreTerminal != 0.0	||
 					this._Extent != 85 ||
-					this._PostInitial != 0;
+					this._PostInitial != 0 ||
+					this._EqualFontScaling != false;
 		}
 		#endregion //ShouldSerialize
 	}
