@@ -141,8 +141,13 @@ namespace Infragistics.UltraGauge.Resources
 					{
 						if (obj is float || obj is double)
 						{
-							string str1 = obj.ToString();
-							obj = int.Parse(str1.Split('.')[0]);
+							double d = Math.Truncate(Convert.ToDouble(obj));
+							if (d >= int.MinValue && d <= int.MaxValue)
+								obj = (int)d;
+							else if (d >= long.MinValue && d < long.MaxValue)
+								obj = (long)d;
+							else
+								obj = d.ToString("F0");
 						}
 					}
 
