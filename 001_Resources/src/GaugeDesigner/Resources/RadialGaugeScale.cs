@@ -591,8 +591,16 @@ namespace Infragistics.UltraGauge.Resources
 				endAngle -= 360;
 
 			// Accomodate angles that are not simplified
-			while (angle < startAngle) angle += 360;
-			while (angle > endAngle) angle -= 360;
+			if (startAngle <= endAngle)
+			{
+				while (angle < startAngle) angle += 360;
+				while (angle > endAngle) angle -= 360;
+			}
+			else
+			{
+				while (angle > startAngle) angle -= 360;
+				while (angle < endAngle) angle += 360;
+			}
 
 			return this.Axis.MapInverse( angle, startAngle, endAngle );
 		}
