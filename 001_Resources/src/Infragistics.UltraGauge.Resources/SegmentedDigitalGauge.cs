@@ -883,6 +883,7 @@ namespace Infragistics.UltraGauge.Resources
                 newObject.StrokeElement = this.StrokeElement.Clone( );
             }
             newObject.Text = this.Text;
+            newObject.InnerMargin = this.InnerMargin == null ? null : this.InnerMargin.Clone( );
             newObject.Visible = this.Visible;
             newObject.Mode = this.Mode;
             if ( this.UnlitBrushElement != null )
