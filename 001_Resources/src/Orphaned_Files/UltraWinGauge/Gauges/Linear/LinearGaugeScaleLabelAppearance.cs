@@ -113,7 +113,7 @@ namespace Infragistics.UltraGauge.Resources
         /// </summary>
         internal override bool ShouldSerialize()
         {
-            return (base.ShouldSerialize() || ShouldSerializeBrushElements() || (_ZPosition != LinearTickmarkZPosition.BelowMarkers));
+            return (base.ShouldSerialize() || ShouldSerializeBrushElements() || ShouldSerializeShadow() || (_ZPosition != LinearTickmarkZPosition.BelowMarkers));
         }
 	}
 }
