@@ -154,7 +154,7 @@ namespace Infragistics.UltraGauge.Resources {
 
 
             for (int i = 1; i < paths.Length - 1; i++) {
-                double a = startAngle + 0.017453292519943295 * i;
+                double a = startAngle + Math.Sign(endAngle - startAngle) * 0.017453292519943295 * i;
                 double e = this.InnerExtentStart + frag * i;
                 paths[i] = Geometry.EllipsePointAlternate(a, eccentricity, center, workingRadius, e);
             }
