@@ -129,7 +129,10 @@ namespace Infragistics.UltraGauge.Resources
                 }
             }
 
-            return new TextureBrush(img);
+            using (img)
+            {
+                return new TextureBrush(img);
+            }
         }
         #endregion
 
