@@ -425,7 +425,7 @@ namespace Infragistics.UltraGauge.Resources
 		/// <returns>A value between 0 and 1</returns>
 		public static double AsFraction(double value, double minValue, double maxValue)
 		{
-			return minValue + value / (maxValue - minValue);
+			return (value - minValue) / (maxValue - minValue);
 		}
 
 		/// <summary>
