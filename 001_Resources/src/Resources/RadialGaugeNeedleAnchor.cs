@@ -133,19 +133,19 @@ namespace Infragistics.UltraGauge.Resources
 
                     if (count > 0)
                     {
-                        PointF linkPoint = (PointF)Geometry.EllipsePointAlternate(Geometry.DegreeToRadian(currentAngle), ovalEccentricity, center, radius, 100);
+                        PointF linkPoint = (PointF)Geometry.EllipsePointAlternate(Geometry.DegreeToRadian(currentAngle), ovalEccentricity, anchorPoint, radius, 100);
                         path.GraphicsPath.AddLine(lastPoint, linkPoint);
 
                     }
 
                     path.GraphicsPath.AddArc(ovalBounds, currentAngle, anglesPerSpokeSegment);
 
-                    lastPoint = (PointF)Geometry.EllipsePointAlternate(Geometry.DegreeToRadian(currentAngle + this.SpokeSweep), ovalEccentricity, center, radius, 100);
+                    lastPoint = (PointF)Geometry.EllipsePointAlternate(Geometry.DegreeToRadian(currentAngle + this.SpokeSweep), ovalEccentricity, anchorPoint, radius, 100);
                     count++;
                 }
 
                 path.GraphicsPath.AddLine(lastPoint,
-                    (PointF)Geometry.EllipsePointAlternate(Geometry.DegreeToRadian(startAngle), ovalEccentricity, center, anchorBoundsRadius, 100));
+                    (PointF)Geometry.EllipsePointAlternate(Geometry.DegreeToRadian(startAngle), ovalEccentricity, anchorPoint, anchorBoundsRadius, 100));
 
             }
 
