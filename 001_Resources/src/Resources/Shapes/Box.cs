@@ -155,7 +155,7 @@ namespace Infragistics.UltraGauge.Resources
 						box.Bounds = new Rectangle(this.Bounds.Left, (int)(intervalBegin), this.Bounds.Width, (int)(span * segmentSpan));
 						break;
 					case Direction.Left:
-						box.Bounds = new Rectangle((int)(intervalBegin - span * segmentSpan), this.Bounds.Top, (int)(span * segmentSpan), this.Bounds.Height);
+						box.Bounds = new Rectangle((int)(intervalBegin + span * segmentSpan), this.Bounds.Top, (int)(-(span * segmentSpan)), this.Bounds.Height);
 						break;
 					default:
 						box.Bounds = new Rectangle((int)(intervalBegin), this.Bounds.Top, (int)(span * segmentSpan), this.Bounds.Height);
@@ -182,6 +182,8 @@ namespace Infragistics.UltraGauge.Resources
 		{
 			Box box = new Box();
 			box.Bounds = this.Bounds;
+			box.CornerExtent = this.CornerExtent;
+			box.Key = this.Key;
 			if (this.BrushElement != null)
 				box.BrushElement = this.BrushElement.OnClone() as BrushElement;
 			if (this.StrokeElement != null)
