@@ -66,6 +66,7 @@ namespace Infragistics.UltraGauge.Resources
 			graphicsContext.ResetClip = this.ResetClip;
 			graphicsContext.SmoothingMode = this.SmoothingMode;
 			graphicsContext.ChangeSmoothingMode = this.ChangeSmoothingMode;
+			graphicsContext.CombineMode = this.CombineMode;
 			if(this.ClipPath != null)
 				graphicsContext.ClipPath = this.ClipPath.Clone() as GraphicsPath;
 
