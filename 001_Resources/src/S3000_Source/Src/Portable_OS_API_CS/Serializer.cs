@@ -398,6 +398,7 @@ namespace Infragistics.Win.UltraWinGauge
 
             xmlWriter.Formatting = Formatting.Indented;
             Serializer s = new Serializer(target);
+            s.PresetType = presetInfo.PresetType;
             s.WriteLayoutToXml(xmlWriter, s.GetPresetHeader(presetInfo.Name, presetInfo.Description, presetInfo.PresetType));
             xmlWriter.Close();
         }
@@ -1180,6 +1181,10 @@ namespace Infragistics.Win.UltraWinGauge
                             // get the child node (xmltag) of the current node without the namespace part and look up the actual Type
                             string fullTagName = childNode.Name;
 							string[] tagParts = fullTagName != null && fullTagName.Length > 0 || TagPrefix == "" ? fullTagName.Split(':') : new string[] { TagPrefix, childNode.LocalName };
+							if (tagParts.Length < 2)
+							{
+								tagParts = new string[] { string.Empty, fullTagName };
+							}
 							
                             // Construct an instance of the type that the XML node represents and add it to the collection
                             Type type = GetTypeFromPrefix(tagParts[0], tagParts[1]);
