@@ -573,6 +573,8 @@ namespace Infragistics.UltraGauge.Resources
 			
 			result.StartExtent		= this.StartExtent;
 			result.EndExtent		= this.EndExtent;
+			result.InnerExtent		= this.InnerExtent;
+			result.OuterExtent		= this.OuterExtent;
 			result.Key				= this.Key;
 			result._MajorTickmarks	= this.MajorTickmarks.Clone();
 			result._MinorTickmarks	= this.MinorTickmarks.Clone();
