@@ -83,6 +83,7 @@ namespace Infragistics.UltraGauge.Resources
             clone.Color = this.Color;
             clone.Thickness = this.Thickness;
             clone.Alignment = this.Alignment;
+            clone.DashStyle = this.DashStyle;
 
             if (this.BrushElement != null)
                 clone.BrushElement = this.BrushElement.OnClone() as BrushElement;
@@ -176,9 +177,9 @@ namespace Infragistics.UltraGauge.Resources
         public virtual bool IsVisible()
         {
             return this.Thickness > 0
-                && null != this.BrushElement
-                && this.Color != Color.Empty
-				&& this.Color != Color.Transparent;
+                && (null != this.BrushElement
+                || (this.Color != Color.Empty
+				&& this.Color != Color.Transparent));
         }
 
         #endregion ShouldSerialize
