@@ -107,11 +107,13 @@ namespace Infragistics.UltraGauge.Resources
                         textureBrush.ScaleTransform(scaleX, scaleY);
 						break;
 					case ImageFit.Center:
-                        Bitmap bitmap = new Bitmap((int)bounds.Width, (int)bounds.Height);
-						Graphics gfx = Graphics.FromImage( bitmap );
-						PointF point = new PointF( bounds.Width / 2f - image.Width / 2f, bounds.Height / 2f - image.Height / 2f );
-						gfx.DrawImage( image, point );
-						textureBrush = new TextureBrush( bitmap );
+                        using (Bitmap bitmap = new Bitmap((int)bounds.Width, (int)bounds.Height))
+						using (Graphics gfx = Graphics.FromImage( bitmap ))
+						{
+							PointF point = new PointF( bounds.Width / 2f - image.Width / 2f, bounds.Height / 2f - image.Height / 2f );
+							gfx.DrawImage( image, point );
+							textureBrush = new TextureBrush( bitmap );
+						}
 						break;
 					case ImageFit.Tile:
                     default:
