@@ -49,7 +49,7 @@ namespace IScanner.Tests
             Assert.Throws<NotSupportedException>(() => permissions.RemoveAt(0));
         }
 
-        // Job 14: a zip code looks up its city and state; once the dealer keeps its own entry for it, that one comes first,
+        // Job 14: a zip code looks up its city and state; once the dealer keeps its own entry for it, only that one is found,
         // until the custom zips are deleted (issue 18), which leaves the zip code list as it was.
         [Fact]
         public void ZipLookupFallsBackToTheZipListUnlessACustomZipIsSaved()
@@ -70,10 +70,9 @@ namespace IScanner.Tests
             custom.Save();
 
             found = CustomizeZips.GetCustomizeZips(zip);
-            Assert.Equal(2, found.Count);
+            Assert.Equal(1, found.Count);
             Assert.Equal("Riverton", ((CustomizeZip)found[0]).City);
             Assert.NotEqual(0, ((CustomizeZip)found[0]).Id);
-            Assert.Equal(0, ((CustomizeZip)found[1]).Id);
 
             CustomizeZips.DeleteCustomizeZips(true);
 

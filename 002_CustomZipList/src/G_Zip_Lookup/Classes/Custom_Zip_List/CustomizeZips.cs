@@ -100,7 +100,7 @@ namespace Infinity.ZipLookup
             CustomizeZips list = null;
             // if not Zip Info is true then Run Custom Zips
             if (!ZipInfo) {
-                list = (CustomizeZips)CSLA15.DataPortal.Fetch(new Criteria(true, ZIP));
+                list = (CustomizeZips)CSLA15.DataPortal.Fetch(new Criteria(false, ZIP));
             }
             
             if (list == null || list.Count == 0)
