@@ -146,7 +146,8 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			// Get the style value from the appropriate role.
 			// 
-			UIElementButtonStyle styleVal = GetRole( statusBar, role ).GetButtonStyle( statusBar.ComponentRole );
+			UIRole uiRole = GetRole( statusBar, role );
+			UIElementButtonStyle styleVal = null != uiRole ? uiRole.GetButtonStyle( statusBar.ComponentRole ) : UIElementButtonStyle.Default;
 
 			return CachePropertyValue( statusBar, prop, styleVal, controlVal, UIElementButtonStyle.Default, resolveVal );
 		}
@@ -522,6 +523,12 @@ namespace Infragistics.Win.UltraWinStatusBar
 		internal static UIRole GetRole( UltraStatusBar statusBar, StyleUtils.Role role, out ResolutionOrderInfo resOrder )
 		{
 			ComponentRole cmpRole = statusBar.ComponentRole;
+
+			if ( null == cmpRole )
+			{
+				resOrder = ComponentRole.GetResolutionOrderInfo( null );
+				return null;
+			}
 
             resOrder = cmpRole.GetResolutionOrderInfo();
 
