@@ -473,13 +473,22 @@ namespace Infragistics.Win.UltraWinStatusBar
 		/// </summary>
 		protected override void OnDispose( )
 		{
-			if ( this.HasFillAppearance )
+			if ( null != this.fillAppearanceHolder )
 			{
 				// Unhook from the appearance object's PropChange notifications
 				//
 				this.fillAppearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 				this.fillAppearanceHolder = null;
+			}
+
+			if ( null != this.appearanceHolder )
+			{
+				// Unhook from the appearance object's PropChange notifications
+				//
+				this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+
+				this.appearanceHolder = null;
 			}
 
 			base.OnDispose( );
