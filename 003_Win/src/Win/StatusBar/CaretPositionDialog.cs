@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 		{
 			this.richText = box;
 
-			int lineCount = Math.Max(1, box.Lines.Length);
+			int lineCount = Math.Max(1, box.GetLineFromCharIndex(box.TextLength) + 1);
 			int currentLine = box.GetLineFromCharIndex(box.SelectionStart) + 1;
 
 			this.lineLabel.Text = SR.GetString("CaretPositionDialog_Line", lineCount);
