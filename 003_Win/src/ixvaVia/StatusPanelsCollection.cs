@@ -539,12 +539,15 @@ namespace Infragistics.Win.UltraWinStatusBar
 			//
 			statusPanel.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
+			statusPanel.UnparentCustomControl();
+
 			// Remove the panel
 			//
 			base.InternalRemoveAt( index );
 
 			// Fire notification that the control has been removed
 			//
+			this.owningControl.AccessibilityNotifyClientsInternal( AccessibleEvents.Reorder );			
 			this.NotifyPropChange( StatusBarPropertyIds.Panel );
 		}
 		
