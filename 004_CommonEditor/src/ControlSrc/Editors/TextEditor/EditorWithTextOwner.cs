@@ -196,7 +196,7 @@ namespace Infragistics.Win.UltraWinEditors
 			// SSP 4/15/04
 			// Space is used by checkbox editors to toggle the state.
 			//
-			if ( 0 != ( Keys.Space & keyData ) )
+			if ( Keys.Space == ( Keys.KeyCode & keyData ) )
 				return false;
 
 			if ( control.InternalIsInputKey( keyData ) )
