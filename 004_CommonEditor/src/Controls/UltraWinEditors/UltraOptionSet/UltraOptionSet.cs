@@ -1280,7 +1280,10 @@ namespace Infragistics.Win.UltraWinEditors
                     return;
 
 				if (this.inInit)
+				{
 					this.storedCheckedIndex = value;
+					return;
+				}
 
 				this.VerifyEditorIsInEditMode();
 
@@ -2192,7 +2195,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			if ( this.OptionSetEditor.IsInEditMode )
 			{
-				this.Editor.ExitEditMode( false, true );
+				this.OptionSetEditor.ExitEditMode( false, true );
 				
 				this.ControlUIElement.DirtyChildElements();
 			}
