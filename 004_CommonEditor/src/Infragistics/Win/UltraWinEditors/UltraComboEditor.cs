@@ -538,6 +538,7 @@ namespace Infragistics.Win.UltraWinEditors
 					component.Disposed -= new EventHandler(this.disposableDataSource_Disposed);
 
 				this.HookDataSourceEvents(false);
+				this.currencyManager = null;
 
 				// set the new datasource
 				//
@@ -3842,6 +3843,7 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void OnBindingContextChanged(EventArgs e)
 		{
 			CurrencyManager oldCM = this.currencyManager;
+			this.currencyManager = null;
 			CurrencyManager newCM = this.CurrencyManager;
 
 			if ( oldCM != newCM )
