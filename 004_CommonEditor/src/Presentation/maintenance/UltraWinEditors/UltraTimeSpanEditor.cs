@@ -330,8 +330,8 @@ namespace Infragistics.Win.UltraWinEditors
                 }
 
                 return editorSpan == TimeSpan.MinValue
-                    ? (this.Nullable == false ? new TimeSpan(0) : (Nullable<TimeSpan>)null)
-                    : new TimeSpan(editorSpan.Ticks);
+                    ? (this.Nullable == false ? UltraTimeSpanEditor.DefaultValue : (Nullable<FormattedTimeSpan>)null)
+                    : new FormattedTimeSpan(editorSpan, this.Format);
             }
 			set
 			{
