@@ -776,6 +776,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// <param name="e">The EventArgs that contains event data.</param>
         protected override void OnFontChanged(EventArgs e)
         {			
+            base.OnFontChanged(e);
+
             this.AutoSizeControl();
 
             if (this.ControlUIElement != null)
@@ -791,6 +793,8 @@ namespace Infragistics.Win.UltraWinEditors
         /// </summary>
         protected override void OnParentFontChanged(EventArgs e)
         {
+            base.OnParentFontChanged(e);
+
             this.AutoSizeControl();
 
             if (this.ControlUIElement != null)
