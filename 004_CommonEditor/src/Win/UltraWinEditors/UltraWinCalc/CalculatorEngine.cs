@@ -576,7 +576,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				else
 				{
 					if ( this.CurrentValue.Key[this.CurrentValue.Key.Length - 1] == '.' )
-						this.CurrentValue.Key = this.CurrentValue.Key.Substring(0,this.CurrentValue.Key.Length - 2);
+						this.CurrentValue.Key = this.CurrentValue.Key.Substring(0,this.CurrentValue.Key.Length - 1);
 					else
 					{
 						this.CurrentValue.Key = this.CurrentValue.Key.Substring(0,this.CurrentValue.Key.Length - 1);
@@ -643,7 +643,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
 					d2 += d1;
 
-					this.MemoryValue.Key = d2.ToString();
+					this.MemoryValue.Key = d2.ToString(this.FormatProvider);
 				}
 			}
             catch
@@ -671,7 +671,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
                 memoryValue += number;
 
-                this.MemoryValue.Key = memoryValue.ToString();
+                this.MemoryValue.Key = memoryValue.ToString(this.FormatProvider);
             }
             catch
             {
@@ -724,7 +724,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         /// <param name="number"></param>
         public void MemoryStore(decimal number)
         {
-            this.memoryValue.Key = number.ToString();
+            this.memoryValue.Key = number.ToString(this.FormatProvider);
         }
         
         /// <summary>
