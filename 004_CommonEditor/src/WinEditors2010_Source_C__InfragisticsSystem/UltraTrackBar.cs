@@ -833,7 +833,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				eventHandler(this, newArgs );
 
-				if (!(newArgs.NewValue.Equals(newDataValue)))
+				if (!(object.Equals(newArgs.NewValue, newDataValue)))
 				{
 					object dataFilteredValue = 
 						this.TrackBarEditor.GetDataFilteredDestinationValue(
