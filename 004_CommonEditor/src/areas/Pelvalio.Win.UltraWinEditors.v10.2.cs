@@ -492,7 +492,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if (this.editorValue == null || this.editorValue == DBNull.Value)
 				return true;
 
-			int intValue = Convert.ToInt32( this.editorValue, this.FormatProvider );
+			int intValue = ( this.NumericType == NumericType.Integer ) ? Convert.ToInt32( this.editorValue, this.FormatProvider ) : 0;
 			
 			if ( this.NumericType == NumericType.Integer )
 				return (intValue != defaultValue );
@@ -521,14 +521,14 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		protected bool ShouldSerializeMinValue( )
 		{
-			int intValue = Convert.ToInt32( this.controlMinValue, this.FormatProvider );
+			int intValue = ( this.NumericType == NumericType.Integer ) ? Convert.ToInt32( this.controlMinValue, this.FormatProvider ) : 0;
 			
 			if ( this.NumericType == NumericType.Integer )
 				return (intValue != defaultMinValue );
 			else if ( this.NumericType == NumericType.Double )
 			{
 				int intDefault		= Convert.ToInt32( defaultMinValue, this.FormatProvider ); //Int32.MinValue
-				return (intValue != intDefault );
+				return (Convert.ToDouble( this.controlMinValue, this.FormatProvider ) != intDefault );
 			}
 			else if ( this.NumericType == NumericType.Float )
 			{
@@ -549,14 +549,14 @@ namespace Infragistics.Win.UltraWinEditors
 		/// </summary>
 		protected bool ShouldSerializeMaxValue( )
 		{
-			int intValue = Convert.ToInt32( this.controlMaxValue, this.FormatProvider );
+			int intValue = ( this.NumericType == NumericType.Integer ) ? Convert.ToInt32( this.controlMaxValue, this.FormatProvider ) : 0;
 			
 			if ( this.NumericType == NumericType.Integer )
 				return (intValue != defaultMaxValue );
 			else if ( this.NumericType == NumericType.Double )
 			{
 				int intDefault		= Convert.ToInt32( defaultMaxValue, this.FormatProvider ); //Int32.MaxValue
-				return (intValue != intDefault );
+				return (Convert.ToDouble( this.controlMaxValue, this.FormatProvider ) != intDefault );
 			}
 			else if ( this.NumericType == NumericType.Float )
 			{
