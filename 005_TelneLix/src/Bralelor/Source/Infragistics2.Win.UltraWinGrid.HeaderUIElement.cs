@@ -1014,7 +1014,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
 					// If we're in break-down mode, the height doesn't
 					// restrict resizing the item.
-					if (this.Grid.gridBagLayoutDragStrategy == null)
+					if (this.Grid == null || this.Grid.gridBagLayoutDragStrategy == null)
 						range.maxDeltaUp = Math.Min(0, itemRect.Top + top - itemRect.Bottom);
 
 					if (bottom > 0)
@@ -1806,7 +1806,7 @@ namespace Infragistics.Win.UltraWinGrid {
 
             RowCellAreaUIElement area = (RowCellAreaUIElement)this.GetAncestor(typeof(RowCellAreaUIElement));
             if (null != area)
-                area.GetLayoutContainerSize();
+                return area.GetLayoutContainerSize();
 
             return Size.Empty;
         }
