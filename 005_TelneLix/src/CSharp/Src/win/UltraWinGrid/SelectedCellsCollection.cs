@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( SelectType.Single == selTypeCell ||
                  SelectType.SingleAutoDrag == selTypeCell )
 			{
-				if ( cells.Length + this.Count > 1 )
+				if ( cells.Length > 1 )
 					throw new InvalidOperationException( SR.GetString("LER_InvalidOperationException2") );
 			}
             else if ( SelectType.Extended != selTypeCell && 
@@ -345,8 +345,11 @@ namespace Infragistics.Win.UltraWinGrid
 			System.Collections.Hashtable hash = new System.Collections.Hashtable( );
 			object dummyValue = new object( );
 
-			for ( i = 0; i < this.Count; i++ )
-				hash[ this[i] ] = dummyValue;
+			if ( SelectType.Extended == selTypeCell || SelectType.ExtendedAutoDrag == selTypeCell )
+			{
+				for ( i = 0; i < this.Count; i++ )
+					hash[ this[i] ] = dummyValue;
+			}
 
 			for ( i = 0; i < cells.Length; i++ )
 				hash[ cells[i] ] = dummyValue;
