@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( SelectType.Single == selTypeCol ||
                  SelectType.SingleAutoDrag == selTypeCol )
 			{
-				if ( columnHeaders.Length + this.Count > 1 )
+				if ( columnHeaders.Length > 1 )
 					throw new InvalidOperationException( SR.GetString("LER_InvalidOperationException5") );
 			}
 			else if ( SelectType.Extended != selTypeCol && SelectType.ExtendedAutoDrag != selTypeCol )
@@ -327,8 +327,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// add the existing columns first, then the new ones
 			//
-			for( i = 0; i < this.Count; i++ )
-				newSel.Columns.List.Add( this[i] );
+			if ( SelectType.Extended == selTypeCol || SelectType.ExtendedAutoDrag == selTypeCol )
+			{
+				for( i = 0; i < this.Count; i++ )
+					newSel.Columns.List.Add( this[i] );
+			}
             
 			for( i = 0; i < columnHeaders.Length; i++ )
 				newSel.Columns.List.Add( columnHeaders[i] );
