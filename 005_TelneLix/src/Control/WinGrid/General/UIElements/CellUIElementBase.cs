@@ -1347,7 +1347,7 @@ namespace Infragistics.Win.UltraWinGrid
 				ref deltaMinHoriz, ref deltaMaxHoriz, 
 				ref deltaMinVert, ref deltaMaxVert ); 
 
-			if ( 0 != deltaMinHoriz && 0 != deltaMaxHoriz && deltaMinHoriz != deltaMaxHoriz )
+			if ( 0 != deltaMaxHoriz && deltaMinHoriz == deltaMaxHoriz )
 				return false;
 
 			return true;
@@ -1714,7 +1714,7 @@ namespace Infragistics.Win.UltraWinGrid
                     // a resize is allowed or not.
                     //
                     bool adjustingHorizontally = this.SupportsLeftRightAdjustmentsFromPoint(point);
-                    bool adjustingVertically = false;
+                    bool adjustingVertically = this.SupportsUpDownAdjustmentsFromPoint(point);
 
                     return this.Grid.StartRowLayoutSpanResizeDrag(this.Column, adjustingHorizontally, adjustingVertically);
                 }
