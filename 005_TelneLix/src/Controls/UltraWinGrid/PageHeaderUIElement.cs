@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinGrid
                 return;
 
             Rectangle clipRect = elementRect;
-            Rectangle gridRect = new Rectangle(0, 0, 0, 0);
+            Rectangle gridRect = elementRect;
 
             switch (drawParams.AppearanceData.ImageBackgroundOrigin)
             {
