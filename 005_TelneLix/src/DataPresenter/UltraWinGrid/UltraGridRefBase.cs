@@ -417,11 +417,11 @@ namespace Infragistics.Win.UltraWinGrid
 
 			UltraGridRefBase fromGridRef = RefUtils.GetUnderlyingReference( fromRef ) as UltraGridRefBase;
 			Infragistics.Win.CalcEngine.RefParser fromParser = fromRef is Infragistics.Win.CalcEngine.RefUnAnchored ? 
-				((Infragistics.Win.CalcEngine.RefUnAnchored)fromRef).ParsedReference : fromGridRef.ParsedReference;
+				((Infragistics.Win.CalcEngine.RefUnAnchored)fromRef).ParsedReference : ( null != fromGridRef ? fromGridRef.ParsedReference : null );
 
 			UltraGridRefBase toGridRef = RefUtils.GetUnderlyingReference( toRef ) as UltraGridRefBase;
 			Infragistics.Win.CalcEngine.RefParser toParser = toRef is Infragistics.Win.CalcEngine.RefUnAnchored ?
-				((Infragistics.Win.CalcEngine.RefUnAnchored)toRef).ParsedReference : toGridRef.ParsedReference;
+				((Infragistics.Win.CalcEngine.RefUnAnchored)toRef).ParsedReference : ( null != toGridRef ? toGridRef.ParsedReference : null );
 
 			// We can't create a range reference if the from reference and to reference don't have column context.
 			// 
