@@ -133,13 +133,13 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						if (this.rowScrollRegion.Layout.RowScrollRegions[i].SizingMode == SizingMode.Free)
 						{
-							this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[i], delta.X );
+							this.rowScrollRegion.Layout.RowScrollRegions.OnResize( this.rowScrollRegion.Layout.RowScrollRegions[i], delta.Y );
 							break;
 						}
 					
 						// offset the other panes to keep the split location
 						//
-						this.rowScrollRegion.Layout.RowScrollRegions.OnResize(this.rowScrollRegion.Layout.RowScrollRegions[i], delta.X);
+						this.rowScrollRegion.Layout.RowScrollRegions.OnResize(this.rowScrollRegion.Layout.RowScrollRegions[i], delta.Y);
 					}
 				}
 				else
@@ -154,7 +154,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					// offset the other panes to keep the split location
 					//
-					this.rowScrollRegion.Layout.RowScrollRegions.OnResize(this.rowScrollRegion.Layout.RowScrollRegions[i], delta.X);
+					this.rowScrollRegion.Layout.RowScrollRegions.OnResize(this.rowScrollRegion.Layout.RowScrollRegions[i], delta.Y);
 				}
 				
 
