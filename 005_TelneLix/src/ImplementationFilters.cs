@@ -300,7 +300,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 						// We do not want to allow the image and the text area portions of the column chooser
 						// grid header to overlap as it can result in image being clipped.
-						if ( !imageRect.IntersectsWith( textElem.Rect ) )
 						{
 							Rectangle textRect = textElem.Rect;
 							if ( textRect.X > imageRect.X )
@@ -313,10 +312,6 @@ namespace Infragistics.Win.UltraWinGrid
 								textRect.Width = imageRect.X - textRect.X;
 							}
 							textElem.Rect = textRect;
-						}
-						else
-						{
-							textElem.Rect = rect;
 						}
 					}
 					else
