@@ -975,7 +975,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridRow firstRow = rowScrollRegion.InternalFirstRow;
 				UltraGridRow newFirstRow = null;
 
-				if ( null != firstRow && this.Band == firstRow.Band && firstRow.Band.IsDescendantOfBand( this.Band ) )
+				if ( null != firstRow && ( this.Band == firstRow.Band || firstRow.Band.IsDescendantOfBand( this.Band ) ) )
 				{
 					// Get the parent of the desired band.
 					//
