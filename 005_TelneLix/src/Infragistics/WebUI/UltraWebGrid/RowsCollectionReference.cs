@@ -269,7 +269,7 @@ namespace Infragistics.Win.UltraWinGrid
 						break;
 					case Infragistics.Win.CalcEngine.RefTuple.RefScope.Identifier:
 						{
-							Infragistics.Win.CalcEngine.IUltraCalcReference rowReference = RefUtils.FindRowReference( rows, rowContext.Band, referenceTuple.ScopeID, null);
+							Infragistics.Win.CalcEngine.IUltraCalcReference rowReference = RefUtils.FindRowReference( rows, rowContext != null ? rowContext.Band : column.Band, referenceTuple.ScopeID, null);
 							
 							if (!(rowReference is RowReferenceBase))
 								return rowReference;
