@@ -987,8 +987,6 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 int index = source.ParentColumn.Index;
 
-                --index;
-
                 if ( index >= 0 )
                     parentColumn = parentBand.Columns[index];
             }
