@@ -107,6 +107,9 @@ namespace Infragistics.Win.UltraWinGrid
             if (this.column.HasActiveFormula)
                 return this.column.GetCellText(row);
 
+            if (null == row)
+                return null;
+
             return row.GetCellValue(this.column);
         }
 
