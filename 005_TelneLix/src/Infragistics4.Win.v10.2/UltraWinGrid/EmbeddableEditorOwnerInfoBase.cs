@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinGrid
                     displayMode = MaskMode.IncludeLiterals;
             }
 
-            if (dataMode == MaskMode.Raw && this.Column.DataType == typeof(DateTime))
+            if (displayMode == MaskMode.Raw && this.Column.DataType == typeof(DateTime))
                 displayMode = MaskMode.IncludeLiterals;
 
             return true;
