@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinGrid
             exception = null;
             UltraGridRow foundRow = null;
 
-            if (band != rows.Band && band.IsDescendantOfBand(rows.Band))
+            if (band != rows.Band && !band.IsDescendantOfBand(rows.Band))
                 exception = string.Format("{0} is not a descendant band of the {1} band.", band, rows.Band);
 
             if (exception == null)
@@ -885,7 +885,8 @@ namespace Infragistics.Win.UltraWinGrid
 
                 return val == testVal
                     ? true
-                    : (val != null && testVal != null && val.Equals(testVal))
+                    : (val != null && testVal != null && (val.Equals(testVal)
+                        || 0 == string.Compare(Convert.ToString(val, UltraCalcCulture), testVal, true)))
                     ? true
                     : false;
             }
