@@ -1324,13 +1324,13 @@ namespace Infragistics.Win.UltraWinGrid
 				rectInsideBorders.Y = rectInsideBorders.Y + (int)( levelOffset );
 				int hgt = rectInsideBorders.Bottom - rectInsideBorders.Top;
 				int offset = ( hgt + levelCount / 2 ) / levelCount;
-				rectInsideBorders.Height = rectInsideBorders.Bottom - rectInsideBorders.Y + rectInsideBorders.Top + offset - 1;
+				rectInsideBorders.Height = offset - 1;
 
 				column.AdjustForRowBorders( ref rectInsideBorders );
 				column.Header.AdjustForCellPadding(ref rectInsideBorders);
 
 				rectInsideBorders.X = left;
-				rectInsideBorders.Width = rectInsideBorders.Right - rectInsideBorders.X + right;
+				rectInsideBorders.Width = right - rectInsideBorders.X;
 			}
 		}
 
