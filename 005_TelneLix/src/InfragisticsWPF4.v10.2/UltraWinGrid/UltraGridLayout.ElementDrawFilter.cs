@@ -116,7 +116,8 @@ namespace Infragistics.Win.UltraWinGrid
             AppearanceData appData = new AppearanceData();
             AppearancePropFlags flags = AppearancePropFlags.Image |
                 AppearancePropFlags.ForeColor |
-                AppearancePropFlags.TextHAlign | AppearancePropFlags.FontData;
+                AppearancePropFlags.TextHAlign | AppearancePropFlags.FontData |
+                AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
 
             InitAppearance( ref appData, ref flags );
 
