@@ -132,7 +132,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 			internal static DateTime GetGroupByValueHelper(UltraGridGroupByRow groupByRow, UltraGridRow row)
 			{
-				return groupByRow.Value is DateTime ? (DateTime)groupByRow.Value : DateTime.MinValue;
+				object cellValue = row.GetCellValue(groupByRow.Column);
+				return cellValue is DateTime ? (DateTime)cellValue : DateTime.MinValue;
 			}
 
 			#endregion // CreateByValueHelper
@@ -815,10 +816,7 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( x.Year != y.Year )
 						return false;
 
-					if ( x.Month < y.Month )
-						return false;
-
-					return x.Month < y.Month + 3;
+					return ( x.Month - 1 ) / 3 == ( y.Month - 1 ) / 3;
 				}
 			}
 
