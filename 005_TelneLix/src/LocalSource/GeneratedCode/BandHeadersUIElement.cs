@@ -490,8 +490,8 @@ namespace Infragistics.Win.UltraWinGrid
                 // colhdr - BOTTOM link
                 if ( bColHdrMatch )
                 {
-                    rectHdr.Y = rect.Top + headerHeight - band.GroupHeaderHeight;
-                    rectHdr.Height = rect.Height - (headerHeight - band.GroupHeaderHeight );
+                    rectHdr.Y = rect.Top + headerHeight + band.GroupHeaderHeight;
+                    rectHdr.Height = rect.Height - (headerHeight + band.GroupHeaderHeight );
                 }
 
 				rectHdr.X = visHdr.Header.GetOnScreenOrigin( csr, true );
