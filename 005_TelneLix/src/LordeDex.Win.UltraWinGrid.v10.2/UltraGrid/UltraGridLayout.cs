@@ -51,6 +51,8 @@ namespace Infragistics.Win.UltraWinGrid
             if (first)
             {
                 row = this.grid.GetRow(ChildRow.First);
+                if (row == null)
+                    return null;
                 firstOrLastCol = row.Band.GetFirstVisibleCol(null, false);
             }
             else
@@ -60,6 +62,8 @@ namespace Infragistics.Win.UltraWinGrid
                     return null;
 
                 row = viewStyleImpl.LastRow;
+                if (row == null)
+                    return null;
                 firstOrLastCol = row.Band.GetLastVisibleCol(null, false);
             }
 
