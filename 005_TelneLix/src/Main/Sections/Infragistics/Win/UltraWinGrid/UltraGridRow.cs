@@ -1044,7 +1044,7 @@ namespace Infragistics.Win.UltraWinGrid
 					firstRow = false;
 				}
 
-				if ( null != firstScrollableVR )
+				if ( null != firstScrollableVR && firstScrollableVR != firstScrollableVRTmp )
 					firstScrollableVR.Dispose();
 
 				this.verifiedRowChildElementsCacheVersion = layout.RowChildElementsCacheVersion;
