@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinGrid
 					new KeyActionMappingsBase.ActionStateMapping(UltraComboAction.LastRow,			(long)UltraComboState.None,	(long)UltraComboState.None ),
 					new KeyActionMappingsBase.ActionStateMapping(UltraComboAction.PageUp,			(long)UltraComboState.None,	(long)UltraComboState.IsDroppedDown ),
 					new KeyActionMappingsBase.ActionStateMapping(UltraComboAction.PageDown,			(long)UltraComboState.None,	(long)UltraComboState.IsDroppedDown ),
-					new KeyActionMappingsBase.ActionStateMapping(UltraComboAction.CloseDropdown,		(long)UltraComboState.None,	(long)UltraComboState.Row ),
+					new KeyActionMappingsBase.ActionStateMapping(UltraComboAction.CloseDropdown,		(long)UltraComboState.None,	(long)UltraComboState.None ),
 					new KeyActionMappingsBase.ActionStateMapping(UltraComboAction.ToggleDropdown,		(long)UltraComboState.None,	(long)UltraComboState.None ),
 				};
 
