@@ -580,7 +580,7 @@ namespace Infragistics.Win.UltraWinGrid
 							// check for column dependant comparer, otherwise use the default compare
 							//
 							else if ( column.SortComparer != null )
-								compareResult = column.SortComparer.Compare( rowX.Value, rowY.Value );
+								compareResult = column.SortComparer.Compare( rowX.Cells[column], rowY.Cells[column] );
 							else
 								compareResult = RowsSortComparer.DefaultCompare( rowX.Value, rowY.Value, column );
 
