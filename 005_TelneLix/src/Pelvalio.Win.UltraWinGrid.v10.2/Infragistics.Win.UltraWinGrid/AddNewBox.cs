@@ -450,7 +450,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="appData">AppearanceData instance which holds the appearance properties</param>
 		public void ResolveButtonAppearance( ref AppearanceData appData )
 		{
-			this.ResolveAppearance(ref appData, (AppearancePropFlags)0x3FFFFFFFFFL);
+			this.ResolveButtonAppearance(ref appData, (AppearancePropFlags)0x3FFFFFFFFFL);
 		}
 
 		/// <summary>
