@@ -2135,7 +2135,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool OnMouseWheel( MouseEventArgs e )
 		{
-			ScrollBarAction action = e.Delta > 0 ? ScrollBarAction.SmallIncrement : ScrollBarAction.SmallDecrement;
+			ScrollBarAction action = e.Delta > 0 ? ScrollBarAction.SmallDecrement : ScrollBarAction.SmallIncrement;
 			Point loc = new Point( e.X, e.Y );
 
 			bool processed = false;
