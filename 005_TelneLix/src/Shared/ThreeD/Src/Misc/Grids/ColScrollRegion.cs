@@ -161,7 +161,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			// Break the object references of the cloned object.
 			//
-			if ( colRegion.VisibleHeaders == null )
+			if ( this.VisibleHeaders == null )
 				return null;
 				
 			colRegion.visibleHeaders = this.visibleHeaders.Clone( colRegion );
