@@ -1211,7 +1211,7 @@ namespace Infragistics.Win.UltraWinGrid
                     !grid.GetSelectionStrategy(returnCell).CanItemBeNavigatedTo(returnCell, shiftKeyDown, ctlKeyDown ) ) &&
                     returnCell != activeCell ) 
                     returnCell = this.GetNextCell( first,
-                                                activeRow, 
+                                                row, 
                                                 returnCell, 
                                                 shiftKeyDown, 
                                                 ctlKeyDown,
