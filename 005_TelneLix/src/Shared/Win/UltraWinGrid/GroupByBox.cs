@@ -506,7 +506,7 @@ namespace Infragistics.Win.UltraWinGrid
                         addBandBtn = false;
                         break;
                     case ShowBandLabels.FirstBandWithSpecifiedGroupByColumnsOnly: 
-                        addBandBtn = null != this.FirstBandWithGroupByColumns;
+                        addBandBtn = band == this.FirstBandWithGroupByColumns;
                         break;
                     case ShowBandLabels.IntermediateBandsOnly: 
                     {
