@@ -630,7 +630,7 @@ namespace Infragistics.Win.UltraWinGrid
 						// If there is no text, don't calculate it.
 						if ( null != captionText )
 						{
-							this.cachedCaptionHeight = 
+							this.cachedCaptionHeight += 
 								this.CalculateFontSize( ref appData, captionText ).Height;
 
 							if ( 0 != this.cachedCaptionHeight )
