@@ -136,9 +136,9 @@ namespace Infragistics.Win.UltraWinGrid
 							context.IsCellOnly = false;
 						}
 
-						// merge the cell's explicit active appearance if the row is active
+						// merge the cell's explicit active appearance if the cell is active
 						//
-						if ( cell != null && cell.HasActiveAppearance && context.IsActiveRow )
+						if ( cell != null && cell.HasActiveAppearance && context.IsActiveCell )
 							cell.ActiveAppearance.MergeData( ref appData, ref context.UnresolvedProps );
 
 						band.ResolveAppearance( ref appData, ref context );
