@@ -2854,6 +2854,9 @@ namespace Infragistics.Win.UltraWinGrid
 					UltraGridColumn col = this.Column.Band.GetRelatedVisibleCol( this.Column, 
 						navType, true );
 
+					if ( null == col )
+						return null;
+
 					retVal = this.ParentInternal.GetAccessibleObjectFor( col.Header );
 
 					// Check that the logical left-right connection of the columns and their
