@@ -643,7 +643,7 @@ namespace Infragistics.Win.UltraWinGrid
                 appData.ForeColorDisabled = foreColorDisabled;
             }
 
-            requestedPropFlags = requestedPropFlags & ~(resolveFlags);
+            requestedPropFlags = requestedPropFlags & ~((requestedPropFlags & onlyResolveTheseProps) ^ resolveFlags);
         }        
 
         #endregion // ResolveBackColorsToTransparent
