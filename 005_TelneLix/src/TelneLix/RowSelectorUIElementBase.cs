@@ -568,15 +568,10 @@ namespace Infragistics.Win.UltraWinGrid
 		/// </summary>
 		protected override bool DrawTheme(ref UIElementDrawParams drawParams)
 		{
-			bool drawImageNeeded = HeaderStyle.WindowsXPCommand == this.HeaderStyle;
-
-			if (drawImageNeeded)
+			if (base.DrawTheme(ref drawParams))
 			{
-				if (base.DrawTheme(ref drawParams))
-				{
-					this.DrawImage(ref drawParams);
-					return true;
-				}
+				this.DrawImage(ref drawParams);
+				return true;
 			}
 
 			return false;
