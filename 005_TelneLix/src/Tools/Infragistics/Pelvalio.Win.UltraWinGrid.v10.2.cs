@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinGrid
 					width = Math.Max( minWidth, groupWidth );
 				
 				if ( groupMaxWidth > 0 )
-					width = Math.Min( groupMaxWidth, groupWidth );
+					width = Math.Min( groupMaxWidth, Math.Max( minWidth, groupWidth ) );
 			}
 		}
 
