@@ -1257,9 +1257,6 @@ namespace Infragistics.Win.UltraWinGrid
 								hasCellValues = true;
 								break;
 							case FilterComparisionOperator.GreaterThan:
-								hasBlanksItem = true;
-								hasEmptyTextItem = true;
-								hasDBNullItem = true;
 								hasColumns = true;
 								hasCellValues = true;
 								break;
