@@ -145,6 +145,11 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null == this.containerElem )
 				{
 					groupItem.RowLayoutGroupInfo.CachedItemRectCell = rect;
+
+					// record the rectangles of the group's items within the group's rectangle
+					LayoutContainerCellArea groupContainer = new LayoutContainerCellArea( );
+					groupContainer.Initialize( this.band, rect );
+					groupItem.LayoutManager.LayoutContainer( groupContainer, null );
 					return;
 				}
 
