@@ -166,6 +166,8 @@ namespace Infragistics.Win.UltraWinGrid
 				for (int i = 0; i < this.List.Count; ++i )
 				{
 					RowLayoutColumnInfo rowLayoutColumnInfo = (RowLayoutColumnInfo)this.List[i];
+					if ( null == rowLayoutColumnInfo )
+						continue;
 					switch (rowLayoutColumnInfo.ContextType)
 					{
 						case RowLayoutColumnInfoContext.Column:
