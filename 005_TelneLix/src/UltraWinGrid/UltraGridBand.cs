@@ -502,6 +502,8 @@ namespace Infragistics.Win.UltraWinGrid
 			return minHeightRequired;
 		}
 
+		private int cachedMinRowHeightValue;
+
 		private int GetMinRowHeightHelper( bool synchronized )
 		{
 			// Let the value be dirty so other UltraGridBands can call it which
@@ -599,7 +601,7 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 				}
 
-				this.cachedRowFontHeight = row;
+				this.cachedMinRowHeightValue = row;
 
 				// now set the isMinRowHeightCached to true
 				this.isMinRowHeightCached = true;
@@ -607,7 +609,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return row;
 			}
 
-			return this.cachedRowFontHeight;
+			return this.cachedMinRowHeightValue;
 		}
 
 		/// <summary>
