@@ -1392,7 +1392,9 @@ namespace Infragistics.Win.UltraWinGrid
 
 			using ( stream )
 			{
-				Image image = Image.FromStream( stream );
+				Image image;
+				using ( Image loaded = Image.FromStream( stream ) )
+					image = new Bitmap( loaded );
 				Bitmap bitmap = image as Bitmap;
 				if ( null != bitmap && name.EndsWith( ".bmp", StringComparison.OrdinalIgnoreCase ) )
 					bitmap.MakeTransparent( bitmap.GetPixel( 0, bitmap.Height - 1 ) );
