@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				UltraGridBand band = this.Band;
-				return this.hasHeader && null != band ? band.GetTotalHeaderHeight() : 0;
+				return this.HasHeader && null != band ? band.GetTotalHeaderHeight() : 0;
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( 0 != this.RowSpacingBefore || !band.Layout.CanMergeAdjacentBorders( band.BorderStyleRowResolved ) )
 				return false;
 
-			if ( this.hasHeader )
+			if ( this.HasHeader )
 				return true;
 
 			if ( null == this.rowScrollRegion )
@@ -589,10 +589,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void InternalClear()
 		{
-			foreach ( VisibleRow visibleRow in this.list )
+			List<VisibleRow> rows = new List<VisibleRow>( this.list );
+			this.list.Clear();
+
+			foreach ( VisibleRow visibleRow in rows )
 				this.Release( visibleRow );
 
-			this.list.Clear();
 			this.dirty = true;
 		}
 
