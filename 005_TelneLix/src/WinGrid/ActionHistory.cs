@@ -235,7 +235,12 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal bool PerformAction(object actionContext, ActionBase action)
 		{
-			return this.PerformActionHelper(actionContext, action, this.UndoActions);
+			bool performed = this.PerformActionHelper(actionContext, action, this.UndoActions);
+
+			if (performed && this.HasRedoActions)
+				this.RedoActions.Clear();
+
+			return performed;
 		}
 		#endregion // Public Interface
 	}
