@@ -1600,7 +1600,7 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 
 			visibleRow.Tier = context.lastRowInserted.Tier - 1;
-			visibleRow.SetTop(context.lastRowInserted.GetTop() - context.lastRowInserted.GetTotalHeight() );
+			visibleRow.SetTop(context.lastRowInserted.GetTop() - visibleRow.GetTotalHeight() );
 			// if showing headers we need to make sure we are showing the bottom
 			// part on the last row other wise we will not show the bottom part of the headers
 			if ( visibleRow.Band.GetTotalHeaderHeight() >= visibleRow.GetTop() + context.rowScrollRegion.ScrollOffset ||
