@@ -681,7 +681,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void OnColumnsChanged()
 		{
-			this.band.Layout.SynchronizedColListsDirty = false;
+			this.band.Layout.SynchronizedColListsDirty = true;
 
 			// Also dirty the metrics so the colwidths get reset.
 			//
