@@ -123,12 +123,21 @@ namespace Infragistics.Win.UltraWinGrid
 					sb.Append(ch);
 				}
 			}
+
+			if (ParseState.Bracket == state)
+				_error = SR.GetString("Filter_WildCard_InvalidCharClass");
 		}
 
 		private void ParseSet(int si, int ei)
 		{
 			StringBuilder sb = _regex;
 			String p = _wildcard;
+
+			if (ei < si)
+			{
+				_error = SR.GetString("Filter_WildCard_InvalidCharClass");
+				return;
+			}
 
 			sb.Append('[');
 
