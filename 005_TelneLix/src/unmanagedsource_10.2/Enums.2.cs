@@ -816,12 +816,13 @@ namespace Infragistics.Win.UltraWinGrid
 		Modeless
 	}
 
+	[Flags]
 	public enum RowEditTemplateUIType
 	{
 		Default,
 		OnDoubleClickRow,
 		OnEnterEditMode,
-		RowSelectorImage
+		RowSelectorImage = 4
 	}
 
 	public enum RowFilterAction

@@ -574,7 +574,7 @@ namespace Infragistics.Win.UltraWinGrid
 					// 
 					// -------------------------------------------------------------
 					if ( null != this.RowEditTemplate )
-						return RowEditTemplateUIType.OnEnterEditMode | RowEditTemplateUIType.RowSelectorImage;
+						return RowEditTemplateUIType.OnEnterEditMode;
 					// -------------------------------------------------------------
 
 					return RowEditTemplateUIType.OnEnterEditMode;
