@@ -431,7 +431,7 @@ namespace Infragistics.Shared.Serialization
 				}
 
 				
-				return (IObjectReference)value;
+				return wrapper.Value;
 			}
 			else
 			{
