@@ -1037,7 +1037,7 @@ namespace Infragistics.Win.CalcEngine
 						sb.Append(this.scopeIndex);
 						break;
 					case RefScope.RelativeIndex:
-						if (this.scopeIndex > 0)
+						if (this.scopeIndex >= 0)
 							sb.Append('+');
 
 						sb.Append(this.scopeIndex);
