@@ -274,7 +274,7 @@ namespace Infragistics.Shared
 				if ( this.IsReadOnly ) 
 					throw new NotSupportedException( );	
 
-				this.List.Clear( );
+				this.InternalClear( );
 
 				if ( value != null && value.Length > 0 )
 					foreach( IKeyedSubObject obj in value )
