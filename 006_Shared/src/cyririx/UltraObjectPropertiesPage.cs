@@ -857,7 +857,7 @@ namespace Infragistics.Shared
 			try
 			{
 				this.treeViewObjects.BeginUpdate();
-				this.InitializeProperties(baseObject);
+				this.InitializeProperties(newBaseObj);
 			}
 			finally
 			{
