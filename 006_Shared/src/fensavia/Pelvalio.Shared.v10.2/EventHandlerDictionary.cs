@@ -82,7 +82,7 @@ namespace Infragistics.Shared
 				IDictionaryEnumerator enumerator = source.list.GetEnumerator();
 
 				while (enumerator.MoveNext())
-					List.Add(enumerator.Key, enumerator.Value);
+					this.AddHandler(enumerator.Key, enumerator.Value as Delegate);
 			}
 		}
 
