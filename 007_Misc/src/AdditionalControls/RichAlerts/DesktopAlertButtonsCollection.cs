@@ -413,7 +413,10 @@ namespace Infragistics.Win.Misc
 			{
 				UltraDesktopAlertButton button = value as UltraDesktopAlertButton;
 
-				this.InternalRemoveAt(index);
+				if (button == null)
+					throw new ArgumentNullException("value");
+
+				this.RemoveHelper(this[index], /*notify*/false);
 				this.InsertHelper(index, button, /*notify*/true);
 			}
 		}
