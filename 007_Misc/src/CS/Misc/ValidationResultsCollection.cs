@@ -74,6 +74,11 @@ namespace Infragistics.Win.Misc
 			this.List.Clear( );
 		}
 
+		public override IEnumerator GetEnumerator()
+		{
+			return new ValidationResultsEnumerator( this );
+		}
+
 		public class ValidationResultsEnumerator : IEnumerator
 		{
 			private ValidationResultsCollection collection;
