@@ -674,7 +674,16 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 			nonVisibleEdges = RectangleEdges.None;
 
 			if (Screen.AllScreens.Length == 1)
-				return Screen.AllScreens[0].WorkingArea.Contains(rectangle);
+			{
+				Rectangle workingArea = Screen.AllScreens[0].WorkingArea;
+
+				nonVisibleEdges |= rectangle.Top >= workingArea.Top ? 0 : RectangleEdges.Top;
+				nonVisibleEdges |= rectangle.Left >= workingArea.Left ? 0 : RectangleEdges.Left;
+				nonVisibleEdges |= rectangle.Right <= workingArea.Right ? 0 : RectangleEdges.Right;
+				nonVisibleEdges |= rectangle.Bottom <= workingArea.Bottom ? 0 : RectangleEdges.Bottom;
+
+				return nonVisibleEdges == RectangleEdges.None;
+			}
 
 			Point topLeft = rectangle.Location;
 			Point bottomLeft = new Point(rectangle.Left, rectangle.Bottom - 1);
