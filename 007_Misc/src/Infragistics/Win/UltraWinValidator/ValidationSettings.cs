@@ -1334,6 +1334,7 @@ namespace Infragistics.Win.Misc
                 ShouldSerializeEmptyValueCriteria() ||
                 ShouldSerializeErrorAppearance() ||
                 ShouldSerializeIsRequired() ||
+                ShouldSerializeMergeErrorAppearanceCriteria() ||
                 ShouldSerializeNotificationSettings() ||
                 ShouldSerializeRetainFocusOnError() ||
                 ShouldSerializeValidationTrigger() ||
@@ -1354,6 +1355,7 @@ namespace Infragistics.Win.Misc
             this.ResetEmptyValueCriteria();
             this.ResetErrorAppearance();
             this.ResetIsRequired();
+            this.ResetMergeErrorAppearanceCriteria();
             this.ResetNotificationSettings();
             this.ResetRetainFocusOnError();
             this.ResetValidationTrigger();
