@@ -186,6 +186,9 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			if ( scrollMouseWheel )
 			{
 				int clicks          = e.Delta / 120;
+
+				if ( clicks == 0 )
+					return;
 				bool isLargeIncrement = Math.Abs(clicks) > 3;
 
 				ScrollEventType scrollEventType =
