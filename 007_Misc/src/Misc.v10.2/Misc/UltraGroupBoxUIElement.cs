@@ -627,7 +627,7 @@ namespace Infragistics.Win.Misc
             
             int imageHeight = this.GetUnavailableVerticalHeaderSpace(groupBox, contentArea, header, imageSize, ref appData);
 
-            Size captionTextSize = this.GetSizeOfCaption(groupBox, ref appData, new Size(int.MaxValue, int.MaxValue), false);
+            Size captionTextSize = this.GetSizeOfCaption(groupBox, ref appData, new Size(int.MaxValue, int.MaxValue), true);
 
             // size of caption given infinity width and height
             return captionTextSize.Height + imageHeight;
