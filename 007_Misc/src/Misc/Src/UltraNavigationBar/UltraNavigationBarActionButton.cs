@@ -442,6 +442,8 @@ namespace Infragistics.Win.Misc
 						break;
 					case "Settings":
 						this.settings = (UltraNavigationBarActionButtonSettings)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( UltraNavigationBarButtonAppearances ), this.settings );
+						if ( this.settings != null )
+							this.settings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case "ToolTipText":
 						this.toolTipText = (string)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof( string ), this.toolTipText );

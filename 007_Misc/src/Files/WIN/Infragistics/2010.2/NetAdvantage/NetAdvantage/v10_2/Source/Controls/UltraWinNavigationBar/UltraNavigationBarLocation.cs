@@ -119,6 +119,8 @@ namespace Infragistics.Win.Misc
 						break;
 					case "Settings":
 						this.settings = (UltraNavigationBarLocationSettings)Utils.DeserializeProperty( entry, typeof( UltraNavigationBarLocationSettings ), this.settings );
+						if ( null != this.settings )
+							this.settings.SubObjectPropChanged += base.SubObjectPropChangeHandler;
 						break;
 					case "Tag":
 						this.tagValue = Utils.DeserializeProperty( entry, typeof( object ), this.tagValue );
