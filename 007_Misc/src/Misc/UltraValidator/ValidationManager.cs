@@ -314,7 +314,7 @@ namespace Infragistics.Win.Misc
 				case ValidationTrigger.OnValidating:
 					controlValue = validationSettings.GetControlPropertyValue( );
 					validationResult = ValidationManager.ValidationHelper( this.ultraValidator, controlValue, control, validationSettings, ValidationTrigger.OnValidating, true, true, true );
-					controlValueIsValid = validationResult.IsValid;
+					controlValueIsValid = null == validationResult || validationResult.IsValid;
 
 					cancel &= !controlValueIsValid;
 
@@ -354,7 +354,7 @@ namespace Infragistics.Win.Misc
 
 			this.ultraValidator.HideBalloonTip( );
 			ValidationResult validationResult = ValidationManager.ValidationHelper( this.ultraValidator, controlValue, control, validationSettings, ValidationTrigger.OnPropertyValueChanged, true, true, true );
-			bool controlValueIsValid = validationResult.IsValid;
+			bool controlValueIsValid = null == validationResult || validationResult.IsValid;
 
 			if ( controlValueIsValid )
 				validationSettings.HideErrorImage( );
@@ -399,7 +399,7 @@ namespace Infragistics.Win.Misc
 						editorValue = retrieveEditorValue ? editor.Value : null;
 						validationResult = ValidationManager.ValidationHelper( this.ultraValidator, editorValue, editor, validationSettings, ValidationTrigger.OnValidating, true, true, true, editorValueIsValid );
 
-						cancel &= !validationResult.IsValid;
+						cancel &= null != validationResult && !validationResult.IsValid;
 					}
 					break;
 				case ValidationTrigger.OnPropertyValueChanged:
@@ -446,6 +446,9 @@ namespace Infragistics.Win.Misc
 			}
 
 			ValidationResult validationResult = ValidationManager.ValidationHelper( this.ultraValidator, editorValue, editor__editor,validationSettings, ValidationTrigger.OnPropertyValueChanged, true, true, true, editorValueIsValid );
+			if ( null == validationResult )
+				return;
+
 			bool isValid = validationResult.IsValid;
 
 			// When the determination of the valid status changes, refresh the
@@ -698,7 +701,7 @@ namespace Infragistics.Win.Misc
 		/// </returns>
 		public bool Contains( Control control )
 		{
-			ValidationSettings validationSettings = this.GetValidationSettings( control );
+			ValidationSettings validationSettings = this.ValidationSettingsTable[ control ];
 
 			return null != validationSettings;
 		}
@@ -952,7 +955,7 @@ namespace Infragistics.Win.Misc
 			Validation validation = null;
 			ValidationResult validationResult = ValidationManager.ValidationHelper( ultraValidator, value, validationSettings.Control, validationSettings, ValidationTrigger.Default, false, false, true, true, out validation, validationManager.unusedValidationResult );
 
-			return validationResult.IsValid;
+			return null == validationResult || validationResult.IsValid;
 		}
 
 		#endregion //IsValid
@@ -996,6 +999,9 @@ namespace Infragistics.Win.Misc
 
 					ValidationResult validationResult = ValidationManager.ValidationHelper( ultraValidator, value,
 						control, validationSettings, ValidationTrigger.Programmatic, fireValidatingEvent, false, false );
+					if ( null == validationResult )
+						continue;
+
 					bool isValid = validationResult.IsValid;
 
 					if ( isValid )
