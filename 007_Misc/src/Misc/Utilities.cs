@@ -302,6 +302,10 @@ namespace Infragistics.Win.Misc
                     {
                         Utilities.canAssert = false;
                     }
+                    catch (System.Security.SecurityException)
+                    {
+                        Utilities.canAssert = false;
+                    }
                 }
 
                 return Utilities.canAssert.Value;

@@ -5050,6 +5050,10 @@ namespace Infragistics.Win
 					{
 						canAssert = false;
 					}
+					catch ( System.Security.SecurityException )
+					{
+						canAssert = false;
+					}
 				}
 
 				return canAssert.Value;
