@@ -474,7 +474,12 @@ namespace Infragistics.Win.Misc
 
 		void IAccessibleEntity.DoDefaultAction()
 		{
-			this.OnClick();
+			base.OnClick();
+
+			UltraNavigationBar navigationBar = this.NavigationBar;
+
+			if (null != navigationBar)
+				navigationBar.OnActionButtonClick(this.ActionButton);
 		}
 
 		#endregion // DoDefaultAction

@@ -401,7 +401,16 @@ namespace Infragistics.Win.Misc
 		{
 			if ( this.ButtonKind == LocationButtonKind.Text )
 			{
-				this.OnClick();
+				base.OnClick();
+
+				UltraNavigationBar navBar = this.NavigationBar;
+
+				if ( navBar != null )
+				{
+					navBar.OnLocationElementClick( this.Location, LocationElementKind.TextButton, this );
+
+					this.DirtyChildElements( true );
+				}
 			}
 			else
 			{

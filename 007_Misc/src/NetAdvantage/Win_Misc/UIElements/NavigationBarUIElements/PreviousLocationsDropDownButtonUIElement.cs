@@ -355,7 +355,11 @@ namespace Infragistics.Win.Misc
 
 		void IAccessibleEntity.DoDefaultAction()
 		{
-			this.OnClick( );
+			base.OnClick( );
+
+			UltraNavigationBar navigationBar = this.NavigationBar;
+			if ( null != navigationBar )
+				navigationBar.OnPreviousLocationsDropDownButtonClick( );
 		}
 		#endregion
 	}
