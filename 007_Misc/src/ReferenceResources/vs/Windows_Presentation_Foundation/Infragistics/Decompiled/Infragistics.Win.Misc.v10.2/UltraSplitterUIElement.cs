@@ -228,7 +228,7 @@ namespace Infragistics.Win.Misc
         {
             get
             {
-                return this.splitterOwner.SplitterBorderStyle;
+                return this.SplitterOwner.SplitterBorderStyle;
             }
         }
 
