@@ -235,7 +235,7 @@ namespace Infragistics.Win.Misc
 
 					bool isMouseOver = this.IsMouseOver && ! isMouseDownAndOver;
 					if ( isMouseOver )
-						role.ResolveAppearance( ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Selected );
+						role.ResolveAppearance( ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.HotTracked );
 
 					role.ResolveAppearance( ref appearance, ref requestedProps, Infragistics.Win.AppStyling.RoleState.Normal );
 				}
