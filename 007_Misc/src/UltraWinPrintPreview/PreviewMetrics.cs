@@ -2419,7 +2419,7 @@ namespace Infragistics.Win.Printing
 
 			if ( page < 0 )
 			{
-				if ( previewRow >= this.PreviewRows.Length )
+				if ( previewRow >= this.PreviewRows.Length - 1 )
 					return false;
 
 				int pagePreviewRow = previewRow + 1;
