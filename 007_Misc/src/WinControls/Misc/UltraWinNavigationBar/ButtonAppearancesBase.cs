@@ -180,6 +180,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
             else
             {
 				this.appearanceHolder[index].SubObjectPropChanged -= base.SubObjectPropChangeHandler;
+				this.appearanceHolder[index].SubObjectPropChanged += base.SubObjectPropChangeHandler;
             }
 
             this.SetCollection(this.appearanceHolder[index]);
