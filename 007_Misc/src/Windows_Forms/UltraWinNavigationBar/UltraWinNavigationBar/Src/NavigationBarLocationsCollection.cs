@@ -605,7 +605,11 @@ namespace Infragistics.Win.Misc
 		/// <param name="sortComparer">Object with a Compare method.</param>
 		public void Sort(IComparer<UltraNavigationBarLocation> sortComparer)
 		{
-			this.Sort((IComparer)sortComparer);
+			IComparer comparer = sortComparer as IComparer;
+			if (null == comparer)
+				comparer = new GenericComparerAdapter(sortComparer);
+
+			this.Sort(comparer);
 		}
 
 		/// <summary>
@@ -615,6 +619,21 @@ namespace Infragistics.Win.Misc
 		public void Sort(IComparer sortComparer)
 		{
 			base.Sort(sortComparer);
+		}
+
+		private class GenericComparerAdapter : IComparer
+		{
+			IComparer<UltraNavigationBarLocation> comparer;
+
+			internal GenericComparerAdapter(IComparer<UltraNavigationBarLocation> comparer)
+			{
+				this.comparer = comparer;
+			}
+
+			int System.Collections.IComparer.Compare(object x, object y)
+			{
+				return this.comparer.Compare(x as UltraNavigationBarLocation, y as UltraNavigationBarLocation);
+			}
 		}
 
 		#region IComparer<UltraNavigationBarLocation> Implementation
@@ -981,7 +1000,7 @@ namespace Infragistics.Win.Misc
             /// <returns>A IEnumerator that can be used to iterate through the collection.</returns>
             public override IEnumerator GetEnumerator()
             {
-                return this.Enumerator;
+                return new VisibleLocationsEnumerator(this);
             }
 
             private IEnumerator Enumerator
