@@ -272,13 +272,13 @@ namespace Infragistics.Win.Misc.Design
                 otherCheckBox.Checked = !checkedState;
 
                 // update the enabled states of the edit textbox and the combobox
-                if (checkBox == this.chkUseSystemSounds)
+                if (this.chkUseSystemSounds.Checked)
                 {
                     this.cboSystemSounds.Enabled = true;
                     this.txtFileOrURL.Enabled = false;
                     this.cmdBrowse.Enabled = false;
                 }
-                else if (checkBox == this.chkUseFileOrURL)
+                else if (this.chkUseFileOrURL.Checked)
                 {
                     this.txtFileOrURL.Enabled = true;
                     this.cmdBrowse.Enabled = true;
