@@ -67,6 +67,8 @@ namespace Infragistics.Win.Misc
 				{
 					case "AppearancesManager":
 						this.appearancesManager = (AppearancesManager)Utils.DeserializeProperty(e, typeof(AppearancesManager), this.appearancesManager);
+						if (this.appearancesManager != null)
+							this.appearancesManager.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 						break;
 					case "BorderStyle":
 						this.borderStyle = (UIElementBorderStyle)Utils.DeserializeProperty(e, typeof(UIElementBorderStyle), this.borderStyle);
