@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void InitializeElement( GalleryToolMenuItem galleryTool, Infragistics.Win.UIElement parentElement )
 		{
 			this.SetParent( parentElement );
-			this.PrimaryContext = galleryTool;
+			this.menuItem = galleryTool;
 		}
 
 		// ----------------------------------------------------------------------------------
