@@ -1011,7 +1011,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal GalleryToolItemGroup FindLastGroup(bool mustBeFilteredIn, bool mustHaveItems)
 		{
-			return this.FindGroup( this.Count - 1, -1, mustBeFilteredIn, mustHaveItems );
+			return this.FindGroup( Math.Max(this.Count - 1, 0), -1, mustBeFilteredIn, mustHaveItems );
 		}
 
 		internal void HookupAllSubObjects()
@@ -1028,6 +1028,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			foreach (GalleryToolItemGroup group in this.DeserializedGroups)
 			{
+				group.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				base.InternalAdd(group);				
 			}
 		}
