@@ -326,7 +326,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				newOpacity = 0.99999;
 
 			this.Opacity			= newOpacity;
-			this.shadowManager.Opacity = newOpacity;
+			if ( null != this.shadowManager )
+				this.shadowManager.Opacity = newOpacity;
 		}
 
 		#endregion // UpdateOpacity
