@@ -231,7 +231,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (this.cachedMinimumSize == UncachedSize || this.HasMetricsChanged)
                 {
-                    this.cachedMinimumSize = this.PreferredSize;
+                    this.cachedMinimumSize = this.PreferredSize - this.sizeAdjustment;
 
                     // only use the explicit minimum width when the width properties are set
                     if (this.tool.ShouldSerializeWidthProperties)
