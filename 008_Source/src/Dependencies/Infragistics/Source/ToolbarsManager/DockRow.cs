@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						// Round the padding offset up when there is no toolbars manager or when
 						// 'UltraToolbarsManager.MSColors' is available. Otherwise, round down.
-						int padding = this.Padding;
+						int padding = ultraToolbarsDockArea.ToolbarsManager != null ? this.Padding : 0;
 						logicalRowY += ( ultraToolbarsDockArea.ToolbarsManager == null || ultraToolbarsDockArea.ToolbarsManager.MSColors != null )
 							? ( padding + 1 ) / 2
 							: padding / 2;
