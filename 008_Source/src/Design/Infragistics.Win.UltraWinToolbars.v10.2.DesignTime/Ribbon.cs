@@ -346,7 +346,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void ResolveCaptionAreaAppearance( bool isActive, bool resolveAsGlass, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
 			AppStyling.ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder( this.ToolbarsManager );
-			AppStyling.UIRole role = StyleUtils.GetRole( this.ToolbarsManager, StyleUtils.Role.RibbonCaptionArea,out resolutionOrder);
+			AppStyling.UIRole role = this.ToolbarsManager != null ? StyleUtils.GetRole( this.ToolbarsManager, StyleUtils.Role.RibbonCaptionArea,out resolutionOrder) : null;
 
 			const AppearancePropFlags glassProps = AppearancePropFlags.BackColor | AppearancePropFlags.BackGradientStyle;
 
@@ -571,6 +571,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 
+			if ( this.ToolbarsManager != null )
 			switch ( this.ToolbarsManager.CurrentToolbarFormBorderStyle )
 			{
 				case ToolbarFormBorderStyle.ThreeD:
