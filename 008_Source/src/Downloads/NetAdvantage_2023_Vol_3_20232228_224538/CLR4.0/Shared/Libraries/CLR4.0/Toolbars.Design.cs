@@ -815,7 +815,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					this.internalToolbarsManager.AfterToolDropdown	+= new ToolDropdownEventHandler(this.OnToolContextMenuDropDown);
 				}
 
-				if (this.ManagerBeingDesigned != null)
+				if (this.ManagerBeingDesigned != null && this.internalToolbarsManager != null)
 				{
 					this.internalToolbarsManager.Style = this.ManagerBeingDesigned.StyleResolved;
 					this.internalToolbarsManager.UseAppStyling = this.ManagerBeingDesigned.ComponentRole.Enabled;
