@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				Ribbon ribbon = (this.tab != null) ? this.tab.Ribbon : null;
 				if (null == ribbon)
-					ribbon = this.GetContext(typeof(Ribbon), true) as Ribbon;
+					ribbon = base.GetContext(typeof(Ribbon), true) as Ribbon;
 
                 return ribbon;
             }
