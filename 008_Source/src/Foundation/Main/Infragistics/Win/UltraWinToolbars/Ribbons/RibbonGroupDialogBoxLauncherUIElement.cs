@@ -409,7 +409,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected override void OnCheckStateChange()
 		{
 			if ( this.tool is StateButtonTool )
-				((StateButtonTool)this.tool).Checked = CheckState.Checked != this.CheckState;
+				((StateButtonTool)this.tool).Checked = CheckState.Checked == this.CheckState;
 
 			base.OnCheckStateChange();
 		}
