@@ -316,10 +316,17 @@ namespace Infragistics.Win.UltraWinToolbars
 				switch ( navdir )
 				{
 					case System.Windows.Forms.AccessibleNavigation.FirstChild:
+						if ( this.ribbon.ContextualTabGroups.Count == 0 )
+							return null;
+
 						return this.ribbon.ContextualTabGroups[0].ContextualTabGroupAccessibilityObject;
 			        
 					case System.Windows.Forms.AccessibleNavigation.LastChild:
 						int lastIndex =  this.ribbon.ContextualTabGroups.Count - 1;
+
+						if ( lastIndex < 0 )
+							return null;
+
 						return this.ribbon.ContextualTabGroups[lastIndex].ContextualTabGroupAccessibilityObject;
 
 					case System.Windows.Forms.AccessibleNavigation.Up:
