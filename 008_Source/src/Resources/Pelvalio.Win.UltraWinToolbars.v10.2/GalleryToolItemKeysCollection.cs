@@ -96,8 +96,9 @@ namespace Infragistics.Win.UltraWinToolbars
         [SecurityPermissionAttribute( SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter )]
         void ISerializable.GetObjectData( SerializationInfo info, StreamingContext context )
         {
-            for ( int i = 0; i < this.Count; i++ )
-                Utils.SerializeProperty(info, i.ToString(), this[i].Key);
+            int count = this.isHookedToGallery ? this.Count : this.itemKeys.Count;
+            for ( int i = 0; i < count; i++ )
+                Utils.SerializeProperty(info, i.ToString(), this.isHookedToGallery ? this[i].Key : this.itemKeys[i]);
 
             //	Serialize the Tag object.
             this.SerializeTag(info);
@@ -329,7 +330,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <returns></returns>
         public bool ShouldSerialize()
         {
-            return this.ShouldSerializeTag() || this.Count > 0;
+            return this.ShouldSerializeTag() || this.Count > 0 || this.itemKeys.Count > 0;
         }
 
         #endregion //ShouldSerialize

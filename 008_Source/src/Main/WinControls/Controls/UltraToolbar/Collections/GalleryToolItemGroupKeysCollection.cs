@@ -74,10 +74,10 @@ namespace Infragistics.Win.UltraWinToolbars
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, Flags = System.Security.Permissions.SecurityPermissionFlag.SerializationFormatter)]
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            int count = this.Count;
+            int count = this.isHookedToGallery ? this.Count : this.groupKeys.Count;
             for (int i = 0; i < count; i++)
             {
-                Utils.SerializeProperty(info, i.ToString(), this[i].Key);
+                Utils.SerializeProperty(info, i.ToString(), this.isHookedToGallery ? this[i].Key : this.groupKeys[i]);
             }
 
             this.SerializeTag(info);
@@ -301,7 +301,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <returns></returns>
         public bool ShouldSerialize()
         {
-            return this.ShouldSerializeTag() || this.Count > 0;
+            return this.ShouldSerializeTag() || this.Count > 0 || this.groupKeys.Count > 0;
         }
         #endregion //Public methods
 
