@@ -614,9 +614,6 @@ namespace Infragistics.Win.UltraWinToolbars
             if (this.MenuAgent.IsSideStripVisible)
                 totalNonText.Width += this.MenuAgent.SideStripWidth;
 
-            if (this.MenuAgent.IsSideStripVisible)
-                totalNonText.Width += this.MenuAgent.SideStripWidth;
-
             if (this.ToolbarsManager.IsNonOffice2000Style)
             {
                 // In an XP style menu this is drawn within an outset control region.
