@@ -532,7 +532,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						if ( RibbonMetricsFlags.RibbonContainerResized != flags ||
 							this.qatWidthActual < 0 || this.qatWidthPreferred < 0 ||
-							this.qatWidthActual < this.qatWidthPreferred || this.qatWidthPreferred < this.QatBottomToolWidthAvailable )
+							this.qatWidthActual < this.qatWidthPreferred || this.qatWidthPreferred < this.QatBottomToolWidthAvailable ||
+							this.qatWidthActual > this.QatBottomToolWidthAvailable )
 						{
 							this.shouldAdjustQatToolbarWidth = true;
 						}
