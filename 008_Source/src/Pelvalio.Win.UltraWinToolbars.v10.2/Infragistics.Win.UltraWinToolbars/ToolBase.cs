@@ -649,7 +649,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( ! this.OwnerIsRibbonGroup )
 					{
                         UltraToolbarsManager tmpToolbarsManager = this.ToolbarsManager;
-                        if (tmpToolbarsManager.Customizing &&
+                        if (null != tmpToolbarsManager && tmpToolbarsManager.Customizing &&
                             (tmpToolbarsManager.CustomizeDialog == null ||
                             tmpToolbarsManager.CustomizeDialog.ExpandToolbarsToDisplayAllTools))
 						{
