@@ -864,6 +864,19 @@ namespace Infragistics.Win.UltraWinToolbars
                     extraPropInfo.itemSettings.SubObjectPropChanged += extraPropInfo.GetSubObjectPropChangeHandler();
                 }
 
+                if (null != this.serializedProps.groupSettings)
+                {
+                    if (null != extraPropInfo.groupSettings)
+                        extraPropInfo.groupSettings.SubObjectPropChanged -= extraPropInfo.GetSubObjectPropChangeHandler();
+
+                    extraPropInfo.groupSettings = this.serializedProps.groupSettings;
+                    extraPropInfo.groupSettings.SubObjectPropChanged += extraPropInfo.GetSubObjectPropChangeHandler();
+                }
+
+                extraPropInfo.itemSizeInDropDown = this.serializedProps.itemSizeInDropDown;
+
+                extraPropInfo.itemSizeInPreview = this.serializedProps.itemSizeInPreview;
+
                 extraPropInfo.itemStyle = this.serializedProps.itemStyle;
 
                 extraPropInfo.maxDropDownColumns = this.serializedProps.maxDropDownColumns;
@@ -4727,13 +4740,13 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.activationActionDelay = source.activationActionDelay;
                     this.activationInitialActionDelay = source.activationInitialActionDelay;
                     this.allowResizeDropDown = source.allowResizeDropDown;
-                    this.groupFilters = source.groupFilters.Clone(this.owningTool);
-                    this.groupItemAreaPadding = (Margins)source.groupItemAreaPadding.Clone();
-                    this.groups = source.groups.Clone(this.owningTool);
-                    this.groupSettings = source.groupSettings.Clone(this.owningTool);
-                    this.itemPadding = (Margins)source.itemPadding.Clone();
-                    this.items = source.items.Clone(this.owningTool);
-                    this.itemSettings = source.itemSettings.Clone(this.owningTool);
+                    this.groupFilters = null != source.groupFilters ? source.groupFilters.Clone(this.owningTool) : null;
+                    this.groupItemAreaPadding = null != source.groupItemAreaPadding ? (Margins)source.groupItemAreaPadding.Clone() : null;
+                    this.groups = null != source.groups ? source.groups.Clone(this.owningTool) : null;
+                    this.groupSettings = null != source.groupSettings ? source.groupSettings.Clone(this.owningTool) : null;
+                    this.itemPadding = null != source.itemPadding ? (Margins)source.itemPadding.Clone() : null;
+                    this.items = null != source.items ? source.items.Clone(this.owningTool) : null;
+                    this.itemSettings = null != source.itemSettings ? source.itemSettings.Clone(this.owningTool) : null;
                     this.itemSizeInDropDown = source.itemSizeInDropDown;
                     this.itemSizeInPreview = source.itemSizeInPreview;
                     this.itemStyle = source.itemStyle;
@@ -5675,7 +5688,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
             internal void ResetPreferredDropDownColumns()
             {
-                this.PreferredDropDownColumns = DEFAULT_PREFERREDDROPDOWNCOLUMNS;
+                if (this.preferredDropDownColumns != DEFAULT_PREFERREDDROPDOWNCOLUMNS)
+                {
+                    this.owningTool.VerifyCanBeModified();
+                    this.preferredDropDownColumns = DEFAULT_PREFERREDDROPDOWNCOLUMNS;
+                    this.owningTool.CallNotifyPropChange(PropertyIds.PreferredDropDownColumns);
+                }
             }
 
             internal AppearanceBase PreviewItemAreaAppearance
