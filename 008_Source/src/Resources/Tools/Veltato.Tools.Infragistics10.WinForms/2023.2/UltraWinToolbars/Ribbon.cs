@@ -150,7 +150,7 @@ namespace Infragistics.Win.UltraWinToolbars {
             UIRole role = group != null ? group.UIRoleCollapsed : StyleUtils.GetRole(this.ToolbarsManager, StyleUtils.Role.RibbonGroupCollapsed);
 
             bool isPressed = Utilities.IsPressed(state);
-            if (!isPressed)
+            if (!isPressed && group != null)
                 isPressed = group.IsGroupPopupOpen || group.IsGroupPopupOpening;
 
             // Cache off control's properties
