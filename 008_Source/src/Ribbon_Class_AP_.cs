@@ -309,9 +309,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.accessibleObject == null)
 				{
 					if (this.ToolbarsManager != null)
-						return this.ToolbarsManager.CreateAccessibilityInstance(this);
-
-					this.accessibleObject = new RibbonAccessibleObject(this).AccessibleObject;
+						this.accessibleObject = this.ToolbarsManager.CreateAccessibilityInstance(this);
+					else
+						this.accessibleObject = new RibbonAccessibleObject(this).AccessibleObject;
 				}
 
 				return this.accessibleObject;

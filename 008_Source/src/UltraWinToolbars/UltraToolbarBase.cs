@@ -330,9 +330,9 @@ namespace Infragistics.Win.UltraWinToolbars
                     UltraToolbarsManager toolbarsManager = this.ToolbarsManager;
 
                     if ( null != toolbarsManager )
-                        return toolbarsManager.CreateAccessibilityInstance(this);
-
-                    this.accessibleObject = ( new ToolbarAccessibleObject(this) ).AccessibleObject;
+                        this.accessibleObject = toolbarsManager.CreateAccessibilityInstance(this);
+                    else
+                        this.accessibleObject = ( new ToolbarAccessibleObject(this) ).AccessibleObject;
                 }
 
                 return this.accessibleObject;
