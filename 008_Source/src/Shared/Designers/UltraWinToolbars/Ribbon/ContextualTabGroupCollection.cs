@@ -437,7 +437,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal virtual void  OnRemoved(ContextualTabGroup group)
 		{
-			this.DirtyVisibleTabGroups();
+			this.visibleTabGroupsCount = -1;
 
 			if (null != this.Ribbon)
 			{
