@@ -2082,7 +2082,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.OwningPopupTool != null && !this.OwningPopupTool.IsOpen )
 				return false;
 
-			if ( this.Layout.IsCollapsed && this.GroupMenuAgent.IsOpen )
+			if ( this.Layout.IsCollapsed && !this.GroupMenuAgent.IsOpen )
 				return false;
 
 			return true;
