@@ -166,7 +166,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="drawParams">The draw paramaters representing the current clipping region, callback objects etc.</param>
 		protected override void DrawBorders( ref UIElementDrawParams drawParams )
 		{
-			if ( Utilities.IsHighContrast == false && this.Ribbon.IsOnGlassArea )
+			if ( Utilities.IsHighContrast == false && !this.Ribbon.IsOnGlassArea )
 			{
 				Color borderInner = drawParams.AppearanceData.BorderColor2;
 				Color borderOuter = drawParams.AppearanceData.BorderColor;
