@@ -2331,7 +2331,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							if ( null != rhsTool )
 							{
 								// Remove tools at this position until one matches the left hand tool.
-								for ( int j = i; j < this.Count; j-- )
+								for ( int j = i; j < this.Count; )
 								{
 									rhsTool = this[ i ];
 									if ( null != lhsTool && rhsTool.IsSameLogicalTool( lhsTool ) && rhsTool.HasSameInstanceProps( lhsTool ) )
