@@ -172,6 +172,8 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             SerializationInfoEnumerator en = info.GetEnumerator();
 
+            this.dockedPosition = DockedPosition.Top;
+
             while (en.MoveNext())
             {
                 SerializationEntry entry = en.Current;
