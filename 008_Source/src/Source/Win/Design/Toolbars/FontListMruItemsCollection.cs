@@ -59,6 +59,11 @@ namespace Infragistics.Win.UltraWinToolbars
 						case "Tag":
 							this.DeserializeTag( entry );
 							break;
+
+						default:
+							if ( entry.Value is string )
+								this.InternalAdd( new FontListMruItem( (string)entry.Value ) );
+							break;
 					}
 				}
 			}
