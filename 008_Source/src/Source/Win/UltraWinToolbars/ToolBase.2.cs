@@ -749,10 +749,10 @@ namespace Infragistics.Win.UltraWinToolbars
 							requestedProps = requestedProps & ~AppearancePropFlags.BackHatchStyle;
 						}
 
-						if ( 0 != ( requestedProps & AppearancePropFlags.Image ) )
+						if ( 0 != ( requestedProps & AppearancePropFlags.ImageBackground ) )
 						{
 							appearance.ImageBackground = null;
-							requestedProps = requestedProps & ~AppearancePropFlags.Image;
+							requestedProps = requestedProps & ~AppearancePropFlags.ImageBackground;
 						}
 
 						if ( 0 != ( requestedProps & AppearancePropFlags.ImageBackgroundDisabled ) )
