@@ -728,17 +728,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if ( isVertical )
 					{
-						if ( toolsRect.Bottom <= offset.Y )
-						    return;
-
-                        delta.Height = toolsRect.Bottom - offset.Y;
+						if ( toolsRect.Bottom > offset.Y )
+                            delta.Height = toolsRect.Bottom - offset.Y;
 					}
 					else
 					{
-						if ( toolsRect.Right <= offset.X )
-						    return;
-
-						delta.Width = toolsRect.Right - offset.X;
+						if ( toolsRect.Right > offset.X )
+							delta.Width = toolsRect.Right - offset.X;
 					}
 
 					foreach ( UIElement element in toolsNeedingAdjustments)
