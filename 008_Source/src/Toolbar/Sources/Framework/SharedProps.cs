@@ -1654,6 +1654,7 @@ namespace Infragistics.Win.UltraWinToolbars
             this.toolTipTextFormatted = sourceProps.toolTipTextFormatted;
             this.toolTipTitle = sourceProps.toolTipTitle;
             this.descriptionOnMenu = sourceProps.descriptionOnMenu;
+            this.formattedDescriptionOnMenu = sourceProps.formattedDescriptionOnMenu;
             this.statusText = sourceProps.statusText;
         }
 
