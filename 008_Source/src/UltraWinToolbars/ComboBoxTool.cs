@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinToolbars
 										else if ( DropDownStyle.DropDown == this.DropDownStyle )
 										{
 											if ( null != this.ExtraSharedProps )
-												this.ExtraSharedProps.toolValue = valueListVal;
+												this.ExtraSharedProps.toolValue = text;
 										}
 										else if ( null != this.ExtraSharedProps )
 											this.ExtraSharedProps.toolValue = null;
