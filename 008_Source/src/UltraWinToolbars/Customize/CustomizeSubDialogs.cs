@@ -440,9 +440,16 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return this.bitmap; }
 		}
 
+		private int GetPixelSize()
+		{
+			int fit = Math.Min( ( this.canvas.ClientSize.Width - 1 ) / this.bitmap.Width, ( this.canvas.ClientSize.Height - 1 ) / this.bitmap.Height );
+			return Math.Max( 1, Math.Min( PixelSize, fit ) );
+		}
+
 		private Rectangle GetPixelRect( int x, int y )
 		{
-			return new Rectangle( x * PixelSize, y * PixelSize, PixelSize, PixelSize );
+			int pixelSize = this.GetPixelSize();
+			return new Rectangle( x * pixelSize, y * pixelSize, pixelSize, pixelSize );
 		}
 
 		private void OnCanvasPaint( object sender, PaintEventArgs e )
@@ -473,8 +480,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( e.Button != MouseButtons.Left && e.Button != MouseButtons.Right )
 				return;
 
-			int x = e.X / PixelSize;
-			int y = e.Y / PixelSize;
+			int x = e.X / this.GetPixelSize();
+			int y = e.Y / this.GetPixelSize();
 
 			if ( x < 0 || y < 0 || x >= this.bitmap.Width || y >= this.bitmap.Height )
 				return;
