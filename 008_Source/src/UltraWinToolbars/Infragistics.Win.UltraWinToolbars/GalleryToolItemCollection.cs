@@ -307,7 +307,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             this.owner = galleryTool;
             foreach (GalleryToolItem item in this.DeserializedItems)
+            {
+                item.SubObjectPropChanged += this.SubObjectPropChangeHandler;
                 base.InternalAdd(item);
+            }
+
+            this.version++;
+            this.deserializedItems = null;
         }
         #endregion Initialize
 
