@@ -1592,7 +1592,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal bool EnterEditMode( bool viaMouse )
 		{
-			return this.EnterEditMode( EnterEditModeSource.Unspecified, false, false );
+			return this.EnterEditMode( viaMouse ? EnterEditModeSource.ClickOnEditor : EnterEditModeSource.Unspecified, false, false );
         }
 
 		#region EnterEditMode(EnterEditModeSource,bool,bool)
