@@ -712,7 +712,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal bool HasCapture
         {
-            get { return this.ToolbarsManager.ToolbarWithCapture.Equals(this); }
+            get { return this == this.ToolbarsManager.ToolbarWithCapture; }
         }
 
         internal bool Inherited
