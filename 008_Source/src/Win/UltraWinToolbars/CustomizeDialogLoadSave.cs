@@ -325,7 +325,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.opSave.Checked == true )
 			{
 				FileStream saveStorage;
-				saveStorage = new FileStream( this.txtFilename.Text, FileMode.Create );
+				try
+				{
+					saveStorage = new FileStream( this.txtFilename.Text, FileMode.Create );
+				}
+				catch
+				{
+					saveStorage = null;
+				}
 				if ( saveStorage != null )
 				{
 					// There is no need to worry about an overwrite because they select the file flow
@@ -365,7 +372,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				FileStream openStorage;
 
-				openStorage = new FileStream( this.txtFilename.Text, FileMode.Open, FileAccess.Read );
+				try
+				{
+					openStorage = new FileStream( this.txtFilename.Text, FileMode.Open, FileAccess.Read );
+				}
+				catch
+				{
+					openStorage = null;
+				}
 				if ( openStorage != null )
 				{
 					openStorage.Seek( 0, SeekOrigin.Begin );
