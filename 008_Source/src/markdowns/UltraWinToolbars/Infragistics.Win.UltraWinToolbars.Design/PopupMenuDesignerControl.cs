@@ -697,7 +697,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 			int insertIndex = lb.CurrentInsertionIndex;				
 			if (insertIndex < 0)
-				insertIndex = menu.Tools.Count;
+				insertIndex = lb.Items.Count;
 
 			int selectionIndex = insertIndex;
 			// Set this flag to true if the tool being dragged into the list was already in the
