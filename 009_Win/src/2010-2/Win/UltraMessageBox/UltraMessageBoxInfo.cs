@@ -1626,7 +1626,7 @@ namespace Infragistics.Win.UltraMessageBox
 						MessageBoxStyle.Vista);
 				}
 
-				if (resolvedStyle == MessageBoxStyle.Standard)
+				if (resolvedStyle != MessageBoxStyle.Standard)
 				{
 					// If we're below Vista, we have to use the standard (and only) style.
 					OperatingSystem osSysInfo = Environment.OSVersion;
@@ -1637,7 +1637,7 @@ namespace Infragistics.Win.UltraMessageBox
 					}
 				}
 
-				return MessageBoxStyle.Vista;
+				return resolvedStyle == MessageBoxStyle.Standard ? MessageBoxStyle.Standard : MessageBoxStyle.Vista;
 			}
 		}
 		#endregion //Style
