@@ -244,7 +244,7 @@ namespace Infragistics.Win
 				return EvaluateMatch(this.conditionOperator, val1, val2);
 			else if (val1 == null || val2 == null ||
 				System.DBNull.Value == val1 || System.DBNull.Value == val2)
-				return false;
+				return EvaluateMatch(this.conditionOperator, val1, val2);
 
 			object val1NumericValue = val1;
 			object val2NumericValue = val2;
@@ -334,7 +334,7 @@ namespace Infragistics.Win
 
 						if (reg == null)
 						{
-							string compareStr = ConvertToString(compareValue, !caseSensitive);
+							string compareStr = ConvertToString(compareValue, false);
 
 							if (compareStr != null)
 							{
