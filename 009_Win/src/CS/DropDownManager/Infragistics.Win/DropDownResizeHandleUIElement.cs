@@ -448,7 +448,10 @@ namespace Infragistics.Win
 		{
 			// get / create resizeHandleImageUIElement object and
 			// set the image (it was set in the apperance collection and cached in this.currentGrabHandleImage)
-			this.ResizeHandleImageUIElement.Image = currentGrabHandleThumbImage;
+			Image previousImage = this.ResizeHandleImageUIElement.Image;
+			this.ResizeHandleImageUIElement.Image = ( Image )currentGrabHandleThumbImage.Clone();
+			if ( previousImage != null && previousImage != currentGrabHandleThumbImage )
+				previousImage.Dispose();
 
 			// rotate image according to current grab handle position
 			// 
