@@ -607,7 +607,7 @@ namespace Infragistics.Win.Misc
 		{
 			IComparer comparer = sortComparer as IComparer;
 			if (null == comparer)
-				comparer = new GenericComparerAdapter(sortComparer);
+				comparer = Comparer<UltraNavigationBarLocation>.Create((x, y) => sortComparer.Compare(x, y));
 
 			this.Sort(comparer);
 		}
@@ -619,21 +619,6 @@ namespace Infragistics.Win.Misc
 		public void Sort(IComparer sortComparer)
 		{
 			base.Sort(sortComparer);
-		}
-
-		private class GenericComparerAdapter : IComparer
-		{
-			IComparer<UltraNavigationBarLocation> comparer;
-
-			internal GenericComparerAdapter(IComparer<UltraNavigationBarLocation> comparer)
-			{
-				this.comparer = comparer;
-			}
-
-			int System.Collections.IComparer.Compare(object x, object y)
-			{
-				return this.comparer.Compare(x as UltraNavigationBarLocation, y as UltraNavigationBarLocation);
-			}
 		}
 
 		#region IComparer<UltraNavigationBarLocation> Implementation
