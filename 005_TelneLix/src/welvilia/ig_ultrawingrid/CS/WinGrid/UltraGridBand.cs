@@ -572,11 +572,6 @@ namespace Infragistics.Win.UltraWinGrid
 					// Don't show the row selector image unless enabled by setting the
 					// RowEditTemplateUIType property to include the RowSelectorImage.
 					// 
-					// -------------------------------------------------------------
-					if ( null != this.RowEditTemplate )
-						return RowEditTemplateUIType.OnEnterEditMode;
-					// -------------------------------------------------------------
-
 					return RowEditTemplateUIType.OnEnterEditMode;
 				}
 
