@@ -2360,7 +2360,7 @@ namespace Infragistics.Win
                 if (null != this.form && this.form.IsHandleCreated)
                 {
                     if (this.IsBalloon || this.IsOffice2007 || this.IsWindowsVista)
-                        this.form.Region = toolTipMetrics.GetToolTipRegion();
+                        this.form.Region = this.ToolTipMetrics.GetToolTipRegion();
                     else
                         this.form.Region = null;
                 }
