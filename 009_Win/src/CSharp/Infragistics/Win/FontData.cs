@@ -1179,6 +1179,13 @@ namespace Infragistics.Win
 
 			if (overwrite || this.underline == DefaultableBoolean.Default)
 				this.underline = font.Underline ? DefaultableBoolean.True : DefaultableBoolean.False;
+
+			this.MaintainNonDefaultFlags( AppearancePropFlags.FontName, string.IsNullOrEmpty( this.name ) );
+			this.MaintainNonDefaultFlags( AppearancePropFlags.FontSize, 0 == this.sizeinpoints );
+			this.MaintainNonDefaultFlags( AppearancePropFlags.FontBold, DefaultableBoolean.Default == this.bold );
+			this.MaintainNonDefaultFlags( AppearancePropFlags.FontItalic, DefaultableBoolean.Default == this.italic );
+			this.MaintainNonDefaultFlags( AppearancePropFlags.FontStrikeout, DefaultableBoolean.Default == this.strikeout );
+			this.MaintainNonDefaultFlags( AppearancePropFlags.FontUnderline, DefaultableBoolean.Default == this.underline );
 		}
 
 		/// <summary>
