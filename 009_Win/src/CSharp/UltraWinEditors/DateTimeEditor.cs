@@ -232,8 +232,8 @@ namespace Infragistics.Win
 			if ((0x40000 & (int)keyData) == 0x40000) // ALT key
 			{
 				// Alt+Up OR Alt+Down
-				if ( (0x26 & (int)keyData) == 0x26 || // VK_UP
-					(0x28 & (int)keyData) == 0x28 ) // VK_DOWN
+				if ( (keyData & Keys.KeyCode) == Keys.Up || // VK_UP
+					(keyData & Keys.KeyCode) == Keys.Down ) // VK_DOWN
 				{
 					if ( this.IsDroppedDown )
 						this.CloseUp( );
