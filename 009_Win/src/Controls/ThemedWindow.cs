@@ -339,6 +339,18 @@ namespace Infragistics.Win
 
 		private System.Collections.Generic.Dictionary<ThemedWindow.SystemButtonType, System.Drawing.Size> themedButtonSizesTable;
 
+		private System.Collections.Generic.Dictionary<ThemedWindow.SystemButtonType, System.Drawing.Size> mdiThemedButtonSizesTable;
+
+		private System.Collections.Generic.Dictionary<ThemedWindow.SystemButtonType, System.Drawing.Size> MdiThemedButtonSizesTable
+		{
+			get
+			{
+				if (this.mdiThemedButtonSizesTable == null)
+					this.mdiThemedButtonSizesTable = new System.Collections.Generic.Dictionary<ThemedWindow.SystemButtonType, System.Drawing.Size>(6);
+				return this.mdiThemedButtonSizesTable;
+			}
+		}
+
 		private System.Collections.Generic.Dictionary<ThemedWindow.SystemButtonType, System.Drawing.Size> ThemedButtonSizesTable
 		{
 			get
@@ -359,7 +371,9 @@ namespace Infragistics.Win
 			SystemButtonType buttonType, bool isMaximizedMdiChild)
 		{
 			Size buttonSize;
-			if (this.ThemedButtonSizesTable.TryGetValue(buttonType, out buttonSize))
+			System.Collections.Generic.Dictionary<ThemedWindow.SystemButtonType, System.Drawing.Size> sizesTable =
+				isMaximizedMdiChild ? this.MdiThemedButtonSizesTable : this.ThemedButtonSizesTable;
+			if (sizesTable.TryGetValue(buttonType, out buttonSize))
 				return buttonSize;
 
 			int partId = ThemedWindow.GetButtonPartId(buttonType, isMaximizedMdiChild);
@@ -374,7 +388,7 @@ namespace Infragistics.Win
 				g = DrawUtility.GetCachedGraphics(null);
 				buttonSize = this.GetThemeItemSize(g, partId, stateId, XPThemes.NativeWindowMethods.ThemeSize.TS_TRUE);
 
-				this.ThemedButtonSizesTable[buttonType] = buttonSize;
+				sizesTable[buttonType] = buttonSize;
 				return buttonSize;
 			}
 			finally
@@ -394,6 +408,7 @@ namespace Infragistics.Win
 		protected override void ThemeHandleReset()
 		{
 			this.themedButtonSizesTable = null;
+			this.mdiThemedButtonSizesTable = null;
 			base.ThemeHandleReset();
 		}
 		#endregion //ThemeHandleReset
