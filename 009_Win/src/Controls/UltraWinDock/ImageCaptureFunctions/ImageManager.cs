@@ -186,7 +186,7 @@ namespace Infragistics.Win
 			{
 				int rowWidth			= data.ImageRowWidth;
 				int pixelSize			= data.PixelSize;
-				bool transparentImage	= pixelSize == 4;
+				bool transparentImage	= pixelSize == 4 && bitmap.PixelFormat == PixelFormat.Format32bppArgb;
 				byte[] source			= new byte[height * rowWidth];
 				IntPtr address			= data.BaseImageAddress;
 				Marshal.Copy(address, source, 0, rowWidth*height);
@@ -264,7 +264,8 @@ namespace Infragistics.Win
 					{
 						Color c = bitmap.GetPixel(x, y);
 
-						bool bHitTest = c.R == region_color.R
+						bool bHitTest = transparentColor.IsEmpty == false
+										&& c.R == region_color.R
 										&& c.G == region_color.G
 										&& c.B == region_color.B;
 
