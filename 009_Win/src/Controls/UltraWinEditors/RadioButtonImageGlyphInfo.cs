@@ -294,7 +294,7 @@ namespace Infragistics.Win
 			const int NumCols = 2;
 
 			// Initialize with valid images for (disabledUnchecked, disabledChecked, normalUnchecked, normalChecked, mouseOverUnchecked, mouseOverChecked, mouseDownUnchecked, mouseDownChecked, mouseDownAndOverUnchecked, mouseDownAndOverChecked)
-			Image[,] imagesArray = new Bitmap[NumCols, NumRows];
+			Image[,] imagesArray = new Image[NumCols, NumRows];
             imagesArray[0, 0] = disabledUnchecked;
             imagesArray[1, 0] = disabledChecked;
             imagesArray[0, 1] = normalUnchecked;
