@@ -569,7 +569,7 @@ namespace Infragistics.Win.UltraWinTabs
 				bool vertical = this.IsVerticalTab;
 				int interTabSpacing = this.InterTabSpacingResolved;
 
-				TabItemMetrics metrics = GetTabItemMetrics( ret );
+				TabItemMetrics metrics = null == ret ? null : GetTabItemMetrics( ret );
 				TabItemMetrics previousMetrics;
 				while ( null != ret && null != metrics )
 				{
