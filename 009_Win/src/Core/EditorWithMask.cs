@@ -4781,6 +4781,7 @@ namespace Infragistics.Win
 				this.allowShiftingAcrossSections = srcEditor.allowShiftingAcrossSections;
 				this.selectAllBehavior = srcEditor.selectAllBehavior;
 				this.autoFillDate = srcEditor.autoFillDate;
+				this.autoFillTime = srcEditor.autoFillTime;
 				this.spinIncrement = srcEditor.spinIncrement;
 			}
 		}
