@@ -1133,7 +1133,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 							// If there are no other preceding elements, then just remove the ellipses width from trimming consideration entirely
 							// and just show as little of the string as possible.
 							//
-							if ( 0 < ellipsisCharPos )
+							if ( 0 < ellipsisWidth )
 							{
 								ellipsisWidth = 0;
 								elementTrimmed = this.FindEllipsisLocation( elem, lineLayoutArea.Right, ellipsisWidth, byWord, itemAfterIsSpace,
