@@ -75,7 +75,8 @@ namespace Infragistics.Win
 
 						if ( control != null && ! control.ContainsFocus )
 						{
-                            editor.ExitEditMode( true, true );
+                            if ( ! control.Focus() )
+                                editor.ExitEditMode( true, true );
 						}
 					}
 
