@@ -554,7 +554,7 @@ namespace Infragistics.Win.Design
 
                 if (interval.IsDefault)
                 {
-                    ConstructorInfo c = typeof(DefaultableInteger).GetConstructor(new Type[0]);
+                    PropertyInfo c = typeof(DefaultableInteger).GetProperty("Default", BindingFlags.Public | BindingFlags.Static);
                     if (c != null)
                         return new InstanceDescriptor(c, new object[0], true);
                 }
