@@ -785,6 +785,8 @@ namespace Infragistics.Win.AppStyling.Runtime
 							{
                                 // remove the message filter...
 								Utilities.RemovePreFilterMessageFilter(this);
+								this.StopMouseTimer();
+								this.lastMouseControlRef = null;
 								this.DisposeToolTip();
 
 								// Dispose the objects needed to display the linked tooltip.
