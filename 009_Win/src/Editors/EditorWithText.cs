@@ -1792,7 +1792,7 @@ namespace Infragistics.Win
 			if (img != null && appData.ImageHAlign != HAlign.Center)
 				maxX = Math.Max(maxX, img.Width);
 
-			maxX = Math.Max(maxX, constrainingWidth);
+			maxX = Math.Min(maxX, constrainingWidth);
 
 			maxX = maxX + 1;
 
@@ -1825,7 +1825,7 @@ namespace Infragistics.Win
 
 			if ((requestedProps & AppearancePropFlags.ForeColorDisabled) != 0 & false == appData.HasPropertyBeenSet(AppearancePropFlags.ForeColorDisabled))
 			{
-				appData.ForeColor=SystemColors.ControlDark;
+				appData.ForeColorDisabled=SystemColors.ControlDark;
 				requestedProps = requestedProps & ~AppearancePropFlags.ForeColorDisabled;
 			}
 
