@@ -881,7 +881,8 @@ namespace Infragistics.Win
 					// and then changed to the type, so that overflows fail.
 					decimal number;
 					if ( decimal.TryParse( text, NumberStyles.Any, formatProvider, out number ) )
-						return Convert.ChangeType( number, type, formatProvider );
+						return ( decimal.Truncate( number ) != number && typeof( decimal ) != type && typeof( double ) != type && typeof( float ) != type )
+							? null : Convert.ChangeType( number, type, formatProvider );
 
 					double real;
 					if ( ( typeof( double ) == type || typeof( float ) == type ) &&
