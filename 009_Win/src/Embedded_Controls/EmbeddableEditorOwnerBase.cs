@@ -1235,6 +1235,10 @@ namespace Infragistics.Win
 		/// <returns></returns>
 		public virtual object GetEditorContext(object ownerContext)
 		{
+			EmbeddableEditorOwnerBase defaultOwner = this.GetDefaultOwner(ownerContext);
+			if (defaultOwner != null)
+				return defaultOwner.GetEditorContext(ownerContext);
+
 			return null;
 		}
 
