@@ -183,7 +183,8 @@ namespace Infragistics.Win
             // set the next state since we might be keyboard nav. Pressing the space bar will
             // move to the next value
             //
-            this.SetNextState();
+            if ( e.KeyCode == Keys.Space )
+                this.SetNextState();
         }
 
 
