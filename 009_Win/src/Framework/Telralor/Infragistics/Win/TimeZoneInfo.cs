@@ -65,6 +65,28 @@ namespace Infragistics.Win
             this.daylightDate = daylightDate;
             this.standardDate = standardDate;
             this.index = index;
+
+            if ( daylightDate != DateTime.MinValue && standardDate != DateTime.MinValue )
+            {
+                this.tzi.year = (short)daylightDate.Year;
+                this.tzi.bias = utcOffsetInMinutes;
+                this.tzi.standardBias = standardUtcOffsetInMinutes;
+                this.tzi.daylightBias = daylightUtcOffsetInMinutes;
+                this.tzi.standardYear = 0;
+                this.tzi.standardMonth = (short)standardDate.Month;
+                this.tzi.standardDayOfWeek = (short)standardDate.DayOfWeek;
+                this.tzi.standardDay = (short)( standardDate.AddDays( 7 ).Month != standardDate.Month ? 5 : ( standardDate.Day + 6 ) / 7 );
+                this.tzi.standardHour = (short)standardDate.Hour;
+                this.tzi.standardMinute = (short)standardDate.Minute;
+                this.tzi.standardSecond = (short)standardDate.Second;
+                this.tzi.daylightYear = 0;
+                this.tzi.daylightMonth = (short)daylightDate.Month;
+                this.tzi.daylightDayOfWeek = (short)daylightDate.DayOfWeek;
+                this.tzi.daylightDay = (short)( daylightDate.AddDays( 7 ).Month != daylightDate.Month ? 5 : ( daylightDate.Day + 6 ) / 7 );
+                this.tzi.daylightHour = (short)daylightDate.Hour;
+                this.tzi.daylightMinute = (short)daylightDate.Minute;
+                this.tzi.daylightSecond = (short)daylightDate.Second;
+            }
         }
 
         internal TimeZoneInfo( 
@@ -216,7 +238,7 @@ namespace Infragistics.Win
         {
             get
             {
-                return this.ToLocalTime( DateTime.Now );
+                return this.ToLocalTime( DateTime.UtcNow );
             }
         }
 
