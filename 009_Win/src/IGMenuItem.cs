@@ -2079,7 +2079,7 @@ namespace Infragistics.Win.WelviLia
 					DrawMenuGlyph(e.Graphics, new Rectangle(topCorner.X + 3, topCorner.Y + 3, imageSize.Width, imageSize.Height), glyph, glyphColor);
 				}
 
-				itemRect.Width -= ( imageAreaSize.Width - this.PreTextSpace );
+				itemRect.Width -= ( imageAreaSize.Width + this.PreTextSpace );
 				itemRect.X += ( imageAreaSize.Width + this.PreTextSpace );
 
 				// Remove the arrow area from the text rect
