@@ -139,6 +139,7 @@ namespace Infragistics.Win.UltraDataGridView
 			{
 				valueList.SubObjectPropChanged -= SubObjectPropChangeEventHandler;
 			}
+			base.Dispose(disposing);
 		}
 
 		protected internal override bool KeyEntersEditMode(KeyEventArgs e)
