@@ -1620,6 +1620,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.smallChange = smallChange;
 			this.largeChange = largeChange;
 
+			if (changedMinimum || changedMaximum || changedLargeChange)
+				this.ScrollThumbVersionChanged();
+
 			// Note that we fire these off before we adjust value, since adjusting the 
 			// value may result in more change notifications.
 			if (changedMinimum)
