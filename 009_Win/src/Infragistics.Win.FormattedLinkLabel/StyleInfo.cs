@@ -2167,7 +2167,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
                         DimensionInfo[] dims = new DimensionInfo[values.Length];
                         for (int i = 0; i < dims.Length; i++)
-                            dims[i] = DimensionInfo.Parse(values[i]);
+                            dims[i] = DimensionInfo.Parse(values[i].Trim());
 
                         return new MarginsInfo(dims[0], dims[1], dims[2], dims[3]);
                     }
