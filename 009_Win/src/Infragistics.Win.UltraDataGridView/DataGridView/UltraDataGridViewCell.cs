@@ -154,7 +154,8 @@ namespace Infragistics.Win.UltraDataGridView
 			//Draw the error icon after the editor so that it is over the top
 			Rectangle textTagRect  = this.Column.GetValueAreaRect( this );
 
-			this.PaintErrorIcon( graphics, clipBounds, textTagRect, GetErrorText( this.RowIndex ) );
+			if ( this.DataGridView.ShowCellErrors && ( paintParts & DataGridViewPaintParts.ErrorIcon ) != 0 )
+				this.PaintErrorIcon( graphics, clipBounds, textTagRect, GetErrorText( rowIndex ) );
 			
 		}
 		#endregion Paint
