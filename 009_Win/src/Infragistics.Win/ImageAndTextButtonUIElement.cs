@@ -648,9 +648,12 @@ namespace Infragistics.Win
 		{			
 			if ( this.mouseDown )
 			{
-				bool firedEvent = ! this.mouseDownOverText;
+				bool firedEvent = this.mouseDownOverText;
 
 				this.ResetCaptureFlags();
+
+				if ( firedEvent )
+					this.FireClickEvent();
 
 				// Return true to indicate we handled it.
 				//
