@@ -189,7 +189,8 @@ namespace Infragistics.Win
 				this.ToggleCheckState();
 
 			this.ButtonClick();
-			this.FireClickEvent();
+			if ( this.ButtonType != UIElementButtonType.Toggle )
+				this.FireClickEvent();
 		}
 
 		/// <summary>
