@@ -167,6 +167,9 @@ namespace Infragistics.Win.UltraWinTabs
 				hotTabItem = tabManager.HotTrackTabItem;
 			}
 
+			if ( this.FirstDisplayedTabItem == null )
+				return;
+
 			int currentRow			= tabManager.GetTabItemRowNumber( this.FirstDisplayedTabItem );
 			int currentTabPosition	= this.FirstDisplayedTabItem.Index;
 			int numberTabsLayedOut	= 0;
