@@ -238,7 +238,7 @@ namespace Infragistics.Win
 					case GradientAlignment.Container:
 						imageBackgroundOrigin = ImageBackgroundOrigin.Container;
 						break;
-					case GradientAlignment.Element:
+					case GradientAlignment.Client:
 						imageBackgroundOrigin = ImageBackgroundOrigin.Client;
 						break;
 				}
