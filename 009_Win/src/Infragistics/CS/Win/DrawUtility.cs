@@ -547,7 +547,7 @@ namespace Infragistics.Win
 			if (boundsRect.Width == 0 || boundsRect.Height == 0)
 				return null;
 
-			Image destImage = new Bitmap(original, destinationSize);
+			Image destImage = new Bitmap(destinationSize.Width, destinationSize.Height);
 			
 			// get rect to draw to
 			Rectangle r = new Rectangle(Point.Empty, destinationSize);
@@ -684,7 +684,7 @@ namespace Infragistics.Win
 					if (imgAttributes == null)
 						imgAttribs = new ImageAttributes();
                                     
-					customAttribs = true;
+					customAttribs = imgAttributes == null;
 				}
 
 				imgAttribs.SetWrapMode(WrapMode.Tile);
