@@ -133,7 +133,7 @@ namespace Infragistics.Win
 			// will be in charge of entering and exiting the edit mode as the mouse button is pressed. So, remove any
 			// mouse buttons set on the text element that may be capturing mouse button events.
 			//
-			this.textElement.FocusableMouseButtons = MouseButtons.Left;
+			this.textElement.FocusableMouseButtons = MouseButtons.None;
 
 			// The text rect is a derived calculated property rather than being set.
 			this.textElement.Rect = this.TextRect;
