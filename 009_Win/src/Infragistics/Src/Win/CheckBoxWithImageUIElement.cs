@@ -361,10 +361,7 @@ namespace Infragistics.Win
 						textRect.X += imageSizeRect.Width;
 					}
 
-					if ((ImageAlign != ContentAlignment.TopLeft) &&
-						(ImageAlign != ContentAlignment.MiddleLeft) &&
-						(ImageAlign != ContentAlignment.BottomLeft)
-						)
+					if (ImageAlign == ContentAlignment.MiddleRight)
 						textRect.Offset( -imageSizeRect.Width,0 );
 
 					this.textElement.Rect = textRect;
