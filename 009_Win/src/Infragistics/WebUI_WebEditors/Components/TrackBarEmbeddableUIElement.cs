@@ -905,6 +905,9 @@ namespace Infragistics.Win.UltraWinEditors
 			this.cachedTrackArea				= Rectangle.Empty;
 			this.cachedEffectiveTrackArea       = Rectangle.Empty;
 
+            if ( this.cachedBitmaps != null && this.cachedBitmapStreams != null )
+                this.ClearCachedBitmaps();
+
             if ( this.cachedBitmaps != null )
                 Array.Clear( this.cachedBitmaps, 0, (int)CachedBitmapIndex.NextPosition );
 
