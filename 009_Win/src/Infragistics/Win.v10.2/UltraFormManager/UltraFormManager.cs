@@ -850,7 +850,7 @@ namespace Infragistics.Win.UltraWinForm
 			if (child == null || System.Windows.Forms.FormWindowState.Maximized != child.WindowState )
 				return;
 
-			Icon icon = form.Icon;
+			Icon icon = child.Icon;
 
 			if ( icon != null )
 			{
