@@ -759,7 +759,8 @@ namespace Infragistics.Win
 				if (this.trueTypeFontImage == null)
 				{
 					System.IO.Stream stream = this.GetType().Module.Assembly.GetManifestResourceStream(this.GetType(), "TrueTypeFont.ico");
-					this.trueTypeFontImage = (System.Drawing.Bitmap)System.Drawing.Image.FromStream(stream);
+					using (System.Drawing.Image streamImage = System.Drawing.Image.FromStream(stream))
+						this.trueTypeFontImage = new System.Drawing.Bitmap(streamImage);
 					stream.Close();
 				}
 
