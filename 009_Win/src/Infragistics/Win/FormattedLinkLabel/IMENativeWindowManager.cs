@@ -642,9 +642,9 @@ namespace Infragistics.Win.FormattedLinkLabel
 					if ((compFlags & NativeWindowMethods.GCS_COMPCLAUSE) != 0)
 						compClauseInfo = context.GetCompositionClauseInfo(CompositionType.CompositionString);
 
-					if ((parameters & NativeWindowMethods.GCS_COMPREADSTR) != 0 && 
-						(parameters & GcsCompReadClause) != 0)
-						compClauses = SplitCompositionIntoClauses(compositionString, compClauseInfo, compAttr);
+					if ((compFlags & NativeWindowMethods.GCS_COMPSTR) != 0 && 
+						(compFlags & NativeWindowMethods.GCS_COMPCLAUSE) != 0)
+						compClauses = SplitCompositionIntoClauses(compositionString, compClauseInfo, compAttr.Length > 0 ? compAttr : null);
 
 					string finalCompString;
 					ClauseInfo[] finalCompClauses;
