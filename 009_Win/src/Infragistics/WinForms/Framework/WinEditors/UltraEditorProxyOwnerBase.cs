@@ -143,7 +143,7 @@ namespace Infragistics.Win
 		public override bool EnsureValueIsInList(object ownerContext)
 		{
 			if (this.editorProxy.BaseOwner != null)
-				this.editorProxy.BaseOwner.EnsureValueIsInList(ownerContext);
+				return this.editorProxy.BaseOwner.EnsureValueIsInList(ownerContext);
 
 			return base.EnsureValueIsInList( ownerContext );
 		}
