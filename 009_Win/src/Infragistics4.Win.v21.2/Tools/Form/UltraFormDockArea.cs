@@ -1581,7 +1581,10 @@ namespace Infragistics.Win.UltraWinForm
 			}
 					
 			if ( transparentRgnBounds != Rectangle.Empty )
+			{
+				this.ClearTransparentRegion( );
 				transparentRegion = new Region( transparentRgnBounds );
+			}
 			else
 				this.ClearTransparentRegion( ); 
 		}
