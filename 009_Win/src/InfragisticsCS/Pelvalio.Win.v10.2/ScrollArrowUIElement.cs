@@ -50,7 +50,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					return styleInfo.ButtonStyleResolved;
 
 				// if there is no style info, we may be in the process of deserializing
-				return ScrollBarInfo.GetButtonStyleResolved( this.ScrollInfo, this.GetComponentRole(), null, styleInfo.ViewStyleResolved );
+				return ScrollBarInfo.GetButtonStyleResolved( this.ScrollInfo, this.GetComponentRole(), null, default(ScrollBarViewStyle) );
 			}
 		}
 
