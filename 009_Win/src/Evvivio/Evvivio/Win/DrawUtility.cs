@@ -649,7 +649,9 @@ namespace Infragistics.Win
 			IDrawCache drawCache )
 		{
 			// code for skipping drawsing if the rectangle does not intersect with the invalid rectangle
-			if ( ! region.Region.IsVisible( invalidRect, g ) )
+			Rectangle localInvalidRect = invalidRect;
+			localInvalidRect.Offset( -rect.X, -rect.Y );
+			if ( ! region.Region.IsVisible( localInvalidRect, g ) )
 				return ;
 
 			// code to offset the system

@@ -25,7 +25,9 @@ namespace Infragistics.Win
 		{
 			// If the border is not in the current clip rect, then early out.
 			//
-			if ( !region.Region.IsVisible(invalidRect, g ) )
+			Rectangle localInvalidRect = invalidRect;
+			localInvalidRect.Offset( -rect.X, -rect.Y );
+			if ( !region.Region.IsVisible(localInvalidRect, g ) )
 				return;
 
 			g.TranslateTransform( rect.X, rect.Y );
