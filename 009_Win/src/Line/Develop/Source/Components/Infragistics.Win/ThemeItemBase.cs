@@ -962,7 +962,8 @@ namespace Infragistics.Win
 
 			try
 			{			
-				GetThemeColorApi( hTheme, part, state, (int)property, ref colorRef );
+				if ( GetThemeColorApi( hTheme, part, state, (int)property, ref colorRef ) < 0 )
+					return Color.Empty;
 
 				return ColorTranslator.FromWin32( colorRef );
 			}
