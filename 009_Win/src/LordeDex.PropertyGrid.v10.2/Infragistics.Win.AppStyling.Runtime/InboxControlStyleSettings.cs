@@ -743,12 +743,12 @@ namespace Infragistics.Win.AppStyling.Runtime
 					if (String.IsNullOrEmpty(instance.StyleSetName))
 					{
 						ConstructorInfo ci = value.GetType().GetConstructor(new Type[] { typeof(DefaultableBoolean) });
-						id = new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, new object[] { instance.UseAppStyling }, true);
+						id = new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, new object[] { instance.UseAppStyling }, String.IsNullOrEmpty(instance.StyleLibraryName));
 					}
 					else
 					{
 						ConstructorInfo ci = value.GetType().GetConstructor(new Type[] { typeof(string), typeof(DefaultableBoolean) });
-						id = new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, new object[] { instance.StyleSetName, instance.UseAppStyling }, true);
+						id = new System.ComponentModel.Design.Serialization.InstanceDescriptor(ci, new object[] { instance.StyleSetName, instance.UseAppStyling }, String.IsNullOrEmpty(instance.StyleLibraryName));
 					}
 
 					if (id != null)
