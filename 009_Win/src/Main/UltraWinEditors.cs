@@ -309,7 +309,7 @@ namespace Infragistics.Win
                 return previousElement as OptionSetEmbeddableUIElement;
             }
 
-            if ( null != previousElement && labelEmbeddableUIElement.Parent == parentElement && previousElement is OptionSetEmbeddableUIElement )
+            if ( null != labelEmbeddableUIElement && labelEmbeddableUIElement.Parent == parentElement && previousElement is OptionSetEmbeddableUIElement )
             {
                 previousElement.Initialize( owner, this, ownerContext, includeEditElements, reserveSpaceForEditElements, drawOuterBorders, isToolTip );
                 return previousElement as OptionSetEmbeddableUIElement;
