@@ -303,7 +303,7 @@ namespace Infragistics.Win
 			this.stateButtonElement.ThreeState = this.CheckEditor.ThreeState;
 			this.stateButtonElement.InitializeCheckState(this.GetOwnerCheckState());
 
-			this.stateButtonElement.Image = (System.Drawing.Image)appData.Image;
+			this.stateButtonElement.Image = appData.GetImage(this.Owner.GetImageList(this.OwnerContext));
 
 			this.stateButtonElement.Rect = this.RectInsideBorders;
 			this.stateButtonElement.Text = this.CheckEditor.Text;
@@ -331,7 +331,7 @@ namespace Infragistics.Win
 			this.customButtonElement.ThreeState = this.CheckEditor.ThreeState;
 			this.customButtonElement.UseDefaultAppearance = false;
 
-			this.customButtonElement.Image = (System.Drawing.Image)appData.Image;
+			this.customButtonElement.Image = appData.GetImage(this.Owner.GetImageList(this.OwnerContext));
 
             this.customButtonElement.Rect = this.RectInsideBorders;
 			this.customButtonElement.Text = this.CheckEditor.Text;
