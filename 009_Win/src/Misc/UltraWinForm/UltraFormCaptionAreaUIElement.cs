@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinForm
                 UltraFormManager manager = area?.FormManager;
                 
                 Image image = manager?.ControlBoxImage;
-                Form form = manager.Form;
+                Form form = manager?.Form;
 
                 ctrlBoxElement = UIElement.ExtractExistingElement( oldChildElements, typeof( ControlBoxUIElement ),true ) as ControlBoxUIElement; 
                 if( ctrlBoxElement == null )
