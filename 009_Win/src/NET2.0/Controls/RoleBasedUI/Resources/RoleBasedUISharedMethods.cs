@@ -53,6 +53,8 @@ namespace Infragistics.Win.AppStyling
 				System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
 			AddColors(colors, typeof(Office2007ColorTable), Office2007ColorPrefix,
 				System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+			AddColors(colors, typeof(WindowsVistaColorTable), WindowsVistaColorPrefix,
+				System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
 
 
 		}
