@@ -851,6 +851,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		{
 			if ( null != sections )
 				( (Infragistics.Shared.SubObjectBase)this.sections ).SubObjectPropChanged -= new Infragistics.Shared.SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
+			this.sections = null;
 		}
 
 		#endregion // Sections
