@@ -270,7 +270,7 @@ namespace Infragistics.Win.UltraWinToolTip
 				{
 					object value = role.GetProperty(AppStyling_DisplayStyle);
 					return (ToolTipDisplayStyle)StyleUtilities.CalculateResolvedValue(role,
-						value, this.DisplayStyle, ToolTipDisplayStyle.Default, ToolTipDisplayStyle.BalloonTip);
+						value, this.DisplayStyle, ToolTipDisplayStyle.Default, ToolTipDisplayStyle.Standard);
 				}
 
 				return this.DisplayStyle;
