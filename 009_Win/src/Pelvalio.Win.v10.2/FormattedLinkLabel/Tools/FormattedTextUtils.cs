@@ -312,8 +312,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal static Rectangle UnionElemRects(IEnumerable<UIElement> elems)
 		{
 			Rectangle all = Rectangle.Empty;
+			bool first = true;
 			foreach (UIElement e in elems)
-				all = Rectangle.Union(all, e.Rect);
+			{
+				all = first ? e.Rect : Rectangle.Union(all, e.Rect);
+				first = false;
+			}
 			return all;
 		}
 
