@@ -1495,6 +1495,10 @@ namespace Infragistics.Win.Printing
 			{
 				this.NotifyPropChange( UltraPrintDocumentPropertyIds.Page, propChangeInfo);
 			}
+			else if (this.HasAppearance && propChangeInfo.Source == this.appearanceHolder.RootAppearance )
+			{
+				this.NotifyPropChange( UltraPrintDocumentPropertyIds.Appearance, propChangeInfo);
+			}
 		}
 
 		#endregion // OnSubObjectPropChanged
