@@ -248,7 +248,7 @@ namespace Infragistics.Win.AppStyling
             lock (SyncObject)
             {
                 this.library = StyleManager.GetLibrary(this.libraryName);
-                this.libraryVersion = null != this.library ? this.library.Version : 0;
+                this.libraryVersion = null != this.library ? this.library.StyleVersion : 0;
 
                 this.info = null != this.library ? 
                     null != this.library.LibraryInfo ? this.library.LibraryInfo.GetResource(this.resourceName) : null
