@@ -288,13 +288,13 @@ namespace Infragistics.Win.Xml.Schema
             if (type != typeof(string))
             {
                 if (this.HasDefaultValue)
-                    this.DefaultValue = ChangeType(this.DefaultValue, type);
+                    this.DefaultValue = ChangeTypeForXsdType(this.DefaultValue, type);
 
                 if (this.Constraint.HasEnumeration)
                     this.ConvertEnumerationValuesToMappedType(type);
 
                 if (this.Constraint.HasFixedValue)
-                    this.Constraint.FixedValue = ChangeType(this.Constraint.FixedValue, type);
+                    this.Constraint.FixedValue = ChangeTypeForXsdType(this.Constraint.FixedValue, type);
 
                 if (this.Constraint.HasMaxExclusive)
                     this.Constraint.MaxExclusive = ChangeType(this.Constraint.MaxExclusive, type);
@@ -321,12 +321,35 @@ namespace Infragistics.Win.Xml.Schema
                 string uriText = objectToCast != null ? objectToCast.ToString() : string.Empty;
                 returnObject = new System.Uri(uriText);
             }
+            else if (targetType == typeof(TimeSpan))
+            {
+                returnObject = System.Xml.XmlConvert.ToTimeSpan(objectToCast != null ? objectToCast.ToString().Trim() : string.Empty);
+            }
+            else if (targetType == typeof(byte[]))
+            {
+                returnObject = System.Convert.FromBase64String(objectToCast != null ? objectToCast.ToString() : string.Empty);
+            }
             else
             {
                 returnObject = System.Convert.ChangeType(objectToCast, targetType);
             }
 
             return returnObject;
+        }
+
+        private object ChangeTypeForXsdType(object objectToCast, Type targetType)
+        {
+            if (targetType == typeof(byte[]) && this.XsdTypeName == "hexBinary")
+            {
+                string hexText = objectToCast != null ? objectToCast.ToString().Trim() : string.Empty;
+                byte[] bytes = new byte[hexText.Length / 2];
+                for (int i = 0; i < bytes.Length; i++)
+                    bytes[i] = System.Convert.ToByte(hexText.Substring(i * 2, 2), 16);
+
+                return bytes;
+            }
+
+            return ChangeType(objectToCast, targetType);
         }
 
         private void ConvertEnumerationValuesToMappedType(Type targetType)
@@ -337,7 +360,7 @@ namespace Infragistics.Win.Xml.Schema
                 for (int i = 0; i < list.ValueListItems.Count; i++)
                 {
                     string valueListItem = list.ValueListItems[i].DataValue as string;                    
-                    object convertedValue = ChangeType(valueListItem, targetType);
+                    object convertedValue = ChangeTypeForXsdType(valueListItem, targetType);
                     list.ValueListItems[i].DataValue = convertedValue;
                 }
             }
