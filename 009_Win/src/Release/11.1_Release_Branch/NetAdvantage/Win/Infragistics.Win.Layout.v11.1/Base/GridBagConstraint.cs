@@ -195,6 +195,8 @@ namespace Infragistics.Win.Layout
 			this.anchor  = anchor;
 			this.fill    = fill;
             this.insets  = insets != null ? (Insets)insets.Clone() : null;
+            if (this.insets != null)
+                this.insets.SubObjectPropChanged += this.SubObjectPropChangeHandler;
         }
 
 		#endregion //Constructors
