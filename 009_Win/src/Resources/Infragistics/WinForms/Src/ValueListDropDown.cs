@@ -1121,7 +1121,7 @@ namespace Infragistics.Win
 
 			if ( ddListMinWidth > 0 ) 
 			{
-				width = Math.Min( width, ddListMinWidth );
+				width = Math.Max( width, ddListMinWidth );
 			}
 
 			// Finally, add the width of the borders of the dropdown
