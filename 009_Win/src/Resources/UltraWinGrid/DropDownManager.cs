@@ -3551,7 +3551,8 @@ namespace Infragistics.Win
 
 			dropdownControl.Visible = false;
 
-			parentform.Font = dropdownControl.Font;
+			if ( null != form )
+				parentform.Font = dropdownControl.Font;
 
 			dropdownControl.Parent = parentform;
 
@@ -3919,7 +3920,7 @@ namespace Infragistics.Win
 				}
 			}
 
-			if (owner != null && form.ContainsFocus)
+			if (owner != null && form != null && form.ContainsFocus)
 			{
 				// Walk down the owner's ActiveControl tree to find the leaf control and
 				// give the focus back to the owner if the leaf can get focus.
@@ -3941,7 +3942,7 @@ namespace Infragistics.Win
 
 			// fade the drop down form
 			// 
-			if ( this.shouldFadeOnClose && SystemInformation.IsMenuAnimationEnabled )
+			if ( null != this.form && this.shouldFadeOnClose && SystemInformation.IsMenuAnimationEnabled )
 			{
 				try
 				{
