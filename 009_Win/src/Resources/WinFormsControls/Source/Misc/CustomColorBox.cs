@@ -198,22 +198,22 @@ namespace Infragistics.Win
 
 					CustomColorBox customColorBox = this.CustomColorBoxUIElement.CustomColorBox;
 					colorPicker.CustomColors = new int[] { 
-															 customColorBox.CustomColors[ 0 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 1 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 2 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 3 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 4 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 5 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 6 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 7 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 8 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 9 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 10 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 11 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 12 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 13 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 14 ].Color.ToArgb( ),
-															 customColorBox.CustomColors[ 15 ].Color.ToArgb( )
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 0 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 1 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 2 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 3 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 4 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 5 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 6 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 7 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 8 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 9 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 10 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 11 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 12 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 13 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 14 ].Color ),
+															 ColorTranslator.ToWin32( customColorBox.CustomColors[ 15 ].Color )
 														 };
 
 
@@ -259,22 +259,22 @@ namespace Infragistics.Win
 
 					// Fill the new custom colors into the custom colors array.
 					//
-					customColorBox.CustomColors[ 0 ].Color = Color.FromArgb( colorPicker.CustomColors[ 0 ] );
-					customColorBox.CustomColors[ 1 ].Color = Color.FromArgb( colorPicker.CustomColors[ 1 ] );
-					customColorBox.CustomColors[ 2 ].Color = Color.FromArgb( colorPicker.CustomColors[ 2 ] );
-					customColorBox.CustomColors[ 3 ].Color = Color.FromArgb( colorPicker.CustomColors[ 3 ] );
-					customColorBox.CustomColors[ 4 ].Color = Color.FromArgb( colorPicker.CustomColors[ 4 ] );
-					customColorBox.CustomColors[ 5 ].Color = Color.FromArgb( colorPicker.CustomColors[ 5 ] );
-					customColorBox.CustomColors[ 6 ].Color = Color.FromArgb( colorPicker.CustomColors[ 6 ] );
-					customColorBox.CustomColors[ 7 ].Color = Color.FromArgb( colorPicker.CustomColors[ 7 ] );
-					customColorBox.CustomColors[ 8 ].Color = Color.FromArgb( colorPicker.CustomColors[ 8 ] );
-					customColorBox.CustomColors[ 9 ].Color = Color.FromArgb( colorPicker.CustomColors[ 9 ] );
-					customColorBox.CustomColors[ 10 ].Color = Color.FromArgb( colorPicker.CustomColors[ 10 ] );
-					customColorBox.CustomColors[ 11 ].Color = Color.FromArgb( colorPicker.CustomColors[ 11 ] );
-					customColorBox.CustomColors[ 12 ].Color = Color.FromArgb( colorPicker.CustomColors[ 12 ] );
-					customColorBox.CustomColors[ 13 ].Color = Color.FromArgb( colorPicker.CustomColors[ 13 ] );
-					customColorBox.CustomColors[ 14 ].Color = Color.FromArgb( colorPicker.CustomColors[ 14 ] );
-					customColorBox.CustomColors[ 15 ].Color = Color.FromArgb( colorPicker.CustomColors[ 15 ] );
+					customColorBox.CustomColors[ 0 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 0 ] );
+					customColorBox.CustomColors[ 1 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 1 ] );
+					customColorBox.CustomColors[ 2 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 2 ] );
+					customColorBox.CustomColors[ 3 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 3 ] );
+					customColorBox.CustomColors[ 4 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 4 ] );
+					customColorBox.CustomColors[ 5 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 5 ] );
+					customColorBox.CustomColors[ 6 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 6 ] );
+					customColorBox.CustomColors[ 7 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 7 ] );
+					customColorBox.CustomColors[ 8 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 8 ] );
+					customColorBox.CustomColors[ 9 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 9 ] );
+					customColorBox.CustomColors[ 10 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 10 ] );
+					customColorBox.CustomColors[ 11 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 11 ] );
+					customColorBox.CustomColors[ 12 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 12 ] );
+					customColorBox.CustomColors[ 13 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 13 ] );
+					customColorBox.CustomColors[ 14 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 14 ] );
+					customColorBox.CustomColors[ 15 ].Color = ColorTranslator.FromWin32( colorPicker.CustomColors[ 15 ] );
 
 					
 					// If there is a color associated with the color box then assign the
