@@ -267,7 +267,8 @@ namespace Infragistics.Win.UltraDataGridView {
 
 			bool onlyVisibleRows = DataGridViewAutoSizeColumnMode.DisplayedCells == autoSizeColumnMode ||
 					DataGridViewAutoSizeColumnMode.DisplayedCellsExceptHeader == autoSizeColumnMode;
-			int firstIndex = onlyVisibleRows ? this.DataGridView.FirstDisplayedCell.RowIndex : 0;
+			DataGridViewCell firstDisplayedCell = onlyVisibleRows ? this.DataGridView.FirstDisplayedCell : null;
+			int firstIndex = onlyVisibleRows ? ( null != firstDisplayedCell ? firstDisplayedCell.RowIndex : this.DataGridView.RowCount ) : 0;
 
 			// Iterate only for the visible rows when DisplayedCells/DisplayedCellsExceptHeader is specifed
 			// as the autoSizeColumnMode.
