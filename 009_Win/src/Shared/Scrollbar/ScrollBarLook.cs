@@ -3066,6 +3066,8 @@ namespace Infragistics.Win.UltraWinScrollBar
             look.showMinMaxButtons = this.showMinMaxButtons;
             look.ScrollBarArrowStyle = this.scrollBarArrowStyle;
 			look.viewStyle = this.viewStyle;
+			look.minimumThumbWidth = this.minimumThumbWidth;
+			look.minimumThumbHeight = this.minimumThumbHeight;
 
             return look;
         	
