@@ -3125,7 +3125,7 @@ namespace Infragistics.Win
 				for ( int i = 0, count = value.Count; i < count; i++ )
 				{
 					object dataValue = value[i];
-					if ( ! dataValues.ContainsKey( dataValue ) )
+					if ( ! object.Equals( dataValue, null ) && ! dataValues.ContainsKey( dataValue ) )
 						dataValues.Add( dataValue, null );
 				}
 
@@ -3139,7 +3139,7 @@ namespace Infragistics.Win
 					// If an item is checked in the current state but isn't checked in the 
 					// new state, then we need to uncheck it.
 					//
-					bool containsDataValue = dataValues.ContainsKey( item.DataValue );
+					bool containsDataValue = ! object.Equals( item.DataValue, null ) && dataValues.ContainsKey( item.DataValue );
 					if ( ! containsDataValue )
 					{
 						allPreviousItemsCheckedInNewState = false;
