@@ -444,7 +444,8 @@ namespace Infragistics.Win.UltraWinEditors
 					return;
 				}
 
-				UIElementButtonStyle buttonStyle = this.Button.GetButtonStyleHelper( this );
+				UIElementButtonStyle buttonStyle = null != this.ButtonResolved
+					? this.ButtonResolved.GetButtonStyleHelper( this ) : UIElementButtonStyle.Default;
 				EmbeddableElementDisplayStyle displayStyle = Utilities.GetButtonDisplayStyle( editor, buttonStyle );
 
 				if ( EmbeddableElementDisplayStyle.Standard != displayStyle 
