@@ -1124,8 +1124,9 @@ namespace Infragistics.Win.AppStyling
 				StyleSetInfo styleSet = this.styleSets[ i ];
 				StyleSetInfo currentlyCheckedSet = null;
 				string basedOn = styleSet.BasedOn;
+				int steps = 0;
 
-				while ( this.TryGetStyleSet( basedOn, out basedOnStyleSetNew) )
+				while ( steps++ < count && this.TryGetStyleSet( basedOn, out basedOnStyleSetNew) )
 				{
 					currentlyCheckedSet = basedOnStyleSetNew;
 
