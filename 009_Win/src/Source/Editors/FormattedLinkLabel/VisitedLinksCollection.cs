@@ -14,6 +14,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 {
     public class VisitedLinksCollection : ICollection, IVisitedLinksManager
     {
+        [Serializable]
         private sealed class NullLinkRef
         {
             private static NullLinkRef val;
