@@ -781,6 +781,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                     return false;                               
             }    
 
+            if (from == to)
+                return true;
+
             // is there any empty char to right of 'from'?
             bool emptyCharExists = false;
             for (int i = to; i >= from; i--)
