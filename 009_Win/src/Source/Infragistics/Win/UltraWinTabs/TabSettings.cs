@@ -1521,6 +1521,9 @@ namespace Infragistics.Win.UltraWinTabs
 			this.TabWidth = TabWidthDefault;
 			this.CaptionOrientation = CaptionOrientation.Default;
 			this.ButtonStyle = UIElementButtonStyle.Default;
+			this.TabHeight = TabHeightDefault;
+			this.ScaleImages = ScaleImageDefault;
+			this.MaxTabWidth = MaxTabWidthDefault;
 			this.HotkeyPrefix = HotKeyPrefixDefault;
 			this.ImageList = null;
 			this.ScrollArrowStyle = ScrollArrowStyleDefault;
@@ -1560,7 +1563,8 @@ namespace Infragistics.Win.UltraWinTabs
 				null != this.ImageList ||
 				this.ScrollArrowStyle != ScrollArrowStyleDefault ||
 				this.ShouldSerializedPadding() ||
-				this.TabsPerRow != TabsPerRowDefault )
+				this.TabsPerRow != TabsPerRowDefault ||
+				this.MaxTabWidth != MaxTabWidthDefault )
 				return true;
 			else
 				return false;
