@@ -68,7 +68,7 @@ namespace Infragistics.Win.UltraImageEditor
 			{
 				if(this.mode == SelectionMode.DraggingSelection)
 					this.ResetSelection(false);
-				else
+				else if(this.mode != SelectionMode.NoSelection)
 				{
 					this.copyImage		= this.originalCopyImage;
 					this.selectRect     = this.originalSelectRect;
@@ -499,6 +499,8 @@ namespace Infragistics.Win.UltraImageEditor
         /// </summary>
         public void DeleteSelection()
         {
+            if(this.mode == SelectionMode.NoSelection)
+                return;
             this.owner.EditImage = (int[,])this.workingImage.Clone();
             this.ResetSelection();
         }
