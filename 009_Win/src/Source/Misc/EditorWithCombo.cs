@@ -2767,7 +2767,7 @@ namespace Infragistics.Win
 			{
 				if ( object.Equals( newValue, mruList[i] ) )
 				{
-					valueList.SelectedItemIndex = i;
+					valueList.SelectedItemIndex = newSelectedIndex;
 					return true;
 				}
 			}
