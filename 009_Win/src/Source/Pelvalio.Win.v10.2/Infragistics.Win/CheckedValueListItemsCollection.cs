@@ -57,7 +57,11 @@ namespace Infragistics.Win
         /// <see cref="ValueListItemsCollection.CheckedItems"/>
         public ValueListItem this[ int index ]
         {
-            get { return this.List[index] as ValueListItem; }
+            get 
+            { 
+                this.VerifyCollection();
+                return this.List[index] as ValueListItem; 
+            }
         }
         
         /// <summary>
