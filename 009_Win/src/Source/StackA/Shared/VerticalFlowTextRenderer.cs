@@ -1035,7 +1035,7 @@ namespace Infragistics.Win
 						// CUT ACCORDING TO THE SEPARATOR BANK
 						//
 						if (IsEllipsisPathSeparator(replacementCharacter))
-							return new CharacterRange(firstCharacterIndexInColumn, i);
+							return new CharacterRange(firstCharacterIndexInColumn, i - firstCharacterIndexInColumn);
 					}
 
 					// Otherwise, if we couldn't find any right off the bat, assume we can't fit one.
@@ -1545,6 +1545,8 @@ namespace Infragistics.Win
 				if (list[i] == '&')
 				{
 					list.RemoveAt(i);
+					if (i < list.Count && list[i] == '&')
+						continue;
 					this.mnemonicCharacterIndices.Add(i);
 					i--;
 				}
