@@ -641,6 +641,10 @@ namespace Infragistics.Win.UltraDataGridView
 
 				this.valueList = value;
 
+				// hookup property change notifications
+				if ( this.valueList != null )
+					this.valueList.SubObjectPropChanged += this.SubObjectPropChangeEventHandler;
+
 				this.SafeDirtyChildElements( );
 			}
 		}
