@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraDataGridView
 	{
 		#region Private Members
 
-		private char padChar;
+		private char padChar = ' ';
 
 		private AppearanceHolder maskLiteralsAppearanceHolder;
 		private AppearanceHolder promptCharAppearanceHolder;
