@@ -130,10 +130,11 @@ namespace Infragistics.Win
                 }
                 else
                 {
-                    if ( this.list != value )
+                    if ( this.list != value || this.valueList != null )
                     {
                         fireChangedEvents = true;
                         this.list = value;
+                        this.valueList = null;
                     }
                 }
 
@@ -205,6 +206,8 @@ namespace Infragistics.Win
         /// <returns></returns>
         public ContainedInListCondition Clone()
         {
+            if ( this.valueList != null )
+                return new ContainedInListCondition( this.valueList, listItemMatchMode );
             return new ContainedInListCondition( this.List, listItemMatchMode );
         }
 
