@@ -551,7 +551,7 @@ namespace Infragistics.Win
 					b.AlphaFormat = NativeWindowMethods.AC_SRC_ALPHA;
 
 					screenDC = NativeWindowMethods.GetDC( IntPtr.Zero );
-					hBitmap = composite.GetHbitmap( Color.Black );
+					hBitmap = composite.GetHbitmap( Color.FromArgb( 0 ) );
 					memoryDC = NativeWindowMethods.CreateCompatibleDC( screenDC );
 					hBitmapOld = NativeWindowMethods.SelectObject( memoryDC, hBitmap );
 
@@ -564,7 +564,7 @@ namespace Infragistics.Win
 					{
 						// select the previous bitmap to finish clean-up
 						NativeWindowMethods.SelectObject( memoryDC, hBitmapOld );
-						NativeWindowMethods.DeleteObject( memoryDC );
+						NativeWindowMethods.DeleteDC( memoryDC );
 					}
 
 					if ( hBitmap != IntPtr.Zero )
