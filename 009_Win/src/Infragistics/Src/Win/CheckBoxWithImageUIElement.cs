@@ -317,6 +317,7 @@ namespace Infragistics.Win
 			//
 			if ( this.HasImage )
 			{
+				this.ImageElement.Rect = new Rectangle( new Point( 0, 0 ), this.ImageElement.Image.Size );
 				// first figure out the initial image rect
 				//
 				Rectangle imageRect = this.GetImageRectAligned();

@@ -75,6 +75,7 @@ namespace Infragistics.Win
 			//
 			if ( this.HasImage )
 			{
+				this.ImageElement.Rect		= new Rectangle( new Point(0,0), this.ImageElement.Image.Size );
 				Rectangle imageRect			= this.GetImageRectAligned();
 				
 				if ( !this.PositionImageInsideTextRect && this.HasTextElement )
