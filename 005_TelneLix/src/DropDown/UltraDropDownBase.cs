@@ -704,7 +704,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// new search string is longer than the one that failed
 			if (null != this.lastFailedPartialMatch &&
 				this.lastFailedPartialMatchVersion == this.GetSortedListVersion() &&
-				text.StartsWith(this.lastFailedPartialMatch))
+				null != text && text.StartsWith(this.lastFailedPartialMatch))
 			{
 				// the search is guaranteed to fail, so no point in doing it again
 				index = -1;

@@ -910,7 +910,7 @@ namespace Infragistics.Win
 				this.valueList.SelectedIndex = -1;																// remove the selection
 			}
 													
-			if ( this.valueList.HasDropDown )
+			if ( this.valueList != null && this.valueList.HasDropDown )
 			{
 				this.valueList.forceLoadCombo = true;
 				this.valueList.ReSyncContents();
@@ -923,7 +923,8 @@ namespace Infragistics.Win
 			// Notify our valuelist
 			//
 			ValueListChangedEventArgs e = new ValueListChangedEventArgs( ValueListChangeType.ListCleared, null );
-			valueList.OnListChanged(e);
+			if ( this.valueList != null )
+				valueList.OnListChanged(e);
 		}
 
 		/// <summary>
@@ -1028,7 +1029,7 @@ namespace Infragistics.Win
 
 			#region Version Save/Restore
 
-			if (this.lastFailedPartialMatch != null && this.lastFailedPartialMatchVersion == this.ValueList.ContentsVersion && displayText.StartsWith(this.lastFailedPartialMatch))
+			if (partial && displayText != null && this.lastFailedPartialMatch != null && this.lastFailedPartialMatchVersion == this.ValueList.ContentsVersion && displayText.StartsWith(this.lastFailedPartialMatch))
 			{
 				lastValueListIndex = -1;
 				return null;
@@ -1061,7 +1062,7 @@ namespace Infragistics.Win
 				}
 			}
 
-			if (beginAtIndex == 0)
+			if (beginAtIndex == 0 && partial)
 			{
 				if (displayText != null && displayText.Length == 0)
 				{
