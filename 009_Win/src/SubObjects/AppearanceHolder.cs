@@ -374,7 +374,7 @@ namespace Infragistics.Win
 			// if an appearance has been set, look to see if the appearance is owned by
 			// the appearancescollection
 			//
-			if ( null != this.appearance )
+			if ( null != this.appearance && 0 == this.internalId )
 			{
 				// if the appearance is owned by the collection, serialize the appearance id.
 				// otherwise serialize the appearance
