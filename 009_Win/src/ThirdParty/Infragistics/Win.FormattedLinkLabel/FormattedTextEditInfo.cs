@@ -2979,7 +2979,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 					//
 					SectionUIElement elemRet = this.GetElementContainingCaretPosition(r.Start);
 					if (null != elemRet &&
-						(elemRet.LineNumber == sectionElementUnderMouse.LineNumber ||
+						(null == sectionElementUnderMouse || elemRet.LineNumber == sectionElementUnderMouse.LineNumber ||
 						elemRet.LineNumber <= 0 ||
 						sectionElementUnderMouse.LineNumber <= 0))
 						return SelectRange(r);
