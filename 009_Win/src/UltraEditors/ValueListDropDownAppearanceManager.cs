@@ -166,7 +166,7 @@ namespace Infragistics.Win
                 }
             }
 
-            AppearanceData resolvedData = ValueList.GetResolvedAppearance( valueListItem, valueListItem.ValueList, requestedProps );
+            AppearanceData resolvedData = ValueList.GetResolvedAppearance( valueListItem, valueListItem != null ? valueListItem.ValueList : this.control.ValueList, requestedProps );
             AppearanceData.Merge( ref appData, ref resolvedData, ref requestedProps );
         }
 
