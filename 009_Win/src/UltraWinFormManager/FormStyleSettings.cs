@@ -3218,7 +3218,7 @@ namespace Infragistics.Win.UltraWinForm
 			if ( null == propChange )
 				return;
 
-			if ( ! ( propChange.PropId is UltraFormManagerPropertyIds ) )
+			if ( ! ( propChange.PropId is FormStyleSettingsPropertyIds ) )
 				return;
 
 			FormStyleSettingsPropertyIds id = (FormStyleSettingsPropertyIds)propChange.PropId;
