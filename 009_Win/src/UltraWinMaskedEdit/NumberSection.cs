@@ -494,7 +494,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		public override void SetText( string text )
 		{
-			base.SetText( text.PadLeft( this.NumberOfDigits, '0' ) );
+			base.SetText( string.IsNullOrEmpty( text ) ? text : text.PadLeft( this.NumberOfDigits, '0' ) );
 		}
 
 		internal override bool CanInsertCharAt( int pos, char c )
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		public override void SetText( string text )
 		{
-			base.SetText( text.PadLeft( this.NumberOfDigits, '0' ) );
+			base.SetText( string.IsNullOrEmpty( text ) ? text : text.PadLeft( this.NumberOfDigits, '0' ) );
 		}
 
 		internal override bool CanInsertCharAt( int pos, char c )

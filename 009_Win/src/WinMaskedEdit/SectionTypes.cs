@@ -169,7 +169,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <param name="text"></param>
 		public override void SetText(string text)
 		{
-			base.SetText(text.PadLeft(this.NumberOfDigits, '0'));
+			base.SetText(string.IsNullOrEmpty(text) ? text : text.PadLeft(this.NumberOfDigits, '0'));
 		}
 
         #endregion SetText
@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <param name="text"></param>
 		public override void SetText(string text)
 		{
-			base.SetText(text.PadLeft(this.NumberOfDigits, '0'));
+			base.SetText(string.IsNullOrEmpty(text) ? text : text.PadLeft(this.NumberOfDigits, '0'));
 		}
 
         #endregion SetText
@@ -796,7 +796,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <param name="text"></param>
 		public override void SetText(string text)
 		{
-			base.SetText(text.PadLeft(this.NumberOfDigits, '0'));
+			base.SetText(string.IsNullOrEmpty(text) ? text : text.PadLeft(this.NumberOfDigits, '0'));
 		}
 
         #endregion SetText
@@ -945,7 +945,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <param name="text"></param>
 		public override void SetText(string text)
 		{
-			base.SetText(text.PadLeft(this.NumberOfDigits, '0'));
+			base.SetText(string.IsNullOrEmpty(text) ? text : text.PadLeft(this.NumberOfDigits, '0'));
 		}
 
         #endregion SetText
