@@ -253,7 +253,7 @@ namespace Infragistics.Win.UltraWinTabs
 		protected virtual System.Windows.Forms.AccessibleObject CreateAccessibilityInstance()
 		{
 			return new Infragistics.Win.UIElementAccessibleObject( this, System.Windows.Forms.AccessibleRole.PushButton
-				, "TabCloseButton" ).AccessibleObject;
+				, "TabListButton" ).AccessibleObject;
 		}
 		#endregion // CreateAccessibilityInstance
 
