@@ -236,7 +236,7 @@ namespace Infragistics.Win
 			get
 			{
 				if (null != this.componentRole)
-					return (this.componentRole.StyleManager != this.styleManager || this.styleManagerVersion != this.styleManager.Version);
+					return (this.componentRole.StyleManager != this.styleManager || (this.styleManager != null && this.styleManagerVersion != this.styleManager.Version));
 
 				return false;
 			}
@@ -891,6 +891,9 @@ namespace Infragistics.Win
 
 				foreach (UIElement e in elements)
 				{
+					if (e == null)
+						continue;
+
 					e.Draw(gr,e.Rect, false, AlphaBlendMode.Optimized);
 
 					if (r == null)

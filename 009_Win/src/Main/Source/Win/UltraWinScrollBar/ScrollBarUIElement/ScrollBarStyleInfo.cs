@@ -69,7 +69,7 @@ namespace Infragistics.Win.UltraWinScrollBar
                     if (this.componentRole.StyleManager != this.styleManager)
                         return true;
 
-                    if (this.styleManagerVersion != this.styleManager.Version)
+                    if (this.styleManager != null && this.styleManagerVersion != this.styleManager.Version)
                         return true;
                 }
 
