@@ -297,7 +297,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                                 curNode.AddChildNode( newNode );
                             }
                         }
-                        if ( EDSP == nm )
+                        else if ( EDSP == nm )
                         {
                             if ( curNode.LastChildNode is NodeEditSpace )
                             {
