@@ -344,6 +344,9 @@ namespace Infragistics.Win
         #region InitCustomColors
         private void InitCustomColors()
         {
+            if (this.useSharedCustomColors && sharedCustomColors != null)
+                return;
+
             this.CustomColors = new CustomColor[16] {
                                                         new CustomColor(0),
                                                         new CustomColor(1),
