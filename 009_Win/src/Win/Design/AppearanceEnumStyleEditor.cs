@@ -852,6 +852,7 @@ namespace Infragistics.Win.Design
                     this.alphaLevelEditorForm.OnAlphaLevelChanged += new AlphaLevelEditorForm.OnAlphaLevelChangedEventHandler(this.OnAlphaLevelChanged);
 
                     //let the dropdown control manage the editor UITypeInterface
+                    this.selectedAlphaLevel = -1;
                     this.edSvc.DropDownControl(this.alphaLevelEditorForm);
 
 					if (this.selectedAlphaLevel > -1)
