@@ -706,9 +706,10 @@ namespace Infragistics.Win
 					e.Handled = true;
 				}
 			}
-			// In addition, toggle the drop down state if the F4 or Escape keys are pressed.
+			// In addition, toggle the drop down state if the F4 key is pressed, and close it up
+			// if the Escape key is pressed while it is dropped down.
 			//
-			else if ( e.KeyData == Keys.F4 || e.KeyData == Keys.Escape )
+			else if ( e.KeyData == Keys.F4 || ( e.KeyData == Keys.Escape && this.IsDroppedDown ) )
 			{
 				this.ToggleDropDownStateByKeyboard( );
 				e.Handled = true;
