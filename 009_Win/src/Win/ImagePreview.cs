@@ -300,8 +300,8 @@ namespace Infragistics.Win
 		/// </summary>
 		public void PerformAutoSize()
 		{
-			if (this.IsInitializing &&
-			    this.AutoSize)
+			if (this.IsInitializing ||
+			    !this.AutoSize)
 				return;
 
 			this.Size = this.CalculatePreferredSize( this.borderStyle, this.ImageSize, ( this.ImageRectangle ).Size );
