@@ -473,7 +473,8 @@ namespace Infragistics.Win
 				
 				// Reset any cache
 				//
-				( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
+				if ( null != this.ElementBeingEdited )
+					( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
 
 				// Notify listeners of the change
 				//
@@ -540,7 +541,8 @@ namespace Infragistics.Win
 
 					this.thumbAppearanceHolder.Appearance = value;
 
-					( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
+					if ( null != this.ElementBeingEdited )
+						( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
 
 					// If the size of the thumb changes as a result, we need to recalculate
 					// the cached thumb size.
@@ -612,7 +614,8 @@ namespace Infragistics.Win
 
 					this.thumbHotTrackAppearanceHolder.Appearance = value;
 					
-					( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
+					if ( null != this.ElementBeingEdited )
+						( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
 
 					// If the size of the thumb changes as a result, we need to recalculate
 					// the cached thumb size.
@@ -683,7 +686,8 @@ namespace Infragistics.Win
 
 					this.thumbPressedAppearanceHolder.Appearance = value;
 
-					( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
+					if ( null != this.ElementBeingEdited )
+						( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
 
 					// If the size of the thumb changes as a result, we need to recalculate
 					// the cached thumb size.
@@ -1037,7 +1041,8 @@ namespace Infragistics.Win
 
 				// Make sure that the track bar piece is redrawn
 				//
-				( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
+				if ( null != this.ElementBeingEdited )
+					( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
 
 				this.StylePropertyCache.ClearCachedPropertyValues();
 
@@ -1122,7 +1127,8 @@ namespace Infragistics.Win
 
 				// Reset any cache
 				//
-				( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
+				if ( null != this.ElementBeingEdited )
+					( (UltraWinEditors.TrackBarEmbeddableUIElement)this.ElementBeingEdited ).ResetCache();
 
 				// Reset cached styled properties as well.
 				//
@@ -2552,7 +2558,7 @@ namespace Infragistics.Win
             {
                 int count = 0;
 
-                if ( this.trackBarEditor.Value != null && this.trackBarEditor.Value != DBNull.Value )
+                if ( this.trackBarEditor.EditorValue != null && this.trackBarEditor.EditorValue != DBNull.Value )
                 {
                     count++;
                 }
@@ -3098,7 +3104,8 @@ namespace Infragistics.Win
                 {
                     get
                     {
-                        return this.parent.trackBarEditor.Value.ToString();
+                        object value = this.parent.trackBarEditor.Value;
+                        return null == value ? null : value.ToString();
                     }
                     set
                     {
