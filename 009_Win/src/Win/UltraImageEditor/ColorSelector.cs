@@ -432,7 +432,8 @@ namespace Infragistics.Win.UltraImageEditor
 				        r.Width--;
 				        r.Height--;
                         
-                        g.FillRectangle( new SolidBrush(this.palette[index]), r );
+                        using (SolidBrush brush = new SolidBrush(this.palette[index]))
+                            g.FillRectangle( brush, r );
 
                         if (this.IsSingleSelectMode && index == this.ActiveColorIndex)
                         {
