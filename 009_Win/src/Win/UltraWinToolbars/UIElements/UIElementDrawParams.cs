@@ -1361,7 +1361,7 @@ namespace Infragistics.Win
 
 						DrawStringParameters dsp = new DrawStringParameters( graphics, 
 						textToRender, font, null,
-						new RectangleF( PointF.Empty, textSize ), 
+						new RectangleF( PointF.Empty, textDisplaySize ), 
 						sf, gdiFlags, textElement != null ? textElement.TextOrientation : null );
 
 						attainableSize = Size.Ceiling( DrawUtility.MeasureString( ref dsp, out charsFitted, out linesFilled ) );
@@ -1529,12 +1529,6 @@ namespace Infragistics.Win
 							dsParams.Format = sf;
 
 						DrawUtility.DrawString( ref dsParams );
-
-                        if (hFont != IntPtr.Zero)
-                        {
-                            NativeWindowMethods.SelectObject(this.NativeDC, hPrevFont);
-                            NativeWindowMethods.DeleteObject(hFont);
-                        }
 					}
 					finally
 					{
@@ -1546,6 +1540,12 @@ namespace Infragistics.Win
 
 			if (!useDefaultStringFormat && sf != null)
 				sf.Dispose();
+
+			if (hFont != IntPtr.Zero)
+			{
+				NativeWindowMethods.SelectObject(this.NativeDC, hPrevFont);
+				NativeWindowMethods.DeleteObject(hFont);
+			}
 		}
 
         /// <summary>
