@@ -69,6 +69,9 @@ namespace Infragistics.Win.FormattedLinkLabel
 		internal void AddUndoAction( ActionBase action )
 		{
 			this.UndoActions.Push( action );
+
+			if ( this.HasRedoActions )
+				this.RedoActions.Clear();
 		}
 
 
