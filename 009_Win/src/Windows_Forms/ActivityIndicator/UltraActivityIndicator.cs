@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraActivityIndicator
 
             PropChangeInfo triggerInfo = e.ChangeInfo.FindTrigger( null );
 
-			if ( triggerInfo.PropId is AppearancePropIds )
+			if ( null != triggerInfo && triggerInfo.PropId is AppearancePropIds )
 				this.ControlUIElement.DirtyChildElements();
 
 			else if ( null != triggerInfo )
