@@ -3314,14 +3314,14 @@ namespace Infragistics.Win
 					Type dataType = owner.GetDataType( ownerContext );
 
 					// User is explicitly converting to type
-					if ( dataType == convertToType )
+					if ( typeConverterInfo != null && dataType == convertToType )
 					{
 						typeConverterInfo.convertFromTypeConverter = typeConverter;
 						typeConverterInfo.useConvertFromTypeConverterFirst = true;
 					}
 
 					// User is explicitly converting from type
-					if ( dataType == currentType )
+					if ( typeConverterInfo != null && dataType == currentType )
 					{
 						typeConverterInfo.convertToTypeConverter = typeConverter;
 						typeConverterInfo.useConvertFromTypeConverterFirst = false;
