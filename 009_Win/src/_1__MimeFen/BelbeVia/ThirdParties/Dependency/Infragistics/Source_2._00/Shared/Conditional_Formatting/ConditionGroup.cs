@@ -50,6 +50,8 @@ namespace Infragistics.Shared
         public ConditionGroup(ICondition[] list, LogicalOperator combineOperator)
 		{
 			this.list = new List<ICondition>(list);
+			foreach (ICondition condition in this.list)
+				condition.PropertyChanged += new System.EventHandler(this.Condition_PropertyChanged);
 			this.CombineOperator = combineOperator;
 		}
 		#endregion
@@ -344,6 +346,8 @@ namespace Infragistics.Shared
 
             this.list.Insert(index, condition);
 
+            condition.PropertyChanged += new System.EventHandler(this.Condition_PropertyChanged);
+
             this.FirePropertyChanged();
         }
 
@@ -418,6 +422,8 @@ namespace Infragistics.Shared
             }
             ConditionGroup conditionGroup = new ConditionGroup();
             conditionGroup.list = cloneList;
+            foreach (ICondition condition in cloneList)
+                condition.PropertyChanged += new System.EventHandler(conditionGroup.Condition_PropertyChanged);
             conditionGroup.CombineOperator = this.CombineOperator;
             
             return conditionGroup;
