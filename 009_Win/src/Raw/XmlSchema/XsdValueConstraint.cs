@@ -96,14 +96,14 @@ namespace Infragistics.Win.Xml.Schema
         private string CreateXPathToGloballyDefinedType(string typeName, bool isSimpleType)
         {
             string xpath = "//{0}:schema/{0}:{1}[@name=\"{2}\"]";
-            string prefix = this.XsdNamespacePrefix;
+            string prefix = this.XPathNamespacePrefix;
             string resolvedTypeName;
             if (!isSimpleType)
                 resolvedTypeName = "complexType";
             else
                 resolvedTypeName = "simpleType";
             
-            xpath = string.Format(xpath, prefix, resolvedTypeName, typeName);
+            xpath = string.Format(xpath, prefix, resolvedTypeName, XsdValueConstraint.RemoveNamespacePrefix(typeName));
             return xpath;
         }
 
@@ -486,7 +486,7 @@ namespace Infragistics.Win.Xml.Schema
 
                 string baseValue = nav.GetAttribute("base", string.Empty);
 
-                if (IsDataTypePrimitive(baseValue))
+                if (IsDataTypePrimitive(XsdValueConstraint.RemoveNamespacePrefix(baseValue)))
                 {
                     this.ExtractPrimitiveXsdBaseType(nav);
                     this.foundValue = true;
@@ -686,7 +686,7 @@ namespace Infragistics.Win.Xml.Schema
         {
             get
             {
-                string xpath = string.Format("//*/{0}:element[@name=\"{1}\"] | //*/{0}:attribute[@name=\"{1}\"]", this.XsdNamespacePrefix, this.targetValueName);
+                string xpath = string.Format("//*/{0}:element[@name=\"{1}\"] | //*/{0}:attribute[@name=\"{1}\"]", this.XPathNamespacePrefix, this.targetValueName);
                 System.Xml.XPath.XPathNodeIterator nodes = this.SelectNodeSet(xpath);
                 return nodes.Count > 0;
             }

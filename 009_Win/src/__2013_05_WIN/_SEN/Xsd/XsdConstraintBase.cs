@@ -173,9 +173,9 @@ namespace Infragistics.Win.Xml.Schema
 		private static string GetReferencedTypeName(XPathNavigator nav)
 		{
 			if (XsdConstraintBase.HasAttribute("type", nav))
-				return nav.GetAttribute("type", string.Empty);
+				return XsdConstraintBase.RemoveNamespacePrefix(nav.GetAttribute("type", string.Empty));
 
-			return nav.GetAttribute("base", string.Empty);
+			return XsdConstraintBase.RemoveNamespacePrefix(nav.GetAttribute("base", string.Empty));
 		}
 
 		/// <summary>
@@ -429,6 +429,7 @@ namespace Infragistics.Win.Xml.Schema
 
 			XmlNamespaceManager manager = new XmlNamespaceManager(nav.NameTable);
             manager.AddNamespace(this.XsdNamespacePrefix, XsdConstraintBase.XsdUri);
+            manager.AddNamespace(this.XPathNamespacePrefix, XsdConstraintBase.XsdUri);
             compiledXPathExpr.SetContext(manager);
 
             return nav.Select(compiledXPathExpr);
@@ -496,6 +497,14 @@ namespace Infragistics.Win.Xml.Schema
 
 		#region Private Methods
 
+		/// <summary>
+		/// Prefix used for the XSD namespace in XPath queries; never empty.
+		/// </summary>
+		internal string XPathNamespacePrefix
+		{
+			get { return XsdConstraintBase.HasText(this.XsdNamespacePrefix) ? this.XsdNamespacePrefix : "xsd"; }
+		}
+
 		#region CreateXPathToDataTypeDefinition
 
 		private string CreateXPathToDataTypeDefinition(string typeName)
@@ -509,7 +518,7 @@ namespace Infragistics.Win.Xml.Schema
 
 		private string CreateXPathToGlobalAttribute(string attributeName)
 		{
-			return string.Format("//{0}:schema/{0}:attribute[@name=\"{1}\"]", this.XsdNamespacePrefix, attributeName);
+			return string.Format("//{0}:schema/{0}:attribute[@name=\"{1}\"]", this.XPathNamespacePrefix, attributeName);
 		}
 
 		#endregion //CreateXPathToGlobalAttribute
@@ -518,7 +527,7 @@ namespace Infragistics.Win.Xml.Schema
 
 		private string CreateXPathToGlobalAttributeGroup(string attributeGroupName)
 		{
-			return string.Format("//{0}:schema/{0}:attributeGroup[@name=\"{1}\"]", this.XsdNamespacePrefix, attributeGroupName);
+			return string.Format("//{0}:schema/{0}:attributeGroup[@name=\"{1}\"]", this.XPathNamespacePrefix, attributeGroupName);
 		}
 
 		#endregion //CreateXPathToGlobalAttributeGroup
@@ -527,7 +536,7 @@ namespace Infragistics.Win.Xml.Schema
 
 		private string CreateXPathToGlobalElement(string elementName)
 		{
-			return string.Format("//{0}:schema/{0}:element[@name=\"{1}\"]", this.XsdNamespacePrefix, elementName);
+			return string.Format("//{0}:schema/{0}:element[@name=\"{1}\"]", this.XPathNamespacePrefix, elementName);
 		}
 
 		#endregion // CreateXPathToGlobalElement
@@ -536,7 +545,7 @@ namespace Infragistics.Win.Xml.Schema
 
 		private string CreateXPathToGlobalGroup(string groupName)
 		{
-			return string.Format("//{0}:schema/{0}:group[@name=\"{1}\"]", this.XsdNamespacePrefix, groupName);
+			return string.Format("//{0}:schema/{0}:group[@name=\"{1}\"]", this.XPathNamespacePrefix, groupName);
 		}
 
 		#endregion //CreateXPathToGlobalGroup
