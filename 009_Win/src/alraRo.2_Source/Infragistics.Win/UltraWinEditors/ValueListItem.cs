@@ -407,6 +407,8 @@ namespace Infragistics.Win
 					ValueList valueList = this.ValueList;
 					if ( valueList.ItemMatchingMode == ValueListItemMatchingMode.UseFormatString )
 						displayText = Utils.ConvertToString( this.DataValue, valueList.FormatString, valueList.FormatProvider );
+					else
+						displayText = (string)Utils.ConvertValue( this.DataValue, typeof(string), true );
 				}
 				else
 				{
