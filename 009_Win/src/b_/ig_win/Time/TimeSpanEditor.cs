@@ -760,7 +760,7 @@ namespace Infragistics.Win
             // is in Days, since Weeks has a 'w' in it as well).
             if (Double.TryParse(value, out d))
             {
-                if (d < 0)
+                if (d < 0 || Double.IsNaN(d))
                     return TimeSpan.MinValue;
                 if (d > TimeSpanEditor.MaxValue.Days)
                     return TimeSpan.MinValue;
