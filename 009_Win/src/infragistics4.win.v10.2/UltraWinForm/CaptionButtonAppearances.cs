@@ -471,7 +471,10 @@ namespace Infragistics.Win.UltraWinForm
 				this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			}
 			else
+			{
 				this.appearanceHolder[index].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.appearanceHolder[index].SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			}
 
 			this.SetCollection(this.appearanceHolder[index]);
 			
