@@ -244,32 +244,32 @@ namespace Infragistics.Win.UltraWinTabs
 
 		bool ITabProvider.AutoSelect
 		{
-			get { return this.settings.AutoSelectResolved; }
+			get { return this.Settings.AutoSelectResolved; }
 		}
 
 		int ITabProvider.AutoSelectDelay
 		{
-			get { return this.settings.AutoSelectDelay; }
+			get { return this.Settings.AutoSelectDelay; }
 		}
 
 		HotkeyPrefix ITabProvider.HotkeyPrefix
 		{
-			get { return this.settings.HotkeyPrefix; }
+			get { return this.Settings.HotkeyPrefix; }
 		}
 
 		bool ITabProvider.HotTrack
 		{
-			get { return this.settings.HotTracking; }
+			get { return this.Settings.HotTracking; }
 		}
 
 		ImageList ITabProvider.ImageList
 		{
-			get { return this.settings.ImageList; }
+			get { return this.Settings.ImageList; }
 		}
 
 		Size ITabProvider.ImageSize
 		{
-			get { return this.settings.ImageSize; }
+			get { return this.Settings.ImageSize; }
 		}
 
 		Color ITabProvider.ImageTransparentColor
@@ -286,7 +286,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 		DefaultableInteger ITabProvider.InterTabSpacing
 		{
-			get { return this.settings.InterTabSpacing; }
+			get { return this.Settings.InterTabSpacing; }
 		}
 
 		Size ITabProvider.MaxAvailableTabAreaSize
@@ -296,7 +296,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 		int ITabProvider.MaxTabWidth
 		{
-			get { return this.settings.MaxTabWidth; }
+			get { return this.Settings.MaxTabWidth; }
 		}
 
 		int ITabProvider.MaxVisibleTabRows
@@ -316,12 +316,12 @@ namespace Infragistics.Win.UltraWinTabs
 		
 		ScaleImage ITabProvider.ScaleImages
 		{
-			get { return this.settings.ScaleImages; }
+			get { return this.Settings.ScaleImages; }
 		}
 
 		TabScrollButtons ITabProvider.ScrollButtons
 		{
-			get { return this.settings.ScrollButtons; }
+			get { return this.Settings.ScrollButtons; }
 		}
 
 		ScrollButtonTypes ITabProvider.ScrollButtonTypes
@@ -331,12 +331,12 @@ namespace Infragistics.Win.UltraWinTabs
 
 		ScrollArrowStyle ITabProvider.ScrollArrowStyle
 		{
-			get { return this.settings.ScrollArrowStyle; }
+			get { return this.Settings.ScrollArrowStyle; }
 		}
 
 		UIElementButtonStyle ITabProvider.ScrollButtonStyle
 		{
-			get { return this.settings.ButtonStyle; }
+			get { return this.Settings.ButtonStyle; }
 		}
 
 		int ITabProvider.ScrollTrackExtent
@@ -346,12 +346,12 @@ namespace Infragistics.Win.UltraWinTabs
 
 		bool ITabProvider.ShowButtonSeparators
 		{
-			get { return this.settings.ShowButtonSeparators; }
+			get { return this.Settings.ShowButtonSeparators; }
 		}
 
 		bool ITabProvider.ShowCloseButton
 		{
-			get { return this.settings.ShowCloseButton; }
+			get { return this.Settings.ShowCloseButton; }
 		}
 
 		bool ITabProvider.ShowFocus
@@ -361,17 +361,17 @@ namespace Infragistics.Win.UltraWinTabs
 
 		bool ITabProvider.ShowToolTips
 		{
-			get { return this.settings.ShowToolTips; }
+			get { return this.Settings.ShowToolTips; }
 		}
 
 		TabStyle ITabProvider.Style
 		{
-			get { return this.settings.TabStyleResolved; }
+			get { return this.Settings.TabStyleResolved; }
 		}
 
 		UIElementButtonStyle ITabProvider.TabButtonStyle
 		{
-			get { return this.settings.TabButtonStyle; }
+			get { return this.Settings.TabButtonStyle; }
 		}
 
 		TabLayoutStyle ITabProvider.TabLayoutStyle
@@ -379,7 +379,7 @@ namespace Infragistics.Win.UltraWinTabs
 			get 
 			{
 				TabLayoutStyle val;
-				TabSizing tabSizing = this.settings.TabSizingResolved;
+				TabSizing tabSizing = this.Settings.TabSizingResolved;
 				switch (tabSizing)
 				{
 					case TabSizing.Fixed:
@@ -411,7 +411,7 @@ namespace Infragistics.Win.UltraWinTabs
 			get
 			{
 				TabOrientation val;
-				TabLocation loc = this.settings.TabLocation;
+				TabLocation loc = this.Settings.TabLocation;
 				switch (loc)
 				{
 					case TabLocation.Bottom:
@@ -434,7 +434,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 		Size ITabProvider.TabPadding
 		{
-			get { return this.settings.Padding; }
+			get { return this.Settings.Padding; }
 		}
 
 		IList ITabProvider.Tabs
@@ -444,17 +444,17 @@ namespace Infragistics.Win.UltraWinTabs
 
 		Size ITabProvider.TabSize
 		{
-			get { return new Size( this.settings.TabWidth, this.settings.TabHeight ); }
+			get { return new Size( this.Settings.TabWidth, this.Settings.TabHeight ); }
 		}
 
 		int ITabProvider.TabsPerRow
 		{
-			get { return this.settings.TabsPerRow; }
+			get { return this.Settings.TabsPerRow; }
 		}
 
 		TextOrientation ITabProvider.TextOrientation
 		{
-			get { return (TextOrientation)this.settings.CaptionOrientation; }
+			get { return (TextOrientation)this.Settings.CaptionOrientation; }
 		}
 
 		int ITabProvider.VisibleTabsCount
