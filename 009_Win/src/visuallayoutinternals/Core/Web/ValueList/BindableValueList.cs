@@ -233,6 +233,7 @@ namespace Infragistics.Win
 			BindableValueList newList = new BindableValueList();
 			newList.InitializeFrom( this );
 			newList.DataSource = this.DataSource;
+			newList.DataMember = this.DataMember;
 			newList.BindingContextControl = this.BindingContextControl;
 			newList.BindingContext = this.BindingContext;
 			// SSP 6/28/07
