@@ -187,6 +187,8 @@ namespace IScanner
         {
             Enabled = true;
             UltraPanel1.Visible = false;
+            if (e.Error != null)
+                Interaction.MsgBox((object)("The document could not be downloaded.\r\n\r\n" + e.Error.Message), MsgBoxStyle.Critical, (object)"Download");
         }
 
         private void OpenFile(byte[] ImageFile, string ImageType, string Name)
