@@ -40,7 +40,7 @@ public partial class frmScanList : System.Windows.Forms.Form
 			if (GroupList.Length > 1) {
 				GroupList = GroupList + ",";
 			}
-			GroupList = GroupList + "'" + myGroups[i].GroupName + "'";
+			GroupList = GroupList + "'" + myGroups[i].GroupName.Replace("'", "''") + "'";
 			cmbSGroups.Items.Add(myGroups[i].GroupName);
 		}
 		GroupList = GroupList + ")";
