@@ -95,14 +95,15 @@ namespace IScanner
 							byte[] bytes = new byte[tcp.ReceiveBufferSize + 1];
 							
 							System.IO.FileStream fs = System.IO.File.OpenWrite(myWriteBuffer);
+							int i;
 							do
 							{
 								
-								int i = ns.Read(bytes, 0, 10);
+								i = ns.Read(bytes, 0, 10);
 								
 								fs.Write(bytes, 0, i);
 								
-							} while (ns.DataAvailable);
+							} while (i > 0);
 							
 							fs.Close();
 
@@ -136,11 +137,11 @@ namespace IScanner
 
 							if (Operators.CompareString(FileExtension, ".pdf", false) == 0)
 							{
-								System.IO.File.Move(myWriteBuffer, ClientPath.Replace(".jpg", ".pdf"));
+								System.IO.File.Move(myWriteBuffer, ClientPath.Replace("~", " ").Replace(".jpg", ".pdf"));
 							}
 							else
 							{
-								System.IO.File.Move(myWriteBuffer, ClientPath);
+								System.IO.File.Move(myWriteBuffer, ClientPath.Replace("~", " "));
 							}
 						}
 						else
