@@ -552,7 +552,10 @@ namespace IScanner
                 return;
             }
 
-		    OpenFileDialog1.ShowDialog();
+		    if (OpenFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+		    {
+		        return;
+		    }
 			if (OpenFileDialog1.FileNames.Length > 0)
 			{
 				AddFiles(OpenFileDialog1.FileNames, false);
