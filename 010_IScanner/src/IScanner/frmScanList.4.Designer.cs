@@ -234,11 +234,15 @@ namespace IScanner {
 
             if (mConnectionString.Length > 0) {
                 System.Data.SqlClient.SqlConnection mConn = new System.Data.SqlClient.SqlConnection(mConnectionString);
-                mConn.Open();
-                System.Data.SqlClient.SqlDataAdapter sda = new System.Data.SqlClient.SqlDataAdapter("Select * From ScannerIPSetup where WorkStation = @WorkStation", mConn);
-                sda.SelectCommand.Parameters.AddWithValue("@WorkStation", GetComputerName());
                 System.Data.DataSet myData = new System.Data.DataSet("IPs");
-                sda.Fill(myData, "ScannerIPs");
+                try {
+                    mConn.Open();
+                    System.Data.SqlClient.SqlDataAdapter sda = new System.Data.SqlClient.SqlDataAdapter("Select * From ScannerIPSetup where WorkStation = @WorkStation", mConn);
+                    sda.SelectCommand.Parameters.AddWithValue("@WorkStation", GetComputerName());
+                    sda.Fill(myData, "ScannerIPs");
+                } finally {
+                    mConn.Dispose();
+                }
                 System.Data.DataTable myTable = myData.Tables["ScannerIPs"];
 
                 System.Data.DataRow myRow;
