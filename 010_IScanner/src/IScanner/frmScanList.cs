@@ -62,7 +62,7 @@ namespace IScanner
             for (J = 0; J <= files.Length - 1; J++)
             {
                 f = new FileInfo(files[J]);
-                if (f.Attributes == FileAttributes.Directory | f.Attributes == (FileAttributes.Directory | FileAttributes.Archive))
+                if ((f.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     oldValue = UltraProgressBar1.Value;
                     oldMaximum = UltraProgressBar1.Maximum;
@@ -366,7 +366,7 @@ namespace IScanner
                 BWSave.ReportProgress((int)Math.Round(I * 100d / scans.Count), doc.Name);
             }
 
-            scans.Save();
+            e.Result = scans.Save();
             BWSave.ReportProgress(100, "");
 
             // uploaded: their copies leave the queue
@@ -394,6 +394,11 @@ namespace IScanner
             else if (e.Cancelled)
             {
                 Interaction.MsgBox("The upload to the Cloud was cancelled, your files are kept in your queue.", MsgBoxStyle.Exclamation, "Upload");
+            }
+            else
+            {
+                mScans = (Doc_Scans)e.Result;
+                Doc_ScansBindingSource.DataSource = mScans;
             }
 
             BindUI(true);
