@@ -980,12 +980,22 @@ namespace IScanner
                 string randomNumber = Guid.NewGuid().ToString().Substring(0, 8);
                 Jalmebex = randomNumber;
 
-                string strFilePath = My.MyProject.Computer.FileSystem.GetTempFileName();
-                My.MyProject.Computer.Network.DownloadFile("http://scanner-cloud.example/FileManagement/termsConditionsVer.txt", strFilePath.Replace(".tmp", ".txt"));
+                try
+                {
+                    string strFilePath = My.MyProject.Computer.FileSystem.GetTempFileName();
+                    My.MyProject.Computer.Network.DownloadFile("http://scanner-cloud.example/FileManagement/termsConditionsVer.txt", strFilePath.Replace(".tmp", ".txt"));
 
-                string strTermsVer = My.MyProject.Computer.FileSystem.ReadAllText(strFilePath.Replace(".tmp", ".txt"));
-                var ws = new PasswordSVC.SyncSoapClient();
-                ws.AddUserInformation(randomNumber, txtUser.Text, modPassEncryption.EncryptUserPassword(txtPassword.Text), Conversions.ToInteger("2000"), txtCompany.Text, txtEmailAddress.Text, txtStreet.Text, txtCity.Text, txtState.Text, txtZip.Text, txtPhone.Text, txtContact.Text, txtEmailAddress.Text, strTermsVer);
+                    string strTermsVer = My.MyProject.Computer.FileSystem.ReadAllText(strFilePath.Replace(".tmp", ".txt"));
+                    var ws = new PasswordSVC.SyncSoapClient();
+                    ws.AddUserInformation(randomNumber, txtUser.Text, modPassEncryption.EncryptUserPassword(txtPassword.Text), Conversions.ToInteger("2000"), txtCompany.Text, txtEmailAddress.Text, txtStreet.Text, txtCity.Text, txtState.Text, txtZip.Text, txtPhone.Text, txtContact.Text, txtEmailAddress.Text, strTermsVer);
+                }
+                catch (Exception ex)
+                {
+                    ProjectData.SetProjectError(ex);
+                    Interaction.MsgBox("Setup could not contact the Cloud service. Please check your connection and try again.", MsgBoxStyle.Critical, "Setup");
+                    ProjectData.ClearProjectError();
+                    return;
+                }
             }
             else if (Operators.ConditionalCompareObjectEqual(UltraOptionSet1.Value, 2, false))
             {
@@ -997,15 +1007,25 @@ namespace IScanner
 
                 string jalmebexTmp = txtAccount.Text;
                 Jalmebex = jalmebexTmp;
-                string strFilePath = My.MyProject.Computer.FileSystem.GetTempFileName();
-                My.MyProject.Computer.Network.DownloadFile("http://scanner-cloud.example/FileManagement/termsConditionsVer.txt", strFilePath.Replace(".tmp", ".txt"));
-
-                string strTermsVer = My.MyProject.Computer.FileSystem.ReadAllText(strFilePath.Replace(".tmp", ".txt"));
-                var ws = new PasswordSVC.SyncSoapClient();
-                string retVal = ws.AddUserToExistingDealer(jalmebexTmp, txtUser.Text, modPassEncryption.EncryptUserPassword(txtPassword.Text), txtEmailAddress.Text, strTermsVer);
-                if (retVal.Contains("Exist"))
+                try
                 {
-                    Interaction.MsgBox("The Cloud ID you entered does not exist.", MsgBoxStyle.Critical, "No Account");
+                    string strFilePath = My.MyProject.Computer.FileSystem.GetTempFileName();
+                    My.MyProject.Computer.Network.DownloadFile("http://scanner-cloud.example/FileManagement/termsConditionsVer.txt", strFilePath.Replace(".tmp", ".txt"));
+
+                    string strTermsVer = My.MyProject.Computer.FileSystem.ReadAllText(strFilePath.Replace(".tmp", ".txt"));
+                    var ws = new PasswordSVC.SyncSoapClient();
+                    string retVal = ws.AddUserToExistingDealer(jalmebexTmp, txtUser.Text, modPassEncryption.EncryptUserPassword(txtPassword.Text), txtEmailAddress.Text, strTermsVer);
+                    if (retVal.Contains("Exist"))
+                    {
+                        Interaction.MsgBox("The Cloud ID you entered does not exist.", MsgBoxStyle.Critical, "No Account");
+                        return;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    ProjectData.SetProjectError(ex);
+                    Interaction.MsgBox("Setup could not contact the Cloud service. Please check your connection and try again.", MsgBoxStyle.Critical, "Setup");
+                    ProjectData.ClearProjectError();
                     return;
                 }
             }
