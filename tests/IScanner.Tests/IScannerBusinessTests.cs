@@ -117,6 +117,19 @@ namespace IScanner.Tests
             AddDocument(scans, account, "Sales", "b.jpg", new byte[4]);
             scans.Save();
             Assert.Equal(7, Doc_SpaceUsed.GetDoc_SpaceUsed(account).Size);
+
+            // an account with no space allowed (the schema's default) and nothing stored: its window (frmSpace) opens
+            myAccount empty = myAccount.NewmyAccount();
+            empty.JalmebexNum = NewAccount();
+            empty = empty.Save();
+            using (frmSpace space = new frmSpace())
+            {
+                space.Sys2kNum = empty.JalmebexNum;
+                space.AccountInfo = empty;
+                space.UserInfo = ApplicationServices.myUser.GetmyUser(empty.JalmebexNum + "-user");
+                space.Show();
+                Assert.Equal("You have used 0 mbs of 0 which is 0%", space.Controls.Find("lblSpace", true)[0].Text);
+            }
         }
     }
 }

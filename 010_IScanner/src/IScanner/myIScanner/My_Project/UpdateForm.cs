@@ -88,19 +88,20 @@ namespace IScanner
             double dblSizeUsed = Math.Round((objDataUsed.Size / 1000.0), 2);
 
             dblPercent = Math.Round((dblSizeUsed / dblSpaceAllowed) * 100, 2);
+            if (double.IsNaN(dblPercent)) dblPercent = 0;
             PBSpace.Value = Convert.ToInt32(Math.Min(Math.Round(dblPercent), 100));
             if (dblPercent > 90)
             {
                 PBSpace.FillAppearance.BackColor = Color.Red;
                 lblSpace.ForeColor = Color.Red;
             }
-            lblSpace.Text = "You have used " + Convert.ToString(dblSizeUsed) + " mbs of " + Convert.ToString(dblSpaceAllowed) + " which is " + Convert.ToString(Math.Round(dblSizeUsed / dblSpaceAllowed * 100, 2)) + "%";
+            lblSpace.Text = "You have used " + Convert.ToString(dblSizeUsed) + " mbs of " + Convert.ToString(dblSpaceAllowed) + " which is " + Convert.ToString(dblPercent) + "%";
 
             GuageName = (Infragistics.UltraGauge.Resources.RadialGauge)UltraGauge1.Gauges[0];
 
             Infragistics.UltraGauge.Resources.GaugeMarker ActiveMarker;
             ActiveMarker = GuageName.Scales[0].Markers[0];
-            ActiveMarker.Value = Math.Round(dblSizeUsed / dblSpaceAllowed * 100, 2);
+            ActiveMarker.Value = dblPercent;
         }
 	}
 
