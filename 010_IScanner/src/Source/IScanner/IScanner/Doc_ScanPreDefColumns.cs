@@ -1158,7 +1158,7 @@ namespace IScanner
 
     protected override void DataPortal_DeleteSelf()
     {
-      DataPortal_Delete(new Criteria());
+      DataPortal_Delete(new Criteria(mSys2kNum));
     }
 
     private void DataPortal_Delete(Criteria criteria)
@@ -1191,6 +1191,7 @@ namespace IScanner
         cmd.Transaction = tr;
         cmd.CommandType = CommandType.StoredProcedure;
         cmd.CommandText = "PS_Delete_Doc_ScanPreDefColumns";
+        cmd.Parameters.AddWithValue("@Sys2kNum", criteria.Sys2kNum);
         cmd.ExecuteNonQuery();
       }
     }
