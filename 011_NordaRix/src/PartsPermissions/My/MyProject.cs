@@ -1,5 +1,5 @@
 // VB's generated My.MyProject, which C# does not generate: the part's User object (the current user, whose name and
-// roles Module1 reads), made on first use.
+// roles PartsSecurity reads), made on first use.
 namespace PartsPermissions.My
 {
     internal static class MyProject
