@@ -27,7 +27,7 @@ namespace IScanner.Tests
             }
         }
 
-        // Job 13: a user's GL permissions, and the role flags read from them.
+        // A user's GL permissions, and the role flags read from them.
         [Fact]
         public void PermissionsGiveTheUsersRoleFlags()
         {
@@ -49,8 +49,8 @@ namespace IScanner.Tests
             Assert.Throws<NotSupportedException>(() => permissions.RemoveAt(0));
         }
 
-        // Job 14: a zip code looks up its city and state; once the dealer keeps its own entry for it, only that one is found,
-        // until the custom zips are deleted (issue 18), which leaves the zip code list as it was.
+        // A zip code looks up its city and state; once the dealer keeps its own entry for it, only that one is found,
+        // until the custom zips are deleted, which leaves the zip code list as it was.
         [Fact]
         public void ZipLookupFallsBackToTheZipListUnlessACustomZipIsSaved()
         {
@@ -82,7 +82,7 @@ namespace IScanner.Tests
             Assert.Equal("Springfield", ((CustomizeZip)found[0]).City);
         }
 
-        // Job 14: a zip removed from the custom list goes to the deleted list, so that saving deletes it.
+        // A zip removed from the custom list goes to the deleted list, so that saving deletes it.
         [Fact]
         public void RemovedZipIsKeptForDeletion()
         {

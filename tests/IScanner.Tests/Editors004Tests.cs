@@ -81,7 +81,7 @@ namespace IScanner.Tests
                 editor.Focus();
                 Application.DoEvents();
                 Assert.True(editor.IsInEditMode);
-                // with the caret in its text box the editor is focused (Enter in Search For searches, job 3)
+                // with the caret in its text box the editor is focused (Enter in Search For searches)
                 Assert.True(editor.Focused);
 
                 // the editor shows a text box while it is in edit mode; the user types into it

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace IScanner.Tests
 {
-    // Rules of 001_Resources (the gauge) the account window (job 10) rests on: the space-used gauge is a
+    // Rules of 001_Resources (the gauge) the account window rests on: the space-used gauge is a
     // radial gauge whose needle is placed by its value, and gauges keep their setup through a preset.
     public class Gauge001Tests
     {

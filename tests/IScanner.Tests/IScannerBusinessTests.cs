@@ -27,7 +27,7 @@ namespace IScanner.Tests
             return doc;
         }
 
-        // Jobs 4 and 3: an uploaded document is found again by the search of its account and groups.
+        // An uploaded document is found again by the search of its account and groups.
         [Fact]
         public void UploadedDocumentIsFoundBySearch()
         {
@@ -58,7 +58,7 @@ namespace IScanner.Tests
             Assert.Equal(new[] { "mine.jpg" }, found.Select(d => d.Name).ToArray());
         }
 
-        // Jobs 7 and 8: editing a document fetched without its file keeps the stored file, which View reads.
+        // Editing a document fetched without its file keeps the stored file, which View reads.
         [Fact]
         public void EditedDocumentKeepsItsFile()
         {
@@ -76,7 +76,7 @@ namespace IScanner.Tests
             Assert.Equal(new byte[] { 7, 8, 9 }, RO_DocScan.GetRO_DocScan(again[0].Id).ImageFile);
         }
 
-        // Job 9: a document deleted from the list leaves the database when the list is saved.
+        // A document deleted from the list leaves the database when the list is saved.
         [Fact]
         public void DeletedDocumentLeavesDatabase()
         {
@@ -92,7 +92,7 @@ namespace IScanner.Tests
             Assert.Empty(Doc_Scans.GetDoc_Scans("", "user", account, "('Sales')"));
         }
 
-        // Job 10: the account's details are saved and read back, and its space used adds up its documents.
+        // The account's details are saved and read back, and its space used adds up its documents.
         [Fact]
         public void AccountIsSavedAndFetched()
         {

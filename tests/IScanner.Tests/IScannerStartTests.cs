@@ -60,7 +60,7 @@ namespace IScanner.Tests
             Assert.Equal(DateTime.Today.ToShortDateString(), panelDate);
         }
 
-        // Jobs 1 and 4: a file the program left in its upload queue (Temp/ScannerUploads/<ScanSequence>) when it
+        // A file the program left in its upload queue (Temp/ScannerUploads/<ScanSequence>) when it
         // ended before Save is offered again at the next start; answered Yes, with the PO number typed in frmSetValue
         // and "Upload to Cloud Now", it is stored with its bytes and the PO number, and leaves the queue.
         [Fact]
@@ -100,7 +100,7 @@ namespace IScanner.Tests
             Assert.False(Directory.Exists(folder));
         }
 
-        // Jobs 12 and 1: the grid layout the program saves as it closes is the one it loads at the next start.
+        // The grid layout the program saves as it closes is the one it loads at the next start.
         [Fact]
         public void LayoutSavedAtCloseIsLoadedAtTheNextStart()
         {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace IScanner.Tests
 {
-    // Rules of 006_Shared (Infragistics.Shared) the grid, status bar and editors rest on in every job:
+    // Rules of 006_Shared (Infragistics.Shared) the grid, status bar and editors rest on:
     // property-change notifications travel up the chain of sub-objects, sub-objects survive the SOAP
     // round trip the grid layout is saved and loaded with, and the licence check stays in force.
     public class Shared006Tests

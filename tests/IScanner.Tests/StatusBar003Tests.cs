@@ -6,7 +6,7 @@ using Xunit;
 
 namespace IScanner.Tests
 {
-    // Rules of 003_Win (the status bar) the main window (job 1) rests on: the panels IScanner fills by key
+    // Rules of 003_Win (the status bar) the main window rests on: the panels IScanner fills by key
     // show their text, and the panels are laid out by their sizing mode.
     public class StatusBar003Tests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace IScanner.Tests
 {
     // Rules of 008_Source (the toolbars manager) the main window rests on: the grid's context menus are
-    // popup menu tools whose clicks reach the form's ToolClick handler (jobs 7, 8, 9) and which close
+    // popup menu tools whose clicks reach the form's ToolClick handler and which close
     // on a click outside or Escape, and the toolbars are saved and loaded with their tools.
     public class Toolbars008Tests
     {
@@ -80,7 +80,7 @@ namespace IScanner.Tests
             }
         }
 
-        // The grid's right-click menu (jobs 7-9) closes on a click outside it and on Escape, while the
+        // The grid's right-click menu closes on a click outside it and on Escape, while the
         // focus stays on the control it was opened over and no message loop is reported (as under Mono
         // once a dialog's loop has ended); the messages go through the application's filters as the
         // message loop hands them on.
