@@ -14,78 +14,78 @@ namespace IScanner
         private void LoadComboSearch()
         {
             this.UltraComboEditor1.Items.Clear();
-            this.UltraComboEditor1.Items.Add((object)"Description", "Description");
-            this.UltraComboEditor1.Items.Add((object)"Name", "Name");
+            this.UltraComboEditor1.Items.Add("Description", "Description");
+            this.UltraComboEditor1.Items.Add("Name", "Name");
             if (this.mScanHeaders.EntityNumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"EntityNumber", this.mScanHeaders.EntityNumberCaption);
+                this.UltraComboEditor1.Items.Add("EntityNumber", this.mScanHeaders.EntityNumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"EntityNumber", "Entity Number");
+                this.UltraComboEditor1.Items.Add("EntityNumber", "Entity Number");
             if (this.mScanHeaders.StockNumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"StockNumber", this.mScanHeaders.StockNumberCaption);
+                this.UltraComboEditor1.Items.Add("StockNumber", this.mScanHeaders.StockNumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"StockNumber", "Stock Number");
+                this.UltraComboEditor1.Items.Add("StockNumber", "Stock Number");
             if (this.mScanHeaders.PONumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PONumber", this.mScanHeaders.PONumberCaption);
+                this.UltraComboEditor1.Items.Add("PONumber", this.mScanHeaders.PONumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"PONumber", "PO Number");
+                this.UltraComboEditor1.Items.Add("PONumber", "PO Number");
             if (this.mScanHeaders.PartNumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PartNumber", this.mScanHeaders.PartNumberCaption);
+                this.UltraComboEditor1.Items.Add("PartNumber", this.mScanHeaders.PartNumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"PartNumber", "Part Number");
+                this.UltraComboEditor1.Items.Add("PartNumber", "Part Number");
             if (this.mScanHeaders.RentalInvoiceCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"RentalInvoice", this.mScanHeaders.RentalInvoiceCaption);
+                this.UltraComboEditor1.Items.Add("RentalInvoice", this.mScanHeaders.RentalInvoiceCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"RentalInvoice", "Rental Number");
+                this.UltraComboEditor1.Items.Add("RentalInvoice", "Rental Number");
             if (this.mScanHeaders.EntityReferenceCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"EntityReference", this.mScanHeaders.EntityReferenceCaption);
+                this.UltraComboEditor1.Items.Add("EntityReference", this.mScanHeaders.EntityReferenceCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"EntityReference", "Entity Ref");
+                this.UltraComboEditor1.Items.Add("EntityReference", "Entity Ref");
             if (this.mScanHeaders.DealNumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"DealNumber", this.mScanHeaders.DealNumberCaption);
+                this.UltraComboEditor1.Items.Add("DealNumber", this.mScanHeaders.DealNumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"DealNumber", "Deal Number");
+                this.UltraComboEditor1.Items.Add("DealNumber", "Deal Number");
             if (this.mScanHeaders.PartsInvoiceCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PartsInvoice", this.mScanHeaders.PartsInvoiceCaption);
+                this.UltraComboEditor1.Items.Add("PartsInvoice", this.mScanHeaders.PartsInvoiceCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"PartsInvoice", "Parts Inv. Number");
+                this.UltraComboEditor1.Items.Add("PartsInvoice", "Parts Inv. Number");
             if (this.mScanHeaders.ServiceInvoiceCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"ServiceInvoice", this.mScanHeaders.ServiceInvoiceCaption);
+                this.UltraComboEditor1.Items.Add("ServiceInvoice", this.mScanHeaders.ServiceInvoiceCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"ServiceInvoice", "Service Inv. Number");
+                this.UltraComboEditor1.Items.Add("ServiceInvoice", "Service Inv. Number");
             if (this.mScanHeaders.RENumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"RENumber", this.mScanHeaders.RENumberCaption);
+                this.UltraComboEditor1.Items.Add("RENumber", this.mScanHeaders.RENumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"RENumber", "Receiver Number");
+                this.UltraComboEditor1.Items.Add("RENumber", "Receiver Number");
             if (this.mScanHeaders.ARInvoiceCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"ARInvoice", this.mScanHeaders.ARInvoiceCaption);
+                this.UltraComboEditor1.Items.Add("ARInvoice", this.mScanHeaders.ARInvoiceCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"ARInvoice", "AR Inv. Number");
+                this.UltraComboEditor1.Items.Add("ARInvoice", "AR Inv. Number");
             if (this.mScanHeaders.GLReferenceNumberCaption.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"GLReferenceNumber", this.mScanHeaders.GLReferenceNumberCaption);
+                this.UltraComboEditor1.Items.Add("GLReferenceNumber", this.mScanHeaders.GLReferenceNumberCaption);
             else
-                this.UltraComboEditor1.Items.Add((object)"GLReferenceNumber", "Acct Ref. Number");
-            this.UltraComboEditor1.Value = (object)"Name";
+                this.UltraComboEditor1.Items.Add("GLReferenceNumber", "Acct Ref. Number");
+            this.UltraComboEditor1.Value = "Name";
             if (this.mScanHeaders.PreDefCaption1.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef1", this.mScanHeaders.PreDefCaption1);
+                this.UltraComboEditor1.Items.Add("PreDef1", this.mScanHeaders.PreDefCaption1);
             if (this.mScanHeaders.PreDefCaption2.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef2", this.mScanHeaders.PreDefCaption2);
+                this.UltraComboEditor1.Items.Add("PreDef2", this.mScanHeaders.PreDefCaption2);
             if (this.mScanHeaders.PreDefCaption3.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef3", this.mScanHeaders.PreDefCaption3);
+                this.UltraComboEditor1.Items.Add("PreDef3", this.mScanHeaders.PreDefCaption3);
             if (this.mScanHeaders.PreDefCaption4.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef4", this.mScanHeaders.PreDefCaption4);
+                this.UltraComboEditor1.Items.Add("PreDef4", this.mScanHeaders.PreDefCaption4);
             if (this.mScanHeaders.PreDefCaption5.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef5", this.mScanHeaders.PreDefCaption5);
+                this.UltraComboEditor1.Items.Add("PreDef5", this.mScanHeaders.PreDefCaption5);
             if (this.mScanHeaders.PreDefCaption6.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef6", this.mScanHeaders.PreDefCaption6);
+                this.UltraComboEditor1.Items.Add("PreDef6", this.mScanHeaders.PreDefCaption6);
             if (this.mScanHeaders.PreDefCaption7.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef7", this.mScanHeaders.PreDefCaption7);
+                this.UltraComboEditor1.Items.Add("PreDef7", this.mScanHeaders.PreDefCaption7);
             if (this.mScanHeaders.PreDefCaption8.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef8", this.mScanHeaders.PreDefCaption8);
+                this.UltraComboEditor1.Items.Add("PreDef8", this.mScanHeaders.PreDefCaption8);
             if (this.mScanHeaders.PreDefCaption9.Length > 0)
-                this.UltraComboEditor1.Items.Add((object)"PreDef9", this.mScanHeaders.PreDefCaption9);
+                this.UltraComboEditor1.Items.Add("PreDef9", this.mScanHeaders.PreDefCaption9);
             if (this.mScanHeaders.PreDefCaption10.Length <= 0)
                 return;
-            this.UltraComboEditor1.Items.Add((object)"PreDef10", this.mScanHeaders.PreDefCaption10);
+            this.UltraComboEditor1.Items.Add("PreDef10", this.mScanHeaders.PreDefCaption10);
         }
 
         private void UltraGrid1_BeforeRowsDeleted(object sender, Infragistics.Win.UltraWinGrid.BeforeRowsDeletedEventArgs e)
@@ -94,10 +94,10 @@ namespace IScanner
             while (!(index >= e.Rows.Length))
             {
                 string path = TempFolder + e.Rows[index].Cells["ScanSequence"].Value.ToString();
-                if (System.IO.File.Exists(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)path, e.Rows[index].Cells["ImagePath"].Value), (object)@"\"), e.Rows[index].Cells["Name"].Value))))
+                if (System.IO.File.Exists(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(path, e.Rows[index].Cells["ImagePath"].Value), @"\"), e.Rows[index].Cells["Name"].Value))))
                 {
-                    System.IO.File.SetAttributes(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)path, e.Rows[index].Cells["ImagePath"].Value), (object)@"\"), e.Rows[index].Cells["Name"].Value)), FileAttributes.Normal);
-                    System.IO.File.Delete(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject((object)path, e.Rows[index].Cells["ImagePath"].Value), (object)@"\"), e.Rows[index].Cells["Name"].Value)));
+                    System.IO.File.SetAttributes(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(path, e.Rows[index].Cells["ImagePath"].Value), @"\"), e.Rows[index].Cells["Name"].Value)), FileAttributes.Normal);
+                    System.IO.File.Delete(Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(Operators.ConcatenateObject(path, e.Rows[index].Cells["ImagePath"].Value), @"\"), e.Rows[index].Cells["Name"].Value)));
                 }
                 checked { ++index; }
             }
@@ -106,9 +106,9 @@ namespace IScanner
 
         private void UltraGrid1_ClickCellButton(object sender, Infragistics.Win.UltraWinGrid.CellEventArgs e)
         {
-            if (AccountInfo.OnHold != (short) 0)
+            if (AccountInfo.OnHold != 0)
             {
-                Interaction.MsgBox((object)"Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Software, Inc. at 555-010-0100 to continue using the software.", MsgBoxStyle.Critical, (object)"Past Due");
+                Interaction.MsgBox("Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Software, Inc. at 555-010-0100 to continue using the software.", MsgBoxStyle.Critical, "Past Due");
             }
             else
             {
@@ -119,7 +119,7 @@ namespace IScanner
                     {
                         if (index < mScans.Count)
                         {
-                            if (Operators.ConditionalCompareObjectEqual((object)mScans[index].Id, e.Cell.Row.Cells["ID"].Value, false) && System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\ScannerUploads\" + mScans[index].ScanSequence.ToString() + "\\" + mScans[index].ImagePath + "\\" + mScans[index].Name))
+                            if (Operators.ConditionalCompareObjectEqual(mScans[index].Id, e.Cell.Row.Cells["ID"].Value, false) && System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\ScannerUploads\" + mScans[index].ScanSequence.ToString() + "\\" + mScans[index].ImagePath + "\\" + mScans[index].Name))
                             {
                                 OpenThisFile(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\ScannerUploads\" + mScans[index].ScanSequence.ToString() + "\\" + mScans[index].ImagePath + "\\" + mScans[index].Name);
                                 break;
@@ -133,13 +133,13 @@ namespace IScanner
                             mID = Conversions.ToInteger(e.Cell.Row.Cells["ID"].Value);
                             Enabled = false;
                             UltraPanel1.Visible = true;
-                            int num1 = checked((int)Math.Round(Height / 2.0 - UltraPanel1.Height / 2.0));
-                            int num2 = checked((int)Math.Round(Width / 2.0 - UltraPanel1.Width / 2.0));
+                            int top = checked((int)Math.Round(Height / 2.0 - UltraPanel1.Height / 2.0));
+                            int left = checked((int)Math.Round(Width / 2.0 - UltraPanel1.Width / 2.0));
                             if (System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt"))
                             {
-                                string text = IScanner.My.MyProject.Computer.FileSystem.ReadAllText(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt");
-                                mspeed = text.Length <= 10 ? Conversions.ToDouble(text) * 10.0 : Conversions.ToDouble(text.Substring(0, 9)) * 10.0;
-                                UltraPanel1.Location = new Point(num2, num1);
+                                string measuredTime = IScanner.My.MyProject.Computer.FileSystem.ReadAllText(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt");
+                                mspeed = measuredTime.Length <= 10 ? Conversions.ToDouble(measuredTime) * 10.0 : Conversions.ToDouble(measuredTime.Substring(0, 9)) * 10.0;
+                                UltraPanel1.Location = new Point(left, top);
                                 UltraProgressBar1.Maximum = !Versioned.IsNumeric(mspeed) ? 100 : checked((int)Math.Round(mSize + 0.0001 / (1.0 / mspeed)));
                                 UltraProgressBar1.Value = 0;
                                 mspeed = 1.0;
@@ -154,7 +154,7 @@ namespace IScanner
                 }
                 else if (Operators.CompareString(e.Cell.Text, "Delete", false) == 0)
                 {
-                    if (Interaction.MsgBox((object) "Are you sure you want to delete this item?", MsgBoxStyle.YesNo, (object) "Delete") != MsgBoxResult.Yes)
+                    if (Interaction.MsgBox("Are you sure you want to delete this item?", MsgBoxStyle.YesNo, "Delete") != MsgBoxResult.Yes)
                         return;
                     e.Cell.Row.Delete();
                 }
@@ -171,15 +171,15 @@ namespace IScanner
 
         private void bwDownloadFile_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            double num1 = mSize;
+            double size = mSize;
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();
             RO_DocScan docScan = RO_DocScan.GetRO_DocScan(mID);
             stopwatch.Stop();
-            double num2 = stopwatch.ElapsedMilliseconds / 1000.0;
-            double num3 = num2 + 0.0001 / num1 + 0.0001;
-            if (num3 != Conversions.ToDouble("Infinity"))
-                IScanner.My.MyProject.Computer.FileSystem.WriteAllText(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt", Conversions.ToString(num3), false);
+            double seconds = stopwatch.ElapsedMilliseconds / 1000.0;
+            double measuredTime = seconds + 0.0001 / size + 0.0001;
+            if (measuredTime != Conversions.ToDouble("Infinity"))
+                IScanner.My.MyProject.Computer.FileSystem.WriteAllText(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Time.txt", Conversions.ToString(measuredTime), false);
             OpenFile(docScan.ImageFile, docScan.ImageFileType, mName);
         }
 
@@ -188,7 +188,7 @@ namespace IScanner
             Enabled = true;
             UltraPanel1.Visible = false;
             if (e.Error != null)
-                Interaction.MsgBox((object)("The document could not be downloaded.\r\n\r\n" + e.Error.Message), MsgBoxStyle.Critical, (object)"Download");
+                Interaction.MsgBox("The document could not be downloaded.\r\n\r\n" + e.Error.Message, MsgBoxStyle.Critical, "Download");
         }
 
         private void OpenFile(byte[] ImageFile, string ImageType, string Name)
@@ -196,17 +196,17 @@ namespace IScanner
             MemoryStream memoryStream = new MemoryStream(ImageFile, 0, ImageFile.Length);
             if (!Directory.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\"))
                 Directory.CreateDirectory(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\");
-            int num = 0;
-            bool flag = false;
-            while (!flag)
+            int copyNumber = 0;
+            bool written = false;
+            while (!written)
             {
-                if (!System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(num) + ImageType))
+                if (!System.IO.File.Exists(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(copyNumber) + ImageType))
                 {
-                    flag = true;
-                    IScanner.My.MyProject.Computer.FileSystem.WriteAllBytes(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(num) + ImageType, ImageFile, false);
-                    OpenThisFile(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(num) + ImageType);
+                    written = true;
+                    IScanner.My.MyProject.Computer.FileSystem.WriteAllBytes(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(copyNumber) + ImageType, ImageFile, false);
+                    OpenThisFile(IScanner.My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + @"\Scan\" + Name + Conversions.ToString(copyNumber) + ImageType);
                 }
-                checked { ++num; }
+                checked { ++copyNumber; }
             }
         }
 
@@ -225,9 +225,9 @@ namespace IScanner
 
         private void UltraGrid1_DragDrop(object sender, DragEventArgs e)
         {
-            if (AccountInfo.OnHold != (short) 0)
+            if (AccountInfo.OnHold != 0)
             {
-                Interaction.MsgBox((object)"Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Software, Inc. at 555-010-0100 to continue using the software.", MsgBoxStyle.Critical, (object)"Past Due");
+                Interaction.MsgBox("Your account has been placed on hold.  You have a balance due, your account will continue to be on hold until that has been paid.\r\n\r\nPlease call Contoso Software, Inc. at 555-010-0100 to continue using the software.", MsgBoxStyle.Critical, "Past Due");
             }
             else
             {
@@ -325,7 +325,7 @@ namespace IScanner
                     UltraButton7_Click(sender, EventArgs.Empty);
                     break;
                 case "Delete":
-                    if (UltraGrid1.Selected.Rows.Count > 0 && Interaction.MsgBox((object)"Are you sure you want to delete the selected item(s)?", MsgBoxStyle.YesNo, (object)"Delete") == MsgBoxResult.Yes)
+                    if (UltraGrid1.Selected.Rows.Count > 0 && Interaction.MsgBox("Are you sure you want to delete the selected item(s)?", MsgBoxStyle.YesNo, "Delete") == MsgBoxResult.Yes)
                         UltraGrid1.DeleteSelectedRows();
                     break;
                 case "Caption":
@@ -336,7 +336,7 @@ namespace IScanner
                     System.Reflection.PropertyInfo captionProperty = mScanHeaders.GetType().GetProperty(key.StartsWith("PreDef") ? key.Replace("PreDef", "PreDefCaption") : key + "Caption");
                     if (captionProperty == null)
                     {
-                        Interaction.MsgBox((object)"The caption of this column can not be changed.", MsgBoxStyle.Exclamation, (object)"Rename Column");
+                        Interaction.MsgBox("The caption of this column can not be changed.", MsgBoxStyle.Exclamation, "Rename Column");
                         break;
                     }
                     string caption = Interaction.InputBox("Enter the caption of this column.", "Rename Column", ActiveColumnHeader.Caption);
@@ -411,7 +411,7 @@ namespace IScanner
             UltraPanel1.Visible = false;
             if (e.Error != null)
             {
-                Interaction.MsgBox((object)("The document(s) could not be downloaded.\r\n\r\n" + e.Error.Message), MsgBoxStyle.Critical, (object)"Download");
+                Interaction.MsgBox("The document(s) could not be downloaded.\r\n\r\n" + e.Error.Message, MsgBoxStyle.Critical, "Download");
                 return;
             }
             OpenThisFile(myDownloadFolder);

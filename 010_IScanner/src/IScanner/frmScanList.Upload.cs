@@ -49,7 +49,7 @@ namespace IScanner
             frmSetValue.DefaultGroup = DefaultGroup;
             frmSetValue.myGroups = myGroups;
             frmSetValue.mScanHeaders = mScanHeaders;
-            frmSetValue.ShowDialog((IWin32Window)this);
+            frmSetValue.ShowDialog(this);
 
             if (!frmSetValue.OKClicked)
             {

@@ -17,21 +17,21 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                global::System.ComponentModel.RunWorkerCompletedEventHandler val = new global::System.ComponentModel.RunWorkerCompletedEventHandler(bwBrowser_RunWorkerCompleted);
-                global::System.ComponentModel.ProgressChangedEventHandler val2 = new global::System.ComponentModel.ProgressChangedEventHandler(bwBrowser_ProgressChanged);
-                global::System.ComponentModel.DoWorkEventHandler val3 = new global::System.ComponentModel.DoWorkEventHandler(bwBrowser_DoWork);
+                global::System.ComponentModel.RunWorkerCompletedEventHandler value_RunWorkerCompleted = new global::System.ComponentModel.RunWorkerCompletedEventHandler(bwBrowser_RunWorkerCompleted);
+                global::System.ComponentModel.ProgressChangedEventHandler value_ProgressChanged = new global::System.ComponentModel.ProgressChangedEventHandler(bwBrowser_ProgressChanged);
+                global::System.ComponentModel.DoWorkEventHandler value_DoWork = new global::System.ComponentModel.DoWorkEventHandler(bwBrowser_DoWork);
                 if (_bwBrowser != null)
                 {
-                    _bwBrowser.RunWorkerCompleted -= val;
-                    _bwBrowser.ProgressChanged -= val2;
-                    _bwBrowser.DoWork -= val3;
+                    _bwBrowser.RunWorkerCompleted -= value_RunWorkerCompleted;
+                    _bwBrowser.ProgressChanged -= value_ProgressChanged;
+                    _bwBrowser.DoWork -= value_DoWork;
                 }
                 _bwBrowser = value;
                 if (_bwBrowser != null)
                 {
-                    _bwBrowser.RunWorkerCompleted += val;
-                    _bwBrowser.ProgressChanged += val2;
-                    _bwBrowser.DoWork += val3;
+                    _bwBrowser.RunWorkerCompleted += value_RunWorkerCompleted;
+                    _bwBrowser.ProgressChanged += value_ProgressChanged;
+                    _bwBrowser.DoWork += value_DoWork;
                 }
             }
         }
@@ -46,15 +46,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(TimerBrowser_Tick);
+                EventHandler value_Tick = new EventHandler(TimerBrowser_Tick);
                 if (_TimerBrowser != null)
                 {
-                    _TimerBrowser.Tick -= val;
+                    _TimerBrowser.Tick -= value_Tick;
                 }
                 _TimerBrowser = value;
                 if (_TimerBrowser != null)
                 {
-                    _TimerBrowser.Tick += val;
+                    _TimerBrowser.Tick += value_Tick;
                 }
             }
         }
@@ -69,21 +69,21 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                global::System.ComponentModel.RunWorkerCompletedEventHandler val = new global::System.ComponentModel.RunWorkerCompletedEventHandler(BWSave_RunWorkerCompleted);
-                global::System.ComponentModel.ProgressChangedEventHandler val2 = new global::System.ComponentModel.ProgressChangedEventHandler(BWSave_ProgressChanged);
-                global::System.ComponentModel.DoWorkEventHandler val3 = new global::System.ComponentModel.DoWorkEventHandler(BWSave_DoWork);
+                global::System.ComponentModel.RunWorkerCompletedEventHandler value_RunWorkerCompleted = new global::System.ComponentModel.RunWorkerCompletedEventHandler(BWSave_RunWorkerCompleted);
+                global::System.ComponentModel.ProgressChangedEventHandler value_ProgressChanged = new global::System.ComponentModel.ProgressChangedEventHandler(BWSave_ProgressChanged);
+                global::System.ComponentModel.DoWorkEventHandler value_DoWork = new global::System.ComponentModel.DoWorkEventHandler(BWSave_DoWork);
                 if (_BWSave != null)
                 {
-                    _BWSave.RunWorkerCompleted -= val;
-                    _BWSave.ProgressChanged -= val2;
-                    _BWSave.DoWork -= val3;
+                    _BWSave.RunWorkerCompleted -= value_RunWorkerCompleted;
+                    _BWSave.ProgressChanged -= value_ProgressChanged;
+                    _BWSave.DoWork -= value_DoWork;
                 }
                 _BWSave = value;
                 if (_BWSave != null)
                 {
-                    _BWSave.RunWorkerCompleted += val;
-                    _BWSave.ProgressChanged += val2;
-                    _BWSave.DoWork += val3;
+                    _BWSave.RunWorkerCompleted += value_RunWorkerCompleted;
+                    _BWSave.ProgressChanged += value_ProgressChanged;
+                    _BWSave.DoWork += value_DoWork;
                 }
             }
         }
@@ -98,18 +98,18 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                global::System.ComponentModel.RunWorkerCompletedEventHandler val = new global::System.ComponentModel.RunWorkerCompletedEventHandler(bwDownloadFile_RunWorkerCompleted);
-                global::System.ComponentModel.DoWorkEventHandler val2 = new global::System.ComponentModel.DoWorkEventHandler(bwDownloadFile_DoWork);
+                global::System.ComponentModel.RunWorkerCompletedEventHandler value_RunWorkerCompleted = new global::System.ComponentModel.RunWorkerCompletedEventHandler(bwDownloadFile_RunWorkerCompleted);
+                global::System.ComponentModel.DoWorkEventHandler value_DoWork = new global::System.ComponentModel.DoWorkEventHandler(bwDownloadFile_DoWork);
                 if (_bwDownloadFile != null)
                 {
-                    _bwDownloadFile.RunWorkerCompleted -= val;
-                    _bwDownloadFile.DoWork -= val2;
+                    _bwDownloadFile.RunWorkerCompleted -= value_RunWorkerCompleted;
+                    _bwDownloadFile.DoWork -= value_DoWork;
                 }
                 _bwDownloadFile = value;
                 if (_bwDownloadFile != null)
                 {
-                    _bwDownloadFile.RunWorkerCompleted += val;
-                    _bwDownloadFile.DoWork += val2;
+                    _bwDownloadFile.RunWorkerCompleted += value_RunWorkerCompleted;
+                    _bwDownloadFile.DoWork += value_DoWork;
                 }
             }
         }
@@ -138,15 +138,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(UltraButton4_Click_1);
+                EventHandler value_Click = new EventHandler(UltraButton4_Click_1);
                 if (_txtAI != null)
                 {
-                    _txtAI.Click -= val;
+                    _txtAI.Click -= value_Click;
                 }
                 _txtAI = value;
                 if (_txtAI != null)
                 {
-                    _txtAI.Click += val;
+                    _txtAI.Click += value_Click;
                 }
             }
         }
@@ -189,15 +189,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(UltraButton6_Click);
+                EventHandler value_Click = new EventHandler(UltraButton6_Click);
                 if (_UltraButton6 != null)
                 {
-                    _UltraButton6.Click -= val;
+                    _UltraButton6.Click -= value_Click;
                 }
                 _UltraButton6 = value;
                 if (_UltraButton6 != null)
                 {
-                    _UltraButton6.Click += val;
+                    _UltraButton6.Click += value_Click;
                 }
             }
         }
@@ -226,15 +226,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(UltraButton7_Click);
+                EventHandler value_Click = new EventHandler(UltraButton7_Click);
                 if (_UltraButton7 != null)
                 {
-                    _UltraButton7.Click -= val;
+                    _UltraButton7.Click -= value_Click;
                 }
                 _UltraButton7 = value;
                 if (_UltraButton7 != null)
                 {
-                    _UltraButton7.Click += val;
+                    _UltraButton7.Click += value_Click;
                 }
             }
         }
@@ -277,15 +277,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(btnPurchase_Click);
+                EventHandler value_Click = new EventHandler(btnPurchase_Click);
                 if (_btnPS1 != null)
                 {
-                    _btnPS1.Click -= val;
+                    _btnPS1.Click -= value_Click;
                 }
                 _btnPS1 = value;
                 if (_btnPS1 != null)
                 {
-                    _btnPS1.Click += val;
+                    _btnPS1.Click += value_Click;
                 }
             }
         }
@@ -300,15 +300,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(btnHelp_Click);
+                EventHandler value_Click = new EventHandler(btnHelp_Click);
                 if (_btnHelp1 != null)
                 {
-                    _btnHelp1.Click -= val;
+                    _btnHelp1.Click -= value_Click;
                 }
                 _btnHelp1 = value;
                 if (_btnHelp1 != null)
                 {
-                    _btnHelp1.Click += val;
+                    _btnHelp1.Click += value_Click;
                 }
             }
         }
@@ -323,15 +323,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(UltraButton4_Click_1);
+                EventHandler value_Click = new EventHandler(UltraButton4_Click_1);
                 if (_txtAI2 != null)
                 {
-                    _txtAI2.Click -= val;
+                    _txtAI2.Click -= value_Click;
                 }
                 _txtAI2 = value;
                 if (_txtAI2 != null)
                 {
-                    _txtAI2.Click += val;
+                    _txtAI2.Click += value_Click;
                 }
             }
         }
@@ -346,15 +346,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(btnHelp_Click);
+                EventHandler value_Click = new EventHandler(btnHelp_Click);
                 if (_btnHelp2 != null)
                 {
-                    _btnHelp2.Click -= val;
+                    _btnHelp2.Click -= value_Click;
                 }
                 _btnHelp2 = value;
                 if (_btnHelp2 != null)
                 {
-                    _btnHelp2.Click += val;
+                    _btnHelp2.Click += value_Click;
                 }
             }
         }
@@ -369,15 +369,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(btnPurchase_Click);
+                EventHandler value_Click = new EventHandler(btnPurchase_Click);
                 if (_btnPS2 != null)
                 {
-                    _btnPS2.Click -= val;
+                    _btnPS2.Click -= value_Click;
                 }
                 _btnPS2 = value;
                 if (_btnPS2 != null)
                 {
-                    _btnPS2.Click += val;
+                    _btnPS2.Click += value_Click;
                 }
             }
         }
@@ -448,15 +448,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(UltraButton5_Click);
+                EventHandler value_Click = new EventHandler(UltraButton5_Click);
                 if (_btnClearQuick != null)
                 {
-                    _btnClearQuick.Click -= val;
+                    _btnClearQuick.Click -= value_Click;
                 }
                 _btnClearQuick = value;
                 if (_btnClearQuick != null)
                 {
-                    _btnClearQuick.Click += val;
+                    _btnClearQuick.Click += value_Click;
                 }
             }
         }
@@ -471,15 +471,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(UltraButton4_Click_2);
+                EventHandler value_Click = new EventHandler(UltraButton4_Click_2);
                 if (_UltraButton4 != null)
                 {
-                    _UltraButton4.Click -= val;
+                    _UltraButton4.Click -= value_Click;
                 }
                 _UltraButton4 = value;
                 if (_UltraButton4 != null)
                 {
-                    _UltraButton4.Click += val;
+                    _UltraButton4.Click += value_Click;
                 }
             }
         }
@@ -508,15 +508,15 @@ namespace IScanner
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler val = new EventHandler(Timer1_Tick);
+                EventHandler value_Tick = new EventHandler(Timer1_Tick);
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick -= val;
+                    _Timer1.Tick -= value_Tick;
                 }
                 _Timer1 = value;
                 if (_Timer1 != null)
                 {
-                    _Timer1.Tick += val;
+                    _Timer1.Tick += value_Tick;
                 }
             }
         }
@@ -538,17 +538,17 @@ namespace IScanner
         [global::System.Diagnostics.DebuggerStepThrough()]
         private void Form1_FormClosing(object sender, global::System.Windows.Forms.FormClosingEventArgs e)
         {
-            int num = default;
+            int index = default;
             global::System.Collections.Generic.IEnumerator<string> enumerator = default;
-            string text7;
+            string layoutFolder;
             global::Infragistics.Win.UltraWinGrid.UltraGridLayout ultraGridLayout;
             try
             {
-                text7 = My.MyProject.Computer.FileSystem.SpecialDirectories.CurrentUserApplicationData;
-                text7 = Strings.Replace(text7, "\\" + My.MyProject.Application.Info.Version.ToString(), "", 1, -1, CompareMethod.Binary).Replace(My.MyProject.Application.Info.CompanyName.Replace(".", ""), "") + "\\IScanner\\";
+                layoutFolder = My.MyProject.Computer.FileSystem.SpecialDirectories.CurrentUserApplicationData;
+                layoutFolder = Strings.Replace(layoutFolder, "\\" + My.MyProject.Application.Info.Version.ToString(), "", 1, -1, CompareMethod.Binary).Replace(My.MyProject.Application.Info.CompanyName.Replace(".", ""), "") + "\\IScanner\\";
                 ultraGridLayout = new global::Infragistics.Win.UltraWinGrid.UltraGridLayout();
                 ultraGridLayout = UltraGrid1.DisplayLayout.Clone();
-                UltraGrid1.DisplayLayout.Save(text7 + "\\ScanLayout.xml");
+                UltraGrid1.DisplayLayout.Save(layoutFolder + "\\ScanLayout.xml");
                 UltraGrid1.DisplayLayout.CopyFrom(ultraGridLayout);
                 mScanHeaders.ApplyEdit();
                 mScanHeaders.Sys2kNum = Principal.Sys2kNumber;
@@ -559,8 +559,8 @@ namespace IScanner
                 ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
-            string text;
-            string text3;
+            string scanFolder;
+            string file;
             global::System.Exception ex3;
             MsgBoxResult msgBoxResult;
             global::System.IO.DirectoryInfo[] directories;
@@ -568,18 +568,18 @@ namespace IScanner
             global::System.IO.DirectoryInfo directoryInfo;
             try
             {
-                text = My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Scan\\";
+                scanFolder = My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Scan\\";
                 try
                 {
-                    var files = My.MyProject.Computer.FileSystem.GetFiles(text, global::Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories, new[] { "*.*" });
+                    var files = My.MyProject.Computer.FileSystem.GetFiles(scanFolder, global::Microsoft.VisualBasic.FileIO.SearchOption.SearchAllSubDirectories, new[] { "*.*" });
                     enumerator = files.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
-                        text3 = enumerator.Current;
+                        file = enumerator.Current;
 
                         try
                         {
-                            FileSystem.Kill(text3);
+                            FileSystem.Kill(file);
                         }
                         catch (global::System.Exception ex4)
                         {
@@ -623,9 +623,9 @@ namespace IScanner
                             directoryInfo = new global::System.IO.DirectoryInfo(TempFolder);
                             array = new[] { TempFolder };
                             directories = directoryInfo.GetDirectories();
-                            for (; num < directories.Length; num = checked(num + 1))
+                            for (; index < directories.Length; index = checked(index + 1))
                             {
-                                deleteFolderAndFiles(directories[num].FullName);
+                                deleteFolderAndFiles(directories[index].FullName);
                             }
                         }
                     }
@@ -667,9 +667,9 @@ namespace IScanner
                 }
                 if (global::System.IO.File.Exists(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\WebVersion.txt"))
                 {
-                    string text = My.MyProject.Computer.FileSystem.ReadAllText(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\WebVersion.txt");
-                    string text2 = global::System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                    if (Operators.CompareString(text, text2, false) != 0)
+                    string webVersion = My.MyProject.Computer.FileSystem.ReadAllText(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\WebVersion.txt");
+                    string runningVersion = global::System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                    if (Operators.CompareString(webVersion, runningVersion, false) != 0)
                     {
                         if (Interaction.MsgBox("There is a new version of the Cloud Scan." + global::System.Environment.NewLine + "You must complete the update before continuing usage of the software." + global::System.Environment.NewLine + global::System.Environment.NewLine + "Would you like to do the update now?", MsgBoxStyle.YesNo, "New Version Update") == MsgBoxResult.Yes)
                         {
@@ -698,66 +698,66 @@ namespace IScanner
             }
             if (My.MyProject.Application.CommandLineArgs.Count > 0)
             {
-                string text3 = "";
-                int num = 0;
+                string arguments = "";
+                int index = 0;
                 checked
                 {
-                    while (num < My.MyProject.Application.CommandLineArgs.Count)
+                    while (index < My.MyProject.Application.CommandLineArgs.Count)
                     {
-                        text3 = text3 + My.MyProject.Application.CommandLineArgs[num] + " ";
-                        num++;
+                        arguments = arguments + My.MyProject.Application.CommandLineArgs[index] + " ";
+                        index++;
                     }
-                    if (Strings.InStr(text3, "[StockNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[StockNumber=", CompareMethod.Text) > 0)
                     {
-                        SN = Infinity.Common.StringFunctions.QueryString("StockNumber", text3);
+                        SN = Infinity.Common.StringFunctions.QueryString("StockNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[ARInvoiceNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[ARInvoiceNumber=", CompareMethod.Text) > 0)
                     {
-                        ARInvoiceNumber = Infinity.Common.StringFunctions.QueryString("ARInvoiceNumber", text3);
+                        ARInvoiceNumber = Infinity.Common.StringFunctions.QueryString("ARInvoiceNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[RENumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[RENumber=", CompareMethod.Text) > 0)
                     {
-                        ReceiverNumber = Infinity.Common.StringFunctions.QueryString("RENumber", text3);
+                        ReceiverNumber = Infinity.Common.StringFunctions.QueryString("RENumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[PONumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[PONumber=", CompareMethod.Text) > 0)
                     {
-                        PONumber = Infinity.Common.StringFunctions.QueryString("PONumber", text3);
+                        PONumber = Infinity.Common.StringFunctions.QueryString("PONumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[ServiceInvoice=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[ServiceInvoice=", CompareMethod.Text) > 0)
                     {
-                        ServiceInvoice = Infinity.Common.StringFunctions.QueryString("ServiceInvoice", text3);
+                        ServiceInvoice = Infinity.Common.StringFunctions.QueryString("ServiceInvoice", arguments);
                     }
-                    if (Strings.InStr(text3, "[PartsInvoice=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[PartsInvoice=", CompareMethod.Text) > 0)
                     {
-                        PartsInvoiceNumber = Infinity.Common.StringFunctions.QueryString("PartsInvoice", text3);
+                        PartsInvoiceNumber = Infinity.Common.StringFunctions.QueryString("PartsInvoice", arguments);
                     }
-                    if (Strings.InStr(text3, "[AcctRefNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[AcctRefNumber=", CompareMethod.Text) > 0)
                     {
-                        AcctRefNumber = Infinity.Common.StringFunctions.QueryString("AcctRefNumber", text3);
+                        AcctRefNumber = Infinity.Common.StringFunctions.QueryString("AcctRefNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[DealNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[DealNumber=", CompareMethod.Text) > 0)
                     {
-                        DealNumber = Infinity.Common.StringFunctions.QueryString("DealNumber", text3);
+                        DealNumber = Infinity.Common.StringFunctions.QueryString("DealNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[PartNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[PartNumber=", CompareMethod.Text) > 0)
                     {
-                        PartNumber = Infinity.Common.StringFunctions.QueryString("PartNumber", text3);
+                        PartNumber = Infinity.Common.StringFunctions.QueryString("PartNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[RentalNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[RentalNumber=", CompareMethod.Text) > 0)
                     {
-                        RentalNumber = Infinity.Common.StringFunctions.QueryString("RentalNumber", text3);
+                        RentalNumber = Infinity.Common.StringFunctions.QueryString("RentalNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[EntityRef=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[EntityRef=", CompareMethod.Text) > 0)
                     {
-                        EntityRef = Infinity.Common.StringFunctions.QueryString("EntityRef", text3);
+                        EntityRef = Infinity.Common.StringFunctions.QueryString("EntityRef", arguments);
                     }
-                    if (Strings.InStr(text3, "[EntityNumber=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[EntityNumber=", CompareMethod.Text) > 0)
                     {
-                        EntityNumber = Infinity.Common.StringFunctions.QueryString("EntityNumber", text3);
+                        EntityNumber = Infinity.Common.StringFunctions.QueryString("EntityNumber", arguments);
                     }
-                    if (Strings.InStr(text3, "[Action=", CompareMethod.Text) > 0)
+                    if (Strings.InStr(arguments, "[Action=", CompareMethod.Text) > 0)
                     {
-                        Action = Infinity.Common.StringFunctions.QueryString("Action", text3);
+                        Action = Infinity.Common.StringFunctions.QueryString("Action", arguments);
                     }
                     txtStockNumber.Text = SN;
                     txtServiceNumber.Text = ServiceInvoice;
