@@ -561,7 +561,6 @@ namespace IScanner
             }
             string scanFolder;
             string file;
-            global::System.Exception ex3;
             MsgBoxResult msgBoxResult;
             global::System.IO.DirectoryInfo[] directories;
             string[] array;
@@ -581,10 +580,9 @@ namespace IScanner
                         {
                             FileSystem.Kill(file);
                         }
-                        catch (global::System.Exception ex4)
+                        catch (global::System.Exception ex)
                         {
-                            ProjectData.SetProjectError(ex4);
-                            ex3 = ex4;
+                            ProjectData.SetProjectError(ex);
                             ProjectData.ClearProjectError();
                         }
                     }
@@ -597,9 +595,9 @@ namespace IScanner
                     }
                 }
             }
-            catch (global::System.Exception ex5)
+            catch (global::System.Exception ex)
             {
-                ProjectData.SetProjectError(ex5);
+                ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
             UltraButton1.Focus();
@@ -635,9 +633,9 @@ namespace IScanner
                     }
                 }
             }
-            catch (global::System.Exception ex6)
+            catch (global::System.Exception ex)
             {
-                ProjectData.SetProjectError(ex6);
+                ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
         }
@@ -677,10 +675,9 @@ namespace IScanner
                             {
                                 FileSystem.Kill(My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Cloud Scan Setup.exe");
                             }
-                            catch (global::System.Exception ex3)
+                            catch (global::System.Exception ex)
                             {
-                                ProjectData.SetProjectError(ex3);
-                                global::System.Exception ex2 = ex3;
+                                ProjectData.SetProjectError(ex);
                                 ProjectData.ClearProjectError();
                             }
                             My.MyProject.Computer.Network.DownloadFile("http://updates.example/FileManagement/Cloud Scan Setup.exe", My.MyProject.Computer.FileSystem.SpecialDirectories.Temp + "\\Cloud Scan Setup.exe", "", "", true, 5000, true);
@@ -691,9 +688,9 @@ namespace IScanner
                     }
                 }
             }
-            catch (global::System.Exception ex4)
+            catch (global::System.Exception ex)
             {
-                ProjectData.SetProjectError(ex4);
+                ProjectData.SetProjectError(ex);
                 ProjectData.ClearProjectError();
             }
             if (My.MyProject.Application.CommandLineArgs.Count > 0)
