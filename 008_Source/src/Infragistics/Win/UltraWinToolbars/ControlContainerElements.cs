@@ -1,4 +1,4 @@
-// Written for 008 (issue 8) from their callers: the elements and the menu item that show the control
+// Written from their callers: the elements and the menu item that show the control
 // of a ControlContainerTool (on toolbars and menus) and of a torn away PopupControlContainerTool.
 // ControlContainerTool sizes its instance as [image][caption][control]; the elements lay the
 // same parts out and move the control (a child of the dock area, floating window or the menu's

@@ -1,4 +1,4 @@
-// Written for 008 (issue 8) from their callers: the small dialogs the customize dialog and the
+// Written from their callers: the small dialogs the customize dialog and the
 // design time tool menus open (add a command to a menu/toolbar, insert an existing tool, edit a
 // tool's image, edit the option sets, pick an option set, show all the items of a list tool).
 

@@ -1,4 +1,4 @@
-// Written for 008 (issue 8): the menu settings of a NavigationToolbar (its recent history menu).
+// Written for this assembly: the menu settings of a NavigationToolbar (its recent history menu).
 // NavigationToolbar creates, serializes and resets them; they are menu settings kept per toolbar.
 
 using System;

@@ -1,4 +1,4 @@
-// Written for 008 (issue 8): the popup menu window PopupMenuControl.Create makes when the code may
+// Written for this assembly: the popup menu window PopupMenuControl.Create makes when the code may
 // handle all windows' keys; like PopupGalleryControlTrusted and ApplicationMenuControlTrusted it
 // processes its dialog keys itself.
 

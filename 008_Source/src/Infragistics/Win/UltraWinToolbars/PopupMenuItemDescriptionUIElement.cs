@@ -1,4 +1,4 @@
-// Written for 008 (issue 8): the element PopupMenuItemUIElement puts under a menu item's text
+// Written for this assembly: the element PopupMenuItemUIElement puts under a menu item's text
 // to show the tool's formatted DescriptionOnMenu.
 
 using System.Drawing;

@@ -253,7 +253,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 	}
 
 	/// <summary>
-	/// What the design time parts of 008 ask of the designer of an UltraToolbarsManager
+	/// What the design time parts of this assembly ask of the designer of an UltraToolbarsManager
 	/// (the designer itself lives in the design time assembly).
 	/// </summary>
 	internal interface IUltraToolbarsManagerDesigner
