@@ -790,7 +790,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal override ToolBase Clone( bool cloneNewInstance )
 		{
             PopupMenuTool clone = new PopupMenuTool( this.Key );
-			((PopupMenuTool)clone).InitializeFrom( this, cloneNewInstance );
+			clone.InitializeFrom( this, cloneNewInstance );
 			return (ToolBase)clone;
 		}
 

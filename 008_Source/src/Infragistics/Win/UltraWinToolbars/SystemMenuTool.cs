@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Read the menu text as an ANSI string.
 				//
 				NativeWindowMethods.GetMenuStringApi(hMenu, (uint)position, textbuff, 
-												(int)maxmenu_item_name_length, (int)MenuFlags.MF_BYPOSITION);
+												maxmenu_item_name_length, (int)MenuFlags.MF_BYPOSITION);
 
 				menutext = System.Runtime.InteropServices.Marshal.PtrToStringAnsi( textbuff );
 
@@ -529,8 +529,8 @@ namespace Infragistics.Win.UltraWinToolbars
                     return;
 
                 // allocate memory for the call to GetMenuItemInfo
-                IntPtr textBuff = Marshal.AllocCoTaskMem( (int)maxmenu_item_name_length );
-                IntPtr textBuff2 = Marshal.AllocCoTaskMem( (int)maxmenu_item_name_length );
+                IntPtr textBuff = Marshal.AllocCoTaskMem( maxmenu_item_name_length );
+                IntPtr textBuff2 = Marshal.AllocCoTaskMem( maxmenu_item_name_length );
 
                 // Enable or disable the system actions based on form state.
                 // We do this before populating the tools collection because I don't trust the values retrieved from the system menu
