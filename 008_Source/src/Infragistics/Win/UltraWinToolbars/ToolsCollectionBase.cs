@@ -2740,13 +2740,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Make the instance tool created to host the child tool show up 
 				// after the root tool.
 				//
-				bool l0 = tool1.WasInstanceCreatedToHostChildTool;
-				bool l1 = tool2.WasInstanceCreatedToHostChildTool;
-				if ( l0 != l1 )
+				bool createdToHostChild1 = tool1.WasInstanceCreatedToHostChildTool;
+				bool createdToHostChild2 = tool2.WasInstanceCreatedToHostChildTool;
+				if ( createdToHostChild1 != createdToHostChild2 )
 				{
-					if ( l1 )
+					if ( createdToHostChild2 )
 						return -1;
-					else if ( l0 )
+					else if ( createdToHostChild1 )
 						return 1;
 				}
 
