@@ -256,7 +256,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public override int GetNonClientHitTestCode(System.Drawing.Point point)
 		{
 			// HTCLIENT
-			return 1;
+			return (int)NonClientArea.Client;
 		}
 		#endregion // NonClientHitTest
 

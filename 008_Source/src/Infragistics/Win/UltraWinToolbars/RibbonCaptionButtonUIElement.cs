@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable( EditorBrowsableState.Never )]
 		public override int GetNonClientHitTestCode( System.Drawing.Point point )
 		{
-			return 1;
+			return (int)NonClientArea.Client;
 		}
 
 		/// <summary>

@@ -662,7 +662,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return this.hitTestCode;
 			}
 
-			return 1;
+			return (int)NonClientArea.Client;
 		} 
 		#endregion // GetNonClientHitTestCode
 	}
