@@ -52,14 +52,14 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             this.appStylingInfo.Initialize(UltraDesktopAlertRole.ToRoleId(linkType));
             AppearanceResolutionPhase appearanceResolutionPhase = AppearanceResolutionPhase.None;
-            int num = 1;
-            int last = 4;
-            while (num <= last && requestedProps != (AppearancePropFlags)0L)
+            int phaseNumber = (int)AppearanceResolutionPhase.First;
+            int last = (int)AppearanceResolutionPhase.Last;
+            while (phaseNumber <= last && requestedProps != AppearancePropFlags.None)
             {
-                appearanceResolutionPhase = (AppearanceResolutionPhase)num;
+                appearanceResolutionPhase = (AppearanceResolutionPhase)phaseNumber;
                 if (appearanceResolutionPhase != AppearanceResolutionPhase.Pressed && (provideUltimateDefaults || appearanceResolutionPhase != AppearanceResolutionPhase.Final))
                     ResolveFormattedTextAppearancePhase(linkType, linkStatus, appearanceResolutionPhase, appStylingInfo, ref appData, ref requestedProps, state, provideUltimateDefaults);
-                ++num;
+                ++phaseNumber;
             }
             if (verifyFontSize)
                 VerifyLinkAppearanceForFontSize(ref appData, linkType);
@@ -78,11 +78,11 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                                                          FormattedTextUIState state,
                                                          bool provideUltimateDefaults)
         {
-            bool flag1 = linkType == DesktopAlertLinkType.Caption;
-            bool flag2 = linkType == DesktopAlertLinkType.Text;
-            bool flag3 = linkType == DesktopAlertLinkType.Footer;
-            var flag4 = desktopAlert.IsOffice2007Style;
-            bool flag5 = (state & FormattedTextUIState.HotTracked) == FormattedTextUIState.HotTracked;
+            bool isCaption = linkType == DesktopAlertLinkType.Caption;
+            bool isText = linkType == DesktopAlertLinkType.Text;
+            bool isFooter = linkType == DesktopAlertLinkType.Footer;
+            var isOffice2007Style = desktopAlert.IsOffice2007Style;
+            bool isHotTracked = (state & FormattedTextUIState.HotTracked) == FormattedTextUIState.HotTracked;
             RoleState roleState = UltraDesktopAlertRole.ToRoleState(state);
             bool useControlInfo = appStylingInfo.UseControlInfo;
             bool appStylingBefore = appStylingInfo.AppStylingBefore;
@@ -93,17 +93,17 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             switch (phase)
             {
                 case AppearanceResolutionPhase.HotTracked:
-                    if (!flag5)
+                    if (!isHotTracked)
                         break;
                     if (appStylingBefore)
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, roleState, ref appData, ref requestedProps);
                     if (useControlInfo)
                     {
-                        if (flag1 && desktopAlert.HasCaptionHotTrackAppearance)
+                        if (isCaption && desktopAlert.HasCaptionHotTrackAppearance)
                             appearanceBase = desktopAlert.CaptionHotTrackAppearance;
-                        else if (flag2 && desktopAlert.HasTextHotTrackAppearance)
+                        else if (isText && desktopAlert.HasTextHotTrackAppearance)
                             appearanceBase = desktopAlert.TextHotTrackAppearance;
-                        else if (flag3 && desktopAlert.HasFooterTextHotTrackAppearance)
+                        else if (isFooter && desktopAlert.HasFooterTextHotTrackAppearance)
                             appearanceBase = desktopAlert.FooterTextHotTrackAppearance;
                         if (appearanceBase != null)
                             appearanceBase.MergeData(ref appData, ref requestedProps);
@@ -123,11 +123,11 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, roleState, ref appData, ref requestedProps);
                     if (useControlInfo)
                     {
-                        if (flag1 && desktopAlert.HasCaptionAppearance)
+                        if (isCaption && desktopAlert.HasCaptionAppearance)
                             appearanceBase = desktopAlert.CaptionAppearance;
-                        else if (flag2 && desktopAlert.HasTextAppearance)
+                        else if (isText && desktopAlert.HasTextAppearance)
                             appearanceBase = desktopAlert.TextAppearance;
-                        else if (flag3 && desktopAlert.HasFooterTextAppearance)
+                        else if (isFooter && desktopAlert.HasFooterTextAppearance)
                             appearanceBase = desktopAlert.FooterTextAppearance;
                         if (appearanceBase != null)
                             appearanceBase.MergeData(ref appData, ref requestedProps);
@@ -146,21 +146,21 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                     contextAppearance.BackColor2 = Color.Transparent;
 
                     if (!isLink)
-                        contextAppearance.ForeColor = flag4 || !flag3 ? SystemColors.WindowText : WindowsLiveMessengerColors.FooterTextForeColor;
+                        contextAppearance.ForeColor = isOffice2007Style || !isFooter ? SystemColors.WindowText : WindowsLiveMessengerColors.FooterTextForeColor;
 
-                    if (flag1)
+                    if (isCaption)
                     {
                         contextAppearance.FontData.Bold = DefaultableBoolean.True;
                         contextAppearance.TextHAlign = HAlign.Left;
-                        contextAppearance.TextVAlign = flag4 ? VAlign.Bottom : VAlign.Middle;
+                        contextAppearance.TextVAlign = isOffice2007Style ? VAlign.Bottom : VAlign.Middle;
                     }
-                    else if (flag2)
+                    else if (isText)
                     {
                         contextAppearance.FontData.Bold = DefaultableBoolean.False;
-                        contextAppearance.TextHAlign = flag4 ? HAlign.Left : HAlign.Center;
-                        contextAppearance.TextVAlign = flag4 ? VAlign.Top : VAlign.Middle;
+                        contextAppearance.TextHAlign = isOffice2007Style ? HAlign.Left : HAlign.Center;
+                        contextAppearance.TextVAlign = isOffice2007Style ? VAlign.Top : VAlign.Middle;
                     }
-                    else if (flag3)
+                    else if (isFooter)
                     {
                         contextAppearance.FontData.Bold = DefaultableBoolean.False;
                         contextAppearance.TextHAlign = HAlign.Right;
@@ -169,7 +169,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
                     if (!isLink)
                     {
-                        if (flag5 && (flag4 || flag3))
+                        if (isHotTracked && (isOffice2007Style || isFooter))
                             contextAppearance.FontData.Underline = DefaultableBoolean.True;
                         else
                             contextAppearance.FontData.Underline = DefaultableBoolean.False;
@@ -184,50 +184,50 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
         private void ProvideStateSpecificLinkAppearanceUltimateDefaults(DesktopAlertLinkType linkType, FormattedTextLinkStatus linkStatus, FormattedTextUIState state, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
         {
-            if (requestedProps == (AppearancePropFlags)0L || state == FormattedTextUIState.Normal)
+            if (requestedProps == AppearancePropFlags.None || state == FormattedTextUIState.Normal)
                 return;
 
-            var flag1 = desktopAlert.IsOffice2007Style;
-            bool flag2 = linkType == DesktopAlertLinkType.Caption;
-            bool flag3 = linkType == DesktopAlertLinkType.Footer;
-            bool flag4 = (FormattedTextUIState.HotTracked & state) == FormattedTextUIState.HotTracked;
+            var isOffice2007Style = desktopAlert.IsOffice2007Style;
+            bool isCaption = linkType == DesktopAlertLinkType.Caption;
+            bool isFooter = linkType == DesktopAlertLinkType.Footer;
+            bool isHotTracked = (FormattedTextUIState.HotTracked & state) == FormattedTextUIState.HotTracked;
 
             bool isLink = linkStatus == FormattedTextLinkStatus.IsLink;
             bool noLink = linkStatus == FormattedTextLinkStatus.NoLink;
 
-            if (flag4)
+            if (isHotTracked)
             {
-                AppearancePropFlags requestedProps1 = AppearancePropFlags.ForeColor;
-                if ((requestedProps & requestedProps1) == requestedProps1 && flag1 && isLink)
+                AppearancePropFlags foreColorProp = AppearancePropFlags.ForeColor;
+                if ((requestedProps & foreColorProp) == foreColorProp && isOffice2007Style && isLink)
                 {
                     appData.ForeColor = Color.Blue;
-                    requestedProps = requestedProps & ~requestedProps1;
+                    requestedProps = requestedProps & ~foreColorProp;
                 }
-                AppearancePropFlags requestedProps2 = AppearancePropFlags.FontBold;
-                if ((requestedProps & requestedProps2) == requestedProps2)
+                AppearancePropFlags fontBoldProp = AppearancePropFlags.FontBold;
+                if ((requestedProps & fontBoldProp) == fontBoldProp)
                 {
-                    appData.FontData.Bold = flag2 ? DefaultableBoolean.True : DefaultableBoolean.False;
-                    requestedProps = requestedProps & ~requestedProps2;
+                    appData.FontData.Bold = isCaption ? DefaultableBoolean.True : DefaultableBoolean.False;
+                    requestedProps = requestedProps & ~fontBoldProp;
                 }
-                AppearancePropFlags requestedProps4 = AppearancePropFlags.FontUnderline;
-                if ((requestedProps & requestedProps4) == requestedProps4)
+                AppearancePropFlags fontUnderlineProp = AppearancePropFlags.FontUnderline;
+                if ((requestedProps & fontUnderlineProp) == fontUnderlineProp)
                 {
                     if (noLink)
                     {
                         appData.FontData.Underline = DefaultableBoolean.False;
-                        requestedProps = requestedProps & ~requestedProps4;
+                        requestedProps = requestedProps & ~fontUnderlineProp;
                     }
-                    else if (isLink && (flag1 || flag3))
+                    else if (isLink && (isOffice2007Style || isFooter))
                     {
                         appData.FontData.Underline = DefaultableBoolean.True;
-                        requestedProps = requestedProps & ~requestedProps4;
+                        requestedProps = requestedProps & ~fontUnderlineProp;
                     }
                 }
-                AppearancePropFlags requestedProps5 = AppearancePropFlags.Cursor;
-                if ((requestedProps & requestedProps5) == requestedProps5)
+                AppearancePropFlags cursorProp = AppearancePropFlags.Cursor;
+                if ((requestedProps & cursorProp) == cursorProp)
                 {
-                    appData.Cursor = !(isLink && (flag1 || flag3)) ? Cursors.Default : Cursors.Hand;
-                    requestedProps = requestedProps & ~requestedProps5;
+                    appData.Cursor = !(isLink && (isOffice2007Style || isFooter)) ? Cursors.Default : Cursors.Hand;
+                    requestedProps = requestedProps & ~cursorProp;
                 }
             }
         }
@@ -241,14 +241,14 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             this.appStylingInfo.Initialize(UltraDesktopAlertRole.ToRoleId(DesktopAlertButtonType.AlertButton));
             AppearanceResolutionPhase appearanceResolutionPhase = AppearanceResolutionPhase.None;
-            int num = 1;
-            int last = 4;
-            while (num <= last && requestedProps != (AppearancePropFlags)0L)
+            int phaseNumber = (int)AppearanceResolutionPhase.First;
+            int last = (int)AppearanceResolutionPhase.Last;
+            while (phaseNumber <= last && requestedProps != AppearancePropFlags.None)
             {
-                appearanceResolutionPhase = (AppearanceResolutionPhase)num;
+                appearanceResolutionPhase = (AppearanceResolutionPhase)phaseNumber;
                 if (provideUltimateDefaults || appearanceResolutionPhase != AppearanceResolutionPhase.Final)
                     ResolveButtonAppearancePhase(button, appStylingInfo, appearanceResolutionPhase, ref appData, ref requestedProps, state, DesktopAlertButtonType.AlertButton, provideUltimateDefaults);
-                ++num;
+                ++phaseNumber;
             }
         }
 
@@ -256,13 +256,13 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             this.appStylingInfo.Initialize(UltraDesktopAlertRole.ToRoleId(buttonType));
             AppearanceResolutionPhase appearanceResolutionPhase = AppearanceResolutionPhase.None;
-            int num = 1;
-            int last = 4;
-            while (num <= last && requestedProps != (AppearancePropFlags)0L)
+            int phaseNumber = (int)AppearanceResolutionPhase.First;
+            int last = (int)AppearanceResolutionPhase.Last;
+            while (phaseNumber <= last && requestedProps != AppearancePropFlags.None)
             {
-                appearanceResolutionPhase = (AppearanceResolutionPhase)num;
+                appearanceResolutionPhase = (AppearanceResolutionPhase)phaseNumber;
                 ResolveButtonAppearancePhase(null, this.appStylingInfo, appearanceResolutionPhase, ref appData, ref requestedProps, state, buttonType, true);
-                ++num;
+                ++phaseNumber;
             }
         }
 
@@ -271,10 +271,10 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             var isHotTracked = (state & ButtonUIState.HotTracked) == ButtonUIState.HotTracked;
             var isPressed = (state & ButtonUIState.Pressed) == ButtonUIState.Pressed;
-            var flag3 = desktopAlert.IsOffice2007Style;
-            var flag4 = ! (buttonType == DesktopAlertButtonType.AlertButton);
-            AppearancePropFlags appearancePropFlags1 = AppearancePropFlags.ImageBackground;
-            AppearancePropFlags appearancePropFlags2 = (AppearancePropFlags)0L;
+            var isOffice2007Style = desktopAlert.IsOffice2007Style;
+            var isStockButton = ! (buttonType == DesktopAlertButtonType.AlertButton);
+            AppearancePropFlags imageBackgroundProp = AppearancePropFlags.ImageBackground;
+            AppearancePropFlags removedProps = AppearancePropFlags.None;
             RoleState info = UltraDesktopAlertRole.ToRoleState(state);
             bool useControlInfo = appStylingInfo.UseControlInfo;
             bool appStylingBefore = appStylingInfo.AppStylingBefore;
@@ -289,16 +289,16 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                         break;
                     if (appStylingBefore)
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, info, ref appData, ref requestedProps);
-                    if (flag4)
-                        appearancePropFlags2 = DesktopAlertUtilities.RemoveAppearancePropFlags(ref requestedProps, appearancePropFlags1);
+                    if (isStockButton)
+                        removedProps = DesktopAlertUtilities.RemoveAppearancePropFlags(ref requestedProps, imageBackgroundProp);
                     if (useControlInfo)
                     {
                         appearanceBase = desktopAlert.HasButtonPressedAppearance ? desktopAlert.ButtonPressedAppearance : null;
                         if (appearanceBase != null)
                             appearanceBase.MergeData(ref appData, ref requestedProps);
                     }
-                    if (flag4 && appearancePropFlags2 != (AppearancePropFlags)0L)
-                        DesktopAlertUtilities.RestoreAppearancePropFlags(ref requestedProps, appearancePropFlags2);
+                    if (isStockButton && removedProps != AppearancePropFlags.None)
+                        DesktopAlertUtilities.RestoreAppearancePropFlags(ref requestedProps, removedProps);
                     if (appStylingAfter)
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, info, ref appData, ref requestedProps);
                     if (provideUltimateDefaults)
@@ -311,8 +311,8 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 case AppearanceResolutionPhase.HotTracked:
                     if (!isHotTracked)
                         break;
-                    if (flag4)
-                        appearancePropFlags2 = DesktopAlertUtilities.RemoveAppearancePropFlags(ref requestedProps, appearancePropFlags1);
+                    if (isStockButton)
+                        removedProps = DesktopAlertUtilities.RemoveAppearancePropFlags(ref requestedProps, imageBackgroundProp);
                     if (appStylingBefore)
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, info, ref appData, ref requestedProps);
                     if (useControlInfo)
@@ -323,8 +323,8 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                     }
                     if (appStylingAfter)
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, info, ref appData, ref requestedProps);
-                    if (flag4 && appearancePropFlags2 != (AppearancePropFlags)0L)
-                        DesktopAlertUtilities.RestoreAppearancePropFlags(ref requestedProps, appearancePropFlags2);
+                    if (isStockButton && removedProps != AppearancePropFlags.None)
+                        DesktopAlertUtilities.RestoreAppearancePropFlags(ref requestedProps, removedProps);
                     if (provideUltimateDefaults)
                     {
                         ProvideStateSpecificButtonAppearanceUltimateDefaults(buttonType, ButtonUIState.HotTracked, ref appData, ref requestedProps);
@@ -340,16 +340,16 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                     }
                     if (appStylingBefore)
                         ApplicationStylingUtilities.ResolveAppearance(uiRole, info, ref appData, ref requestedProps);
-                    if (flag4)
-                        appearancePropFlags2 = DesktopAlertUtilities.RemoveAppearancePropFlags(ref requestedProps, appearancePropFlags1);
+                    if (isStockButton)
+                        removedProps = DesktopAlertUtilities.RemoveAppearancePropFlags(ref requestedProps, imageBackgroundProp);
                     if (useControlInfo && desktopAlert.HasButtonAppearance)
                     {
                         appearanceBase = desktopAlert.HasButtonAppearance ? desktopAlert.ButtonAppearance : null;
                         if (appearanceBase != null)
                             appearanceBase.MergeData(ref appData, ref requestedProps);
                     }
-                    if (flag4 && appearancePropFlags2 != (AppearancePropFlags)0L)
-                        DesktopAlertUtilities.RestoreAppearancePropFlags(ref requestedProps, appearancePropFlags2);
+                    if (isStockButton && removedProps != AppearancePropFlags.None)
+                        DesktopAlertUtilities.RestoreAppearancePropFlags(ref requestedProps, removedProps);
                     if (!appStylingAfter)
                         break;
                     ApplicationStylingUtilities.ResolveAppearance(uiRole, info, ref appData, ref requestedProps);
@@ -360,7 +360,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                     var colors = Office2007ColorTable.Colors;
                     appearance.BackColor = Color.Transparent;
                     appearance.BackColor2 = Color.Transparent;
-                    appearance.ForeColor = flag3 ? SystemColors.ControlText : WindowsLiveMessengerColors.CloseButtonForeColor;
+                    appearance.ForeColor = isOffice2007Style ? SystemColors.ControlText : WindowsLiveMessengerColors.CloseButtonForeColor;
                     appearance.BackGradientStyle = GradientStyle.None;
                     appearance.ThemedElementAlpha = Alpha.Transparent;
                     appearance.BorderColor = Color.Transparent;
@@ -375,20 +375,20 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
         private void ProvideStateSpecificButtonAppearanceUltimateDefaults(DesktopAlertButtonType buttonType, ButtonUIState state, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
         {
-            if (requestedProps == (AppearancePropFlags)0L || state == ButtonUIState.Normal)
+            if (requestedProps == AppearancePropFlags.None || state == ButtonUIState.Normal)
                 return;
 
-            var flag1 = desktopAlert.IsOffice2007Style;
+            var isOffice2007Style = desktopAlert.IsOffice2007Style;
             var isHotTracked = (state & ButtonUIState.HotTracked) == ButtonUIState.HotTracked;
             var isPressed = (state & ButtonUIState.Pressed) == ButtonUIState.Pressed;
             Office2007ColorTable colors = Office2007ColorTable.Colors;
 
-            AppearancePropFlags appearancePropFlags = (AppearancePropFlags)0L;
+            AppearancePropFlags appearancePropFlags = AppearancePropFlags.None;
 
             if (isPressed)
             {
                 appearancePropFlags = AppearancePropFlags.ForeColor;
-                if ((requestedProps & appearancePropFlags) == appearancePropFlags && !flag1)
+                if ((requestedProps & appearancePropFlags) == appearancePropFlags && !isOffice2007Style)
                 {
                     appData.ForeColor = !(buttonType == DesktopAlertButtonType.PinButton) || isHotTracked ? WindowsLiveMessengerColors.CloseButtonForeColorHotTracked : WindowsLiveMessengerColors.CloseButtonForeColor;
                     requestedProps = requestedProps & ~appearancePropFlags;
@@ -397,14 +397,14 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 appearancePropFlags = AppearancePropFlags.BackColor;
                 if ((requestedProps & appearancePropFlags) == appearancePropFlags)
                 {
-                    appData.BackColor = !flag1 ? Color.Transparent : colors.HighlightPressedGradientDark;
+                    appData.BackColor = !isOffice2007Style ? Color.Transparent : colors.HighlightPressedGradientDark;
                     requestedProps = requestedProps & ~appearancePropFlags;
                 }
 
                 appearancePropFlags = AppearancePropFlags.BackColor2;
                 if ((requestedProps & appearancePropFlags) == appearancePropFlags)
                 {
-                    if (flag1)
+                    if (isOffice2007Style)
                     {
                         appData.BackColor2 = colors.HighlightPressedGradientLight;
                         requestedProps = requestedProps & ~appearancePropFlags;
@@ -414,7 +414,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 appearancePropFlags = AppearancePropFlags.BorderColor;
                 if ((requestedProps & appearancePropFlags) == appearancePropFlags)
                 {
-                    appData.BorderColor = !flag1 ? Color.Transparent : colors.OutlookNavPaneCollapsedGroupAreaSelectedBackColor;
+                    appData.BorderColor = !isOffice2007Style ? Color.Transparent : colors.OutlookNavPaneCollapsedGroupAreaSelectedBackColor;
                     requestedProps = requestedProps & ~appearancePropFlags;
                 }
             }
@@ -422,7 +422,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             if (isHotTracked)
             {
                 appearancePropFlags = AppearancePropFlags.ForeColor;
-                if ((requestedProps & appearancePropFlags) == appearancePropFlags && !flag1)
+                if ((requestedProps & appearancePropFlags) == appearancePropFlags && !isOffice2007Style)
                 {
                     appData.ForeColor = WindowsLiveMessengerColors.CloseButtonForeColorHotTracked;
                     requestedProps = requestedProps & ~appearancePropFlags;
@@ -431,14 +431,14 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 appearancePropFlags = AppearancePropFlags.BackColor;
                 if ((requestedProps & appearancePropFlags) == appearancePropFlags)
                 {
-                    appData.BackColor = !flag1 ? Color.Transparent : colors.HighlightNotPressedGradientLight;
+                    appData.BackColor = !isOffice2007Style ? Color.Transparent : colors.HighlightNotPressedGradientLight;
                     requestedProps = requestedProps & ~appearancePropFlags;
                 }
                 
                 appearancePropFlags = AppearancePropFlags.BackColor2;
                 if ((requestedProps & appearancePropFlags) == appearancePropFlags)
                 {
-                    if (flag1)
+                    if (isOffice2007Style)
                     {
                         appData.BackColor2 = colors.HighlightNotPressedGradientDark;
                         requestedProps = requestedProps & ~appearancePropFlags;
@@ -448,12 +448,12 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 appearancePropFlags = AppearancePropFlags.BorderColor;
                 if ((requestedProps & appearancePropFlags) == appearancePropFlags)
                 {
-                    appData.BorderColor = !flag1 ? Color.Transparent : colors.OutlookNavPaneCollapsedGroupAreaSelectedBackColor;
+                    appData.BorderColor = !isOffice2007Style ? Color.Transparent : colors.OutlookNavPaneCollapsedGroupAreaSelectedBackColor;
                     requestedProps = requestedProps & ~appearancePropFlags;
                 }
             }
 
-            if (!flag1 || !(isHotTracked || isPressed))
+            if (!isOffice2007Style || !(isHotTracked || isPressed))
                 return;
             
             appearancePropFlags = AppearancePropFlags.BackGradientStyle;
@@ -498,7 +498,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 ApplicationStylingUtilities.ResolveAppearance(uiRole, roleState, ref appData, ref requestedProps);
             }
 
-            if (requestedProps == (AppearancePropFlags)0L)
+            if (requestedProps == AppearancePropFlags.None)
                 return;
 
             var colors = Office2007ColorTable.Colors;
@@ -514,14 +514,14 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             appStylingInfo.Initialize(UltraDesktopAlertApplicationStylingRole.DesktopAlertCaptionArea);
             var appearanceResolutionPhase = AppearanceResolutionPhase.None;
-            int num = 3;
-            int last = 4;
-            while (num <= last && requestedProps != (AppearancePropFlags)0L)
+            int phaseNumber = (int)AppearanceResolutionPhase.Normal;
+            int last = (int)AppearanceResolutionPhase.Last;
+            while (phaseNumber <= last && requestedProps != AppearancePropFlags.None)
             {
-                appearanceResolutionPhase = (AppearanceResolutionPhase)num;
+                appearanceResolutionPhase = (AppearanceResolutionPhase)phaseNumber;
                 if (appearanceResolutionPhase == AppearanceResolutionPhase.Normal || appearanceResolutionPhase == AppearanceResolutionPhase.Final)
                     ResolveCaptionAreaAppearancePhase(appearanceResolutionPhase, appStylingInfo, ref appData, ref requestedProps);
-                ++num;
+                ++phaseNumber;
             }
         }
 
@@ -575,17 +575,17 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             appStylingInfo.Initialize(UltraDesktopAlertApplicationStylingRole.DesktopAlertControlArea);
             AppearanceResolutionPhase appearanceResolutionPhase = AppearanceResolutionPhase.None;
-            int num = 3;
-            int last = 4;
-            while (num <= last && requestedProps != (AppearancePropFlags)0L)
+            int phaseNumber = (int)AppearanceResolutionPhase.Normal;
+            int last = (int)AppearanceResolutionPhase.Last;
+            while (phaseNumber <= last && requestedProps != AppearancePropFlags.None)
             {
-                appearanceResolutionPhase = (AppearanceResolutionPhase)num;
+                appearanceResolutionPhase = (AppearanceResolutionPhase)phaseNumber;
                 if (appearanceResolutionPhase == AppearanceResolutionPhase.Normal || appearanceResolutionPhase == AppearanceResolutionPhase.Final)
                 {
                     if (provideUltimateDefaults || appearanceResolutionPhase != AppearanceResolutionPhase.Final)
                         ResolveWindowAppearancePhase(context, appearanceResolutionPhase, ref appData, ref requestedProps);
                 }
-                ++num;
+                ++phaseNumber;
             }
         }
 
@@ -593,9 +593,9 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
             AppearanceResolutionPhase phase, ref AppearanceData appData,
             ref AppearancePropFlags requestedProps)
         {
-            var flag1 = context == ResolveWindowAppearanceContext.ControlBorders;
-            bool flag2 = context == ResolveWindowAppearanceContext.ClientArea;
-            if (flag1)
+            var isControlBorders = context == ResolveWindowAppearanceContext.ControlBorders;
+            bool isClientArea = context == ResolveWindowAppearanceContext.ClientArea;
+            if (isControlBorders)
                 requestedProps = requestedProps & (AppearancePropFlags)68719476741L;
             var roleState = RoleState.Normal;
             bool useControlInfo = appStylingInfo.UseControlInfo;
@@ -627,7 +627,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                     {
                         case DesktopAlertStyle.Office2007:
                             var office2007 = Office2007ColorTable.Colors;
-                            appearance.BackColor = flag1 ? Color.Transparent : office2007.OutlookDesktopAlertWindowGradientLight;
+                            appearance.BackColor = isControlBorders ? Color.Transparent : office2007.OutlookDesktopAlertWindowGradientLight;
                             appearance.BackColor2 = office2007.OutlookDesktopAlertWindowGradientDark;
                             appearance.BackGradientStyle = GradientStyle.Vertical;
                             appearance.BorderAlpha = Alpha.Opaque;
@@ -636,7 +636,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                         case DesktopAlertStyle.WindowsLiveMessenger:
                             appearance.BorderColor = WindowsLiveMessengerColors.ControlOuterBorderColor;
                             appearance.BorderColor2 = WindowsLiveMessengerColors.ControlInnerBorderColor;                            
-                            appearance.BackColor = flag1 ? Color.Transparent : WindowsLiveMessengerColors.ClientAreaGradientDark;
+                            appearance.BackColor = isControlBorders ? Color.Transparent : WindowsLiveMessengerColors.ClientAreaGradientDark;
                             appearance.BackColor2 = WindowsLiveMessengerColors.ClientAreaGradientLight;
                             appearance.BackGradientStyle = GradientStyle.Rectangular;
                             break;
@@ -649,13 +649,13 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                     break;
             }
 
-            if (flag2)
+            if (isClientArea)
                 appData.BorderColor = appData.BorderColor2;
         }
 
         public void VerifyLinkAppearanceForFontSize(ref AppearanceData appearanceData, DesktopAlertLinkType linkType)
         {
-            float num = 0.0f;
+            float fontSize = 0.0f;
 
             appStylingInfo.Initialize(UltraDesktopAlertRole.ToRoleId(linkType));
                 
@@ -665,7 +665,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
             ResolveFormattedTextAppearancePhase(linkType, FormattedTextLinkStatus.IsLink, AppearanceResolutionPhase.HotTracked, appStylingInfo, ref appearance, ref appearancePropFlags, FormattedTextUIState.HotTracked, false);
 
-            num = Math.Max(appearance.FontData.SizeInPoints, num);
+            fontSize = Math.Max(appearance.FontData.SizeInPoints, fontSize);
 
             appearance = new AppearanceData();
             
@@ -673,9 +673,9 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 
             ResolveFormattedTextAppearancePhase(linkType, FormattedTextLinkStatus.IsLink, AppearanceResolutionPhase.Normal, appStylingInfo, ref appearance, ref appearancePropFlags, FormattedTextUIState.Normal, false);
 
-            num = Math.Max(appearance.FontData.SizeInPoints, num);
+            fontSize = Math.Max(appearance.FontData.SizeInPoints, fontSize);
                 
-            appearanceData.FontData.SizeInPoints = num;
+            appearanceData.FontData.SizeInPoints = fontSize;
         }
 
         public class WindowsLiveMessengerColors
