@@ -432,7 +432,7 @@ namespace Infragistics.Win.Misc
 			object editorValue = editorValueIsValid ? editor.Value : null;
 
 			// Call the validation helper on the control so that we get the cancelation functionality.
-			object editor__editor = editor;
+			object validationTarget = editor;
 			Control controlWithEditor = this.editors[ editor ];
 
 			IProvidesEmbeddableEditor control_IProvidesEmbeddableEditor = controlWithEditor != null 
@@ -440,12 +440,12 @@ namespace Infragistics.Win.Misc
 				: null;
 
 			if ( control_IProvidesEmbeddableEditor != null && 
-				control_IProvidesEmbeddableEditor.Editor != (EmbeddableEditorBase)editor__editor )
+				control_IProvidesEmbeddableEditor.Editor != (EmbeddableEditorBase)validationTarget )
 			{
-				editor__editor = controlWithEditor;
+				validationTarget = controlWithEditor;
 			}
 
-			ValidationResult validationResult = ValidationManager.ValidationHelper( this.ultraValidator, editorValue, editor__editor,validationSettings, ValidationTrigger.OnPropertyValueChanged, true, true, true, editorValueIsValid );
+			ValidationResult validationResult = ValidationManager.ValidationHelper( this.ultraValidator, editorValue, validationTarget,validationSettings, ValidationTrigger.OnPropertyValueChanged, true, true, true, editorValueIsValid );
 			if ( null == validationResult )
 				return;
 
@@ -465,7 +465,7 @@ namespace Infragistics.Win.Misc
 
 			validationSettings.LastValidationStatusEditor = validationResult.Status;
 
-			if ( isValid && editor__editor == (object)controlWithEditor )
+			if ( isValid && validationTarget == (object)controlWithEditor )
 				validationSettings.HideErrorImage( );
 		}
 
