@@ -353,9 +353,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			getTextLengthParam.flags = GT_DEFAULT;
 			getTextLengthParam.codepage = Marshal.SystemDefaultCharSize == 1 ? CP_ACP : CP_WINUNICODE;
 
-			int textLength = (int) SendMessage(rtf.Handle, EM_GETTEXTLENGTHEX, ref getTextLengthParam, IntPtr.Zero).ToInt64();
-
-            return textLength;
+			return (int) SendMessage(rtf.Handle, EM_GETTEXTLENGTHEX, ref getTextLengthParam, IntPtr.Zero).ToInt64();
 		}
 
 		private static string GetTextUnsafe(RichTextBox rtf)

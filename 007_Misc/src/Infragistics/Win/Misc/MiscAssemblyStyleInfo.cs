@@ -30,8 +30,7 @@ namespace Infragistics.Win.Misc
             Infragistics.Win.AppStyling.Definitions.UIRoleDefinition[] navBarRoles = Infragistics.Win.Misc.UltraWinNavigationBar.UltraNavigationBarRole.Roles.UIRoleDefinitions;
             allComponents.AddRange(navBarRoles);
 
-            UIRoleDefinition[] result = allComponents.ToArray(typeof(UIRoleDefinition)) as UIRoleDefinition[];
-            return result;
+            return allComponents.ToArray(typeof(UIRoleDefinition)) as UIRoleDefinition[];
         }
 
         private ComponentRoleDefinition CreateComponentRoleDef(StyleUtils.ComponentType componentType)

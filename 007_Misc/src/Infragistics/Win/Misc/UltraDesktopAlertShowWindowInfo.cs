@@ -464,8 +464,7 @@ namespace Infragistics.Win.Misc
 
         object ICloneable.Clone()
         {
-            UltraDesktopAlertShowWindowInfo newInfo = this.Clone( string.Empty );
-            return newInfo;
+            return this.Clone( string.Empty );
         }
 
         #endregion //ICloneable Members

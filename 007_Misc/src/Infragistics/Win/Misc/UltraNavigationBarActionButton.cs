@@ -300,9 +300,7 @@ namespace Infragistics.Win.Misc
 				if ( navigationBarUIElement == null )
 					return null;
 
-				ActionButtonUIElement actionButtonUIElement = navigationBarUIElement.GetDescendant( typeof( ActionButtonUIElement ), this ) as ActionButtonUIElement;
-
-				return actionButtonUIElement;
+				return navigationBarUIElement.GetDescendant( typeof( ActionButtonUIElement ), this ) as ActionButtonUIElement;
 			}
 		}
 		#endregion UIElement

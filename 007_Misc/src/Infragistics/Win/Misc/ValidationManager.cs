@@ -661,8 +661,7 @@ namespace Infragistics.Win.Misc
 				Control entryControl = entry.Value;
 				if ( control == entryControl )
 				{
-					EmbeddableEditorBase editor = entry.Key;
-					return editor;
+					return entry.Key;
 				}
 			}
 

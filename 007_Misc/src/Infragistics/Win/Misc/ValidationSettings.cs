@@ -1384,8 +1384,7 @@ namespace Infragistics.Win.Misc
             // Return the Validate value
             PropertyDescriptor propDesc = TypeDescriptor.GetProperties( control )[ this.ValidationPropertyNameResolved ];
 
-            object retValue = propDesc.GetValue( control );
-            return retValue;
+            return propDesc.GetValue( control );
         }
         #endregion //GetControlPropertyValue
 

@@ -30,8 +30,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
 				UltraDesktopAlertWindowInfo info = this.WindowInfo;
 				UltraDesktopAlert alert = info.DesktopAlert;
 				int resolvedWindowWidth = info.DesktopAlertPropertyCache.FixedSizeResolved.Width;
-				int width = resolvedWindowWidth > 0 ? resolvedWindowWidth : this.DefaultWindowWidth;
-				return width;
+				return resolvedWindowWidth > 0 ? resolvedWindowWidth : this.DefaultWindowWidth;
 			}
 		}
 

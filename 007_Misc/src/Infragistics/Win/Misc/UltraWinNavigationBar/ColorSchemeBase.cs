@@ -54,8 +54,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			saturation *= saturationFactor; 
 			luminosity *= luminosityFactor; 
 
-			Color adjustedColor = XPItemColor.ColorFromHLS(hue, luminosity, saturation);
-			return adjustedColor;
+			return XPItemColor.ColorFromHLS(hue, luminosity, saturation);
 		}
 
 		internal static Color GetBaseColor(VistaColorization colorScheme)
