@@ -601,7 +601,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 				RoleState[] states  = (RoleState[])	infoArray[ i + StyleUtils.ROLES_STATES ];
 				
 				SupportedRoleProperties supProps = (SupportedRoleProperties) infoArray[ i + StyleUtils.ROLES_SUPPORTED_PROPS ];
-				RoleState validStates   = (RoleState)0;
+				RoleState validStates   = RoleState.None;
 
 				for( int j = 0; j < states.Length; j++ )
 					validStates |= states[ j ];

@@ -290,7 +290,7 @@ namespace Infragistics.Win.Misc
                 {
                     return false;
                 }
-                if ((m.Msg == 0x100) && (27 == ((int) (long) m.WParam)))
+                if ((m.Msg == 0x100) && ((int) Keys.Escape == ((int) (long) m.WParam)))
                 {
                     this.splitDragManager.DragCancel();
                 }

@@ -61,7 +61,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 throw new ArgumentNullException();
             }
              
-            RoleState state = (RoleState)0;
+            RoleState state = RoleState.None;
             for (int i = 0; i < roleStates.Length; i++)
             {
                 state |= roleStates[i];

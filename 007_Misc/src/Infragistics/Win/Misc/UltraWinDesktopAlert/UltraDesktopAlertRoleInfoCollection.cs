@@ -45,7 +45,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
                 string roleName = UltraDesktopAlertRoleInfo.ToName(identifier);
                 string baseRoleName = "Base";
                 RoleState[] roleStates = null;
-                SupportedRoleProperties supportedRoleProperties = (SupportedRoleProperties)0;
+                SupportedRoleProperties supportedRoleProperties = SupportedRoleProperties.None;
                 switch (identifier)
                 {
                     case UltraDesktopAlertApplicationStylingRole.DesktopAlertButton:

@@ -19,7 +19,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 		
 		private AppStylingInfo appStylingInfo;
 
-		private static readonly GradientStyle ButtonBackGradientStyle = (GradientStyle)25;
+		private static readonly GradientStyle ButtonBackGradientStyle = GradientStyle.GlassTop50Bright;
 		private static readonly GradientStyle ListItemBackGradientStyle = GradientStyle.Vertical;
 		#endregion
 
@@ -66,7 +66,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
                p		<=	(int)AppearanceResolutionPhase.Last;
                p++)
 			{
-				if ((AppearancePropFlags)0	==	requestedProps)
+				if (AppearancePropFlags.None	==	requestedProps)
 				{
 					return;    // Exiting if all requested properties have been resolved so far
 				}
@@ -315,7 +315,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 				p		<=	(int)AppearanceResolutionPhase.Last;
 				p++)
 			{
-				if ((AppearancePropFlags)0	==	requestedProps)
+				if (AppearancePropFlags.None	==	requestedProps)
 				{
 					break;    // Exiting if all requested properties have been resolved so far
 				}
@@ -1105,7 +1105,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 				p		<=	(int)AppearanceResolutionPhase.Last;
 				p++)
 			{
-				if ((AppearancePropFlags)0	==	requestedProps)
+				if (AppearancePropFlags.None	==	requestedProps)
 				{
 					return;    // Exiting if all requested properties have been resolved so far
 				}

@@ -89,7 +89,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			if (roleStates == null)
 				throw new ArgumentNullException();
 
-			RoleState result = (RoleState)0;
+			RoleState result = RoleState.None;
 
 			for (int i = 0; i < roleStates.Length; i++)
 				result |= roleStates[i];
