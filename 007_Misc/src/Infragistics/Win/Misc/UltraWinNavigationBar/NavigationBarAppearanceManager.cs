@@ -290,7 +290,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			bool resolveForMeasurement)
 		{
 			bool wasFontSizeSpecified = LocationElementKind.DropDownButton != context && 
-				 0 != (requestedProps & (AppearancePropFlags)0x2000000);
+				 0 != (requestedProps & AppearancePropFlags.FontSize);
 			
 			// BR30354 - Fit puts hierarchical root location underlined in measuring mode
 			if (resolveForMeasurement)
@@ -351,7 +351,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 				//
 				this.VerifyLocationAppearanceForFontSize(ref appData, context);
 
-				requestedProps = requestedProps & ~(AppearancePropFlags)0x2000000;
+				requestedProps = requestedProps & ~AppearancePropFlags.FontSize;
 			}
 		}
 
@@ -1826,7 +1826,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			bool isListItem = LocationElementKind.ListItem == context;
 
 			AppearanceData data = new AppearanceData();
-			AppearancePropFlags propFlags = (AppearancePropFlags)0x0000000002000000;
+			AppearancePropFlags propFlags = AppearancePropFlags.FontSize;
 			LocationUIState state = LocationUIState.TextButtonHotTracked;
 
 			this.ResolveLocationAppearancePhase(
@@ -1846,7 +1846,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			state = isListItem ? LocationUIState.ListItemActive : LocationUIState.ButtonActive;
 
 			data = new AppearanceData();
-			propFlags = (AppearancePropFlags)0x0000000002000000;
+			propFlags = AppearancePropFlags.FontSize;
 
 			this.ResolveLocationAppearancePhase(
 				null,								// UltraNavigationBarLocation
@@ -1862,7 +1862,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			if (!isListItem)
 			{
 				data = new AppearanceData();
-				propFlags = (AppearancePropFlags)0x0000000002000000;
+				propFlags = AppearancePropFlags.FontSize;
 
 				this.ResolveLocationAppearancePhase(
 					null,									// UltraNavigationBarLocation
@@ -1877,7 +1877,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			}
 
 			data = new AppearanceData();
-			propFlags = (AppearancePropFlags)0x0000000002000000;
+			propFlags = AppearancePropFlags.FontSize;
 
 			this.ResolveLocationAppearancePhase(
 				null,									// UltraNavigationBarLocation
@@ -1893,7 +1893,7 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 			if (isListItem)
 			{
 				data = new AppearanceData();
-				propFlags = (AppearancePropFlags)0x0000000002000000;
+				propFlags = AppearancePropFlags.FontSize;
 
 				this.ResolveLocationAppearancePhase(
 					null,										// UltraNavigationBarLocation
