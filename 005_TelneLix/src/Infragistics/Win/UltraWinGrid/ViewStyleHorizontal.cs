@@ -30,16 +30,16 @@ namespace Infragistics.Win.UltraWinGrid
         internal override void AdjustDescendantBandOrigins(UltraGridBand band, int adjustment)
         {
             UltraGridBand parentBand;
-            bool flag = false;
+            bool bandFound = false;
             for (int i = 0; i < this.Layout.SortedBands.Count; i++)
             {
                 if (!this.Layout.SortedBands[i].HiddenResolved)
                 {
                     if (this.Layout.SortedBands[i] == band)
                     {
-                        flag = true;
+                        bandFound = true;
                     }
-                    else if (flag)
+                    else if (bandFound)
                     {
                         for (parentBand = this.Layout.SortedBands[i].ParentBand; parentBand != null; parentBand = parentBand.ParentBand)
                         {
@@ -82,10 +82,10 @@ namespace Infragistics.Win.UltraWinGrid
                 Rectangle gridClientAreaRectangle = this.Layout.Grid.GridClientAreaRectangle;
                 if (!gridClientAreaRectangle.IsEmpty)
                 {
-                    int num = (gridClientAreaRectangle.Right - SystemInformation.VerticalScrollBarWidth) - (2 * this.Layout.GetBorderThickness(this.Layout.BorderStyleResolved));
-                    if (num > 0)
+                    int availableWidth = (gridClientAreaRectangle.Right - SystemInformation.VerticalScrollBarWidth) - (2 * this.Layout.GetBorderThickness(this.Layout.BorderStyleResolved));
+                    if (availableWidth > 0)
                     {
-                        int[] numArray = new int[this.Layout.SortedBands.Count];
+                        int[] levelExtents = new int[this.Layout.SortedBands.Count];
                         int maxHeaderExtent = 0;
                         int maxBandDepth = -1;
                         int maxBandDepthNotCardView = -1;
@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinGrid
                                 {
                                     maxBandDepthNotCardView = Math.Max(hierarchicalLevel, maxBandDepthNotCardView);
                                     maxHeaderExtent = Math.Max(maxHeaderExtent, band.GetOrigin(BandOrigin.PreRowArea) + band.GetExtent(BandOrigin.PreRowArea));
-                                    numArray[hierarchicalLevel] = Math.Max(numArray[hierarchicalLevel], band.GetExtent(BandOrigin.PreRowArea));
+                                    levelExtents[hierarchicalLevel] = Math.Max(levelExtents[hierarchicalLevel], band.GetExtent(BandOrigin.PreRowArea));
                                 }
                             }
                         }
@@ -110,39 +110,39 @@ namespace Infragistics.Win.UltraWinGrid
                         }
                         if (maxBandDepth > maxBandDepthNotCardView)
                         {
-                            int num5 = 0;
+                            int totalExtent = 0;
                             for (int j = 0; j <= maxBandDepthNotCardView; j++)
                             {
-                                num5 += numArray[j];
+                                totalExtent += levelExtents[j];
                             }
-                            int num7 = num5 / (maxBandDepthNotCardView + 1);
-                            maxHeaderExtent += num7 * (maxBandDepth - maxBandDepthNotCardView);
+                            int averageExtent = totalExtent / (maxBandDepthNotCardView + 1);
+                            maxHeaderExtent += averageExtent * (maxBandDepth - maxBandDepthNotCardView);
                         }
-                        if (maxHeaderExtent != num)
+                        if (maxHeaderExtent != availableWidth)
                         {
-                            double metricsToFill = ((double) num) / ((double) maxHeaderExtent);
+                            double metricsToFill = ((double) availableWidth) / ((double) maxHeaderExtent);
                             for (int k = 0; k < this.Layout.SortedBands.Count; k++)
                             {
-                                UltraGridBand band2 = this.Layout.SortedBands[k];
-                                if (!band2.HiddenResolved && !band2.CardView)
+                                UltraGridBand fitBand = this.Layout.SortedBands[k];
+                                if (!fitBand.HiddenResolved && !fitBand.CardView)
                                 {
-                                    int bandDepth = band2.HierarchicalLevel;
+                                    int bandDepth = fitBand.HierarchicalLevel;
                                     int widthToFit = 0;
                                     if (bandDepth == maxBandDepth)
                                     {
-                                        widthToFit = num;
+                                        widthToFit = availableWidth;
                                     }
                                     else
                                     {
-                                        int num12 = 0;
+                                        int extentUpToLevel = 0;
                                         for (int m = 0; m <= bandDepth; m++)
                                         {
-                                            num12 += numArray[m];
+                                            extentUpToLevel += levelExtents[m];
                                         }
-                                        widthToFit = (int) (metricsToFill * num12);
+                                        widthToFit = (int) (metricsToFill * extentUpToLevel);
                                     }
-                                    band2.FitColumnsToWidth(widthToFit);
-                                    band2.ResetBandOrigins(true);
+                                    fitBand.FitColumnsToWidth(widthToFit);
+                                    fitBand.ResetBandOrigins(true);
                                 }
                             }
                         }
@@ -173,15 +173,15 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 if (row != null)
                 {
-                    UltraGridRow row2 = row.Row;
-                    parentBand = row2.Band;
-                    index = row2.Band.HierarchicalLevel;
+                    UltraGridRow gridRow = row.Row;
+                    parentBand = gridRow.Band;
+                    index = gridRow.Band.HierarchicalLevel;
                     headerBandCount = index + 1;
-                    while (row2 != null)
+                    while (gridRow != null)
                     {
-                        headerBands[index] = row2.Band;
+                        headerBands[index] = gridRow.Band;
                         index--;
-                        row2 = row2.ParentRow;
+                        gridRow = gridRow.ParentRow;
                     }
                 }
                 if (headerBandCount < 1)
@@ -202,19 +202,19 @@ namespace Infragistics.Win.UltraWinGrid
                         UltraGridBand childBand = this.Layout.SortedBands[i];
                         if (!childBand.HiddenResolved && !childBand.CardView)
                         {
-                            int num5;
+                            int bandLevel;
                             if (childBand.ParentBand == headerBands[index])
                             {
                                 index++;
                                 headerBands[index] = childBand;
                                 headerBandCount++;
-                                num5 = index;
+                                bandLevel = index;
                             }
                             else
                             {
-                                num5 = childBand.HierarchicalLevel;
+                                bandLevel = childBand.HierarchicalLevel;
                             }
-                            maxBandDepth = Math.Max(maxBandDepth, num5);
+                            maxBandDepth = Math.Max(maxBandDepth, bandLevel);
                         }
                     }
                 }
@@ -222,15 +222,15 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     for (int j = 0; j < this.Layout.SortedBands.Count; j++)
                     {
-                        UltraGridBand band4 = this.Layout.SortedBands[j];
-                        if (!band4.HiddenResolved && ((parentBand == null) || band4.IsDescendantOfBand(parentBand)))
+                        UltraGridBand band = this.Layout.SortedBands[j];
+                        if (!band.HiddenResolved && ((parentBand == null) || band.IsDescendantOfBand(parentBand)))
                         {
-                            int num6 = band4.HierarchicalLevel;
-                            if ((num6 <= 0) || ((headerBands[num6 - 1] != null) && band4.IsDescendantOfBand(headerBands[num6 - 1])))
+                            int level = band.HierarchicalLevel;
+                            if ((level <= 0) || ((headerBands[level - 1] != null) && band.IsDescendantOfBand(headerBands[level - 1])))
                             {
-                                if (headerBands[num6] == null)
+                                if (headerBands[level] == null)
                                 {
-                                    headerBands[num6] = band4;
+                                    headerBands[level] = band;
                                     headerBandCount++;
                                 }
                             }
@@ -255,43 +255,43 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return false;
             }
-            bool flag = false;
+            bool headersAdded = false;
             int position = csr.Position;
             if (csr.Layout.UseFixedHeaders && !csr.HasExclusiveItems)
             {
                 for (int k = 0; k < csr.Layout.SortedBands.Count; k++)
                 {
-                    int num;
-                    int num3;
+                    int bandOrigin;
+                    int bandExtent;
                     UltraGridBand band = csr.Layout.SortedBands[k];
                     if (!band.HiddenResolved)
                     {
-                        int num1 = csr.Position;
-                        UltraGridBand.GetBandOriginExtent_HorizontalViewStyle(band, csr, ref num1, out num, out num3);
+                        int bandPosition = csr.Position;
+                        UltraGridBand.GetBandOriginExtent_HorizontalViewStyle(band, csr, ref bandPosition, out bandOrigin, out bandExtent);
                         if (this.AddBandHeaders(csr, band))
                         {
-                            flag = true;
+                            headersAdded = true;
                         }
                     }
                 }
-                return flag;
+                return headersAdded;
             }
             for (int i = 0; i < csr.Layout.SortedBands.Count; i++)
             {
-                int num5;
-                int num6;
-                UltraGridBand band2 = csr.Layout.SortedBands[i];
-                num5 = csr.GetBandOrigin(band2);
-                num6 = csr.GetBandExtent(band2);
-                if (!band2.HiddenResolved && ((num5 + num6) >= position))
+                int bandOrigin;
+                int bandExtent;
+                UltraGridBand band = csr.Layout.SortedBands[i];
+                bandOrigin = csr.GetBandOrigin(band);
+                bandExtent = csr.GetBandExtent(band);
+                if (!band.HiddenResolved && ((bandOrigin + bandExtent) >= position))
                 {
-                    if (this.AddBandHeaders(csr, band2))
+                    if (this.AddBandHeaders(csr, band))
                     {
-                        flag = true;
+                        headersAdded = true;
                     }
                 }
             }
-            return flag;
+            return headersAdded;
         }
 
         protected static void SetContextHeaderArray(ref VisibleRowFetchRowContext context, VisibleRow visibleRow)
@@ -317,7 +317,7 @@ namespace Infragistics.Win.UltraWinGrid
             visibleRow.PostRowSpacing = 0;
             if (context.lastRowInserted == null)
             {
-                visibleRow.Tier = 0x1388;
+                visibleRow.Tier = 5000;
                 visibleRow.SetTop(context.regionHeight - visibleRow.GetTotalHeight());
                 if (GetFixedHeaderHeight(false) >= (visibleRow.OrigTop + context.rowScrollRegion.ScrollOffset))
                 {
@@ -327,14 +327,14 @@ namespace Infragistics.Win.UltraWinGrid
             else
             {
                 int tier = context.lastRowInserted.Tier;
-                bool flag = false;
-                bool flag2 = false;
-                bool flag3 = false;
+                bool startsNewTier = false;
+                bool hasInterBandSpacing = false;
+                bool mayHaveSectionHeader = false;
                 UltraGridRow row = visibleRow.Row;
-                UltraGridRow row2 = context.lastRowInserted.Row;
-                if (row.Band == row2.Band)
+                UltraGridRow lastRow = context.lastRowInserted.Row;
+                if (row.Band == lastRow.Band)
                 {
-                    flag = true;
+                    startsNewTier = true;
                     visibleRow.SetTop(context.lastRowInserted.GetTop() - visibleRow.GetTotalHeight());
                     if (GetFixedHeaderHeight(false) >= (visibleRow.GetTop() + context.rowScrollRegion.ScrollOffset))
                     {
@@ -343,22 +343,22 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 else
                 {
-                    flag3 = row2.Band.HasSiblingBands;
+                    mayHaveSectionHeader = lastRow.Band.HasSiblingBands;
                     if (context.lastRowInserted.ParentVisibleRow == visibleRow)
                     {
                         visibleRow.SetTop(context.lastRowInserted.GetTop());
                     }
                     else
                     {
-                        flag = true;
-                        flag2 = true;
+                        startsNewTier = true;
+                        hasInterBandSpacing = true;
                         visibleRow.SetTop(context.lastRowInserted.GetTop() - visibleRow.GetTotalHeight());
                         if (GetFixedHeaderHeight(false) >= (visibleRow.GetTop() + context.rowScrollRegion.ScrollOffset))
                         {
                             visibleRow.SetTop(GetFixedHeaderHeight() + context.rowScrollRegion.ScrollOffset);
                         }
-                        UltraGridRow commonParent = row2.GetCommonParent(row);
-                        int num2 = visibleRow.GetTop() + visibleRow.GetTotalHeight();
+                        UltraGridRow commonParent = lastRow.GetCommonParent(row);
+                        int bottom = visibleRow.GetTop() + visibleRow.GetTotalHeight();
                         VisibleRow parentVisibleRow = visibleRow.ParentVisibleRow;
                         while (parentVisibleRow != null)
                         {
@@ -366,19 +366,19 @@ namespace Infragistics.Win.UltraWinGrid
                             {
                                 break;
                             }
-                            num2 = Math.Max(num2, parentVisibleRow.GetTop() + parentVisibleRow.GetTotalHeight());
+                            bottom = Math.Max(bottom, parentVisibleRow.GetTop() + parentVisibleRow.GetTotalHeight());
                             parentVisibleRow = parentVisibleRow.ParentVisibleRow;
                         }
-                        context.lastRowInserted.SetTop(num2 + this.Layout.InterBandSpacing);
+                        context.lastRowInserted.SetTop(bottom + this.Layout.InterBandSpacing);
                     }
                 }
-                if (flag)
+                if (startsNewTier)
                 {
                     tier--;
                 }
                 visibleRow.Tier = tier;
-                visibleRow.PostRowSpacing = flag2 ? this.Layout.InterBandSpacing : 0;
-                bool hasSectionHeader = flag3 && (context.lastRowInserted.GetTop() > (GetFixedHeaderHeight(false) + 1));
+                visibleRow.PostRowSpacing = hasInterBandSpacing ? this.Layout.InterBandSpacing : 0;
+                bool hasSectionHeader = mayHaveSectionHeader && (context.lastRowInserted.GetTop() > (GetFixedHeaderHeight(false) + 1));
                 SetHasHeaderHelper(ref context, context.lastRowInserted, hasSectionHeader);
             }
             if (context.lastRowInserted != null)
@@ -392,31 +392,31 @@ namespace Infragistics.Win.UltraWinGrid
             if (!visibleRow.HasPrevSibling && !visibleRow.Row.HasSiblingInPrevSiblingBand(true))
             {
                 int tier = visibleRow.Tier;
-                int num2 = visibleRow.GetTopOfRow(false);
-                bool flag = false;
+                int topOfRow = visibleRow.GetTopOfRow(false);
+                bool alignedWithParent = false;
                 VisibleRow parentVisibleRow = visibleRow.ParentVisibleRow;
                 while ((parentVisibleRow != null) && (parentVisibleRow.Tier == tier))
                 {
-                    flag = true;
-                    num2 = Math.Max(num2, parentVisibleRow.GetTopOfRow(false));
+                    alignedWithParent = true;
+                    topOfRow = Math.Max(topOfRow, parentVisibleRow.GetTopOfRow(false));
                     if (parentVisibleRow.Row.HasPrevSibling(true, IncludeRowTypes.SpecialRows) || parentVisibleRow.Row.HasSiblingInPrevSiblingBand(true))
                     {
                         break;
                     }
                     parentVisibleRow = parentVisibleRow.ParentVisibleRow;
                 }
-                visibleRow.SetTopOfRow(num2, false);
+                visibleRow.SetTopOfRow(topOfRow, false);
                 parentVisibleRow = visibleRow.ParentVisibleRow;
                 while ((parentVisibleRow != null) && (parentVisibleRow.Tier == tier))
                 {
-                    parentVisibleRow.SetTopOfRow(num2, false);
+                    parentVisibleRow.SetTopOfRow(topOfRow, false);
                     if (parentVisibleRow.Row.HasPrevSibling(false, true, IncludeRowTypes.SpecialRows) || parentVisibleRow.Row.HasSiblingInPrevSiblingBand(true))
                     {
                         break;
                     }
                     parentVisibleRow = parentVisibleRow.ParentVisibleRow;
                 }
-                if (flag)
+                if (alignedWithParent)
                 {
                     visibleRow.Row.SetHeight(visibleRow.Row.BaseHeight, false);
                 }
@@ -434,62 +434,62 @@ namespace Infragistics.Win.UltraWinGrid
                 visibleRow.SetTop(GetFixedHeaderHeight(true) + context.rowScrollRegion.ScrollOffset);
                 visibleRow.SpecialFlags = CalculateRowSpecialFlags(visibleRow, context.lastRowInserted);
                 int adjustment = visibleRow.GetTop() - top;
-                for (VisibleRow row2 = visibleRow.ParentVisibleRow; (row2 != null) && (adjustment != 0); row2 = row2.ParentVisibleRow)
+                for (VisibleRow ancestorRow = visibleRow.ParentVisibleRow; (ancestorRow != null) && (adjustment != 0); ancestorRow = ancestorRow.ParentVisibleRow)
                 {
-                    row2.SetTop(row2.GetTop() + adjustment);
+                    ancestorRow.SetTop(ancestorRow.GetTop() + adjustment);
                 }
                 SetContextHeaderArray(ref context, visibleRow);
             }
             else
             {
                 int tier = context.lastRowInserted.Tier;
-                bool flag = false;
-                bool flag2 = false;
-                bool flag3 = false;
+                bool startsNewTier = false;
+                bool hasInterBandSpacing = false;
+                bool mayHaveSectionHeader = false;
                 UltraGridRow row = visibleRow.Row;
-                UltraGridRow row2 = context.lastRowInserted.Row;
-                if (row.Band == row2.Band)
+                UltraGridRow lastRow = context.lastRowInserted.Row;
+                if (row.Band == lastRow.Band)
                 {
-                    flag = true;
+                    startsNewTier = true;
                     visibleRow.SetTop(context.lastRowInserted.OrigTop + context.lastRowInserted.GetTotalHeight(true));
                 }
                 else
                 {
-                    flag3 = row.Band.HasSiblingBands;
+                    mayHaveSectionHeader = row.Band.HasSiblingBands;
                     UltraGridBand band = row.Band;
-                    if (flag3 && (band.HeaderPlacementResolved == HeaderPlacement.FixedOnTop))
+                    if (mayHaveSectionHeader && (band.HeaderPlacementResolved == HeaderPlacement.FixedOnTop))
                     {
-                        bool flag4 = false;
+                        bool otherSiblingHasHeaders = false;
                         for (int i = 1; i < band.Layout.SortedBands.Count; i++)
                         {
                             if ((band.Layout.SortedBands[i] != band) && ((!band.Layout.SortedBands[i].HiddenResolved && (band.Layout.SortedBands[i].ParentBand == band.ParentBand)) && band.Layout.SortedBands[i].ColHeadersVisible))
                             {
-                                flag4 = true;
+                                otherSiblingHasHeaders = true;
                                 break;
                             }
                         }
-                        if (!flag4)
+                        if (!otherSiblingHasHeaders)
                         {
-                            flag3 = false;
+                            mayHaveSectionHeader = false;
                         }
                     }
-                    if (!flag3)
+                    if (!mayHaveSectionHeader)
                     {
                         for (int j = 0; j < this.Layout.SortedBands.Count; j++)
                         {
-                            UltraGridBand band2 = this.Layout.SortedBands[j];
-                            if (!band2.HiddenResolved && (band2 != row.Band))
+                            UltraGridBand otherBand = this.Layout.SortedBands[j];
+                            if (!otherBand.HiddenResolved && (otherBand != row.Band))
                             {
-                                int num5 = band2.HierarchicalLevel;
+                                int otherLevel = otherBand.HierarchicalLevel;
                                 int hierarchicalLevel = row.Band.HierarchicalLevel;
-                                if ((num5 == hierarchicalLevel) && band2.ColHeadersVisible)
+                                if ((otherLevel == hierarchicalLevel) && otherBand.ColHeadersVisible)
                                 {
-                                    flag3 = true;
+                                    mayHaveSectionHeader = true;
                                     break;
                                 }
-                                if ((num5 < hierarchicalLevel) && !row.Band.IsDescendantOfBand(band2))
+                                if ((otherLevel < hierarchicalLevel) && !row.Band.IsDescendantOfBand(otherBand))
                                 {
-                                    flag3 = true;
+                                    mayHaveSectionHeader = true;
                                     break;
                                 }
                             }
@@ -501,70 +501,70 @@ namespace Infragistics.Win.UltraWinGrid
                     }
                     else
                     {
-                        flag = true;
-                        flag2 = true;
-                        UltraGridRow commonParent = row.GetCommonParent(row2);
-                        int num6 = context.lastRowInserted.GetTop() + context.lastRowInserted.GetTotalHeight(true);
+                        startsNewTier = true;
+                        hasInterBandSpacing = true;
+                        UltraGridRow commonParent = row.GetCommonParent(lastRow);
+                        int bottom = context.lastRowInserted.GetTop() + context.lastRowInserted.GetTotalHeight(true);
                         VisibleRow parentVisibleRow = context.lastRowInserted.ParentVisibleRow;
                         if ((parentVisibleRow != null) && ((parentVisibleRow.Tier == context.lastRowInserted.Tier) && (context.lastRowInserted.Band.HierarchicalLevel < visibleRow.Band.HierarchicalLevel)))
                         {
-                            flag2 = false;
+                            hasInterBandSpacing = false;
                         }
                         while (parentVisibleRow != null && commonParent != parentVisibleRow.Row)
                         {
-                            num6 = Math.Max(num6, parentVisibleRow.GetTop() + parentVisibleRow.GetTotalHeight(true));
+                            bottom = Math.Max(bottom, parentVisibleRow.GetTop() + parentVisibleRow.GetTotalHeight(true));
                             parentVisibleRow = parentVisibleRow.ParentVisibleRow;
                         }
-                        visibleRow.SetTop(num6 + (flag2 ? this.Layout.InterBandSpacing : 0));
-                        flag2 = true;
+                        visibleRow.SetTop(bottom + (hasInterBandSpacing ? this.Layout.InterBandSpacing : 0));
+                        hasInterBandSpacing = true;
                     }
                 }
-                if (flag)
+                if (startsNewTier)
                 {
                     tier++;
                 }
                 visibleRow.Tier = tier;
-                context.lastRowInserted.PostRowSpacing = flag2 ? this.Layout.InterBandSpacing : 0;
-                bool flag5 = false;
-                if (flag3 && (visibleRow.OrigTop > (GetFixedHeaderHeight(false) + 1)))
+                context.lastRowInserted.PostRowSpacing = hasInterBandSpacing ? this.Layout.InterBandSpacing : 0;
+                bool hasHeader = false;
+                if (mayHaveSectionHeader && (visibleRow.OrigTop > (GetFixedHeaderHeight(false) + 1)))
                 {
                     int index = visibleRow.Band.HierarchicalLevel;
                     if (context.headerBands[index] == null)
                     {
                         for (int k = 0; k < this.Layout.SortedBands.Count; k++)
                         {
-                            UltraGridBand band4 = this.Layout.SortedBands[k];
-                            if (!band4.HiddenResolved && (band4.HierarchicalLevel == index))
+                            UltraGridBand headerBand = this.Layout.SortedBands[k];
+                            if (!headerBand.HiddenResolved && (headerBand.HierarchicalLevel == index))
                             {
                                 if (index > 0)
                                 {
-                                    UltraGridBand band5 = null;
+                                    UltraGridBand otherParentBand = null;
                                     for (int m = index; m >= 0; m--)
                                     {
                                         for (int n = 0; n < context.rowScrollRegion.VisibleRows.Count; n++)
                                         {
-                                            VisibleRow row4 = context.rowScrollRegion.VisibleRows[n];
-                                            if (row4 == visibleRow)
+                                            VisibleRow priorRow = context.rowScrollRegion.VisibleRows[n];
+                                            if (priorRow == visibleRow)
                                             {
                                                 break;
                                             }
-                                            if (!row.IsDescendantOf(row4.Row) && (row4.Row.Band.HierarchicalLevel == (m - 1)))
+                                            if (!row.IsDescendantOf(priorRow.Row) && (priorRow.Row.Band.HierarchicalLevel == (m - 1)))
                                             {
-                                                band5 = row4.Row.Band;
+                                                otherParentBand = priorRow.Row.Band;
                                                 break;
                                             }
                                         }
-                                        if (band5 != null)
+                                        if (otherParentBand != null)
                                         {
                                             break;
                                         }
                                     }
-                                    if ((band5 != null) && !band4.IsDescendantOfBand(band5))
+                                    if ((otherParentBand != null) && !headerBand.IsDescendantOfBand(otherParentBand))
                                     {
                                         continue;
                                     }
                                 }
-                                context.headerBands[index] = band4;
+                                context.headerBands[index] = headerBand;
                                 break;
                             }
                         }
@@ -572,7 +572,7 @@ namespace Infragistics.Win.UltraWinGrid
                     if (context.headerBands[index] != visibleRow.Band)
                     {
                         context.headerBands[index] = visibleRow.Band;
-                        flag5 = true;
+                        hasHeader = true;
                     }
                 }
                 else if (tier == 0)
@@ -581,9 +581,9 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 if (visibleRow == lastVisibleRowHadHeaders)
                 {
-                    flag5 = true;
+                    hasHeader = true;
                 }
-                SetHasHeaderHelper(ref context, visibleRow, flag5);
+                SetHasHeaderHelper(ref context, visibleRow, hasHeader);
                 visibleRow.SpecialFlags = CalculateRowSpecialFlags(visibleRow, context.lastRowInserted);
                 if ((context.lastRowInserted != null) && (!IsInRecreateRowList || !visibleRow.Row.HasChild()))
                 {
