@@ -170,10 +170,10 @@ namespace Infragistics.Shared
 		{
 			foreach( ResourceManager resourcemanager in resources )
 			{
-				object obj2 = resourcemanager.GetObject(name, culture);
+				object resource = resourcemanager.GetObject(name, culture);
 
-				if (obj2 != null)
-					return obj2;
+				if (resource != null)
+					return resource;
             }
 
 			return null;

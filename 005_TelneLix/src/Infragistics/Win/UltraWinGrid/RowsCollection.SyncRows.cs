@@ -39,10 +39,10 @@ namespace Infragistics.Win.UltraWinGrid
                     UltraGridRow row = (UltraGridRow) originalCopy[ i ];
                     if ( row != null )
                     {
-                        object cachedItem1 = RowsCollection.GetObjectForRowComparisionFromRow( row );
-                        object obj1 = RowsCollection.GetObjectForRowComparision( boundList[ i ] );
+                        object cachedItem = RowsCollection.GetObjectForRowComparisionFromRow( row );
+                        object boundItem = RowsCollection.GetObjectForRowComparision( boundList[ i ] );
 
-                        if ( cachedItem1 == null || obj1 == null || cachedItem1 != obj1 )
+                        if ( cachedItem == null || boundItem == null || cachedItem != boundItem )
                         {
                             identical = false;
                             break;
