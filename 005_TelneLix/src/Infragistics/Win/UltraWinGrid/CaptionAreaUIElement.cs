@@ -274,9 +274,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				get
 				{
-					System.Windows.Forms.AccessibleStates state = base.State | System.Windows.Forms.AccessibleStates.ReadOnly;
-
-					return state;
+					return base.State | System.Windows.Forms.AccessibleStates.ReadOnly;
 				}
 			}
 			#endregion State

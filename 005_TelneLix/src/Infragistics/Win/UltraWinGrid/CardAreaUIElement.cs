@@ -1458,8 +1458,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			if ( null != closest )
 			{
-				ISelectableItem item = closest.GetItemNearestPoint( point, lastItem );
-				return item;
+				return closest.GetItemNearestPoint( point, lastItem );
 			}
 
 			return null;

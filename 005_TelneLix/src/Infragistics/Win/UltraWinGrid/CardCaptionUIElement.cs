@@ -149,8 +149,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				backgroundType = ThemedExplorer.BackgroundType.FlatBorder;
 
-				bool success = explorer.DrawBackground( backgroundType, ref drawParams, this.Rect, this.ClipRect );
-				return success;	
+				return explorer.DrawBackground( backgroundType, ref drawParams, this.Rect, this.ClipRect );
 			}
 			
 			return false;

@@ -174,8 +174,7 @@ namespace Infragistics.Win.UltraWinGrid
 			ThemedExplorer.ExplorerButtonState state = 
 				IsMouseOver == false ? ThemedExplorer.ExplorerButtonState.Normal : ThemedExplorer.ExplorerButtonState.Hot;
 
-			bool success = explorer.DrawButton( buttonType, state, ref drawParams, this.Rect, this.ClipRect );
-			return success;	
+			return explorer.DrawButton( buttonType, state, ref drawParams, this.Rect, this.ClipRect );
 		}
 
 		#endregion DrawTheme

@@ -88,9 +88,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( null != this.row )
 					return this.row;
 
-				UltraGridRow row = (UltraGridRow)this.Parent.GetContext( typeof( UltraGridRow ) );
-
-				return row;
+				return (UltraGridRow)this.Parent.GetContext( typeof( UltraGridRow ) );
 			}
 		}
 

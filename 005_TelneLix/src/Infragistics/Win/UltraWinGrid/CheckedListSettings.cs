@@ -512,8 +512,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return null;
 			}
 
-			object convertedVal = checkStateColumn.ConvertValueToDataType( checkState );
-			return convertedVal;
+			return checkStateColumn.ConvertValueToDataType( checkState );
 		}
 
 		#endregion // FromCheckState

@@ -170,8 +170,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if (String.Compare(this.ElementName, tup.Name, true) != 0)
 				{
 					// since the grid portion of the refererence is not for this grid, just use the CalcManager's GetReference function.
-                    IUltraCalcReference resultRef =  this.CalcManager.GetReference(newRef.ToString());  
-					return resultRef;
+                    return this.CalcManager.GetReference(newRef.ToString());
 				}
 
 				// else, carry on

@@ -821,9 +821,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				get
 				{
-					GroupByButtonUIElement button = this.UIElement as GroupByButtonUIElement;
-
-					return button;
+					return this.UIElement as GroupByButtonUIElement;
 				}
 			}
 

@@ -773,9 +773,7 @@ namespace Infragistics.Win.UltraWinGrid
 					return cellDate;
 
 				int month = cellDate.Month - ((cellDate.Month - 1) % 3);
-				DateTime quarterDateTime = new DateTime(cellDate.Year, month, 1);
-
-				return quarterDateTime;
+				return new DateTime(cellDate.Year, month, 1);
 			}
 
 			bool IGroupByEvaluator.DoesGroupContainRow(UltraGridGroupByRow groupByRow, UltraGridRow row)

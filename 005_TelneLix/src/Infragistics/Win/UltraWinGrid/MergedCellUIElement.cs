@@ -689,9 +689,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get 
 			{
-				Region region = this.CreateRegion( true );
-				
-				return region; 
+				return this.CreateRegion( true );
 			}
 		}
 

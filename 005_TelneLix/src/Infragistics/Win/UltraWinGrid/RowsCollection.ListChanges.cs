@@ -100,9 +100,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal UltraGridRow AllocateNewRow()
 		{
-			UltraGridRow row = new UltraGridRow( this.Band, this );
-
-			return row;
+			return new UltraGridRow( this.Band, this );
 		}
 
 		/// <summary>

@@ -3224,9 +3224,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if( this.useText )
 					return string.Compare((string)xObj, (string)yObj, true, System.Globalization.CultureInfo.CurrentCulture);
 	            
-				int result = UltraDropDownBase.CompareDataValue(xObj,yObj, UltraDropDownBase.defaultItemMatchingMode);
-
-				return result;
+				return UltraDropDownBase.CompareDataValue(xObj,yObj, UltraDropDownBase.defaultItemMatchingMode);
 			}
 		}
 

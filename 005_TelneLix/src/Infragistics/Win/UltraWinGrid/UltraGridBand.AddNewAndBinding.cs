@@ -816,8 +816,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private PropertyDescriptor GetItemPropertiesCreator( Type type, string name )
 		{
-			ValuePropertyDescriptor propDesc = new ValuePropertyDescriptor( type, this, name );
-			return propDesc;
+			return new ValuePropertyDescriptor( type, this, name );
 		}
 
 		internal bool InitColumns( UltraGridBand[] oldBands )

@@ -477,9 +477,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			int relativeIndex = group.Index;
 
-			SerializedGroupID id = new SerializedGroupID( relativeIndex, group.Key );
-
-			return id;
+			return new SerializedGroupID( relativeIndex, group.Key );
 		}
 
 		#endregion // GetSerializedGroupId

@@ -2628,9 +2628,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				Size minimumSize = this.RowLayoutGroupInfo.MinimumLabelSize;
-                
-				return minimumSize;
+				return this.RowLayoutGroupInfo.MinimumLabelSize;
 			}
 		}
 

@@ -682,9 +682,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if ( null != this.grid ) 
                     return this.grid.GetSizeOfImages( );
 				
-                System.Drawing.Size sizeOfImages = new Size( 0, 0 );
-				
-                return sizeOfImages;
+                return new Size( 0, 0 );
             }
         }
 

@@ -895,9 +895,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				int totalRowHeight = this.RowSpacingBeforeResolved + this.BaseHeight + this.RowSpacingAfterResolved;
-
-				return totalRowHeight;
+				return this.RowSpacingBeforeResolved + this.BaseHeight + this.RowSpacingAfterResolved;
 			}
 		}
 	}

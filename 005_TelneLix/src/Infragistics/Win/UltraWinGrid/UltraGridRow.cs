@@ -1408,8 +1408,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			try
 			{
-				object val = column.PropertyDescriptor.GetValue( this.ListObject );
-				return val;
+				return column.PropertyDescriptor.GetValue( this.ListObject );
 			}
 			catch (Exception e)
 			{

@@ -714,8 +714,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( null != col_header )
 				width_delta = col_header.Column.AutoFitExtendLastColumn_WidthDelta;
 
-			int headerExtent = header.Extent + width_delta;
-			return headerExtent;
+			return header.Extent + width_delta;
 		}
 
 		internal virtual void AdjustBandOrigin( UltraGridBand band,
