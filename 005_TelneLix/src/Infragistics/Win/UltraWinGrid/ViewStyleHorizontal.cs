@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal override void FitColumnsToWidth()
         {
-            if ((this.Layout.AutoFitAllColumns && (this.Layout.Grid != null)) && ((Control) this.Layout.Grid).Created)
+            if ((this.Layout.AutoFitAllColumns && (this.Layout.Grid != null)) && this.Layout.Grid.Created)
             {
                 Rectangle gridClientAreaRectangle = this.Layout.Grid.GridClientAreaRectangle;
                 if (!gridClientAreaRectangle.IsEmpty)
