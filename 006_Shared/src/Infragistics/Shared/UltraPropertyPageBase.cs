@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Infragistics.Shared
 {
 	/// <summary>
-	/// Base class of the pages the custom property page dialog (<see cref="CustomPropertyPageDialog"/>) shows:
+	/// Base class of the pages the custom property page dialog (<see cref="UltraPropertyPageDialog"/>) shows:
 	/// a page edits an object and tracks whether it holds changes not yet applied.
 	/// </summary>
 	[ToolboxItem(false), System.Runtime.InteropServices.ComVisible(false)]
