@@ -199,9 +199,9 @@ namespace Infragistics.Shared
         {
             for (int i = 0; i < this.resources.Length; i++)
             {
-                object obj2 = this.resources[i].GetObject(name, culture);
-                if (obj2 != null)
-                    return obj2;
+                object result = this.resources[i].GetObject(name, culture);
+                if (result != null)
+                    return result;
             }
 
             return null;
