@@ -796,11 +796,11 @@ namespace Infragistics.Shared
                     string nodeText = nodeTexts[i];
                     TreeNode candidateNode = null;
 
-                    foreach (TreeNode node2 in nodes)
+                    foreach (TreeNode childNode in nodes)
                     {
-                        if (node2.Text == nodeText)
+                        if (childNode.Text == nodeText)
                         {
-                            candidateNode = node2;
+                            candidateNode = childNode;
                             break;
                         }
                     }
