@@ -514,11 +514,11 @@ namespace Infragistics.UltraGauge.Resources
 				if (orientation == LinearOrientation.Horizontal && size.Width > boundsSpacing)
 				{
 					if (scaledFont != null)
-						text.Font = scaledFont as Font;
+						text.Font = scaledFont;
 					else
 					{
 						size = new SizeF( boundsSpacing, size.Height );
-						text.Font = Platform.ScaleFontDown(text.TextString, this.Labels.Font as Font, size );
+						text.Font = Platform.ScaleFontDown(text.TextString, this.Labels.Font, size );
 						if (this.Labels.EqualFontScaling)
 							scaledFont = text.Font;
 					}
@@ -526,18 +526,18 @@ namespace Infragistics.UltraGauge.Resources
 				else if (orientation == LinearOrientation.Vertical && size.Height > boundsSpacing)
 				{
 					if (scaledFont != null)
-						text.Font = scaledFont as Font;
+						text.Font = scaledFont;
 					else
 					{
 						size = new SizeF(size.Width, boundsSpacing );
-						text.Font = Platform.ScaleFontDown(text.TextString, this.Labels.Font as Font, size );
+						text.Font = Platform.ScaleFontDown(text.TextString, this.Labels.Font, size );
 						if (this.Labels.EqualFontScaling)
 							scaledFont = text.Font;
 					}
 				}
 				else
 				{
-					text.Font = this.Labels.Font as Font;
+					text.Font = this.Labels.Font;
 					if (this.Labels.EqualFontScaling)
 						scaledFont = text.Font;
 				}

@@ -164,7 +164,7 @@ namespace Infragistics.UltraGauge.Resources
 
 			decimal dir = ti < 0 ? -1 : 1;
 			for ( decimal v = sv + pi * dir; ( ev - pt * dir - v ) * dir >= 0; v = v + ti * fr )
-				arrayList.Add( ( double )( double )v );
+				arrayList.Add( ( double )v );
 
 			return ( double[] )arrayList.ToArray( typeof( double ) );
 		}

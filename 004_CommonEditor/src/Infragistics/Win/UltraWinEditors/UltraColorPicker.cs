@@ -215,7 +215,7 @@ namespace Infragistics.Win.UltraWinEditors
 			if ( this.IsInEditMode )
 				this.ControlEditor.Value = ownerColor;
 			else
-				this.colorValue = (Color)ownerColor;
+				this.colorValue = ownerColor;
 
 			return true;
 		}
@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinEditors
 		internal override bool InternalGetValue( out object val )
 		{
 			if ( this.IsInEditMode )
-				val = (object)this.ControlEditor.Value;
+				val = this.ControlEditor.Value;
 			else
 				val = (object)this.colorValue;
 

@@ -3114,7 +3114,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 					// Get the value from the editor since its OnValueChanged
 					// sets its value before raising the event
-					object newVal = this.DateTimeEditor.Value as object;
+					object newVal = this.DateTimeEditor.Value;
 						
 					this.dateTime =
 						newVal is DateTime ? (DateTime)newVal : this.DefaultDateTime;

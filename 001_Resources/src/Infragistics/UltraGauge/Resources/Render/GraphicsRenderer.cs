@@ -429,7 +429,7 @@ namespace Infragistics.UltraGauge.Resources.Render
 
 					if (transformation.IsInvertible)
 					{
-						inverse = (Matrix)transformation.Clone();
+						inverse = transformation.Clone();
 						inverse.Invert();
 					}
 					else
@@ -660,7 +660,7 @@ namespace Infragistics.UltraGauge.Resources.Render
 
 						if (transformation.IsInvertible)
 						{
-							inverse = (Matrix)transformation.Clone();
+							inverse = transformation.Clone();
 							inverse.Invert();
 						}
 						else
