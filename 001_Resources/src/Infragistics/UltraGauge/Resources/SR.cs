@@ -110,8 +110,7 @@ namespace Infragistics.UltraGauge.Resources
             if (sr == null)
                 return null;
 
-            Bitmap bitmap = (Bitmap)sr.resources.GetObject(name);
-            return bitmap;
+            return (Bitmap)sr.resources.GetObject(name);
         }
 		#endregion Methods
 	}

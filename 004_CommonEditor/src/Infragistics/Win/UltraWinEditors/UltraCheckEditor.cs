@@ -2016,8 +2016,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             get
             {
-                IEditorDataFilter returnValue = this.Editor.DataFilter;
-                return returnValue;
+                return this.Editor.DataFilter;
             }
             set
             {

@@ -1681,8 +1681,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{
-				IEditorDataFilter filter = this.Editor.DataFilter;
-				return filter;
+				return this.Editor.DataFilter;
 			}
 			set
 			{

@@ -1365,9 +1365,7 @@ namespace Infragistics.Win.UltraWinEditors
         {
             get
             {
-                IEditorDataFilter ret = this.ImageRenderer.DataFilter;
-
-                return ret;
+                return this.ImageRenderer.DataFilter;
             }
             set
             {

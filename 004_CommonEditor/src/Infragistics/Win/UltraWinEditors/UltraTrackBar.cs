@@ -1276,8 +1276,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{
-				Infragistics.Win.IEditorDataFilter dataFilter = this.Editor.DataFilter;
-				return dataFilter;
+				return this.Editor.DataFilter;
 			}
 			set 
 			{

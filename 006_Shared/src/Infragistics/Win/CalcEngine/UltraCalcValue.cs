@@ -151,9 +151,7 @@ namespace Infragistics.Win.CalcEngine
         {
 			errorValue = null;
 
-			IUltraCalcReference reference = this.ToReferenceHelper ();
-
-			return reference;
+			return this.ToReferenceHelper ();
 		}
 
         /// <summary>
@@ -437,9 +435,7 @@ namespace Infragistics.Win.CalcEngine
 
         private object GetUnderlyingValue()
         {
-            object result = this.GetResolvedValue();
-
-            return result;
+            return this.GetResolvedValue();
         }
         #endregion //GetUnderlyingValue
 

@@ -116,9 +116,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			this.UltraCalculatorDropDown.CalcDropDownHost.AttachToCalcDropDownEditor( this );
 
             // let our base editor do it's stuff
-            bool b = base.DoDropDown();
-
-			return b;
+            return base.DoDropDown();
 		}
 
 		#endregion // DoDropDown

@@ -34,8 +34,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             {
                 try
                 {
-                    decimal d = decimal.Parse(this.currentValue);
-                    return d;
+                    return decimal.Parse(this.currentValue);
                 }
                 catch 
                 {
@@ -100,8 +99,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             {
                 try
                 {
-                    decimal d = decimal.Parse(this.previousValue);
-                    return d;
+                    return decimal.Parse(this.previousValue);
                 }
                 catch 
                 {
