@@ -1,1118 +1,2724 @@
-#region Using directives
-
 using System;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Security.Permissions;
-using System.Windows.Forms;
 
-#endregion // Using directives
+namespace Infragistics.Win {
+    public class UIElement : Shared.DisposableObject {
+        private const AppearancePropFlags NON_INHERITABLE_FLAGS = AppearancePropFlags.ImageBackground
+                                                     | AppearancePropFlags.BackColor2
+                                                     | AppearancePropFlags.BackColorDisabled2
+                                                     | AppearancePropFlags.BackGradientStyle
+                                                     | AppearancePropFlags.BackHatchStyle
+                                                     | AppearancePropFlags.BackGradientAlignment
+                                                     | AppearancePropFlags.ImageBackgroundStretchMargins
+                                                     | AppearancePropFlags.ImageBackgroundDisabled;
 
-namespace Infragistics.Win
-{
-    /// <summary>
-    /// Static helper methods used for measuring and rendering user interface elements.
-    /// </summary>
-    public partial class DrawUtility
-	{		
-		private const double squareRootOfTwo = 1.4142136;
+        protected UIElementsCollection childElementsCollection = null;
 
-		private const float MaxLayoutDimension = 100000;
+        private object context = null;
 
-        /// <summary>
-        /// The shared reference form for drawing
-        /// </summary>
-        [ThreadStatic]
-        private static System.Windows.Forms.Form s_referenceForm;
+        protected System.Drawing.Rectangle rectValue = new System.Drawing.Rectangle();
+        protected UIElement parentElement = null;
+        private bool drawing = false;
+        private IToolTipItem toolTipItem = null;
 
-        /// <summary>
-        /// Keeps track of how many times the reference form is in use.
-        /// </summary>
-        [ThreadStatic]
-        private static int referenceFormCounter;
+        protected bool childElementsCollectionDirty = true;
 
-        /// <summary>
-        /// The graphics object that is cached between BeginGraphicsCaching and EndGraphicsCaching.
-        /// </summary>
-        [ThreadStatic]
-        private static Graphics ts_cachedGraphics = null;
+        private bool enabled = true;        
 
-        /// <summary>
-        /// A private variable to cache the reference count of the graphics.
-        /// We increment the count when we begin the caching, and then decrement it when we end it.
-        /// We cache the reference graphics whenever this number is greater than 0.
-        /// </summary>
-        [ThreadStatic]
-        private static int ts_cachedGraphicsRefCount = 0;
+        protected UIElement() {
+            parentElement = null;
+            context = null;
+            childElementsCollection = null;
 
-        /// <summary>
-        /// Monitor lock object for color disabling
-        /// </summary>        
-        private static object ImageDisabledMonitorLock = new object();
+            this.enabled = true;
+        }
 
-        private static bool useGDIPlusTextRendering = true;
+        public UIElement(UIElement parent) {
+            if (null == parent && !(this is ControlUIElementBase)) {
+                throw new ArgumentNullException();
+            }
+            parentElement = parent;
+            context = null;
+            childElementsCollection = null;
 
-        private static SizeF screenDpi = SizeF.Empty;
+            this.enabled = true;
+        }
 
-        private static ColorBlend windowsVistaButtonBlendNormal;
+        protected virtual bool WantsMouseHoverNotification 
+        {
+            get { return this.ToolTipItem != null; }
+        }
 
-        private static ColorBlend windowsVistaButtonBlendHighlight;
-
-        private static ColorBlend windowsVistaButtonBlendPressed;
-
-        private static bool disableInvalidRectRenderingOptimizations;
-
-        private static Image imageForGraphicsFallback;
-
-        /// <summary>
-        /// Class constructor
-        /// </summary>
-        static DrawUtility()
-		{
-			try 
-			{
-				// Explicitly call the static InitUserPreferenceChanged so
-				// we can safely catch any exception that might occur
-				// while trying to register our static members with 
-				// the framework's SystemEvents.
-				//
-				InitUserPreferenceChanged();
-			}
-			catch {}
-		}
-
-		/// <summary>
-		/// Begins caching the reference graphics so that it is not created and disposed over and over.
-		/// </summary>
-		public static void BeginGraphicsCaching()
-		{
-            IncrementReferenceFormCounter();
-            ts_cachedGraphicsRefCount++;
-		}
-
-		/// <summary>
-		/// Ends caching the reference graphics. The cached graphics is disposed when the last caching scope ends.
-		/// </summary>
-		public static void EndGraphicsCaching()
-		{
-            if ( ts_cachedGraphicsRefCount > 0 )
-                ts_cachedGraphicsRefCount--;
-
-            if ( ts_cachedGraphicsRefCount < 1 && ts_cachedGraphics != null )
+        internal UIElement ElementToReceiveMouseHover 
+        {
+            get 
             {
-                try                
-                {
-                    ts_cachedGraphics.Dispose();
-                }                
-                catch ( Exception )
-                {
-                    Debug.Assert( false, "Disposing of the Graphics object caused an error." );
-                }                
-                ts_cachedGraphics = null;
+                if (this.WantsMouseHoverNotification)
+                    return this;
+
+                if (null != this.parentElement)
+                    return this.parentElement.ElementToReceiveMouseHover;
+
+                return null;
+            }
+        }
+
+        public bool IsDrawing { 
+            get {
+                if (drawing) {
+                    return true;
+                }
+                if( null == parentElement ) {
+                    return false;
+                }
+                return parentElement.IsDrawing;
+            }
+        }
+
+        protected override void OnDispose() {
+            if (MousePanning.panningElement == this)
+                StopPanning();
+
+            if (null != childElementsCollection) {
+                for (int i = 0; i < childElementsCollection.Count; i++) {
+                    UIElement elem = (UIElement) childElementsCollection[i];
+                    if (null != elem)
+                        elem.Dispose();
+                }
+                childElementsCollection = null;
+            }
+        }
+
+        protected virtual void PositionChildElements() {}
+
+        public void VerifyChildElements() {
+            VerifyChildElements(true);
+        }
+
+        public void VerifyChildElements(bool recursive) {
+            DrawUtility.BeginGraphicsCaching();
+
+            try {
+                VerifyChildElements(this.ControlElement, recursive);
+            } finally {
+                DrawUtility.EndGraphicsCaching();
+            }
+        }
+
+        protected virtual void VerifyChildElements(ControlUIElementBase controlElement, bool recursive) {
+            controlElement.BeginVerifyChildElements();
+
+            try {
+                if (childElementsCollectionDirty) {
+                    childElementsCollectionDirty = false;
+
+                    IUIElementCreationFilter creationFilter = controlElement.UltraControl != null ? controlElement.UltraControl.CreationFilter : null;
+                    if (creationFilter != null && creationFilter.BeforeCreateChildElements(this))
+                        return;
+
+                    this.PositionChildElements();
+
+                    if (creationFilter != null)
+                        creationFilter.AfterCreateChildElements(this);
+                }
+
+                if (recursive && this.childElementsCollection != null) {
+                    for (int i = 0; i < childElementsCollection.Count; i++) {
+                        childElementsCollection[i].VerifyChildElements(controlElement, recursive);
+                    }
+                }
+            } finally {
+                controlElement.EndVerifyChildElements(this, recursive);
+            }
+        }
+
+        protected virtual int ChildElementArrayCapacity { get { return 3; } }
+
+        public virtual System.Drawing.Rectangle Rect {
+            get {
+                return rectValue;
             }
 
-            DecrementReferenceFormCounter();
-		}
+            set {
+                rectValue = value;
+                childElementsCollectionDirty = true;
+            }
+        }
+
+        public void Offset(int deltaX, int deltaY) {
+			this.Offset(deltaX, deltaY, true);
+        }
+
+		
+		/// <summary>
+		/// Moves the UIElement by the specified amounts.
+		/// </summary>
+		/// <param name="deltaX">Horizontal distance to move the UIElement. Positive values move it to the right.</param>
+		/// <param name="deltaY">Vertical distance to move the UIElement. Positive values move it downwards.</param>
+		/// <param name="recursive">If set to <b>true</b>, child element rects are offset as well.</param>
+        public virtual void Offset(int deltaX, int deltaY, bool recursive) {
+			if ( 0 == deltaX && 0 == deltaY )
+				return; 
+            
+            rectValue.Offset(deltaX, deltaY);
+
+            if (recursive && childElementsCollection != null) {
+                for (int i = 0; i < childElementsCollection.Count; i++) {
+                    childElementsCollection[i].Offset(deltaX, deltaY, recursive);
+                }
+            }
+        }
+
+        public UIElement Parent {
+            get {
+                return parentElement;
+            }
+        }
 
 		/// <summary>
-		/// This will check to see if we are caching the graphics we have. If we are, it will check to see if there is 
-		/// already a graphics to be cached and return it. If not, it will create it and add it to the cache. 
+		/// Allows for changing element's parent.
 		/// </summary>
-		/// <param name="control">The control for creating the graphics</param>
-		/// <returns>The cached graphics</returns>
-		public static Graphics GetCachedGraphics( Control control )
+		/// <param name="parent">The new parent.</param>
+		protected void SetParent( UIElement parent )
 		{
-			IncrementReferenceFormCounter();
-
-			// Check to see if there is a cached graphics
-			if ( ts_cachedGraphics != null )
-				return ts_cachedGraphics;
-
-			// Create the graphics
-			Graphics graphics = CreateReferenceGraphicsNoWarn( control );
-
-            // Cache it if we are currently supposed to
-            if ( ts_cachedGraphicsRefCount > 0 )
-                ts_cachedGraphics = graphics;
-
-			// Return the graphics object we just created
-			return graphics;
+			this.parentElement = parent;
 		}
 
+        protected virtual void InternalSetElementsChanged() {
+            if (null != parentElement) {
+                parentElement.InternalSetElementsChanged(); 
+            }
+        }
+
+        public void DirtyChildElements() {
+            DirtyChildElements(true);
+        }
+
+        public void DirtyChildElements(bool invalidate) {
+            childElementsCollectionDirty = true;
+            if (invalidate)
+                Invalidate();
+
+            InternalSetElementsChanged();
+        }
+
+		#region UWG1682 do not delete
+        protected System.Windows.Forms.Cursor InternalCursorFromAppearance( AppearanceData appData ) {
+            return null;
+        }
+		#endregion //UWG1682
+
+
+        public virtual System.Windows.Forms.Control Control {
+            get {
+                if (null != parentElement) {
+                    return parentElement.Control;
+                }
+                return null;
+            }
+        }
+
+        protected virtual bool ContinueDescendantSearch(Type type, object[] contexts) {
+            if (context == null || contexts == null) {
+                return true;
+            }
+
+            Type contextType = context.GetType();
+
+            // for searches for DateTime objects you also need to go to the child objects
+            // since the controls inherit from DateTime, so the controls will treat as
+            // a DateTime even though its type is an element type
+            //
+            if (contextType == typeof(System.DateTime)) {
+                return true;
+            }
+
+            for (int i = 0; i < contexts.Length; ++i) {
+                if (contextType == contexts[i].GetType()) {
+                    return context == contexts[i];
+                }
+            }
+            return true;
+        }
+
+        public virtual UIElement GetDescendant(Type type) {
+            return this.GetDescendant(type, (object[])null);
+        }
+
+        public virtual UIElement GetDescendant(Type type, object context) {
+            object[] contexts = null;
+            if (context != null) {
+                contexts = new object[1];
+                contexts[0] = context;
+            }
+            return this.GetDescendant(type, contexts);
+        }
+
+        public virtual UIElement GetDescendant(Type type, params object[] contexts) {
+            if (IsContextOfType(this, type)) {
+                bool wantedElement = true;
+                if (contexts != null) {
+                    for (int i = 0; i < contexts.Length; ++i) {
+                        if (!HasContext(contexts[i])) {
+                            wantedElement = false;
+                            break;
+                        }
+                    }
+                }
+                if (!wantedElement) {
+                    return null;
+                }
+                return this;
+            }
+
+            if (HasChildElements) {
+                if (!ContinueDescendantSearch(type, contexts)) { // so we can stop searching 
+                    return null;                                 // when we know no matching elements will exist
+                }
+                for (int i = 0; i < childElementsCollection.Count; ++i) {
+                    UIElement result = childElementsCollection[i].GetDescendant(type, contexts);
+                    if (result != null) {
+                        return result;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public bool HasContext(object context) {
+            return this.HasContext(context, true);
+        }
+
+
+        public virtual Shared.ISelectableItem SelectableItem {
+            get {
+                if (null != context && context is Shared.ISelectableItem) {
+                    return (Shared.ISelectableItem)this.context;
+                } else if (null != parentElement) {
+                    return parentElement.SelectableItem;
+                }
+
+                return null;
+            }
+        }
+
+
+
+        public bool HasContext(object context, bool checkParentElementContexts) {
+            return Object.Equals(context, this.GetContext(context.GetType(), checkParentElementContexts));
+        }
+
+        public object GetContext() {
+            return this.GetContext(null);
+        }
+
+        public object GetContext(Type type) {
+            return this.GetContext(type, true);
+        }
+
+        public virtual object GetContext(Type type, bool checkParentElementContexts) {
+            if (null != context) {
+                if (null == type || IsContextOfType(context, type)) {
+                    return context;
+                }                
+            }
+
+            if (null != parentElement && checkParentElementContexts) {
+                return parentElement.GetContext(type);
+            }
+
+            return null;
+        }
+
 		/// <summary>
-		/// This will check to see if we're caching the graphics and will dispose of the graphics accordingly. 
+		/// Returns true if this element has child elements.
 		/// </summary>
-		/// <param name="g">The graphics object to release</param>
-		public static void ReleaseCachedGraphics( Graphics g )
-		{
-			DecrementReferenceFormCounter();
+        public bool HasChildElements {
+            get { 
+                return (null != childElementsCollection)
+                    ? childElementsCollection.Count > 0
+                    : false;
+            }
+        }
 
-			// If we're caching the graphics, and this is the cached graphics, don't dispose of it, we'll dispose of it when
-			// we're done caching.
-			if ( ts_cachedGraphicsRefCount > 0 && ts_cachedGraphics == g )
-				return;
 
-			// Dispose of the graphics
-			g.Dispose();
-		}
-
-		/// <summary>
-        /// Gets the <see cref="ISynchronizeInvoke"/> object that represents the InvokeRequired and Invoke methods for the Ultra element controls
-		/// </summary>
-        [EditorBrowsable(EditorBrowsableState.Never)]
-		public static ISynchronizeInvoke SynchronizingObject
+		internal bool HasChildElementsCollection
 		{
 			get
 			{
-				ISynchronizeInvoke objSynchronizingObject = s_ReferenceForm;
-
-				// If the synchronizing object is a Control (which the reference form is),
-				// access the Handle to ensure that one has been created for this thread.
-				//
-				Control c = objSynchronizingObject as Control;
-				if (c != null)
-				{
-					bool tempNotUsed = c.Handle == IntPtr.Zero;
-				}
-
-				return objSynchronizingObject;
-
+				return null != this.childElementsCollection;
 			}
 		}
 
-		/// <summary>
-		/// Private method that gets or creates the reference form for graphics operations and handles.
-		/// This method uses a ThreadStatic field so each thread will get its own reference form.
-		/// </summary>
-		private static System.Windows.Forms.Form s_ReferenceForm
-		{
-			get 
-			{
-				if ( null == s_referenceForm )
-				{
-					Form tempReferenceForm = new Form();
-					tempReferenceForm.CreateControl();
-					if ( null != s_referenceForm )
-					{
-						tempReferenceForm.Dispose();
-					}
-					else
-					{
-						s_referenceForm = tempReferenceForm;
-					}
-				}
 
-				return s_referenceForm;
-			}
-		}
-
-		#region Native Scroll Methods
-
-		/// <summary>
-		/// Performs a scroll operation on a control and optionally invalidates any exposed areas.
-		/// </summary>
-		/// <param name="control">Reference to the control to perform the scroll on</param>
-		/// <param name="xAmount">The amount to scroll horizontally</param>
-		/// <param name="yAmount">The amount to scroll vertically</param>
-		/// <param name="scrollRect">Reference to the rectangle that indicates what part of the graphics surface will be shifted.</param>
-		/// <param name="clipRect">Reference to the bounding rectangle for the clipping region that will be applied during the scroll operation.</param>
-		/// <param name="updateRect">Reference to the bounding rectangle for the update region that can be performed with the next paint cycle. The update region is exposed as a result of the scroll operation.</param>
-		/// <param name="eraseBackground">If true then the control will erase its background before invalidating in the exposed areas.</param>
-		/// <param name="invalidate">If true then the area invalidated as a result of the scroll operation will be painted during the next paint cycle.</param>
-		/// <param name="scrollChildren">If true then child <see cref="System.Windows.Forms.Control"/> objects will be scrolled.</param>
-		/// <param name="smoothScrollAmount">If greater tha 0 then the specified number of milliseconds of smooth scrolling will be used. NOTE: this is only supported on Win98 and above.</param>
-		/// <returns>The result of the native scroll operation indicating the complexity of the invalidated region, 0 if the control is being updated, or 2 if the scroll failed and the area was invalidated instead.</returns>
-		public static int ScrollControl( Control control, int xAmount, int yAmount, Rectangle scrollRect, Rectangle clipRect, ref Rectangle updateRect, bool eraseBackground, bool invalidate, bool scrollChildren, short smoothScrollAmount )
-		{
-			if ( UltraControlBase.IsUpdatingHelper( control ) )
-				return 0;
-
-			try
-			{
-				// Test for SecurityPermissionFlag.UnmanagedCode, which is
-				// required to call native Win32 methods and throws a SecurityException
-				// if it hasn't been granted.  This exception will bubble up.
-				SecurityPermission sp =
-					new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
-				sp.Demand();
-				sp.Assert();
-
-				NativeWindowMethods.RECT localRectangle = NativeWindowMethods.RECT.FromRectangle( scrollRect );
-				NativeWindowMethods.RECT localClipRectangle = NativeWindowMethods.RECT.FromRectangle( clipRect );
-				NativeWindowMethods.RECT localUpdateRectangle = new NativeWindowMethods.RECT( 0,0,0,0);
-
-				
-				int flags = 0;
-
-				if ( eraseBackground ) flags |= 4;// SW_ERASE
-				if ( invalidate ) flags |= 2;// SW_INVALIDATE
-				if ( scrollChildren ) flags |= 1;// SW_SCROLLCHILDREN
-
-				if ( smoothScrollAmount > 0 )
-				{
-					int ss = (int)smoothScrollAmount;
-					ss *= 0x10000;// the duration goes into the high word
-					flags |= 16 | ss;// SW_SMOOTHSCROLL
-				}
-
-                int result = NativeWindowMethods.ScrollWindowExApi(control.Handle, xAmount, yAmount,
-                    ref localRectangle, ref localClipRectangle, IntPtr.Zero, ref localUpdateRectangle, flags);
-				
-                updateRect = new Rectangle(localUpdateRectangle.left, localUpdateRectangle.top, localUpdateRectangle.right - localUpdateRectangle.left, localUpdateRectangle.bottom - localUpdateRectangle.top);
-
-				return result;
-			}
-			catch
-			{
-				// if we get an exception just invalidate the control with the translated rect
-				scrollRect.Inflate( System.Math.Abs( xAmount ), System.Math.Abs( yAmount ) );
-				control.Invalidate( scrollRect, eraseBackground );
-
-				return 2;
-			}
-
-		}
-		#endregion //	Native Scroll Methods
-
-		#region CreateReferenceGraphics
-
-		/// <summary>
-		/// Creates a graphics object that can be used for measuring.
-		/// </summary>
-		/// <param name="control">The control for creating the graphics</param>
-		/// <returns>A new graphics object</returns>
-		[ Obsolete( "Optimization - use the new GetCachedGraphics and ReleaseCachedGraphics methods instead.", false ) ]
-		public static System.Drawing.Graphics CreateReferenceGraphics( Control control )
-		{
-            return CreateReferenceGraphicsNoWarn(control);              
-		}
-
-		
-		internal static System.Drawing.Graphics CreateReferenceGraphicsNoWarn( Control control )
-		{
-			try 
-			{
-				// Assert the UI permission so the caller won't see a SecurityException
-				UIPermission perm = new UIPermission( UIPermissionWindow.SafeSubWindows );
-				perm.Assert();
-
-				// Go through the control's graphics if we can
-				//
-				if (control != null && control.Created && control.IsHandleCreated)
-				{
-					return control.CreateGraphics( );
-				}
-
-                Graphics g = null;
-
-                try
-                {
-                    Form syncongForm = (Form)s_ReferenceForm;
-                    if (syncongForm != null)
-                        g = syncongForm.CreateGraphics();
-                    else
-                        g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero);
+        public virtual System.Windows.Forms.Cursor Cursor {
+            get {
+                AppearanceData defaultAppData = new AppearanceData();
+                AppearancePropFlags flags = AppearancePropFlags.Cursor;
+                InitAppearance(ref defaultAppData, ref flags);
+                if (defaultAppData.Cursor != null) {
+                    return defaultAppData.Cursor;
                 }
-                catch ( Exception )
-                {
-                    // fall back to the passed-in control below
+                if (parentElement != null) {
+                    return parentElement.Cursor;
                 }
-
-                if ( g == null )
-                {
-                    try
-                    {
-                        // try using the passed-in control
-                        g = control.FindForm().CreateGraphics();
-                    }
-                    catch ( Exception )
-                    {
-                        // ignore
-                    }
-                }
-                if (g == null && control != null)
-                    g = control.CreateGraphics();
-
-				return g;
-			}
-			catch ( System.Security.SecurityException )
-			{
-				if ( DrawUtility.imageForGraphicsFallback == null )
-					DrawUtility.imageForGraphicsFallback = new Bitmap( 1, 1 );
-
-				return Graphics.FromImage( DrawUtility.imageForGraphicsFallback );
-			}
-		}
-
-		#endregion // CreateReferenceGraphics
-			
-		#region CalculateBorderWidths
-
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementBorderStyle.
-		/// </summary>
-		/// <param name="style">UIElementBorderStyle to calculate widths on</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementBorderStyle</returns>
-		/// <seealso cref="UIElementBorderStyle"/>
-		/// <seealso cref="UIElementBorderWidths"/>
-		public static UIElementBorderWidths CalculateBorderWidths( UIElementBorderStyle style )
-		{
-			return DrawUtility.CalculateBorderWidths( style, System.Windows.Forms.Border3DSide.All,null);
-		}
-
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementBorderStyle.
-		/// </summary>
-		/// <param name="style">UIElementBorderStyle to calculate widths on</param>
-		/// <param name="isFlatMode">true if flat button mode is enabled; otherwise, false</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementBorderStyle</returns>
-		/// <seealso cref="UIElementBorderStyle"/>
-		/// <seealso cref="UIElementBorderWidths"/>
-		public static UIElementBorderWidths CalculateBorderWidths(UIElementBorderStyle style, bool isFlatMode)
-		{
-			return CalculateBorderWidths(style, System.Windows.Forms.Border3DSide.All, isFlatMode);
-		}
-
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementBorderStyle.
-		/// </summary>
-		/// <param name="style">UIElementBorderStyle to calculate widths on</param>
-		/// <param name="sides">Sides</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementBorderStyle</returns>
-		/// <seealso cref="UIElementBorderStyle"/>
-		/// <seealso cref="UIElementBorderWidths"/>
-		public static UIElementBorderWidths CalculateBorderWidths( UIElementBorderStyle style, 
-																	System.Windows.Forms.Border3DSide sides )
-		{
-			return DrawUtility.CalculateBorderWidths( style, sides, null );
-		}
-
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementBorderStyle.
-		/// </summary>
-		/// <param name="style">UIElementBorderStyle to calculate widths on</param>
-		/// <param name="sides">Sides</param>
-		/// <param name="element">Element whose control determines whether the flat equivalent of <paramref name="style"/> is used.</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementBorderStyle</returns>
-		/// <seealso cref="UIElementBorderStyle"/>
-		/// <seealso cref="UIElementBorderWidths"/>
-		public static UIElementBorderWidths CalculateBorderWidths(UIElementBorderStyle style, System.Windows.Forms.Border3DSide sides, UIElement element)
-		{
-			style = AdjustBorderStyle(style, element);
-
-			return CalculateBorderWidthsHelper(style, sides);
-		}
-
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementBorderStyle.
-		/// </summary>
-		/// <param name="style">UIElementBorderStyle to calculate widths on</param>
-		/// <param name="sides">Sides</param>
-		/// <param name="isFlatMode">true if flat button mode is enabled; otherwise, false</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementBorderStyle</returns>
-		/// <seealso cref="UIElementBorderStyle"/>
-		/// <seealso cref="UIElementBorderWidths"/>
-		public static UIElementBorderWidths CalculateBorderWidths(UIElementBorderStyle style, System.Windows.Forms.Border3DSide sides, bool isFlatMode)
-		{
-			style = AdjustBorderStyle(style, isFlatMode);
-
-			return CalculateBorderWidthsHelper(style, sides);
-		}
-
-		private static UIElementBorderWidths CalculateBorderWidthsHelper(UIElementBorderStyle style, System.Windows.Forms.Border3DSide sides)
-		{
-			UIElementBorderWidths widths = new UIElementBorderWidths();
-			int widthFactor = 0;
-			int rightFactor = 0;
-
-			switch ( style )
-			{
-				case UIElementBorderStyle.Solid:
-				case UIElementBorderStyle.Dotted:
-				case UIElementBorderStyle.Dashed:
-				case UIElementBorderStyle.WindowsVista:
-					widthFactor = 1;
-					rightFactor = 1;
-					break;
-					
-				case UIElementBorderStyle.Inset:
-				case UIElementBorderStyle.Raised:
-				case UIElementBorderStyle.Etched:
-				case UIElementBorderStyle.TwoColor:
-					widthFactor = 2;
-					rightFactor = 2;
-					break;
-
-				case UIElementBorderStyle.InsetSoft:
-					widthFactor = 1;
-					rightFactor= 1;
-					break;
-
-				case UIElementBorderStyle.RaisedSoft:
-					widthFactor = 1;
-					rightFactor= 1;
-					break;
-
-				case UIElementBorderStyle.Rounded1:
-				case UIElementBorderStyle.Rounded3:
-				case UIElementBorderStyle.Rounded4Thick:					
-					widthFactor = 2;
-					rightFactor = 2;
-					break;
-
-				case UIElementBorderStyle.Rounded1Etched:
-				case UIElementBorderStyle.Rounded4:
-					widthFactor = 3;
-					rightFactor= 3;
-					break;
-			}
-
-			// The widths of the LRTB sides are based on the given factors and whether or not the sides are Border3DSide flagged to exist
-			if ( ( Border3DSide.Left & sides ) != 0 )
-				widths.Left = widthFactor;
-			else
-				widths.Left = 0;
-
-			if ( ( Border3DSide.Top & sides ) != 0 )
-				widths.Top = widthFactor;
-			else
-				widths.Top = 0;
-
-			// Only the right/bottom borders use the rightFactor
-			if ( ( Border3DSide.Right & sides ) != 0 )
-				widths.Right = rightFactor;
-			else
-				widths.Right = 0;
-
-			if ( ( Border3DSide.Bottom & sides ) != 0 )
-				widths.Bottom = rightFactor;
-			else
-				widths.Bottom = 0;
-
-			return widths;
-		}
-
-		#endregion // CalculateBorderWidths
-
-		#region CalculateButtonBorderWidths
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementButtonStyle.
-		/// </summary>
-		/// <param name="buttonStyle">UIElementButtonStyle to calculate widths on</param>
-		/// <param name="buttonState">UIElementButtonState used to determine which values to use out of the button style's possible sizes</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementButtonStyle</returns>
-		/// <seealso cref="UIElementButtonState"/>
-		/// <seealso cref="UIElementButtonStyle"/>
-		/// <seealso cref="UIElementBorderWidths"/>
-		public static UIElementBorderWidths CalculateButtonBorderWidths( UIElementButtonStyle buttonStyle, 
-																		UIElementButtonState buttonState )
-		{
-			return DrawUtility.CalculateButtonBorderWidths( buttonStyle, buttonState, Border3DSide.All, null, false );
-		}
-
-		/// <summary>
-		/// Calculates UIElementBorderWidths for a UIElementButtonStyle on the specified sides.
-		/// </summary>
-		/// <param name="buttonStyle">UIElementButtonStyle to calculate widths on</param>
-		/// <param name="buttonState">UIElementButtonState used to determine which values to use out of the button style's possible sizes</param>
-		/// <param name="sides">The sides that have a border</param>
-		/// <param name="element">UIElement from which to inherit flat mode</param>
-		/// <param name="smallestInsideRect">Determines whether to use the widths that leave the smallest inner area.</param>
-		/// <returns>UIElementBorderWidths created from the provided UIElementButtonStyle</returns>
-		public static UIElementBorderWidths CalculateButtonBorderWidths(UIElementButtonStyle buttonStyle, UIElementButtonState buttonState, Border3DSide sides, UIElement element, bool smallestInsideRect)
-		{
-			buttonStyle = AdjustedButtonStyle(buttonStyle, element);
-
-			if ( ( buttonState & UIElementButtonState.ForceFlat ) != 0 )
-				buttonStyle = AdjustedButtonStyle(buttonStyle, true);
-
-			UIElementBorderWidths widths = new UIElementBorderWidths();
-			int widthFactor = 0;
-			int rightFactor = 0;
-
-			// An inactive button is measured without any of its other states
-			bool inactive = ( buttonState & UIElementButtonState.Inactive ) == UIElementButtonState.Inactive;
-			if ( inactive )
-			{
-				buttonState = 0;
-			}
-
-			bool mouseDown = ( buttonState & UIElementButtonState.MouseDown ) == UIElementButtonState.MouseDown;
-			bool mouseOver = ( buttonState & UIElementButtonState.MouseOver ) == UIElementButtonState.MouseOver;
-
-			switch( buttonStyle )
-			{
-				case UIElementButtonStyle.Button:
-				case UIElementButtonStyle.Button3D:
-
-					if ( smallestInsideRect )
-						widthFactor = rightFactor = 2;
-					else if ( mouseDown && mouseOver )
-						widthFactor = rightFactor = 1;
-					else
-						widthFactor = rightFactor = 2;
-
-					break;
-
-				case UIElementButtonStyle.ButtonSoft:
-					widthFactor = rightFactor = 1;
-					break;
-
-				case UIElementButtonStyle.Flat:
-				case UIElementButtonStyle.ButtonFlatOverlap:
-				case UIElementButtonStyle.ImageBackgroundBorderFill:
-					widthFactor = rightFactor = 1;
-					break;
-				
-				case UIElementButtonStyle.Borderless:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 1;
-					break;
-				
-				case UIElementButtonStyle.ButtonSoftExtended:
-					
-					// don't allow hot tracking
-					widthFactor = rightFactor = 1;
-
-					break;
-
-				case UIElementButtonStyle.OfficeXPToolbarButton:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 1;
-					break;
-
-				case UIElementButtonStyle.Popup:
-
-					if ( smallestInsideRect )
-						widthFactor = rightFactor = 2;
-					else if ( mouseDown && mouseOver )
-						widthFactor = rightFactor = 1;
-					else if ( mouseDown || mouseOver )
-						widthFactor = rightFactor = 2;
-					else
-						widthFactor = rightFactor = 1;
-					break;
-
-				case UIElementButtonStyle.PopupBorderless:
-
-					if ( smallestInsideRect )
-						widthFactor = rightFactor = 2;
-					else if ( mouseDown && mouseOver )
-						widthFactor = rightFactor = 1;
-					else if ( mouseDown || mouseOver )
-						widthFactor = rightFactor = 2;
-					break;
-
-				case UIElementButtonStyle.FlatBorderless:
-					break;
-
-				case UIElementButtonStyle.PopupSoft:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 2;
-					else
-						widthFactor = rightFactor = 1;
-					break;
-
-				case UIElementButtonStyle.PopupSoftBorderless:
-				case UIElementButtonStyle.Office2003ToolbarButton:
-				case UIElementButtonStyle.VisualStudio2005Button:
-				case UIElementButtonStyle.Office2007RibbonButton:
-				case UIElementButtonStyle.WindowsVistaToolbarButton:
-				case UIElementButtonStyle.WindowsVistaButton:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 2;
-					break;
-
-				case UIElementButtonStyle.Button3DOldStyle:
-					widthFactor = rightFactor = 2;
-					break;
-
-				case UIElementButtonStyle.WindowsXPCommandButton:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 3;
-					break;
-
-				case UIElementButtonStyle.Office2007ScrollbarButton:
-				case UIElementButtonStyle.ScenicRibbonScrollbarButton:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 0;
-					break;
-
-				case UIElementButtonStyle.ScenicRibbonButton:
-
-					if ( smallestInsideRect || mouseDown || mouseOver )
-						widthFactor = rightFactor = 1;
-					break;
-			}
-
-			if ( ( Border3DSide.Left & sides ) != 0 )
-				widths.Left  = widthFactor;
-			else
-				widths.Left = 0;
-			if ( ( Border3DSide.Top & sides ) != 0 )
-				widths.Top = widthFactor;
-			else
-				widths.Top = 0;
-			if ( ( Border3DSide.Right & sides ) != 0 )
-				widths.Right = rightFactor;
-			else
-				widths.Right = 0;
-			if ( ( Border3DSide.Bottom & sides ) != 0 )
-				widths.Bottom = rightFactor;
-			else
-				widths.Bottom = 0;
-
-			return widths;
-		}
-
-		/// <summary>
-		/// Returns a new Rectangle based on the provided button style and rect. This is useful for determining the 
-		/// usable region for painting the content of a button with specific style.
-		/// </summary>
-		/// <param name="buttonStyle">The button style</param>
-		/// <param name="rect">The bounds of the button, which will be adjusted based on its style to create a new Rect 
-		/// representing the "smallest" area the button can occupy. This is the region that should remain unobscured by 
-		/// underlayered button borders</param>
-		/// <param name="element">UIElement inside of which the button will reside</param>
-		/// <returns>A new Rectangle representing the "smallest" area the button's content region can occupy</returns>
-		public static Rectangle CalculateSmallestButtonClientRect( UIElementButtonStyle buttonStyle, Rectangle rect, UIElement element)
-		{
-			// If we don't have an element, we don't know the inner rect size, so just return the rect
-			if ( element == null )
-				return rect;
-
-			UIElementBorderWidths widths = DrawUtility.CalculateButtonBorderWidths( buttonStyle, 0, element.BorderSides, element, true );
-
-			// If all the borders are the same, we can just inflate the bounds evenly.
-			if ( widths.Left == widths.Right && widths.Top == widths.Bottom )
-				rect.Inflate( -widths.Left, -widths.Top );
-			else
-			{
-				if ( widths.Left > 0 )
-				{
-					rect.Width -= widths.Left;
-					rect.X += widths.Left;
-				}
-
-				if ( widths.Top > 0 )
-				{
-					rect.Height -= widths.Top;
-					rect.Y += widths.Top;
-				}
-
-				if ( widths.Right > 0 )
-					rect.Width -= widths.Right;
-
-				if ( widths.Bottom > 0 )
-					rect.Height -= widths.Bottom;
-			}
-
-			return rect;
-		}
-		#endregion //	CalculateButtonBorderWidths
-
-		#region AdjustBorderStyle
-		/// <summary>
-		/// Returns the border style to use for the specified element, taking its control's flat mode and printing into account.
-		/// </summary>
-		/// <param name="borderStyle">UIElementBorderStyle to adjust</param>
-		/// <param name="element">UIElement whose control determines whether the flat equivalent is used.</param>
-		/// <returns>The adjusted UIElementBorderStyle</returns>
-		/// <seealso cref="UIElementBorderStyle"/>
-		public static UIElementBorderStyle AdjustBorderStyle( UIElementBorderStyle borderStyle, UIElement element )
-		{
-			if ( UIElementBorderStyle.Solid != borderStyle && null != element )
-			{
-				ControlUIElementBase controlUIElement = element.ControlElement;
-				if ( controlUIElement != null )
-				{
-					return DrawUtility.AdjustBorderStyle( borderStyle, 
-						controlUIElement.IsPrint || controlUIElement.UltraControl.IsFlatMode );
-				}
-			}
-
-			return borderStyle;
-		}
-
-        /// <summary>
-        /// Equivalent to the DrawUtility.AdjustBorderStyle(UIElementBorderStyle,UIElement) method
-        /// except you can specify your own flat setting instead of it relying on the UIElement.
-        /// </summary>
-        /// <param name="borderStyle">UIElementBorderStyle to adjust</param>
-        /// <param name="flat">If true, 3D border styles are replaced by their flat equivalents.</param>
-        /// <returns>The adjusted UIElementBorderStyle</returns>
-        /// <seealso cref="UIElementBorderStyle"/>
-        public static UIElementBorderStyle AdjustBorderStyle( UIElementBorderStyle borderStyle, bool flat )
-		{
-			if ( flat )
-			{
-				switch ( borderStyle )
-				{
-					case UIElementBorderStyle.Inset:
-					case UIElementBorderStyle.Raised:
-					case UIElementBorderStyle.InsetSoft:
-					case UIElementBorderStyle.RaisedSoft:
-					case UIElementBorderStyle.Etched:
-						return UIElementBorderStyle.Solid;
-
-					case UIElementBorderStyle.Rounded1:
-						break;
-
-					case UIElementBorderStyle.Rounded1Etched:
-						return UIElementBorderStyle.Rounded1;
-				}
-			}
-
-			return borderStyle;
-		}
-		#endregion //	AdjustBorderStyle
-
-		#region AdjustedButtonStyle
-		/// <summary>
-		/// Returns a UIElementButtonStyle object that represents the UIElementButtonStyle passed in after it has been 
-		/// converted to its flat mode equivalent
-		/// </summary>
-		/// <param name="buttonStyle">UIElementButtonStyle to get the adjusted version of</param>
-		/// <param name="element">UIElement from which to inherit flat mode</param>
-		/// <returns>A UIElementButtonStyle object that represents the UIElementButtonStyle passed in after it has been 
-		/// converted to its flat mode equivalent</returns>
-		/// <seealso cref="UIElementButtonStyle"/>
-		public static UIElementButtonStyle AdjustedButtonStyle( UIElementButtonStyle buttonStyle, UIElement element )
-		{
-			if ( null != element )
-			{
-				ControlUIElementBase controlUIElement = element.ControlElement;
-				if ( controlUIElement != null )
-				{
-					return DrawUtility.AdjustedButtonStyle
-						( 
-							buttonStyle, 
-							controlUIElement.IsPrint || controlUIElement.UltraControl.IsFlatMode
-						);
-				}
-			}
-
-			return buttonStyle;
-		}
-
-		/// <summary>
-		/// Returns a UIElementButtonStyle object that represents the UIElementButtonStyle passed in after it has been 
-		/// converted to its flat mode equivalent
-		/// </summary>
-		/// <param name="buttonStyle">UIElementButtonStyle to get the adjusted version of</param>
-		/// <param name="flat">Whether to return a mode that is flat or 3d</param>
-		/// <returns>
-		/// If "flat" is true, it returns the UIElementButtonStyle passed in after it has been 
-		/// converted to its flat mode equivalent, otherwise, it returns the UIElementButtonStyle passed in
-		/// </returns>
-		/// <seealso cref="UIElementButtonStyle"/>
-		public static UIElementButtonStyle AdjustedButtonStyle( UIElementButtonStyle buttonStyle, bool flat )
-		{
-			// The variants of a style are drawn as that style.
-			switch ( buttonStyle )
-			{
-				case UIElementButtonStyle.OfficeCompressedToolbar:
-				case UIElementButtonStyle.Office2003ContextMenuButton:
-					buttonStyle = UIElementButtonStyle.Office2003ToolbarButton;
-					break;
-				case UIElementButtonStyle.Office2007SlimRibbonButton:
-				case UIElementButtonStyle.Office2007ButtonSquare:
-				case UIElementButtonStyle.RibbonButtonToolbarTop:
-				case UIElementButtonStyle.RibbonButtonToolbarBottom:
-					buttonStyle = UIElementButtonStyle.Office2007RibbonButton;
-					break;
-				case UIElementButtonStyle.ScenicRibbonButtonEmbossed:
-				case UIElementButtonStyle.ScenicRibbonButtonFlat:
-					buttonStyle = UIElementButtonStyle.ScenicRibbonButton;
-					break;
-				case UIElementButtonStyle.WindowsCommonDialog:
-					buttonStyle = UIElementButtonStyle.WindowsVistaButton;
-					break;
-				case UIElementButtonStyle.WindowsVistaStateButton:
-					buttonStyle = UIElementButtonStyle.WindowsVistaToolbarButton;
-					break;
-			}
-
-			if ( !flat )
-				return buttonStyle;
-
-			switch( buttonStyle )
-			{
-				case UIElementButtonStyle.Default:
-				case UIElementButtonStyle.Button:
-				case UIElementButtonStyle.ButtonSoft:
-				case UIElementButtonStyle.Popup:
-				case UIElementButtonStyle.Button3D:
-				case UIElementButtonStyle.Button3DOldStyle:
-					return UIElementButtonStyle.Flat;
-
-				case UIElementButtonStyle.Flat:
-				case UIElementButtonStyle.ButtonFlatOverlap:
-				case UIElementButtonStyle.PopupSoft:
-				case UIElementButtonStyle.PopupBorderless:
-					return UIElementButtonStyle.FlatBorderless;
-
-				// At this point, anything that's already flat or what we want in flat mode, we want to return unmodified
-				case UIElementButtonStyle.FlatBorderless:
-				case UIElementButtonStyle.PopupSoftBorderless:
-				case UIElementButtonStyle.Borderless:
-				case UIElementButtonStyle.ButtonSoftExtended:
-				case UIElementButtonStyle.OfficeXPToolbarButton:
-				case UIElementButtonStyle.WindowsXPCommandButton:
-				case UIElementButtonStyle.Office2003ToolbarButton:
-				case UIElementButtonStyle.VisualStudio2005Button:
-				case UIElementButtonStyle.Office2007RibbonButton:
-				case UIElementButtonStyle.Office2007ScrollbarButton:
-				case UIElementButtonStyle.WindowsVistaToolbarButton:
-				case UIElementButtonStyle.WindowsVistaButton:
-				case UIElementButtonStyle.ScenicRibbonButton:
-				case UIElementButtonStyle.ScenicRibbonScrollbarButton:
-				default:
-					// Do nothing
-					break;
-			}
-
-			return buttonStyle;
-		}
-		#endregion //	AdjustedButtonStyle
-
-		#region AdjustHAlign
-		/// <summary>
-		/// Moves a rectangle over horizontally based on the applied HAlign. The method overwrites its innerRect argument.
-		/// </summary>
-		/// <param name="hAlign">
-		/// Horizontal alignment setting to adjust inner rectangle with. A value of <see cref="HAlign.Default"/> is treated as <see cref="HAlign.Left"/>.
-		/// </param>
-		/// <param name="innerRect">
-		/// As input, the inner rectangle who's X value needs to overwritten.<br/> As output, the horizontally adjusted inner
-		/// rectangle based on the provided HAlign and the outer rect.
-		/// </param>
-		/// <param name="outerRect">
-		/// The enclosing rectangle that is used to determine what the inner rectangle should be offset by (left, right, or
-		/// center) based on the provided alignment.
-		/// </param>
-		public static void AdjustHAlign( HAlign hAlign, ref Rectangle innerRect, Rectangle outerRect )
-		{
-            switch (hAlign)
-            {
-                case HAlign.Right:
-                    innerRect.X = outerRect.Right - innerRect.Width;
-                    break;
-                case HAlign.Center:
-                    innerRect.X = outerRect.Left + (outerRect.Width - innerRect.Width) / 2;
-                    break;
-                case HAlign.Left:
-                default:
-                    innerRect.X = outerRect.X;
-                    break;
-            }
-		}
-		#endregion //	AdjustHAlign
-
-		#region AdjustVAlign
-		/// <summary>
-		/// Moves a rectangle over vertically based on the applied VAlign. The method overwrites its innerRect argument.
-		/// </summary>
-		/// <param name="vAlign">
-		/// Vertical alignment setting to adjust inner rectangle with. A value of <see cref="VAlign.Default"/> is treated as <see cref="VAlign.Top"/>.
-		/// </param>
-		/// <param name="innerRect">
-		/// As input, the inner rectangle who's Y value needs to overwritten.<br/> As output, the vertically adjusted inner
-		/// rectangle based on the provided VAlign and the outer rect.
-		/// </param>
-		/// <param name="outerRect">
-		/// The enclosing rectangle that is used to determine what the inner rectangle should be offset by (top, bottom, or
-		/// center) based on the provided alignment.
-		/// </param>
-		public static void AdjustVAlign( VAlign vAlign, ref Rectangle innerRect, Rectangle outerRect )
-		{
-            switch (vAlign)
-            {
-                case VAlign.Bottom:
-                    innerRect.Y = outerRect.Bottom - innerRect.Height;
-                    break;
-                case VAlign.Middle:
-                    innerRect.Y = outerRect.Y + (outerRect.Height - innerRect.Height) / 2;
-                    break;
-                case VAlign.Top:
-                default:
-                    innerRect.Y = outerRect.Y;
-                    break;
+                return null;
             }
         }
-		#endregion //	AdjustVAlign
 
-        #region DrawBackColor
+        protected internal virtual bool OnMouseDown(System.Windows.Forms.MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement) {
+            
+            // store the last cursor
+            MousePanning.oldCursor = System.Windows.Forms.Cursor.Current;
+
+            bool supportsVerticalPanning = this.SupportsVerticalMousePanning;
+            bool supportsHorizontalPanning = this.SupportsHorizontalMousePanning;
+
+            // checked for middle button control mouse panning
+            if (supportsHorizontalPanning || supportsVerticalPanning)
+            {
+                if (e.Button == System.Windows.Forms.MouseButtons.Middle)
+                {
+                    // create a new origin marker
+                    MousePanning.originMarker = new OriginMarker(this.Control as UltraControlBase, supportsVerticalPanning, supportsHorizontalPanning);
+                    
+                    // capture the mouse for this element
+                    captureMouseForElement = this;
+
+                    // store the current element
+                    MousePanning.panningElement = this;
+
+                    // store the mouse point
+                    MousePanning.origin = System.Windows.Forms.Cursor.Position;
+
+                    // show the marker
+                    MousePanning.originMarker.ShowMarker(MousePanning.origin);
+
+                    // change the cursor
+                    System.Windows.Forms.Cursor.Current = GetPanCursor(supportsVerticalPanning, supportsHorizontalPanning);
+
+                    if (supportsVerticalPanning)
+                    {
+                        // create the vertical timer
+                        MousePanning.vertTimer = Utilities.CreateTimer();
+                        
+                        // set the handler reference
+                        MousePanning.vertTimerTickHandler = new System.EventHandler(this.OnVertTimerTick);
+                        
+                        // attached the handler
+                        MousePanning.vertTimer.Tick += MousePanning.vertTimerTickHandler;
+
+                        // set the default interval to 1 ms to prevent any flicker
+                        MousePanning.vertTimer.Interval = 1;
+
+                        MousePanning.vertTimer.Start();
+                    }
+
+                    if (supportsHorizontalPanning)
+                    {
+                        // create the horizontal timer
+                        MousePanning.horzTimer = Utilities.CreateTimer();
+
+                        // set the handler reference
+                        MousePanning.horzTimerTickHandler = new System.EventHandler(this.OnHorzTimerTick);
+
+                        // attached the handler
+                        MousePanning.horzTimer.Tick += MousePanning.horzTimerTickHandler;
+
+                        // set the default interval to 1 ms to prevent any flicker
+                        MousePanning.horzTimer.Interval = 1;
+
+                        MousePanning.horzTimer.Start();
+                    }
+
+                    return true;
+                }
+            }
+
+            if (null != parentElement)
+                return parentElement.OnMouseDown(e, adjustableArea, ref captureMouseForElement);
+
+            return false;
+        }
+
+        protected internal virtual void OnMouseMove(System.Windows.Forms.MouseEventArgs e) {
+            if (null != parentElement)
+                parentElement.OnMouseMove(e);
+        }
+
+        protected internal virtual bool OnMouseUp(System.Windows.Forms.MouseEventArgs e) {
+            StopPanning();
+
+            if (null != parentElement)
+                return parentElement.OnMouseUp(e);
+
+            return false;
+        }
+
+        protected internal virtual void OnMouseHover() {
+            if (null != parentElement && !ControlUIElementBase.WillDisplayTooltipViaToolTipItem(this))
+                parentElement.OnMouseHover();
+        }
+
+        protected internal virtual void OnMouseEnter() {
+        }
+
+        protected internal virtual void OnMouseLeave() {
+        }
+        
+        protected internal virtual void OnClick() {
+            if (null != parentElement)
+                parentElement.OnClick();
+        }
+
+        protected internal virtual void OnDoubleClick(bool adjustableArea) {
+            if (null != parentElement)
+                parentElement.OnDoubleClick(false);
+        }
+
+        protected internal virtual void OnCaptureAborted() {
+            UIElement.StopPanning();
+
+            if (null != parentElement)
+                parentElement.OnCaptureAborted();
+        }
+
+        public virtual void Invalidate() {
+            this.Invalidate(false);
+        }
+
+        // The update parameter allows the area to be updated immediately as opposed to 
+        // going through the message q.
+        //
+        public virtual void Invalidate(bool update) {
+            System.Drawing.Rectangle r = Rect;
+
+            // Don't do anything if rectangle has no area.
+            if (r.Width <= 0 || r.Height <= 0)
+                return;
+
+            ControlUIElementBase controlElement = this.ControlElement;
+            System.Windows.Forms.Control ctl = controlElement != null ? controlElement.Control : null;
+
+            // If we are printing, don't do this
+            if (controlElement != null && controlElement.IsPrint == false)
+            {
+                // Don't do anything if the control is being updated.
+                //
+                UltraControlBase ultraControl = ctl as UltraControlBase;
+                if (null != ultraControl && ultraControl.IsUpdating)
+                    return;
+
+                if (ctl != null) {
+                    ctl.Invalidate(r);
+                    if (update) {
+                        ctl.Update();
+                    }
+                }
+            }
+        }
+
+        public static UIElement GetCommonAncestor(UIElement element1, UIElement element2) {
+            if (element1 == null || element2 == null) {
+                return null;
+            }
+            int nest1 = element1.NestDepth;
+            int nest2 = element2.NestDepth;
+            while (nest1 != nest2) {
+                if (nest1 > nest2) {
+                    element1 = element1.parentElement;
+                    --nest1;
+                } else {
+                    element2 = element2.parentElement;
+                    --nest2;
+                }
+            }
+            if (element1 == element2) {
+                return element1;
+            }
+            while (nest1 > 0) {
+                element1 = element1.parentElement;
+                element2 = element2.parentElement;
+                if (element1 == element2) {
+                    return element1;
+                }
+                --nest1; --nest2;
+            }
+            return null;
+        }
+
+        public int NestDepth {
+            get {
+                return parentElement == null ? 0 : parentElement.NestDepth + 1;
+            }
+        }
+
+        public UIElement GetAncestor(Type type) {
+            if (IsContextOfType(this, type)) {
+                return this;
+            }
+            if (parentElement == null) {
+                return null;
+            }
+            return parentElement.GetAncestor(type);
+        }
+
+        public bool HasAncestor(UIElement ancestor) {
+            if (ancestor == parentElement) {
+                return true;
+            }
+            if (parentElement == null) {
+                return false;
+            }
+            return parentElement.HasAncestor(ancestor);
+        }
+
+		/// <summary>
+		/// Returns the left and right mouse position boundaries for initiation of an adjustment mode.
+		/// </summary>
+		/// <param name="point">Mouse coordinates</param>
+		/// <param name="range">Outgoing adjustable range data</param>
+		public virtual void GetAdjustmentRange(System.Drawing.Point point, out UIElementAdjustmentRangeParams range) {
+			range = new UIElementAdjustmentRangeParams();
+		}
+
+		/// <summary>
+		/// Returns the cursor for the adjustable area at the specified point.
+		/// </summary>
+		/// <param name="point">Mouse coordinates</param>
+		/// <returns>The cursor for the specified point, or null.</returns>
+        public virtual System.Windows.Forms.Cursor GetAdjustableCursor(System.Drawing.Point point) {
+            return null;
+        }
+
+        public UIElementsCollection ChildElements {
+            get {
+            	if (null == childElementsCollection) 
+                    childElementsCollection = new UIElementsCollection( ChildElementArrayCapacity );
+
+                return childElementsCollection;
+            }
+        }
+
+        protected object PrimaryContext {
+            get {
+                return context;
+            }
+            set {
+                context = value;
+            }
+
+        }
+
+        public ControlUIElementBase ControlElement {
+            get {
+                if (this is ControlUIElementBase) {
+                    return (ControlUIElementBase)this;
+                } else if (parentElement != null) {
+                    return parentElement.ControlElement;
+                }
+                return null;
+            }
+        }
+
+        public virtual void Print(System.Drawing.Graphics graphics, bool clipText) {
+            this.DrawHelper(graphics, this.Rect, false, AlphaBlendMode.Disabled, clipText, false, false);
+        }
+
+        [Obsolete("This method has been deprecated. Additional overloads that accept an 'AlphaBlendMode' have been added and should be used instead.")]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual void Draw(System.Drawing.Graphics graphics, System.Drawing.Rectangle invalidRectangle, bool doubleBuffer, bool isAlphaBlendingSupported, bool forceDrawAsFocused) {
+            this.DrawHelper(graphics, invalidRectangle, doubleBuffer, isAlphaBlendingSupported ? AlphaBlendMode.Optimized : AlphaBlendMode.Disabled, false, forceDrawAsFocused, false);
+        }
+
+        [Obsolete("This method has been deprecated. Additional overloads that accept an 'AlphaBlendMode' have been added and should be used instead.")]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual void Draw(System.Drawing.Graphics graphics, System.Drawing.Rectangle invalidRectangle, bool doubleBuffer, bool isAlphaBlendingSupported) {
+            this.DrawHelper(graphics, invalidRectangle, doubleBuffer, isAlphaBlendingSupported ? AlphaBlendMode.Optimized : AlphaBlendMode.Disabled, false, false, false);
+        }
+
+        public virtual void Draw(System.Drawing.Graphics graphics, System.Drawing.Rectangle invalidRectangle, bool doubleBuffer, AlphaBlendMode alphaBlendMode, bool forceDrawAsFocused) {
+            this.DrawHelper(graphics, invalidRectangle, doubleBuffer, alphaBlendMode, false, forceDrawAsFocused, false);
+        }
+
+        public virtual void Draw(System.Drawing.Graphics graphics, System.Drawing.Rectangle invalidRectangle, bool doubleBuffer, AlphaBlendMode alphaBlendMode) {
+            this.DrawHelper(graphics, invalidRectangle, doubleBuffer, alphaBlendMode, false, false, false);
+        }
+
+        internal void Draw(System.Drawing.Graphics graphics, System.Drawing.Rectangle invalidRectangle, bool doubleBuffer, AlphaBlendMode alphaBlendMode, bool forceDrawAsFocused, bool preventAlphaBlendGraphics) {
+            this.DrawHelper(graphics, invalidRectangle, doubleBuffer, alphaBlendMode, false, forceDrawAsFocused, preventAlphaBlendGraphics);
+        }
+
+        private void DrawHelper(System.Drawing.Graphics graphics, System.Drawing.Rectangle invalidRectangle, bool doubleBuffer, AlphaBlendMode alphaBlendMode, bool clipText, bool forceDrawAsFocused, bool preventAlphaBlendGraphics) {
+            AppearanceData defaultAppearance = new AppearanceData();
+
+            DrawCache drawCache = new DrawCache(graphics, this, alphaBlendMode, doubleBuffer);
+            drawCache.PreventAlphaBlendGraphics = preventAlphaBlendGraphics;
+
+            ControlUIElementBase controlElement = this.ControlElement;
+
+            bool usesThemes = !controlElement.IsPrint && controlElement.UltraControl.SupportThemes && XPThemes.ThemesSupported && XPThemes.IsThemeActive
+                ? XPThemes.AppControlsThemeThemed
+                : false;
+
+            UIElementDrawParams defaultDrawParams = new UIElementDrawParams(this, drawCache, invalidRectangle, ref defaultAppearance, clipText, usesThemes, forceDrawAsFocused);
+
+            if (null != this.Parent)
+                defaultDrawParams.AppearanceData = this.Parent.ResolveParentAppearance();
+
+            // reset last focus rect
+            defaultDrawParams.ControlElement.LastElementWithFocus = null;
+
+            // set the drawing flag to true
+            bool wasDrawing = drawing;
+            drawing = true;
+
+            // bump the drawing version
+            defaultDrawParams.ControlElement.BumpDrawingVersion();
+
+            defaultDrawParams.ControlElement.BeginVerifyChildElements();
+
+            try {
+                this.VerifyChildElements(defaultDrawParams.ControlElement, true);
+            } finally {
+                drawing = wasDrawing;
+            }
+
+            DrawCache cache = drawCache;
+
+            try {
+                this.DrawElement(ref defaultDrawParams);
+            } finally {
+                if (cache != null)
+                    ((IDisposable)cache).Dispose();
+            }
+
+            defaultDrawParams.ControlElement.EndVerifyChildElements(this, true);
+
+            // bump the drawing version
+            defaultDrawParams.ControlElement.BumpDrawingVersion();
+        }
+
+        internal void ResolveParentAppearance(ref AppearanceData appData, ref AppearancePropFlags flags) {
+            this.InitAppearance(ref appData, ref flags);
+
+            flags = flags & ~NON_INHERITABLE_FLAGS;
+
+            if (AppearancePropFlags.None != flags) {
+                UIElement parent = this.Parent;
+
+                if (null != parent)
+                    parent.ResolveParentAppearance(ref appData, ref flags);
+            } // else resolved all properties
+        }
+
+        private AppearanceData ResolveParentAppearance() {
+            AppearanceData parent = (null != this.Parent) ? this.Parent.ResolveParentAppearance() : new AppearanceData();
+
+            AppearanceData result;
+
+            this.InitializeDrawAppearance(ref parent, out result);
+
+            return result;
+        }
+
+        protected virtual bool ClipSelf { get { return false; } }
+
+        protected virtual bool ClipChildren { get { return false; } }
+
+        protected virtual System.Drawing.Rectangle ClipRectChildren {
+            get {
+                return RectInsideBorders;
+            }
+        }
+
+        public bool IsFullyVisible {
+            get {
+                System.Drawing.Rectangle clippingRect = ClipRect;
+                return clippingRect.Equals(Rect);
+            }
+        }
 
         /// <summary>
-		/// Helper function to do DrawBackColor
+        /// By default returns true.
+        /// </summary>
+        public virtual bool Enabled {
+            get {
+                if (this.enabled && null != this.parentElement)
+                    return this.parentElement.Enabled;
+
+                return this.enabled;
+            }
+            set { this.enabled = value; }
+        }        
+
+        private void IntersectClipRectWithParents(ref System.Drawing.Rectangle intersectRect) {
+            intersectRect.Intersect(Rect);
+            if (intersectRect.IsEmpty) {
+                return;
+            }
+            if (parentElement != null) {
+                parentElement.IntersectClipRectWithParents(ref intersectRect);
+            }
+        }
+
+        public System.Drawing.Rectangle ClipRect {
+            get {
+                System.Drawing.Rectangle invalidRect = Rect;
+                IntersectClipRectWithParents(ref invalidRect);
+                return invalidRect;
+            }
+        }
+
+        public virtual System.Drawing.Region Region {
+            get {
+                return new System.Drawing.Region(Rect);
+            }
+        }
+
+        public virtual bool IsElementDrawn {
+            get {
+                return true;
+            }
+        }
+
+        private static bool FilterPhaseHelper(DrawPhase currentPhase, IUIElementDrawFilter drawFilter, DrawPhase phasesToFilter, ref UIElementDrawParams drawParams) {
+            // set the current phase
+            drawParams.SetDrawPhase(currentPhase);
+
+            short alphaLevel;
+
+            // check phase for alpha overrides
+            Alpha alpha = Alpha.Opaque;
+
+            switch (currentPhase) {
+                case DrawPhase.BeforeDrawTheme: // theme phases use the themed element alpha
+                case DrawPhase.AfterDrawTheme:
+                    alpha = drawParams.AppearanceData.ThemedElementAlpha;
+                    break;
+
+                case DrawPhase.BeforeDrawBackColor: // background phases
+                case DrawPhase.AfterDrawBackColor:
+                    alpha = drawParams.AppearanceData.BackColorAlpha;
+                    break;
+
+                case DrawPhase.BeforeDrawImageBackground:
+                case DrawPhase.AfterDrawImageBackground:
+                    alpha = drawParams.draw.PreventBackgroundRendering ? Alpha.Transparent : drawParams.AppearanceData.ImageBackgroundAlpha;
+                    break;
+
+                case DrawPhase.BeforeDrawBorders: // borders phase
+                case DrawPhase.AfterDrawBorders:
+                    alpha = drawParams.AppearanceData.BorderAlpha;
+                    break;
+
+                case DrawPhase.BeforeDrawImage: // image phase
+                case DrawPhase.AfterDrawImage:
+                    alpha = drawParams.AppearanceData.ImageAlpha;
+                    break;
+
+                case DrawPhase.BeforeDrawForeground: // foreground phase
+                case DrawPhase.AfterDrawForeground:
+                    alpha = drawParams.AppearanceData.ForegroundAlpha;
+                    break;
+            }
+
+            // get the alpha level
+            switch (alpha) {
+                default: // default to opaque
+                    alphaLevel = drawParams.AppearanceData.AlphaLevel;
+                    if (alphaLevel <= 0)
+                        alphaLevel = 255;
+                    break;
+                case Alpha.Transparent: // fully transprent
+                    alphaLevel = 0;
+                    break;
+                case Alpha.Opaque:// opaque
+                    alphaLevel = 255;
+                    break;
+            }
+
+            // the phase is invisible, so just return true;
+            if (alphaLevel <= 0)
+                return true;
+
+            if (drawFilter == null)
+                return false;
+
+            return (phasesToFilter & currentPhase) != DrawPhase.None
+                ? drawFilter.DrawElement(currentPhase, ref drawParams)
+                : false;
+        }
+
+        protected virtual void OnBeforeDraw() {
+        }
+
+        protected virtual void OnAfterDraw(ref UIElementDrawParams defaultDrawParams) {
+        }
+
+        private void InitializeDrawAppearance(ref AppearanceData defaultAppearance, out AppearanceData appearance) {
+            appearance = new AppearanceData();
+
+            AppearancePropFlags flags = AppearancePropFlags.AllRender;
+
+            InitAppearance(ref appearance, ref flags);
+
+            flags = flags & ~NON_INHERITABLE_FLAGS;
+
+            // Only merge appearances if there are inheritable properties left to resolve
+            if (flags != AppearancePropFlags.None) {
+                AppearanceData.Merge(ref appearance, ref defaultAppearance, ref flags);
+            }
+        }
+
+        public void DrawElement(ref UIElementDrawParams defaultDrawParams)
+        {
+            // If the element is not drawn, it means that this is a virtual element or something that is not rendered on the UI.
+            // Don't draw it and don't call the draw filter, since these things are not considered as rendered controls on the screen.
+            if (this.IsElementDrawn == false)
+                return;
+
+            defaultDrawParams.ControlElement.BeginVerifyChildElements();
+
+            // set the drawing flag to true
+            this.drawing = true;
+
+            try
+            {
+                // pre-verify elements
+                this.OnBeforeDraw();
+
+                // if dirty re-calculate
+                this.VerifyChildElements(defaultDrawParams.ControlElement, false);
+
+                // intersect the clip rectangle with the invalid rectangle
+                System.Drawing.Rectangle clipRect = IntersectInvalidRect(defaultDrawParams.InvalidRect);
+
+                // determine if this element has no clipping rectangle and therefore doesn't need to be drawn
+                if (clipRect.Height <= 0 || clipRect.Width <= 0)
+                    return;
+
+                // create child draw params
+                UIElementDrawParams drawParams = defaultDrawParams;
+                drawParams.SetDrawPhase(DrawPhase.BeforeDrawElement);
+                drawParams.InitUIElement(this, clipRect);
+
+                // determine if the element should be drawn using OnDrawElement
+                bool drawingTransition = drawParams.DrawingTransition;
+                TransitionInfo transition = defaultDrawParams.ControlElement.GetTransitionInfo(this);
+
+                if (null != transition && transition.Draw(defaultDrawParams.Graphics,
+                                                          defaultDrawParams.InvalidRect,
+                                                          defaultDrawParams.AlphaBlendMode))
+                {
+                    // set the local flag indicating that this is interupting a transition
+                    drawingTransition = drawParams.DrawingTransition = true;
+
+                    // last transition -- don't draw the element
+                    if (defaultDrawParams.ControlElement.ElementTransitionCount == 1)
+                        return;
+                }
+
+                DrawPhase filteredPhases = DrawPhase.None;
+
+                // save a reference to the draw filter for reuse
+                IUIElementDrawFilter drawFilter = drawParams.ControlElement.UltraControl.DrawFilter;
+
+                if (!drawingTransition)
+                {
+                    // initialize the draw params appearance
+                    this.InitializeDrawAppearance(ref defaultDrawParams.AppearanceData, out drawParams.AppearanceData);
+
+                    // allow the draw filter to filter out some of the phases
+                    if (drawFilter != null)
+                        filteredPhases = drawFilter.GetPhasesToFilter(ref drawParams);
+
+                    // check the BeforeDrawElement phase
+                    if (FilterPhaseHelper(DrawPhase.BeforeDrawElement, drawFilter, filteredPhases, ref drawParams))
+                        return;
+                }
+
+                System.Drawing.Region origClipping = null;
+
+                if (this.ClipSelf)
+                {
+                    System.Drawing.Graphics graphics = drawParams.Graphics;
+                    origClipping = graphics.Clip;
+
+                    // Clip to regions intersection
+                    System.Drawing.Region newRegion = this.Region;
+                    graphics.IntersectClip(newRegion);
+                    newRegion.Dispose();
+                }
+
+                bool themeDrawn = false;
+                if (drawingTransition)
+                {
+                    themeDrawn = true;
+                }
+                // Check to see if the element is currently drawing a transition
+                // If so,don't draw the background colors and borders since they would get clobbered by the transition
+                else if (drawParams.UsesThemes)
+                {
+                    // check the BeforeDrawTheme phase
+                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawTheme, drawFilter, filteredPhases, ref drawParams))
+                        themeDrawn = this.DrawTheme(ref drawParams);
+
+                    // check the AfterDrawTheme phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawTheme, drawFilter, filteredPhases, ref drawParams);
+                }
+
+                if (themeDrawn == false)
+                {
+                    // check the BeforeDrawBackColor phase
+                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawBackColor, drawFilter, filteredPhases, ref drawParams))
+                        this.DrawBackColor(ref drawParams);
+
+                    // Added phases after drawing back color, image background, 
+                    // borders, images and foreground
+                    FilterPhaseHelper(DrawPhase.AfterDrawBackColor, drawFilter, filteredPhases, ref drawParams);
+
+                    // check the BeforeDrawImageBackground phase
+                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawImageBackground, drawFilter, filteredPhases, ref drawParams))
+                        this.DrawImageBackground(ref drawParams);
+
+                    // check the AfterDrawImageBackground phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawImageBackground, drawFilter, filteredPhases, ref drawParams);
+
+                    // BeforeDrawBorders phase
+                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawBorders, drawFilter, filteredPhases, ref drawParams))
+                        this.DrawBorders(ref drawParams);
+
+                    // check the AfterDrawBorders phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawBorders, drawFilter, filteredPhases, ref drawParams);
+
+                    // BeforeDrawImage phase
+                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawImage, drawFilter, filteredPhases, ref drawParams))
+                        this.DrawImage(ref drawParams);
+
+                    // check the AfterDrawImage phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawImage, drawFilter, filteredPhases, ref drawParams);
+
+                    // BeforeDrawForeground phase
+                    if (!FilterPhaseHelper(DrawPhase.BeforeDrawForeground, drawFilter, filteredPhases, ref drawParams))
+                        this.DrawForeground(ref drawParams);
+
+                    // check the AfterDrawForeground phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawForeground, drawFilter, filteredPhases, ref drawParams);
+                }
+
+                // BeforeDrawChildElements phase
+                if ( drawingTransition == true || !FilterPhaseHelper(DrawPhase.BeforeDrawChildElements, drawFilter, filteredPhases, ref drawParams))
+                {
+                    if (this.HasChildElements)
+                    {
+                        if (this.ClipChildren)
+                        {
+                            System.Drawing.Graphics graphics = drawParams.Graphics;
+                            if (origClipping == null)
+                                origClipping = graphics.Clip;
+                            graphics.IntersectClip(this.ClipRectChildren);
+                        }
+                        this.DrawChildElements(ref drawParams);
+                    }
+                }
+
+                // Conditionalize all of below with !drawingTransition because don't want to do that
+                // when drawing a transition.
+                if (!drawingTransition)
+                {
+                    // AfterDrawChildElements phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawChildElements, drawFilter, filteredPhases, ref drawParams);
+
+                    if (DrawsFocusRect)
+                    {
+                        // The rect of the last focused element is kept on the control element so it can be 
+                        // reset when a new element is printed or a new snapshot taken
+                        //
+                        drawParams.ControlElement.LastElementWithFocus = this;
+
+                        if (drawParams.ControlElement.Control.Focused || drawParams.ForceDrawAsFocused)
+                        {
+                            // BeforeDrawFocus phase
+                            if (!FilterPhaseHelper(DrawPhase.BeforeDrawFocus, drawFilter, filteredPhases, ref drawParams))
+                                this.DrawFocus(ref drawParams);
+                        }
+                    }
+
+                    // AfterDrawElement phase
+                    FilterPhaseHelper(DrawPhase.AfterDrawElement, drawFilter, filteredPhases, ref drawParams);
+
+                    // call the after draw method
+                    this.OnAfterDraw(ref drawParams);
+                }
+
+                // if the clip rect changed restore the orig clipping region
+                if (null != origClipping)
+                {
+                    drawParams.Graphics.Clip = origClipping;
+
+                    origClipping.Dispose();
+                }
+
+                // Dispose of the temp theme element region, if any
+                if (drawParams.themedElementRegion != null && defaultDrawParams.themedElementRegion != drawParams.themedElementRegion)
+                {
+                    drawParams.themedElementRegion.Dispose();
+                    drawParams.themedElementRegion = null;
+                }
+            }
+            finally
+            {
+                // can no longer be drawing
+                this.drawing = false;
+
+                defaultDrawParams.ControlElement.EndVerifyChildElements(this, true);
+            }
+        }
+
+        protected virtual bool DrawsFocusRect {
+            get {
+                return false;
+            }
+        }
+		
+		/// <summary>
+		/// Provides a virtual function to allow a UIElement derived class have a method
+		/// to identify which properties are being resolved.
 		/// </summary>
-		/// <param name="graphics">Graphics object reference to draw upon</param>
-		/// <param name="rect">Rectangle into which the back color should or should not be drawn, depending on the implementation and arguments of the drawing algorithm in question</param>
-		/// <param name="invalidRect">Invalid clipping rectangle, used to determine if drawing is necessary or not. Use <see cref="Rectangle.Empty"/> to assume the whole <paramref name="rect"/> that was passed in.</param>
-		/// <param name="appearanceData">Structure which contains varying display properties such as color information, opacity percentages, images</param>
-		/// <param name="enabled">Indicates whether to draw enabled or disabled colors</param>
-		/// <seealso cref="GradientStyle.GammaCorrect"/>
-		/// <seealso cref="AlphaBlendMode"/>
-		/// <seealso cref="AppearanceData"/>
-		[ EditorBrowsable(EditorBrowsableState.Never) ]
-		[ Obsolete("Use overload that takes a Control as its 1st parameter. This is required to support the new GradientAlignment property on Appearance.", false) ]
-		public static void DrawBackColor( System.Drawing.Graphics graphics, 
-			          ref AppearanceData appearanceData,
-			          Rectangle rect,
-			          Rectangle invalidRect,
-			          bool enabled )
-		{
-			DrawUtility.DrawBackColor( null, graphics, ref appearanceData, rect, invalidRect, enabled, null, AlphaBlendMode.Disabled, null );
-		}
+		/// <param name="appearance">destination</param>
+		/// <param name="requestedProps">has been initialized to what is being resolved. The function can
+		/// change the flags to indicate nothing more is to be resolved for that property</param>
+        protected virtual void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps) {
+        }
 
 		/// <summary>
-		/// Helper function to do DrawBackColor
+		/// Virtual function to allow a UIElement derived class to override the drawing of the background.
 		/// </summary>
-		/// <param name="control">Control for which color is being rendered.</param>
-		/// <param name="graphics">Graphics object reference to draw upon</param>
-		/// <param name="rect">Rectangle into which the back color should or should not be drawn, depending on the implementation and arguments of the drawing algorithm in question</param>
-		/// <param name="invalidRect">Invalid clipping rectangle, used to determine if drawing is necessary or not. Use <see cref="Rectangle.Empty"/> to assume the whole <paramref name="rect"/> that was passed in.</param>
-		/// <param name="appearanceData">Structure which contains varying display properties such as color information, opacity percentages, images</param>
-		/// <param name="enabled">Indicates whether to draw enabled or disabled colors</param>
-		/// <seealso cref="GradientStyle.GammaCorrect"/>
-		/// <seealso cref="AlphaBlendMode"/>
-		/// <seealso cref="AppearanceData"/>
-		public static void DrawBackColor( System.Windows.Forms.Control control,
-										System.Drawing.Graphics graphics, 
-										  ref AppearanceData appearanceData,
-										  Rectangle rect,
-										  Rectangle invalidRect,
-										  bool enabled )
-		{
-			DrawUtility.DrawBackColor( control, graphics, ref appearanceData, rect, invalidRect, enabled, null, AlphaBlendMode.Disabled, null );
-		}
+		/// <param name="drawParams">The draw parameters</param>
+        protected virtual void DrawBackColor(ref UIElementDrawParams drawParams) {
+            drawParams.DrawBackColor(drawParams.InvalidRect);
+        }
 
 		/// <summary>
-		/// Helper function to do DrawBackColor
+		/// Virtual function to allow a UIElement derived class to override the drawing of the background image.
 		/// </summary>
-		/// <param name="graphics">Graphics object reference to draw upon</param>
-		/// <param name="rect">Rectangle into which the back color should or should not be drawn, depending on the implementation and arguments of the drawing algorithm in question</param>
-		/// <param name="invalidRect">Invalid clipping rectangle, used to determine if drawing is necessary or not. Use <see cref="Rectangle.Empty"/> to assume the whole <paramref name="rect"/> that was passed in.</param>
-		/// <param name="appearanceData">Structure which contains varying display properties such as color information, opacity percentages, images</param>
-		/// <param name="enabled">Indicates whether to draw enabled or disabled colors</param>
-		/// <param name="alphaBlendMode">See <see cref="AlphaBlendMode"/> for more information</param>
-		/// <seealso cref="GradientStyle.GammaCorrect"/>
-		/// <seealso cref="AlphaBlendMode"/>
-		/// <seealso cref="AppearanceData"/>
-		[ EditorBrowsable(EditorBrowsableState.Never) ]
-		[ Obsolete("Use overload that takes a Control as its 1st parameter. This is required to support the new GradientAlignment property on Appearance.", false) ]
-		public static void DrawBackColor( System.Drawing.Graphics graphics, 
-													ref AppearanceData appearanceData,
-													Rectangle rect,
-													Rectangle invalidRect,
-													bool enabled,
-													AlphaBlendMode alphaBlendMode )
-		{
-			DrawUtility.DrawBackColor( null, graphics, ref appearanceData, rect, invalidRect, enabled, null, alphaBlendMode, null );
-		}
+		/// <param name="drawParams">The draw parameters</param>
+        protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams) {
+            drawParams.DrawImageBackground();
+        }
+
+        public virtual UIElementBorderStyle BorderStyle {
+            get {
+                return UIElementBorderStyle.None;
+            }
+            set {
+                throw new System.NotSupportedException();
+            }
+        }
+
+        public virtual System.Windows.Forms.Border3DSide BorderSides {
+            get {
+                return System.Windows.Forms.Border3DSide.All;
+            }
+            set {
+                throw new System.NotSupportedException();
+            }
+        }
+
+        public virtual UIElementBorderWidths GetBorderWidths(UIElementBorderStyle style, System.Windows.Forms.Border3DSide sides) {
+            return DrawUtility.CalculateBorderWidths(style, sides, this);
+        }
+
+        public virtual System.Drawing.Rectangle RectInsideBorders {
+            get {
+                System.Drawing.Rectangle result = Rect;
+
+                System.Windows.Forms.Border3DSide border3DSides = BorderSides;
+                if (border3DSides != 0) {
+                    UIElementBorderStyle borderStyle = BorderStyle;
+
+                    if (UIElementBorderStyle.None != borderStyle) {
+                        UIElementBorderWidths borderWidths = GetBorderWidths(borderStyle, border3DSides);
+
+                    	if (borderWidths.Left == borderWidths.Right && borderWidths.Top == borderWidths.Bottom)
+                    		result.Inflate(new System.Drawing.Size(-borderWidths.Left, -borderWidths.Top));
+                    	else
+                    	{
+              
+                    		if (borderWidths.Left > 0) 
+                    		{
+                    			result.Width -= borderWidths.Left;
+                    			result.Offset(borderWidths.Left, 0);
+                    		}
+                    		if (borderWidths.Top > 0) 
+                    		{
+                    			result.Height -= borderWidths.Top;
+                    			result.Offset(0, borderWidths.Top);
+                    		}
+                    		if (borderWidths.Right > 0) 
+                    		{
+                    			result.Width -= borderWidths.Right;
+                    		}
+                    		if (borderWidths.Bottom > 0) 
+                    		{
+                    			result.Height -= borderWidths.Bottom;
+                    		}
+                    	}
+                    }
+                }
+                return result;
+            }
+        }
+
+        public bool PointInElement(System.Drawing.Point point) {
+            return this.PointInElement(point, true);
+        }
+
+        public bool PointInElement(System.Drawing.Point point, bool excludeOverlappingSiblings) {
+            return this.PointInElement(point, excludeOverlappingSiblings, false);
+        }
+
+        public bool PointInElement(System.Drawing.Point point, bool excludeOverlappingSiblings, bool ignoreClipping) {
+            return this.PointInElement(point, excludeOverlappingSiblings, ignoreClipping, false, UIElementInputType.Unknown);
+        }
+
+        private bool PointInElement(System.Drawing.Point point, bool excludeOverlappingSiblings, bool ignoreClipping, bool honorInputType, UIElementInputType inputType) {
+            // Use Contains so it can be overridden by derived classes.
+            if (!this.Contains(point, ignoreClipping) || (honorInputType && !WantsInputNotification(inputType, point)))
+                return false;
+
+            if (!excludeOverlappingSiblings || this.parentElement == null) {
+                return true;
+            }
+
+            if (parentElement.HasChildElements) {
+                for (int i = parentElement.childElementsCollection.Count - 1; i >= 0; i--) {
+                    UIElement child = parentElement.childElementsCollection[i];
+                    if (child == this) {
+                        break;
+                    }
+                    if (child != null && child.Contains(point)) {
+                        if (!honorInputType || child.WantsInputNotification(inputType, point))
+                            return false;
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        public virtual bool Contains(System.Drawing.Point point) {
+            return this.Contains(point, false);
+        }
+
+        public virtual bool Contains(System.Drawing.Point point, bool ignoreClipping) {
+            if (ignoreClipping) {
+                System.Drawing.Rectangle rc = this.Rect;
+                return rc.Contains(point);
+            }
+
+            // Use the clipping rect to see if the point is in the element
+            System.Drawing.Rectangle clipRect = this.ClipRect;
+            return clipRect.Contains(point);
+        }
+
+        public virtual bool Adjustable {
+            get {
+                return false;
+            }
+        }
 
 		/// <summary>
-		/// Helper function to do DrawBackColor
+		/// Determines if the point is in the UIElement's adjustable area.  Override this
+		/// to allow for UIEleent's that are adjustable (e.g. column headers can be resized by
+		/// dragging a border).
 		/// </summary>
-		/// <param name="control">Control for which color is being rendered.</param>
-		/// <param name="graphics">Graphics object reference to draw upon</param>
-		/// <param name="rect">Rectangle into which the back color should or should not be drawn, depending on the implementation and arguments of the drawing algorithm in question</param>
-		/// <param name="invalidRect">Invalid clipping rectangle, used to determine if drawing is necessary or not. Use <see cref="Rectangle.Empty"/> to assume the whole <paramref name="rect"/> that was passed in.</param>
-		/// <param name="appearanceData">Structure which contains varying display properties such as color information, opacity percentages, images</param>
-		/// <param name="enabled">Indicates whether to draw enabled or disabled colors</param>
-		/// <param name="alphaBlendMode">See <see cref="AlphaBlendMode"/> for more information</param>
-		/// <seealso cref="GradientStyle.GammaCorrect"/>
-		/// <seealso cref="AlphaBlendMode"/>
-		/// <seealso cref="AppearanceData"/>
-		public static void DrawBackColor( System.Windows.Forms.Control control,
-													System.Drawing.Graphics graphics, 
-													ref AppearanceData appearanceData,
-													Rectangle rect,
-													Rectangle invalidRect,
-													bool enabled,
-													AlphaBlendMode alphaBlendMode )
-		{
-			DrawUtility.DrawBackColor( control, graphics, ref appearanceData, rect, invalidRect, enabled, null, alphaBlendMode, null );
-		}
+		/// <param name="point">Mouse position</param>
+		/// <returns>Returns true if the point is in the adjustable area.</returns>
+        public virtual bool PointInAdjustableArea(System.Drawing.Point point) {
+            return false;
+        }
 
-		/// <summary>
-		/// Helper function to do DrawBackColor
-		/// </summary>
-		/// <param name="control">Control for which color is being rendered.</param>
-		/// <param name="graphics">Graphics object reference to draw upon</param>
-		/// <param name="rect">Rectangle into which the back color should or should not be drawn, depending on the implementation and arguments of the drawing algorithm in question</param>
-		/// <param name="invalidRect">Invalid clipping rectangle, used to determine if drawing is necessary or not. Use <see cref="Rectangle.Empty"/> to assume the whole <paramref name="rect"/> that was passed in.</param>
-		/// <param name="appearanceData">Structure which contains varying display properties such as color information, opacity percentages, images</param>
-		/// <param name="enabled">Indicates whether to draw enabled or disabled colors</param>
-		/// <param name="alphaBlendMode">See <see cref="AlphaBlendMode"/> for more information</param>
-		/// <param name="colorRenderMode">Determines the mechanism in which the colors should be rendered, <see cref="ColorRenderMode"/> for more information or what options are valid.</param>
-		/// <seealso cref="GradientStyle.GammaCorrect"/>
-		/// <seealso cref="AlphaBlendMode"/>
-		/// <seealso cref="AppearanceData"/>
-		/// <seealso cref="ColorRenderMode"/>
-		public static void DrawBackColor( System.Windows.Forms.Control control,
-										System.Drawing.Graphics graphics, 
-										  ref AppearanceData appearanceData,
-										  Rectangle rect,
-										  Rectangle invalidRect,
-										  bool enabled,
-										  AlphaBlendMode alphaBlendMode,
-										  ColorRenderMode colorRenderMode )
-		{
-			// Render with a temporary cache that is disposed of
-			// when we are finished rendering the colors.
-			//            
-			using ( TempDrawCache tempCache = new TempDrawCache( graphics, colorRenderMode ) )
-			{
-				DrawUtility.DrawBackColor( control, graphics, ref appearanceData, rect, invalidRect, enabled, tempCache, alphaBlendMode, null );
-			}
+        public UIElement AdjustableElementFromPoint(System.Drawing.Point point) {
+            return this.AdjustableElementFromPoint(point, UIElementInputType.Unknown);
+        }
 
-		}
+        public UIElement AdjustableElementFromPoint(System.Drawing.Point point, UIElementInputType inputType) {
+            // Check first to see if the point is within the specified input type.
+            if (!WantsInputNotification(inputType, point))
+                return null;
 
-		/// <summary>
-		/// Helper function to do DrawBackColor
-		/// </summary>
-		/// <param name="control">Control for which color is being rendered.</param>
-		/// <param name="graphics">Graphics object reference to draw upon</param>
-		/// <param name="rect">Rectangle into which the back color should or should not be drawn, depending on the implementation and arguments of the drawing algorithm in question</param>
-		/// <param name="invalidRect">Invalid clipping rectangle, used to determine if drawing is necessary or not. Use <see cref="Rectangle.Empty"/> to assume the whole <paramref name="rect"/> that was passed in.</param>
-		/// <param name="appearanceData">Structure which contains varying display properties such as color information, opacity percentages, images</param>
-		/// <param name="enabled">Indicates whether to draw enabled or disabled colors</param>
-		/// <param name="alphaBlendMode">See <see cref="AlphaBlendMode"/> for more information</param>
-		/// <param name="colorRenderMode">Determines the mechanism in which the colors should be rendered, <see cref="ColorRenderMode"/> for more information or what options are valid.</param>
-		/// <param name="blend">Determines a custom blend mechanism for the gradient</param>
-		/// <seealso cref="GradientStyle.GammaCorrect"/>
-		/// <seealso cref="AlphaBlendMode"/>
-		/// <seealso cref="AppearanceData"/>
-		/// <seealso cref="ColorRenderMode"/>
-		public static void DrawBackColor( System.Windows.Forms.Control control,
-										  System.Drawing.Graphics graphics, 
-										  ref AppearanceData appearanceData,
-										  Rectangle rect,
-										  Rectangle invalidRect,
-										  bool enabled,
-										  AlphaBlendMode alphaBlendMode,
-										  ColorRenderMode colorRenderMode,
-										  Blend blend )
-		{
-			// Render with a temporary cache that is disposed of
-			// when we are finished rendering the colors.
-			//            
-			using ( TempDrawCache tempCache = new TempDrawCache( graphics, colorRenderMode ) )
-			{
-				DrawUtility.DrawBackColor( control, graphics, ref appearanceData, rect, invalidRect, enabled, tempCache, alphaBlendMode, blend );
-			}
+            if (this.Adjustable && this.PointInAdjustableArea(point)) {
+                return this;
+            }
+            System.Drawing.Rectangle clipRect = Rect;
+            clipRect.Width += 3;
+            clipRect.Height += 3;
+            if (clipRect.Contains(point)) {
+                if (HasChildElements) {
+                    for (int i = childElementsCollection.Count - 1; i >= 0; --i) {
+                        UIElement element = childElementsCollection[i] as UIElement;
+                        element = element.AdjustableElementFromPoint(point, inputType);
+                        if (element != null) {
+                            return element;
+                        }
+                    }
+                }
+            }
 
-		}
-		#endregion //	DrawBackColor
-	}
+            return null;
+        }
+
+        public UIElement ElementFromPoint(System.Drawing.Point point) {
+            return this.ElementFromPoint(point, false);
+        }
+
+        public UIElement ElementFromPoint(System.Drawing.Point point, bool ignoreClipping) {
+            return this.ElementFromPoint(point, ignoreClipping, UIElementInputType.Unknown);
+        }
+
+        public UIElement ElementFromPoint(System.Drawing.Point point, UIElementInputType inputType) {
+            return this.ElementFromPoint(point, false, inputType);
+        }
+
+        public UIElement ElementFromPoint(System.Drawing.Point point, bool ignoreClipping, UIElementInputType inputType) {
+            return ElementFromPoint(point, ignoreClipping, inputType, true, true);
+        }
+
+        internal UIElement ElementFromPoint(System.Drawing.Point point, bool ignoreClipping, UIElementInputType inputType, bool honorInputType, bool excludeOverlappingSiblings) {
+            if (!this.PointInElement(point, excludeOverlappingSiblings, ignoreClipping, honorInputType, inputType))
+                return null;
+
+            if (HasChildElements) {
+                for (int i = childElementsCollection.Count - 1; i >= 0; --i) {
+                    UIElement element = childElementsCollection[i] as UIElement;
+
+                    element = element.ElementFromPoint(point, true, inputType, honorInputType, false);
+                    if (element != null) {
+                        return element;
+                    }
+                }
+            }
+
+            return this;
+        }
+
+        /// <summary>
+        /// Called by UIElement.ElementFromPoint and UIElement.AdjustableElementFromPoint to see if the
+        /// element wants input of a specified type.
+        /// </summary>
+        /// <param name="inputType">The type of input</param>
+        /// <param name="point">The point being tested</param>
+        /// <returns>True if the element wants the input</returns>
+        protected virtual bool WantsInputNotification(UIElementInputType inputType, System.Drawing.Point point) {
+            return true;
+        }
+
+        protected virtual void DrawBorders(ref UIElementDrawParams drawParams) {
+            drawParams.DrawBorders();
+        }
+
+        protected virtual void DrawForeground(ref UIElementDrawParams drawParams) {
+        }
+
+        protected virtual void DrawImage(ref UIElementDrawParams drawParams) {
+        }
+
+        protected virtual void DrawFocus(ref UIElementDrawParams drawParams) {
+            drawParams.DrawFocusRectangle();
+        }
+
+        public bool ChildElementsDirty {
+            get {
+                return this.childElementsCollectionDirty;
+            }
+        }
+
+        protected static object ExtractExistingElement(System.Collections.ArrayList existingElements, Type type, bool removeExtractedElement) {
+            return ExtractExistingElement(existingElements, type, removeExtractedElement, null);
+        }
+
+        // Overload to allow for specifying a context so we can find elements of the specified type
+        // that have the same context.
+        protected static object ExtractExistingElement(System.Collections.ArrayList existingElements, Type type, bool removeExtractedElement, object context) {
+            if (existingElements == null) {
+                return null;
+            }
+
+            for (int i = 0; i < existingElements.Count; ++i) {
+                object element = existingElements[i];
+
+                if (element == null) {
+                    continue;
+                }
+
+                Shared.DisposableObject disposableElement = element as Shared.DisposableObject;
+                if (disposableElement != null && disposableElement.Disposed) {
+                    continue;
+                }
+
+                if (element.GetType() == type) {
+                    // If a context was specified, check if it also matches.
+                    if (context != null && element is UIElement && !((UIElement)element).HasContext(context))
+                        continue;
+
+                    if (removeExtractedElement) {
+                        existingElements[i] = null;
+                    }
+
+                    return element;
+                }
+            }
+
+            return null;
+        }
+
+        public static System.Drawing.Rectangle GetDeskTopWorkArea(System.Drawing.Rectangle rect) {
+            return Utilities.ScreenFromRectangle(rect).WorkingArea;
+        }
+
+        #region Middle button panning support...
+
+        private static MousePanningParams MousePanning = new MousePanningParams();
+
+        private struct MousePanningParams
+        {
+            public const int panThreshold = 4;
+            public const int maxPanTime = 500;
+            public const int minPanTime = 5;
+
+            public System.Windows.Forms.Timer horzTimer;
+            public System.Windows.Forms.Timer vertTimer;
+            public System.EventHandler horzTimerTickHandler;
+            public System.EventHandler vertTimerTickHandler;
+            public System.Drawing.Point origin;
+            public System.Windows.Forms.Cursor oldCursor;
+            public OriginMarker originMarker;
+            public UIElement panningElement;
+        }
+
+        protected virtual bool SupportsVerticalMousePanning
+        {
+            get { return false; }
+        }
+
+        protected virtual bool SupportsHorizontalMousePanning
+        {
+            get { return false; }
+        }
+
+        protected virtual void OnMousePanHorizontal(int delta)
+        {
+        }
+
+        protected virtual void OnMousePanVertical(int delta)
+        {
+        }
+
+        private System.Windows.Forms.Cursor GetPanCursor(bool supportsVerticalPanning, bool supportsHorizontalPanning)
+        {
+            if (!supportsVerticalPanning && !supportsHorizontalPanning)
+                return this.Cursor;
+
+            // if we're on origin, then use the correct type of move cursor
+            if (supportsVerticalPanning && supportsHorizontalPanning && UIElement.GetHorizontalDelta() == 0 && UIElement.GetVerticalDelta() == 0)
+                return System.Windows.Forms.Cursors.NoMove2D;
+            else if (supportsVerticalPanning && !supportsHorizontalPanning && UIElement.GetVerticalDelta() == 0)
+                return System.Windows.Forms.Cursors.NoMoveVert;
+            else if (supportsHorizontalPanning && !supportsVerticalPanning && UIElement.GetHorizontalDelta() == 0)
+                return System.Windows.Forms.Cursors.NoMoveHoriz;
+
+            // figure out the closest pan cursor
+            int horzDelta = System.Math.Abs(UIElement.GetHorizontalDelta());
+            int vertDelta = System.Math.Abs(UIElement.GetVerticalDelta());
+
+            // make sure we are checking the correct panning directions
+            if (!supportsVerticalPanning)
+                vertDelta = 0;
+
+            if (!supportsHorizontalPanning)
+                horzDelta = 0;
+
+            if (vertDelta >= horzDelta)
+                return UIElement.GetVerticalDelta() < 0 ? System.Windows.Forms.Cursors.PanNorth : System.Windows.Forms.Cursors.PanSouth;
+            else
+                return UIElement.GetHorizontalDelta() < 0 ? System.Windows.Forms.Cursors.PanWest : System.Windows.Forms.Cursors.PanEast;
+        }
+
+        // gets the current horizontal delta
+        private static int GetHorizontalDelta()
+        {
+            System.Drawing.Point point = System.Windows.Forms.Cursor.Position;
+
+            // in the same spot
+            if (point.X == MousePanning.origin.X)
+                return 0;
+
+            // get the delta from origin to current
+            int delta = System.Math.Abs(MousePanning.origin.X - point.X);
+
+            // make sure the delta is above the panning threshold
+            if (delta < UIElement.MousePanningParams.panThreshold)
+                return 0;
+
+            if (point.X < MousePanning.origin.X)
+                return delta * -1;
+            
+            return delta;
+        }
+
+        // gets the current vertical delta
+        private static int GetVerticalDelta()
+        {
+            System.Drawing.Point point = System.Windows.Forms.Cursor.Position;
+
+            // in the same spot
+            if (point.Y == MousePanning.origin.Y)
+                return 0;
+
+            // get the delta from origin to current
+            int delta = System.Math.Abs(MousePanning.origin.Y - point.Y);
+
+            // make sure the delta is above the panning threshold
+            if (delta < UIElement.MousePanningParams.panThreshold)
+                return 0;
+
+            if (point.Y < MousePanning.origin.Y)
+                return delta * -1;
+
+            return delta;
+        }
+
+        // gets the current vertical timer interval
+        private static int GetVertTimerInterval()
+        {
+            // the object is to translate the vertical delta into a timer interval
+            // will use an exponential decay
+            int maxTime = UIElement.MousePanningParams.maxPanTime;
+            int minTime = UIElement.MousePanningParams.minPanTime;
+
+            // calculate the decay constant
+            double lambda = System.Math.Log(maxTime / minTime);
+
+            // get the fractional scroll factor between -1 and 1
+            double scrollFactor = (double)UIElement.GetVerticalDelta() / ((double)GetPanningScreenHeight());
+
+            // adjust the scroll factor by the decay constant
+            scrollFactor = System.Math.Abs(scrollFactor * lambda);
+
+            // calculate the next interval
+            int timeInterval = (int)((float)maxTime / System.Math.Pow(System.Math.E, scrollFactor));
+
+            // never less than one 
+            if (timeInterval < 1)
+                timeInterval = 1;
+
+            return timeInterval;
+        }
+
+        // gets the current horizontal timer interval
+        private static int GetHorzTimerInterval()
+        {
+            // the object is to translate the horizontal delta into a timer interval
+            // will use an exponential decay
+            int maxTime = UIElement.MousePanningParams.maxPanTime;
+            int minTime = UIElement.MousePanningParams.minPanTime;
+
+            // calculate the decay constant
+            double lambda = System.Math.Log(maxTime / minTime);
+
+            // get the fractional scroll factor between -1 and 1
+            double scrollFactor = (double)UIElement.GetHorizontalDelta() / ((double)GetPanningScreenWidth());
+
+            // adjust the scroll factor by the decay constant
+            scrollFactor = System.Math.Abs(scrollFactor * lambda);
+
+            // calculate the next interval
+            int timeInterval = (int)((float)maxTime / System.Math.Pow(System.Math.E, scrollFactor));
+
+            // never less than one 
+            if (timeInterval < 1)
+                timeInterval = 1;
+
+            return timeInterval;
+        }
+
+        private static int GetPanningScreenWidth()
+        {
+            // get the working rect of the screen
+            System.Drawing.Rectangle rect = Utilities.GetPrimaryScreen().WorkingArea;
+            
+            return (int)(((float)(rect.Width)) * 0.4f);
+        }
+
+        private static int GetPanningScreenHeight()
+        {
+            // get the working rect of the screen
+            System.Drawing.Rectangle rect = Utilities.GetPrimaryScreen().WorkingArea;
+            
+            return (int)(((float)(rect.Height)) * 0.4f);
+        }
+
+        internal static void StopPanning()
+        {
+            // disconnect the tick handler if required
+            if (MousePanning.horzTimer != null)
+            {
+                MousePanning.horzTimer.Tick -= MousePanning.horzTimerTickHandler;
+                MousePanning.horzTimer.Stop();
+                MousePanning.horzTimerTickHandler = null;
+                MousePanning.horzTimer = null;
+            }
+
+            // cleanup the vertical timer
+            if (MousePanning.vertTimer != null)
+            {
+                MousePanning.vertTimer.Tick -= MousePanning.vertTimerTickHandler;
+                MousePanning.vertTimer.Stop();
+                MousePanning.vertTimerTickHandler = null;
+                MousePanning.vertTimer = null;
+            }
+
+            // restore the cursor
+            if (MousePanning.oldCursor != null)
+                System.Windows.Forms.Cursor.Current = MousePanning.oldCursor;
+
+            if (null != MousePanning.originMarker)
+            {
+                MousePanning.originMarker.Hide();
+
+                // cleanup the origin marker
+                if (null != MousePanning.originMarker)
+                    MousePanning.originMarker.Dispose();
+
+                MousePanning.originMarker = null;
+            }
+
+            MousePanning.panningElement = null;
+        }
+
+        private void OnVertTimerTick(object sender, System.EventArgs args)
+        {
+            if (MousePanning.vertTimer == null)
+                return;
+
+            bool supportsHorizontalPanning = this.SupportsHorizontalMousePanning;
+
+            // update cursor
+            System.Windows.Forms.Cursor.Current = GetPanCursor(true, supportsHorizontalPanning);
+
+            // if going horizontal faster, switch timers
+            if (supportsHorizontalPanning && System.Math.Abs(UIElement.GetHorizontalDelta()) > System.Math.Abs(UIElement.GetVerticalDelta()))
+            {
+                MousePanning.vertTimer.Stop();
+                
+                if (MousePanning.horzTimer != null)
+                {
+                    MousePanning.horzTimer.Interval = UIElement.GetHorzTimerInterval();
+                    MousePanning.horzTimer.Start();
+                }
+
+                return;
+            }
+
+            if (MousePanning.vertTimer == null)
+                return;
+
+            // update the interval
+            MousePanning.vertTimer.Interval = UIElement.GetVertTimerInterval();
+
+            // scroll the element
+            if (UIElement.GetVerticalDelta() != 0)
+                this.OnMousePanVertical(UIElement.GetVerticalDelta());
+        }
+
+        private void OnHorzTimerTick(object sender, System.EventArgs args)
+        {
+            if (MousePanning.horzTimer == null)
+                return;
+
+            bool supportsVerticalPanning = this.SupportsVerticalMousePanning;
+
+            // update cursor
+            System.Windows.Forms.Cursor.Current = GetPanCursor(supportsVerticalPanning, true);
+
+            // if going vertical faster, switch timers
+            if (supportsVerticalPanning && System.Math.Abs(UIElement.GetVerticalDelta()) > System.Math.Abs(UIElement.GetHorizontalDelta()))
+            {
+                MousePanning.horzTimer.Stop();
+                
+                if (MousePanning.vertTimer != null)
+                {
+                    MousePanning.vertTimer.Interval = UIElement.GetVertTimerInterval();
+                    MousePanning.vertTimer.Start();
+                }
+
+                return;
+            }
+
+            if (MousePanning.horzTimer == null)
+                return;
+
+            // update the interval
+            MousePanning.horzTimer.Interval = UIElement.GetHorzTimerInterval();
+
+            // scroll the element
+            if (UIElement.GetHorizontalDelta() != 0)
+                this.OnMousePanHorizontal(UIElement.GetHorizontalDelta());
+        }
+
+        #endregion // Middle button panning support...
+        
+        protected bool HasCapture
+        {
+            get
+            {
+                ControlUIElementBase controlElement = this.ControlElement;
+
+                return null != controlElement && controlElement.ElementWithMouseCapture ==  this;
+            }
+        }
+
+        public virtual bool CancelCaptureOnEscape 
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Allows uielements to be drawn with Xp themes.
+        /// </summary>
+        /// <param name="drawParams">The draw parameters</param>
+        /// <returns>True if the element was drawn by the theme</returns>
+        protected virtual bool DrawTheme(ref UIElementDrawParams drawParams) {
+            return false;
+        }
+
+        protected virtual void DrawChildElements(ref UIElementDrawParams drawParams) {
+            for (int i = 0; i < childElementsCollection.Count; i++) {
+                UIElement child = childElementsCollection[i] as UIElement;
+                child.DrawElement(ref drawParams);
+            }
+        }
+
+        protected virtual System.Drawing.Rectangle IntersectInvalidRect(System.Drawing.Rectangle invalidRect) {
+            return System.Drawing.Rectangle.Intersect(invalidRect, Rect);
+        }
+
+        public static bool IsContextOfType(object context, Type typeToCheck) {
+            if (null == context || null == typeToCheck) {
+                return false;
+            }
+
+            Type contextType = context.GetType();
+
+            if (contextType == typeToCheck || typeToCheck.IsAssignableFrom(contextType)) {
+                return true;
+            }
+
+            return false;
+        }
+
+
+        public virtual IToolTipItem ToolTipItem
+        {
+            get { return this.toolTipItem; }
+            set { this.toolTipItem = value; }
+        }
+
+        /// <summary>
+        /// Gets the IInkProvider object for the this element
+        /// </summary>
+        protected virtual IInkProvider InkProvider 
+        {
+            get 
+            {
+                UIElement element = this;
+
+                while (null != element.parentElement)
+                    element = element.parentElement;
+
+                ControlUIElementBase ctrlElement = element as ControlUIElementBase;
+
+                return null != ctrlElement ? ctrlElement.GetInkProvider() : null;
+            }
+        }
+
+        #region Embeddable Editor Element Accessibility Changes
+
+        /// <summary>
+        /// Returns true if this element has an AccessibilityInstance 
+        /// otherwise returns false.
+        /// </summary>
+        public virtual bool IsAccessibleElement 
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Returns the accessible object for this element
+        /// </summary>
+        public virtual System.Windows.Forms.AccessibleObject AccessibilityInstance
+        {
+            get { return null; }
+        }
+
+        public System.Windows.Forms.AccessibleObject AccessibilityInstanceResolved 
+        {
+            get 
+            {
+                System.Windows.Forms.AccessibleObject accessibleObject = this.AccessibilityInstance;
+
+                return null != accessibleObject ? accessibleObject : (null != this.parentElement ? this.parentElement.AccessibilityInstanceResolved : null); 
+            }
+        }
+
+        /// <summary>
+        /// Returns the <see cref="System.Windows.Forms.AccessibleObject"/> for the next element.
+        /// </summary>
+        /// <param name="navdir">Indicates which direction to navigate</param>
+        /// <returns><see cref="System.Windows.Forms.AccessibleObject"/> of next element if one is found otherwise null.</returns>
+        public virtual System.Windows.Forms.AccessibleObject Navigate (System.Windows.Forms.AccessibleNavigation navdir) {
+            return this.Navigate(navdir, null);
+        }
+
+        /// <summary>
+        /// Returns the <see cref="System.Windows.Forms.AccessibleObject"/> for the next element.
+        /// </summary>
+        /// <param name="navdir">Indicates which direction to navigate</param>
+        /// <param name="includedTypes">Indicates which types of elements to navidate to or null to skip elements not of the specified types</param>
+        /// <returns><see cref="System.Windows.Forms.AccessibleObject"/> of next element if one is found otherwise null.</returns>
+        public virtual System.Windows.Forms.AccessibleObject Navigate (System.Windows.Forms.AccessibleNavigation navdir, Type[] includedTypes) {
+            switch (navdir) {
+                case System.Windows.Forms.AccessibleNavigation.Left:
+                case System.Windows.Forms.AccessibleNavigation.Up:
+                case System.Windows.Forms.AccessibleNavigation.Right:
+                case System.Windows.Forms.AccessibleNavigation.Down:
+                    System.Windows.Forms.AccessibleObject returnObj = this.DirectionNavigateHelper(navdir, true, includedTypes);
+                    if ( returnObj == null )
+                        returnObj = this.DirectionNavigateHelper(navdir, false, includedTypes);
+
+                    return returnObj;
+
+                case System.Windows.Forms.AccessibleNavigation.Previous:
+                case System.Windows.Forms.AccessibleNavigation.Next:
+                {
+                    // need the parent and the index of this element within the parent
+                    // if no parent then return null (for this or a child)
+                    if (this.Parent == null)
+                        return null;
+
+                    int indexInParent = this.Parent.ChildElements.IndexOf(this);
+
+                    int dir;
+                    int position;
+                    if (navdir == System.Windows.Forms.AccessibleNavigation.Previous) 
+                    {
+                        dir = -1;
+                        position = -1;
+                    }
+                    else
+                    {
+                        dir = 1;
+                        position = this.Parent.ChildElements.Count;
+                    }
+
+                    int index = indexInParent + dir;
+
+                    while (index != position)
+                    {
+                        UIElement tmpElement = this.Parent.ChildElements[index];
+
+                        if (null != tmpElement && tmpElement.IsAccessibleElement && IsObjectInTypeList(tmpElement, includedTypes))
+                            return tmpElement.AccessibilityInstance;
+                    
+                        index += dir;
+                    }
+
+                    return null;
+                }
+
+                case System.Windows.Forms.AccessibleNavigation.FirstChild:
+                {
+                    System.Windows.Forms.AccessibleObject ctlAccChild = this.AccessibilityInstance;
+
+                    return ctlAccChild != null && ctlAccChild.GetChildCount() > 0
+                        ? ctlAccChild.GetChild(0)
+                        : null;
+                }
+
+                case System.Windows.Forms.AccessibleNavigation.LastChild:
+                {
+                    System.Windows.Forms.AccessibleObject ctlAccParent = this.AccessibilityInstance;
+
+                    if (ctlAccParent != null) {
+                        int childCount = ctlAccParent.GetChildCount();
+                        return (childCount <= 0) 
+                            ? null 
+                            : ctlAccParent.GetChild(childCount - 1);
+                    }
+
+                    return null;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Returns accessibility object based on placement on the screen
+        /// </summary>
+        /// <param name="navdir">Direction of navigation</param>
+        /// <param name="withinOppositeBounds">True to only consider elements that overlap this element in the opposite axis</param>
+        /// <param name="includedTypes">Types of elements to consider, or null for all</param>
+        /// <returns>The accessible object of the element found, or null</returns>
+        private System.Windows.Forms.AccessibleObject DirectionNavigateHelper (System.Windows.Forms.AccessibleNavigation navdir, bool withinOppositeBounds, Type[] includedTypes) {
+            if (this.Parent == null)
+                return null;
+
+            System.Drawing.Rectangle thisRect = this.Rect;
+            UIElement useElement = null;
+
+            // go through all of the elements in the parent
+            foreach (UIElement element in this.Parent.ChildElements) 
+            {
+                // skip ourselves
+                if (element == this || element == null || !element.IsAccessibleElement || !IsObjectInTypeList(element, includedTypes))
+                    continue;
+
+                System.Drawing.Rectangle elementRect = element.Rect;
+
+                switch (navdir) {
+                    case System.Windows.Forms.AccessibleNavigation.Up:
+                        {
+                            // don't check current if not located vertically above us
+                            if (withinOppositeBounds && (elementRect.Right <= thisRect.Left || elementRect.Left >= thisRect.Right) || elementRect.Top >= thisRect.Top)
+                                continue;
+
+                            if (useElement == null)
+                            {
+                                useElement = element;
+                                continue;
+                            }
+
+                            System.Drawing.Rectangle newUseElementRect = useElement.Rect;
+                            if (newUseElementRect.Top >= elementRect.Top)
+                                continue;
+
+                            useElement = element;
+                            continue;
+                        }
+
+                    case System.Windows.Forms.AccessibleNavigation.Down:
+                        {
+                            // don't check current if not located vertically below us
+                            if (withinOppositeBounds && (elementRect.Right < thisRect.Left || elementRect.Left >= thisRect.Right) || elementRect.Top <= thisRect.Top)
+                                continue;
+
+                            if (useElement == null)
+                            {
+                                useElement = element;
+                                continue;
+                            }
+
+                            System.Drawing.Rectangle newUseElementRect = useElement.Rect;
+                            if (newUseElementRect.Top <= elementRect.Top)
+                                continue;
+
+                            useElement = element;
+                            continue;
+                        }
+
+                    case System.Windows.Forms.AccessibleNavigation.Left:
+                        {
+                            // don't check current if not located horizontally left of us
+                            if (withinOppositeBounds && (elementRect.Bottom < thisRect.Top || elementRect.Top >= thisRect.Bottom) || elementRect.Left >= thisRect.Left)
+                                continue;
+
+                            if (useElement == null)
+                            {
+                                useElement = element;
+                                continue;
+                            }
+
+                            System.Drawing.Rectangle newUseElementRect = useElement.Rect;
+                            if (newUseElementRect.Left >= elementRect.Left)
+                                continue;
+
+                            useElement = element;
+                            continue;
+                        }
+
+                    case System.Windows.Forms.AccessibleNavigation.Right:
+                        {
+                            // don't check current if not located horizontally right of us
+                            if (withinOppositeBounds && (elementRect.Bottom < thisRect.Top || elementRect.Top >= thisRect.Bottom) || elementRect.Left <= thisRect.Left)
+                                continue;
+
+                            if (useElement == null)
+                            {
+                                useElement = element;
+                                continue;
+                            }
+
+                            System.Drawing.Rectangle newUseElementRect = useElement.Rect;
+                            if (newUseElementRect.Left <= elementRect.Left)
+                                continue;
+
+                            useElement = element;
+                            continue;
+                        }
+                }
+            }
+
+            if (null != useElement && useElement.IsAccessibleElement)
+                return useElement.AccessibilityInstance;
+
+            return null;
+        }
+
+        /// <summary>
+        /// Returns the <see cref="System.Windows.Forms.AccessibleObject"/> for the specified screen coordinates.
+        /// </summary>
+        /// <param name="x">Screen x coordinate</param>
+        /// <param name="y">Screen y coordinate</param>
+        /// <returns><see cref="System.Windows.Forms.AccessibleObject"/> for specified coordinates or null if no associated element was found</returns>
+        public virtual System.Windows.Forms.AccessibleObject HitTest (int x, int y) {
+            System.Windows.Forms.Control parentControl = this.Control;
+
+            // if we dont' have a control return null;
+            if (null == parentControl || parentControl.IsDisposed || !parentControl.IsHandleCreated)
+                return null;
+
+            System.Drawing.Point point = new System.Drawing.Point(x, y);
+
+            System.Drawing.Point clientPoint = parentControl.PointToClient(point);
+
+            UIElement element = this.ElementFromPoint(clientPoint);
+
+            if (null == element)
+                return null;
+
+            while (null != element)
+            {
+                if (element.IsAccessibleElement)
+                {
+                    System.Windows.Forms.AccessibleObject ao = element.AccessibilityInstance;
+
+                    if (null != ao)
+                        return ao;
+                }
+
+                if (element == this)
+                    break;
+
+                element = element.Parent;
+            }
+
+            return null;
+        }
+
+        #endregion // Embeddable Editor Element Accessibility Changes
+        
+        /// <summary>
+        /// Returns the region containing the focus and/or selection rect(s).
+        /// </summary>
+        public virtual System.Drawing.Region ThemedElementRegion {
+            get {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Used by DirectionNavigateHelper and Navigate
+        /// </summary>
+        /// <param name="obj">Object</param>
+        /// <param name="typeList">Array of types to that obj may or may not match</param>
+        /// <returns><b>True</b> if obj matches one of the types in the array or typeList parameter is null</returns>
+        private static bool IsObjectInTypeList (object obj, System.Type[] typeList) {
+            if (null == typeList) return true;
+
+            bool result = false;
+            foreach (System.Type type in typeList) {
+
+                if (type.IsAssignableFrom(obj.GetType())) {
+                    result = true;
+                    break;
+                }
+            }
+
+            return result;
+        }
+
+        public bool IsDescendantOf( UIElement element ) 
+        {
+            UIElement testelement = this;
+            while ( testelement != null && testelement != element )
+                testelement = testelement.Parent;
+
+            return null != testelement;
+        }
+
+        #region ComponentRole
+
+        /// <summary>
+        /// Returns the <b>UIRole</b>.
+        /// </summary>
+        public virtual Infragistics.Win.AppStyling.UIRole UIRole
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Returns the resolved <b>UIRole</b>.
+        /// </summary>
+        public Infragistics.Win.AppStyling.UIRole UIRoleResolved
+        {
+            get 
+            {
+                Infragistics.Win.AppStyling.UIRole role = this.UIRole;
+
+                return (null == role && null != this.parentElement) ? this.parentElement.UIRoleResolved : role;
+            }
+        }
+
+        /// <summary>
+        /// Returns <b>ComponentRole</b> of the container control (or embeddable editor owner) containing this ui element.
+        /// </summary>
+        /// <returns>Returns <b>ComponentRole</b> or null.</returns>
+        protected internal Infragistics.Win.AppStyling.ComponentRole GetComponentRole( )
+        { 
+            UIElement elem = this;
+            while ( null != elem && ! ( elem is ControlUIElementBase ) &&  ! ( elem is EmbeddableUIElementBase ) )
+            {
+                elem = elem.parentElement;
+            }
+
+            Infragistics.Win.AppStyling.ComponentRole role = null;
+            
+            if ( elem is EmbeddableUIElementBase )
+            {
+                EmbeddableUIElementBase elemBase = (EmbeddableUIElementBase)elem;
+                role = elemBase.Owner.GetComponentRole( elemBase.OwnerContext );
+            }
+            else if ( null != elem )
+            {
+                role = elem.ControlElement.ComponentRole;
+            }
+
+            return role;
+        }
+
+        /// <summary>
+        /// Returns <b>UIRole</b> with the specified name.
+        /// </summary>
+        /// <param name="roleName">The name of the role</param>
+        /// <returns>The role, or null if there is no component role.</returns>
+        protected Infragistics.Win.AppStyling.UIRole GetUIRole( string roleName )
+        {
+            Infragistics.Win.AppStyling.ComponentRole role = this.GetComponentRole( );
+
+            return null != role ? role.GetRole( roleName ) : null;
+        }
+
+        #endregion //ComponentRole
+
+        #region ElementDump
+
+        [System.Diagnostics.Conditional("DEBUG")]
+        internal void DumpElementTree( )
+        {
+            UIElement.DumpElementTree( this );
+        }
+
+        private static void DumpElementTree( UIElement parentElement )
+        {
+            if ( parentElement.HasChildElements )
+            {
+                foreach ( UIElement element in parentElement.ChildElements )
+                {
+                    UIElement.DumpElementTree( element );
+                }
+            }
+        }
+
+        #endregion //ElementDump
+
+        /// <summary>
+        /// Returns the non-client hit test code for the given point. By default the parent element is asked, and the top element returns HTCLIENT.
+        /// </summary>
+        /// <param name="point">Point to be considered for being inside or outside the element rect</param>
+        /// <returns>Integer hit test code</returns>
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual int GetNonClientHitTestCode( Point point )
+        {
+            const int HTCLIENT = 1;
+
+            return this.parentElement != null ? this.parentElement.GetNonClientHitTestCode(point) : HTCLIENT;
+        }
+
+        /// <summary>
+        /// Starts the element transition operation.
+        /// </summary>
+        /// <param name="settings">The settings object associated with this operation</param>
+        /// <param name="transitionType">the type of transition</param>
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public void InitiateTransition(TransitionSettings settings, UIElementTransitionType transitionType)
+        {
+            Transition transition = null;
+
+            switch (transitionType)
+            {
+                case UIElementTransitionType.Fade: transition = FadeTransition.Instance; break;
+                default: transition = FadeTransition.Instance; break;
+            }
+
+            this.ControlElement.InitiateTransition(settings, transition, this); 
+        }
+        
+
+        #region FindElementInDirection
+
+        #region Static Methods
+
+        /// <summary>
+        /// Returns the first element found in the specified direction from the given starting element.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="startingElement">The starting UIElement</param>
+        /// <returns>The first UIElement found in the specified direction.</returns>
+        public static UIElement FindElementInDirection(FindDirection direction, UIElement startingElement)
+        {
+            return FindElementInDirection(direction, new FindElementEvaluator(startingElement));
+        }
+
+
+        /// <summary>
+        /// Returns the first element found in the specified direction using the given evaluator.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="evaluator">The FindElementEvaluator object that serves as the initial evaluator</param>
+        /// <returns>The first UIElement found in the specified direction.</returns>
+        public static UIElement FindElementInDirection(FindDirection direction, FindElementEvaluator evaluator)
+        {
+            if (evaluator == null)
+                throw new ArgumentNullException("evaluator");
+
+            // Search for a UIElement in the specified direction
+            UIElement foundElement = FindClosestElementInDirection(direction, evaluator);
+
+            // If we did find a UIElement or we aren't wrapping around, return the result.
+            if (foundElement != null || !evaluator.WrapAround)
+                return foundElement;
+
+            // If didn't find an element, select a wrap-around element
+            // To do so, search the opposite direction from the furthest point in the specified direction. 
+            // This will select the item on the opposite edge.
+            return FindFarthestElementInDirection(GetOppositeDirection(direction), evaluator);
+        }
+
+
+        /// <summary>
+        /// Searches ancestor element hierarchy from the starting element specified by the <see cref="FindElementEvaluator"/> parameter, 
+        /// looking for elements that best match the search criteria, filters, and exclusions.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="evaluator">The <see cref="FindElementEvaluator"/> object that serves as the initial evaluator</param>
+        /// <returns>Returns the UIElement that best matches the given direction and search options</returns>
+        static private UIElement FindClosestElementInDirection(FindDirection direction, FindElementEvaluator evaluator)
+        {
+            UIElement previousParent = evaluator.StartingElement;
+            UIElement parent = evaluator.StartingElement.parentElement;
+
+            UIElement closestElement = null;
+
+            // Walk the ancestors of our starting element, and search their children
+            while (parent != null && evaluator.SearchParent(previousParent))
+            {
+                UIElement closestElementInParent = parent.FindClosestChildElementInDirection(direction, evaluator, previousParent);
+
+                // If the parent's children contained a UIElement that we found, but options say not to search ancestors
+                // after finding a UIElement, just return that element
+                if (closestElementInParent != null && !evaluator.SearchAncestorsWhenElementFound)
+                    return closestElementInParent;
+
+                // Compare the candidate from our parent to the previously found candidate (if any) and find the best one.
+                closestElement = evaluator.StartingElement.GetCloserElementInDirection(direction, closestElement, closestElementInParent);
+
+                previousParent = parent;
+                parent = parent.parentElement;
+            }
+
+            return closestElement;
+        }
+
+
+        /// <summary>
+        /// Searches the children of the current element for a descendant in the specified direction that is the closest to 
+        /// the starting element, using the given evaluator object.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="evaluator">The FindElementEvaluator object that serves as the initial evaluator</param>
+        /// <param name="childToExclude">The child element to exclude from the search operation</param>
+        /// <returns>Returns UIElement object or null</returns>
+        private UIElement FindClosestChildElementInDirection(FindDirection direction, FindElementEvaluator evaluator, UIElement childToExclude)
+        {
+            // Return ourself if we can be found in the specified direction
+            if (childToExclude == null && this.CanFindInDirection(direction, evaluator))
+            {
+                // If this element meets the criteria established in the specified evaluator, use it
+                if (evaluator.IsFindCandidate(this))
+                    return this;
+            }
+
+            // Skip this candidate if:
+            //  - No part of it can contain a UIElement in the specified direction
+            //  - our evaluator says not to search our descendants, 
+            if (!this.CanContainFindableElementInDirection(direction, evaluator.StartingElement.Rect) || !evaluator.SearchDescendants(this))
+                return null;
+
+            UIElement closestElement = null;
+
+            // Our children count does not impact find operations, so just iterate.
+            foreach (UIElement child in this.ChildElements)
+            {
+                // Ignore just the child we are excluded in case this object
+                // checks the same element over and over (e.g. sibling elements only)
+                if (object.ReferenceEquals(child, childToExclude))
+                    continue;
+
+                // Find the best matching candidate in the child element's descendants
+                UIElement closestDescendant = child.FindClosestChildElementInDirection(direction, evaluator, null);
+
+                // Compare the best candidate from the child object to the previously found candidate (if any)
+                // and find the best one.
+                closestElement = evaluator.StartingElement.GetCloserElementInDirection(direction, closestElement, closestDescendant);
+            }
+
+            	return closestElement;
+        }
+
+
+        /// <summary>
+        /// Searches descendants of the current element for an element that is the farthest from the StartingElement in the specified direction
+        /// using the given evaluator, ignoring children that exist in the childToExclude collection.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="evaluator">The FindElementEvaluator object that serves as the initial evaluator</param>
+        /// <param name="childToExclude">The child element to exclude from the search operation</param>
+        /// <returns>Returns UIElement object or null</returns>
+        private UIElement FindFarthestChildElementInDirection(FindDirection direction, FindElementEvaluator evaluator, UIElement childToExclude)
+        {
+            if (this.CanContainFindableElementInDirection(direction, evaluator.StartingElement.Rect) && evaluator.SearchDescendants(this))
+            {
+                UIElement farthestElement = null;
+
+                // If the current element was found and our children should be excluded, iterate our children.
+                foreach (UIElement child in this.ChildElements)
+                {
+                    // Ignore our excluded child if this child is an immediate sibling to it 
+                    // (this helps us know when to stop in a "find next" search
+                    if (object.ReferenceEquals(child, childToExclude))
+                        continue;
+
+                    // Find the best matching candidate in the child element element and its descendants
+                    UIElement farthestDescendant = child.FindFarthestChildElementInDirection(direction, evaluator, null);
+
+                    // Compare the best candidate from the child object to the previously found candidate (if any)
+                    // and find the best one.
+                    farthestElement = evaluator.StartingElement.GetFartherElementInDirection(direction, farthestElement, farthestDescendant);
+                }
+
+                // If a candidate was found, return it.
+                if (farthestElement != null)
+                    return farthestElement;
+            }
+
+            // Return ourself if we can be found in the specified direction
+            if (childToExclude == null && this.CanFindInDirection(direction, evaluator))
+            {
+                // If this element meets the criteria established in the specified evaluator, use it
+                if (evaluator.IsFindCandidate(this))
+                    return this;
+            }
+
+            // No elements suitable were found, return null
+            return null;
+        }
+
+
+        /// <summary>
+        /// Searches the hierarchy for the element that is the farthest from the StartingElement in the specified direction
+        /// using the given evaluator.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="evaluator">The FindElementEvaluator object that serves as an initial evaluator</param>
+        /// <returns>Returns UIElement object or null</returns>
+        static private UIElement FindFarthestElementInDirection(FindDirection direction, FindElementEvaluator evaluator)
+        {
+            UIElement previousParent = evaluator.StartingElement;
+            UIElement parent = evaluator.StartingElement.parentElement;
+
+            UIElement farthestElement = null;
+
+            // Walk up the ancestors of our element, finding the farthest element from each of them
+            while (parent != null && evaluator.SearchParent(previousParent))
+            {
+                UIElement farthestChild = parent.FindFarthestChildElementInDirection(direction, evaluator, previousParent);
+
+                // Compare the farthest element of each parent
+                farthestElement = evaluator.StartingElement.GetFartherElementInDirection(direction, farthestElement, farthestChild);
+
+                previousParent = parent;
+                parent = parent.parentElement;
+            }
+            return farthestElement;
+        }
+
+
+        /// <summary>
+        /// Returns the distance between this element and the other element, in the given direction.
+        /// Caller is responsible for ensuring that the two elements should be examined for proximity. 
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="destinationElement">The UIElement that is being evaluated for proximity to this element</param>
+        /// <returns>Returns an integer that represents the distance between this</returns>
+        private int CalculateDirectionalDistance(FindDirection direction, UIElement destinationElement)
+        {
+            Rectangle thisElementRect = this.Rect;
+            Rectangle destinationElementRect = destinationElement.Rect;
+
+            int distance;
+
+            switch (direction)
+            {
+                case FindDirection.Above:
+                    distance = thisElementRect.Top - destinationElementRect.Bottom;
+                    break;
+
+                case FindDirection.Below:
+                    distance = destinationElementRect.Top - thisElementRect.Bottom;
+                    break;
+
+                case FindDirection.Left:
+                    distance = thisElementRect.Left - destinationElementRect.Right;
+                    break;
+
+                case FindDirection.Right:
+                    distance = destinationElementRect.Left - thisElementRect.Right;
+                    break;
+
+                default:
+                    return Int32.MaxValue;
+            }
+
+            // If the distance is negative, they are overlapping, so return 0
+            if (distance < 0)
+                return 0;
+
+            return distance;
+        }
+
+
+        /// <summary>
+        /// Returns the distance between the center line of this element and the other element, in the given direction.
+        /// Caller is responsible for ensuring that the two elements should be examined for proximity. 
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="destinationElement">The UIElement that is being evaluated for proximity to this element</param>
+        /// <returns>Returns an integer that represents the distance between this</returns>
+        private int CalculateDirectionalDistanceFromCenterLine(FindDirection direction, UIElement destinationElement)
+        {
+            Rectangle destinationRect = destinationElement.Rect;
+            Rectangle thisElementRect = this.Rect;
+
+            int thisCenterLine;
+            int closestEdgeDelta1;
+            int closestEdgeDelta2;
+
+            int thisTopEdge;
+            int thisBottomEdge;
+
+            int closestCenterLineDistance;
+
+            switch (direction)
+            {
+                case FindDirection.Above:
+                case FindDirection.Below:
+                    // This is the horizontal centerline of our candidate
+                    thisCenterLine = (thisElementRect.Left + thisElementRect.Right) / 2;
+
+                    if (destinationRect.Left <= thisCenterLine && thisCenterLine <= destinationRect.Right)
+                        return 0;
+
+                    // Get the distance between the start of our destination line and the starting element's center 
+                    closestEdgeDelta1 = Math.Abs(thisCenterLine - destinationRect.Left);
+
+                    // Get the distance between the end of our destination line and the starting element's center 
+                    closestEdgeDelta2 = Math.Abs(thisCenterLine - destinationRect.Right);
+
+                    // The best edge to the center of our candidate is the closest of the two edges
+                    return Math.Min(closestEdgeDelta1, closestEdgeDelta2);
+
+                case FindDirection.Left:
+                case FindDirection.Right:
+                    // This is the vertical centerline of our candidate
+                    thisTopEdge = (thisElementRect.Top + thisElementRect.Bottom) / 2; ;
+
+                    if (destinationRect.Top <= thisTopEdge && thisTopEdge <= destinationRect.Bottom)
+                        return 0;
+
+                    // Get the distance between the start of our destination line and the starting element's center 
+                    thisBottomEdge = Math.Abs(thisTopEdge - destinationRect.Top); ;
+
+                    // Get the distance between the end of our destination line and the starting element's center 
+                    closestCenterLineDistance = Math.Abs(thisTopEdge - destinationRect.Bottom);
+
+                    // The best edge to the center of our candidate is the closest of the two edges
+                    return Math.Min(thisBottomEdge, closestCenterLineDistance);
+
+                default:
+                    return Int32.MaxValue;
+            }
+        }
+
+
+        /// <summary>
+        /// Returns a value indicating whether the current element is the source of the search, 
+        /// or is capable of containing an element in the specified direction.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="findSourceRect">The rectangle around the source of the find operation</param>
+        /// <returns>Returns whether the current element can possibly contain a findable element</returns>
+        private bool CanContainFindableElementInDirection(FindDirection direction, Rectangle findSourceRect)
+        {
+            if (!this.IsPartiallyInDirection(direction, findSourceRect))
+                return false;
+
+            return this.HasOverlapInDirection(direction, findSourceRect);
+        }
+        
+
+        /// <summary>
+        /// Returns a value indicating whether the current element is not the source of the search, 
+        /// and is capable of being found in the specified direction.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="evaluator">The FindElementEvaluator evaluator serving as the initial evaluator</param>
+        /// <returns>Returns whether the current element can possibly be found in the specified direction</returns>
+        private bool CanFindInDirection(FindDirection direction, FindElementEvaluator evaluator)
+        {
+            Rectangle findSourceRect = evaluator.StartingElement.Rect;
+
+            if (!evaluator.ExcludeOverlappedElements)
+            {
+                if (!this.IsPartiallyInDirection(direction, findSourceRect))
+                    return false;
+            }
+            else
+            {
+                if (!this.IsFullyInDirection(direction, findSourceRect))
+                    return false;
+            }
+
+            return this.HasOverlapInDirection(direction, findSourceRect);
+        }
+
+
+        /// <summary>
+        /// Compares two element candidates and determines which is closest to the this
+        /// in terms of the shortest distance between the two in the specified direction,
+        /// and does not overlap this.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="candidate1">The first candidate element to compare</param>
+        /// <param name="candidate2">The second candidate element to compare</param>
+        /// <returns>Returns the element that is closest to this element</returns>
+        private UIElement GetCloserElementInDirection(FindDirection direction, UIElement candidate1, UIElement candidate2)
+        {
+            if (candidate1 == null)
+                return candidate2;
+
+            if (candidate2 == null)
+                return candidate1;
+
+            int candidate1Distance = this.CalculateDirectionalDistance(direction, candidate1);
+            int candidate2Distance = this.CalculateDirectionalDistance(direction, candidate2);
+
+            if (candidate1Distance < candidate2Distance)
+                return candidate1;
+
+            if (candidate2Distance < candidate1Distance)
+                return candidate2;
+
+            // The elements are the same distance from the surrounding element, check for the one that is close to the center line
+            int candidate1DistanceFromCenterLine = this.CalculateDirectionalDistanceFromCenterLine(direction, candidate1);
+            int candidate2DistanceFromCenterLine = this.CalculateDirectionalDistanceFromCenterLine(direction, candidate2);
+
+            return candidate1DistanceFromCenterLine <= candidate2DistanceFromCenterLine ? candidate1 : candidate2;
+        }
+
+
+        /// <summary>
+        /// Compares two element candidates and determines which is farthest to this 
+        /// in terms of the longest distance between the two in the specified direction,
+        /// and does not overlap this.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="candidate1">The first candidate element to compare</param>
+        /// <param name="candidate2">The second candidate element to compare</param>
+        /// <returns>Returns the element that is farthest to this element</returns>
+        private UIElement GetFartherElementInDirection(FindDirection direction, UIElement candidate1, UIElement candidate2)
+        {
+            if (candidate1 == null)
+                return candidate2;
+
+            if (candidate2 == null)
+                return candidate1;
+
+            int candidate1Distance = this.CalculateDirectionalDistance(direction, candidate1);
+            int candidate2Distance = this.CalculateDirectionalDistance(direction, candidate2);
+
+            if (candidate1Distance < candidate2Distance)
+                return candidate2;
+
+            if (candidate2Distance < candidate1Distance)
+                return candidate1;
+
+            // The elements are the same distance from our element, check for the one that is close to the center line
+            int candidate1DistanceFromCenterLine = this.CalculateDirectionalDistanceFromCenterLine(direction, candidate1);
+            int candidate2DistanceFromCenterLine = this.CalculateDirectionalDistanceFromCenterLine(direction, candidate2);
+
+            return candidate1DistanceFromCenterLine <= candidate2DistanceFromCenterLine ? candidate1 : candidate2;
+        }
+
+
+        /// <summary>
+        /// Returns the opposite direction of the specified direction.  For example, "Above" will return "Below".
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <returns>The opposite of the specified direction</returns>
+        static private FindDirection GetOppositeDirection(FindDirection direction)
+        {
+            switch (direction)
+            {
+                case FindDirection.Above:
+                    return FindDirection.Below;
+
+                case FindDirection.Below:
+                    return FindDirection.Above;
+
+                case FindDirection.Left:
+                    return FindDirection.Right;
+
+                case FindDirection.Right:
+                    return FindDirection.Left;
+
+                default:
+                    return FindDirection.Below;
+            }
+        }
+
+
+        /// <summary>
+        /// Returns whether there is an overlap between the current element and the find source rect across the specified direction.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="findSourceRect">The rectangle around the source of the find operation</param>
+        /// <returns>Returns a value indicating whether the elements overlap</returns>
+        private bool HasOverlapInDirection(FindDirection direction, Rectangle findSourceRect)
+        {
+            Rectangle thisElementRect = this.Rect;
+
+            switch (direction)
+            {
+                case FindDirection.Above:
+                case FindDirection.Below:
+                    if ((findSourceRect.Left <= thisElementRect.Left && thisElementRect.Left <= findSourceRect.Right) ||
+                            (findSourceRect.Left <= thisElementRect.Right && thisElementRect.Right <= findSourceRect.Right) ||
+                            (thisElementRect.Left <= findSourceRect.Left && findSourceRect.Right <= thisElementRect.Right))
+                        return true;
+                    break;
+
+                case FindDirection.Left:
+                case FindDirection.Right:
+                    if ((findSourceRect.Top <= thisElementRect.Top && thisElementRect.Top <= findSourceRect.Bottom) ||
+                        (findSourceRect.Top <= thisElementRect.Bottom && thisElementRect.Bottom <= findSourceRect.Bottom) ||
+                        (thisElementRect.Top <= findSourceRect.Top && findSourceRect.Bottom <= thisElementRect.Bottom))
+                        return true;
+                    break;
+            }
+
+            return false;
+        }
+
+
+        /// <summary>
+        /// Return whether the current element is fully in the specified direction from the specified rect.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="findSourceRect">The rectangle around the source of the find operation</param>
+        /// <returns>Returns whether the rect is fully in the specified direction.</returns>
+        private bool IsFullyInDirection(FindDirection direction, Rectangle findSourceRect)
+        {
+            switch (direction)
+            {
+                case FindDirection.Above:
+                    Rectangle thisElementRect = this.Rect;
+                    return thisElementRect.Bottom <= findSourceRect.Top;
+
+                case FindDirection.Below:
+                    Rectangle thisElementRect1 = this.Rect;
+                    return thisElementRect1.Top >= findSourceRect.Bottom;
+
+                case FindDirection.Left:
+                    Rectangle thisElementRect2 = this.Rect;
+                    return thisElementRect2.Right <= findSourceRect.Left;
+
+                case FindDirection.Right:
+                    Rectangle thisElementRect3 = this.Rect;
+                    return thisElementRect3.Left >= findSourceRect.Right;
+
+                default:
+                    return false;
+            }
+        }
+
+
+        /// <summary>
+        /// Return whether the current element is partially in the specified direction from the specified rect.
+        /// </summary>
+        /// <param name="direction">The direction to search for a UIElement</param>
+        /// <param name="findSourceRect">The rectangle around the source of the find operation</param>
+        /// <returns>Returns whether the rect is partially in the specified direction.</returns>
+        private bool IsPartiallyInDirection(FindDirection direction, Rectangle findSourceRect)
+        {
+            switch (direction)
+            {
+                case FindDirection.Above:
+                    Rectangle thisElementRect = this.Rect;
+                    return thisElementRect.Top < findSourceRect.Top;
+
+                case FindDirection.Below:
+                    Rectangle thisElementRect1 = this.Rect;
+                    return thisElementRect1.Bottom > findSourceRect.Bottom;
+
+                case FindDirection.Left:
+                    Rectangle thisElementRect2 = this.Rect;
+                    return thisElementRect2.Left < findSourceRect.Left;
+
+                case FindDirection.Right:
+                    Rectangle thisElementRect3 = this.Rect;
+                    return thisElementRect3.Right > findSourceRect.Right;
+
+                default:
+                    return false;
+            }
+        }
+
+        #endregion // Static Methods
+
+        #endregion // FindElementInDirection
+    }
 }
