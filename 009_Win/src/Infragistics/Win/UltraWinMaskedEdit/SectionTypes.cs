@@ -637,26 +637,26 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{
 				AMPMSection section = this.Section as AMPMSection;
 				int index = this.Index;
-				bool flag1 = false;
-				bool flag2 = false;
+				bool matchesAm = false;
+				bool matchesPm = false;
 				
 				char ch = char.ToLower(c, CultureInfo.CurrentCulture);
 				if ( (section.amValue.Length > index) &&
 					 (char.ToLower(section.amValue[index], CultureInfo.CurrentCulture) == ch) )
-					flag1 = true;
+					matchesAm = true;
 				if ( (section.pmValue.Length > index) &&
 					(char.ToLower(section.pmValue[index], CultureInfo.CurrentCulture) == ch) )
-					flag2 = true;
-				if (!(flag1 || flag2))
+					matchesPm = true;
+				if (!(matchesAm || matchesPm))
 					return false;
 
 				if (index == 0)
 					return true;
 
 				DisplayCharBase prev = this.PrevDisplayChar;
-				if ( flag1 && prev.MatchChar(section.amValue[index - 1]) )
+				if ( matchesAm && prev.MatchChar(section.amValue[index - 1]) )
 					return true;
-				if (flag2 && prev.MatchChar(section.pmValue[index - 1]))
+				if (matchesPm && prev.MatchChar(section.pmValue[index - 1]))
 					return true;
 
 				return false;
