@@ -598,7 +598,7 @@ namespace Infragistics.Win
 
 				// Flag all of the propflags we have resolved and remove them from the oustanding propflags.
 				//
-				requestedProps = (AppearancePropFlags)( ( (long)requestedProps ) & (long)( ~(long)sourceNonDefaultSettings ) );
+				requestedProps = (AppearancePropFlags)( ( (long)requestedProps ) & ( ~(long)sourceNonDefaultSettings ) );
 				return;
 			}
 
@@ -609,9 +609,9 @@ namespace Infragistics.Win
 			//
 			AppearancePropFlags propFlagsToResolve = requestedProps;
 			propFlagsToResolve &= sourceNonDefaultSettings;
-			propFlagsToResolve = (AppearancePropFlags)( ( (long)propFlagsToResolve ) & ( (long)(~(long)targetNonDefaultSettings) ) );
+			propFlagsToResolve = (AppearancePropFlags)( ( (long)propFlagsToResolve ) & ( (~(long)targetNonDefaultSettings) ) );
 			
-			requestedProps = (AppearancePropFlags)( ( (long)requestedProps ) & ( (long)(~(long)targetNonDefaultSettings) ) );
+			requestedProps = (AppearancePropFlags)( ( (long)requestedProps ) & ( (~(long)targetNonDefaultSettings) ) );
 
 
 			// If there are no outstanding flags, then we've already resolved all we need to.
@@ -620,7 +620,7 @@ namespace Infragistics.Win
 
 			// Flag all of the propflags we have resolved and remove them from the oustanding propflags.
 			//
-			requestedProps = (AppearancePropFlags)( ( (long)requestedProps ) & ( (long)(~(long)propFlagsToResolve) ) );
+			requestedProps = (AppearancePropFlags)( ( (long)requestedProps ) & ( (~(long)propFlagsToResolve) ) );
 
 			for ( AppearancePropFlags propToProcess = AppearancePropFlags.BackColor;
 				propToProcess <= propFlagsToResolve && 0 != propToProcess;
@@ -745,7 +745,7 @@ namespace Infragistics.Win
 					this.backGradientStyle = (byte) value;
 
 
-					this.MaintainNonDefaultFlags( AppearancePropFlags.BackGradientStyle, (GradientStyle)value == GradientStyle.Default );
+					this.MaintainNonDefaultFlags( AppearancePropFlags.BackGradientStyle, value == GradientStyle.Default );
 					if (this.owner!=null)
 						((SubObjectBase)this.owner).NotifyPropChange(AppearancePropIds.BackGradientStyle);
 

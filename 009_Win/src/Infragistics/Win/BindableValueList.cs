@@ -1136,7 +1136,7 @@ namespace Infragistics.Win
 					{
 					BindingContext bc = this.BindingContextResolved;
 					if ( null != bc && this.DataSource != null )
-							this.currencyManager = (CurrencyManager)(bc[ this.DataSource, this.DataMember ] as CurrencyManager);
+							this.currencyManager = (bc[ this.DataSource, this.DataMember ] as CurrencyManager);
 					}
 				
 				}

@@ -202,7 +202,7 @@ namespace Infragistics.Win
 			{
 				//if selection is valid, return that
 				if ( this.SelectedIndex != -1 )
-					return (Color)this.colors[this.SelectedIndex];
+					return this.colors[this.SelectedIndex];
 				else
 					//otherwise return white
 					return Color.White;

@@ -143,7 +143,7 @@ namespace Infragistics.Win
 				false == appData.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
             {
                 appData.BackColor = SystemColors.Control;
-                requestedProps = (AppearancePropFlags)(requestedProps & ~AppearancePropFlags.BackColor);
+                requestedProps = (requestedProps & ~AppearancePropFlags.BackColor);
             }
 
 
@@ -151,21 +151,21 @@ namespace Infragistics.Win
 				false == appData.HasPropertyBeenSet( AppearancePropFlags.ForeColor ) )
             {
                 appData.ForeColor = SystemColors.WindowText;
-                requestedProps = (AppearancePropFlags)(requestedProps & ~AppearancePropFlags.ForeColor);
+                requestedProps = (requestedProps & ~AppearancePropFlags.ForeColor);
             }
 
             if ( 0 != ( requestedProps & AppearancePropFlags.BackColorDisabled )&&
 				false == appData.HasPropertyBeenSet( AppearancePropFlags.BackColorDisabled ) )
             {
                 appData.BackColorDisabled = SystemColors.Control;
-                requestedProps = (AppearancePropFlags)(requestedProps & ~AppearancePropFlags.BackColorDisabled);
+                requestedProps = (requestedProps & ~AppearancePropFlags.BackColorDisabled);
             }
 
             if ( 0 != ( requestedProps & AppearancePropFlags.ForeColorDisabled )&& 
 				false == appData.HasPropertyBeenSet( AppearancePropFlags.ForeColorDisabled ) )
             {
                 appData.ForeColorDisabled = SystemColors.ControlDark;
-                requestedProps = (AppearancePropFlags)(requestedProps & ~AppearancePropFlags.ForeColorDisabled);
+                requestedProps = (requestedProps & ~AppearancePropFlags.ForeColorDisabled);
             }
         }
 

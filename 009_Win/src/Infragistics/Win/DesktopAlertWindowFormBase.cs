@@ -112,7 +112,7 @@ namespace Infragistics.Win
             IntPtr hWndInsertAfter = topMost ? NativeWindowMethods.HWND_TOPMOST : IntPtr.Zero;
             NativeWindowMethods.SetWindowPos(
                 this.Handle, hWndInsertAfter,
-                location.X, location.Y, 0, 0, (int)(NativeWindowMethods.SWP_NOSIZE | NativeWindowMethods.SWP_NOACTIVATE));
+                location.X, location.Y, 0, 0, (NativeWindowMethods.SWP_NOSIZE | NativeWindowMethods.SWP_NOACTIVATE));
 
             NativeWindowMethods.ShowWindow(this.Handle, (int)NativeWindowMethods.ShowWindowStyles.SW_SHOWNA);
         } 

@@ -694,7 +694,7 @@ namespace Infragistics.Win
 
 				if (this.dragIndicatorForm.Region == null && this.dragIndicator.Region != null)
 				{
-					System.Drawing.Region thisClone = (System.Drawing.Region)this.dragIndicator.Region.Clone();
+					System.Drawing.Region thisClone = this.dragIndicator.Region.Clone();
 					this.dragIndicatorForm.Region = thisClone;
 				}
 			}
@@ -773,7 +773,7 @@ namespace Infragistics.Win
 						if (Infragistics.Win.Utilities.CanAssert)
 							temp1.Assert();
 
-						System.Drawing.Region thisClone = (System.Drawing.Region)this.dropIndicator.Region.Clone();
+						System.Drawing.Region thisClone = this.dropIndicator.Region.Clone();
 						this.dropIndicatorForm.Region = thisClone;
 						
 						System.Security.CodeAccessPermission.RevertAssert();

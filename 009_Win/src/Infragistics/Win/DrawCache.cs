@@ -456,7 +456,7 @@ namespace Infragistics.Win
 			{
 				for ( int i = 0, count = this.fontCache.Count; i < count; i++ )
 				{
-					Font font = (Font)this.fontCache[i];
+					Font font = this.fontCache[i];
 					if ( drawParams.AppearanceData.FontData.IsSameFont( baseFont, font, this.graphicsPageScale ) )
 						return font;
 				}

@@ -309,7 +309,7 @@ namespace Infragistics.Win
 
                 try
                 {
-                    Form syncongForm = (Form)s_ReferenceForm;
+                    Form syncongForm = s_ReferenceForm;
                     if (syncongForm != null)
                         g = syncongForm.CreateGraphics();
                     else

@@ -200,7 +200,7 @@ namespace Infragistics.Win
 
 		private bool ShouldSerialize( EditorCheckedListSettingsPropIds propertyId )
 		{
-			switch ( (EditorCheckedListSettingsPropIds)propertyId )
+			switch ( propertyId )
 			{
 				case EditorCheckedListSettingsPropIds.Undefined:
 					return this.ShouldSerialize( EditorCheckedListSettingsPropIds.EditorValueSource ) ||
@@ -232,7 +232,7 @@ namespace Infragistics.Win
 
 		private void Reset( EditorCheckedListSettingsPropIds propertyId )
 		{
-			switch ( (EditorCheckedListSettingsPropIds)propertyId )
+			switch ( propertyId )
 			{
 				case EditorCheckedListSettingsPropIds.Undefined:
 					this.Reset( EditorCheckedListSettingsPropIds.EditorValueSource );

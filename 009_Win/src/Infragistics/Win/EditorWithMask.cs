@@ -2665,7 +2665,7 @@ namespace Infragistics.Win
                     bool pointSeen = false;
                     for (int i = 0, count = sections.Count; i < count; ++i) 
                     {
-                        SectionBase section = (SectionBase)sections[i];
+                        SectionBase section = sections[i];
 
                         if (section is NumberSection ) 
                         {

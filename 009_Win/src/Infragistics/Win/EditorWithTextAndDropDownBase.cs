@@ -996,7 +996,7 @@ namespace Infragistics.Win
 				{
 					UIElement element = this.UIElement;
 					return (null != element) 
-						? (UIElement)element.GetDescendant(typeof(EditorWithTextBaseDropDownButtonUIElement))
+						? element.GetDescendant(typeof(EditorWithTextBaseDropDownButtonUIElement))
 						: null;
 				}
 

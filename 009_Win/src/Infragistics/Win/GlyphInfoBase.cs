@@ -658,8 +658,8 @@ namespace Infragistics.Win
 				throw new System.ArgumentException(message, "combinedGlyphImage");
 			}
 
-			int glyphWidth = (int)(width / visualStates);
-			int glyphHeight = (int)(height / valueStates);
+			int glyphWidth = (width / visualStates);
+			int glyphHeight = (height / valueStates);
 
 			return new Size(glyphWidth, glyphHeight);
 		}

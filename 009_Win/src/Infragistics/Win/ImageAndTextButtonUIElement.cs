@@ -1780,7 +1780,7 @@ namespace Infragistics.Win
 					appearance.BackGradientStyle = GradientStyle.None;
 
 					requestedProps = requestedProps
-						& (AppearancePropFlags)~(AppearancePropFlags.BackColor
+						& ~(AppearancePropFlags.BackColor
 						| AppearancePropFlags.BackGradientStyle);
 				}
 			}

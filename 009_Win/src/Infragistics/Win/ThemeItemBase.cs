@@ -955,7 +955,7 @@ namespace Infragistics.Win
 				return Color.Empty;
 
 			IntPtr hTheme = this.ThemeHandle;
-			int colorRef = (int)0;
+			int colorRef = 0;
 			
 			if ( hTheme ==IntPtr.Zero )
 				return Color.Empty;

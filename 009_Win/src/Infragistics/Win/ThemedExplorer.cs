@@ -1201,7 +1201,7 @@ namespace Infragistics.Win
                             }
                             else
                             {
-                                Bitmap bitmap = (Bitmap)Image.FromHbitmap(hImg);
+                                Bitmap bitmap = Image.FromHbitmap(hImg);
                                 CachedImages.Add(attribute, bitmap);
 
                                 if (color.IsEmpty && colorString.Length > 0 && Char.IsNumber(colorString, 0))

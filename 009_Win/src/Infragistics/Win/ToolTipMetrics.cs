@@ -128,8 +128,8 @@ namespace Infragistics.Win
 
                 //Must be able to position origin of callout top left corner so make
                 //sure to leave room at the end.
-                this.balloonSize = new Size(Math.Min(value.Width, (int) 32767),
-                                            Math.Min(value.Height, (int) (32767 - calloutWidth)));
+                this.balloonSize = new Size(Math.Min(value.Width, 32767),
+                                            Math.Min(value.Height, (32767 - calloutWidth)));
             }
         }
 

@@ -129,7 +129,7 @@ namespace Infragistics.Win
 			this.trackThickness =		DefaultTrackThickness;
 			this.largeChange =			DefaultLargeChange;
 			this.smallChange =			DefaultSmallChange;
-			this.baseValue =			(int)0;
+			this.baseValue =			0;
 			this.thumbOffset =			Point.Empty;
 			this.cachedThumbImageSize = Size.Empty;
 

@@ -82,7 +82,7 @@ namespace Infragistics.Win {
 
             if (null != childElementsCollection) {
                 for (int i = 0; i < childElementsCollection.Count; i++) {
-                    UIElement elem = (UIElement) childElementsCollection[i];
+                    UIElement elem = childElementsCollection[i];
                     if (null != elem)
                         elem.Dispose();
                 }

@@ -1308,7 +1308,7 @@ namespace Infragistics.Win
 			//
 			if (!useDefaultStringFormat)
 			{
-				sf = new StringFormat((StringFormatFlags)flags);
+				sf = new StringFormat(flags);
 
 				if (isTabbed && textElement != null)
 					sf.SetTabStops(textElement.FirstTabOffset, textElement.TabStops);

@@ -1032,12 +1032,12 @@ namespace Infragistics.Win
 					int halfDif = 0, sign = 0;
 					if(dropDownWidth > editWidth)
 					{
-						halfDif = ( int )(( dropDownWidth - editWidth ) / 2);
+						halfDif = (( dropDownWidth - editWidth ) / 2);
 						sign	= -1;
 					}
 					else if(dropDownWidth < editWidth )
 					{
-						halfDif = ( int )(( editWidth - dropDownWidth ) / 2);
+						halfDif = (( editWidth - dropDownWidth ) / 2);
 						sign	=  1;
 					}
 					left = editRect.Left + halfDif * sign;

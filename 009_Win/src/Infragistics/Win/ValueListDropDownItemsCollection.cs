@@ -68,7 +68,7 @@ namespace Infragistics.Win
                 int numMRUItems = mruItems.Count;
 
                 if ( index < numMRUItems )
-                    return (ValueListItem)mruItems[index];
+                    return mruItems[index];
 
                 return this.ValueListItems[index - numMRUItems];
             }

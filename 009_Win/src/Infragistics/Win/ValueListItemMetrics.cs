@@ -449,7 +449,7 @@ namespace Infragistics.Win
 				if ( ( scaledImageSize.Height > ( itemHeight - 2 ) ) || ( ScaleImage.Always == valueList.ScaleItemImage ) )
 				{
 					scaledImageSize.Width  = (int)( scaledImageSize.Width  * ( (double)( itemHeight - 2 ) / (double)scaledImageSize.Height ) );
-					scaledImageSize.Height = (int)( itemHeight - 2 );
+					scaledImageSize.Height = ( itemHeight - 2 );
 				}
 			}
 

@@ -1177,7 +1177,7 @@ namespace Infragistics.Win
 			// Hook-up event handlers and initialize the ValueListItems.
 			for ( int i = 0; i < items.Count; i++ )
 			{
-				ValueListItem vli = (ValueListItem)items[i];
+				ValueListItem vli = items[i];
 
 				if ( vli != null )
 				{

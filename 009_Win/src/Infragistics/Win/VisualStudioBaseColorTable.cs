@@ -1443,7 +1443,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color AddRemoveHighlight
 		{
-			get { return this.GetColorAtIndex( (Color[])addRemoveHighlight, this.CurrentThemeIndex );	}
+			get { return this.GetColorAtIndex( addRemoveHighlight, this.CurrentThemeIndex );	}
 		}
 
 		// AddRemoveOpenHighlight
@@ -1452,7 +1452,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color AddRemoveOpenHighlight
 		{
-			get { return this.GetColorAtIndex( (Color[])addRemoveOpenHighlight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( addRemoveOpenHighlight, this.CurrentThemeIndex ); }
 		}
 
 		// DockAreaGradientLight
@@ -1461,7 +1461,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color DockAreaGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])dockAreaGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( dockAreaGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// DockAreaGradientDark
@@ -1470,7 +1470,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color DockAreaGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])dockAreaGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( dockAreaGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// FloatingControlContainerToolbar
@@ -1479,7 +1479,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color FloatingControlContainerToolbar
 		{
-			get { return this.GetColorAtIndex( (Color[])floatingControlContainerToolbar, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( floatingControlContainerToolbar, this.CurrentThemeIndex ); }
 		}
 
 		// FloatingToolbarCaption
@@ -1488,7 +1488,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color FloatingToolbarCaption
 		{
-			get { return this.GetColorAtIndex( (Color[])floatingToolbarCaption, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( floatingToolbarCaption, this.CurrentThemeIndex ); }
 		}
 
 		// FloatingToolbarCaptionText
@@ -1497,7 +1497,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color FloatingToolbarCaptionText
 		{
-			get { return this.GetColorAtIndex( (Color[])floatingToolbarCaptionText, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( floatingToolbarCaptionText, this.CurrentThemeIndex ); }
 		}
 
 		// GrabHandleDarkSquare
@@ -1506,7 +1506,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color GrabHandleDarkSquare
 		{
-			get { return this.GetColorAtIndex( (Color[])grabHandleDarkSquare, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( grabHandleDarkSquare, this.CurrentThemeIndex ); }
 		}
 
 		// GrabHandleLightSquare
@@ -1515,7 +1515,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color GrabHandleLightSquare
 		{
-			get { return this.GetColorAtIndex( (Color[])grabHandleLightSquare, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( grabHandleLightSquare, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightMouseDownGradientLight
@@ -1524,7 +1524,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightMouseDownGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightMouseDownGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightMouseDownGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightMouseDownGradientDark
@@ -1533,7 +1533,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightMouseDownGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightMouseDownGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightMouseDownGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightNotPressedGradientLight
@@ -1542,7 +1542,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightNotPressedGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightNotPressedGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightNotPressedGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightNotPressedGradientDark
@@ -1551,7 +1551,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightNotPressedGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightNotPressedGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightNotPressedGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightNotPressedTaskPaneNavigationAreaButton
@@ -1560,7 +1560,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightNotPressedTaskPaneNavigationAreaButton
 		{
-			get { return this.GetColorAtIndex((Color[])highlightNotPressedTaskPaneNavigationAreaButton, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(highlightNotPressedTaskPaneNavigationAreaButton, this.CurrentThemeIndex); }
 		}
 
 		// HighlightPopupMenuItem
@@ -1569,7 +1569,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightPopupMenuItem
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightPopupMenuItem, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightPopupMenuItem, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightPressedGradientLight
@@ -1578,7 +1578,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightPressedGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightPressedGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightPressedGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightPressedGradientDark
@@ -1587,7 +1587,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightPressedGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightPressedGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightPressedGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightPressedTaskPaneNavigationAreaButton
@@ -1596,7 +1596,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightPressedTaskPaneNavigationAreaButton
 		{
-			get { return this.GetColorAtIndex((Color[])highlightPressedTaskPaneNavigationAreaButton, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(highlightPressedTaskPaneNavigationAreaButton, this.CurrentThemeIndex); }
 		}
 
 		// HighlightQuickCustomizeFloating
@@ -1605,7 +1605,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightQuickCustomizeFloating
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightQuickCustomizeFloating, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightQuickCustomizeFloating, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightQuickCustomizeGradientLight
@@ -1614,7 +1614,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightQuickCustomizeGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightQuickCustomizeGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightQuickCustomizeGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightQuickCustomizeGradientDark
@@ -1623,7 +1623,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightQuickCustomizeGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])highlightQuickCustomizeGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( highlightQuickCustomizeGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// HighlightTaskPaneScrollButton
@@ -1632,7 +1632,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightTaskPaneScrollButton
 		{
-			get { return this.GetColorAtIndex((Color[])highlightTaskPaneScrollButton, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(highlightTaskPaneScrollButton, this.CurrentThemeIndex); }
 		}
 
 		// HighlightTaskPaneScrollButtonBorder
@@ -1641,7 +1641,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color HighlightTaskPaneScrollButtonBorder
 		{
-			get { return this.GetColorAtIndex((Color[])highlightTaskPaneScrollButtonBorder, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(highlightTaskPaneScrollButtonBorder, this.CurrentThemeIndex); }
 		}
 
 		// MainMenuBarGradientLight
@@ -1650,7 +1650,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MainMenuBarGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])mainMenuBarGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( mainMenuBarGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// MainMenuBarGradientDark
@@ -1659,7 +1659,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MainMenuBarGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])mainMenuBarGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( mainMenuBarGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// MainMenuToolDisabledForecolor
@@ -1668,7 +1668,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MainMenuToolDisabledForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])mainMenuToolDisabledForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(mainMenuToolDisabledForecolor, this.CurrentThemeIndex); }
 		}
 
 		// MainMenuToolForecolor
@@ -1677,7 +1677,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MainMenuToolForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])mainMenuToolForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(mainMenuToolForecolor, this.CurrentThemeIndex); }
 		}
 
 		// MainMenuToolHighlightForecolor
@@ -1686,7 +1686,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MainMenuToolHighlightForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])mainMenuToolHighlightForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(mainMenuToolHighlightForecolor, this.CurrentThemeIndex); }
 		}
 
 		// MainMenuToolHighlightPressedForecolor
@@ -1695,7 +1695,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MainMenuToolHighlightPressedForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])mainMenuToolHighlightPressedForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(mainMenuToolHighlightPressedForecolor, this.CurrentThemeIndex); }
 		}
 
 		// MenuExpandButtonGradientLight
@@ -1704,7 +1704,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuExpandButtonGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])menuExpandButtonGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( menuExpandButtonGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// MenuExpandButtonGradientDark
@@ -1713,7 +1713,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuExpandButtonGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])menuExpandButtonGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( menuExpandButtonGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// MenuIconAreaGradientLight
@@ -1722,7 +1722,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuIconAreaGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])menuIconAreaGradientLight, this.CurrentThemeIndex );	}
+			get { return this.GetColorAtIndex( menuIconAreaGradientLight, this.CurrentThemeIndex );	}
 		}
 
 		// MenuIconAreaGradientDark
@@ -1731,7 +1731,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuIconAreaGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])menuIconAreaGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( menuIconAreaGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// MenuIconAreaExpandedGradientLight
@@ -1740,7 +1740,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuIconAreaExpandedGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])menuIconAreaExpandedGradientLight, this.CurrentThemeIndex );	}
+			get { return this.GetColorAtIndex( menuIconAreaExpandedGradientLight, this.CurrentThemeIndex );	}
 		}
 
 		// MenuIconAreaExpandedGradientDark
@@ -1749,7 +1749,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuIconAreaExpandedGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])menuIconAreaExpandedGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( menuIconAreaExpandedGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// MenuItemCheckmark
@@ -1758,7 +1758,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuItemCheckmark
 		{
-			get { return this.GetColorAtIndex( (Color[])menuItemCheckmark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( menuItemCheckmark, this.CurrentThemeIndex ); }
 		}
 
 		// MenuItemCheckmarkHighlight
@@ -1767,7 +1767,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuItemCheckmarkHighlight
 		{
-			get { return this.GetColorAtIndex( (Color[])menuItemCheckmarkHighlight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( menuItemCheckmarkHighlight, this.CurrentThemeIndex ); }
 		}
 
 		// MenuDroppedBackColor
@@ -1776,7 +1776,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color MenuDroppedBackColor
 		{
-			get { return this.GetColorAtIndex( (Color[])menuDroppedBackColor, this.CurrentThemeIndex );	}
+			get { return this.GetColorAtIndex( menuDroppedBackColor, this.CurrentThemeIndex );	}
 		}
 
 		// OutlookNavPaneBorder
@@ -1785,7 +1785,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneBorder
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneBorder, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneBorder, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneCurrentGroupHeaderForecolor
@@ -1794,7 +1794,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneCurrentGroupHeaderForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneCurrentGroupHeaderForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneCurrentGroupHeaderForecolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneCurrentGroupHeaderGradientLight
@@ -1803,7 +1803,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneCurrentGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneCurrentGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneCurrentGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneCurrentGroupHeaderGradientDark
@@ -1812,7 +1812,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneCurrentGroupHeaderGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneCurrentGroupHeaderGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneCurrentGroupHeaderGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneGroupHeaderGradientLight
@@ -1821,7 +1821,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneGroupHeaderGradientDark
@@ -1830,7 +1830,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneGroupHeaderGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneGroupHeaderGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneGroupHeaderGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneGroupHeaderForecolor
@@ -1839,7 +1839,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneGroupHeaderForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneGroupHeaderForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneGroupHeaderForecolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotGroupHeaderGradientLight
@@ -1848,7 +1848,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneHotGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneHotGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotGroupHeaderGradientDark
@@ -1857,7 +1857,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotGroupHeaderGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneHotGroupHeaderGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneHotGroupHeaderGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotGroupHeaderForecolor
@@ -1866,7 +1866,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotGroupHeaderForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneHotGroupHeaderForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneHotGroupHeaderForecolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotLabelItemGradientLight
@@ -1875,7 +1875,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotLabelItemGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneLabelItemGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneLabelItemGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotLabelItemGradientDark
@@ -1884,7 +1884,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotLabelItemGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneLabelItemGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneLabelItemGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotOverflowButtonGradientLight
@@ -1893,7 +1893,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotOverflowButtonGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneHotOverflowButtonGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneHotOverflowButtonGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotOverflowButtonGradientDark
@@ -1902,7 +1902,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotOverflowButtonGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneHotOverflowButtonGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneHotOverflowButtonGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotSelectedGroupHeaderGradientLight
@@ -1911,7 +1911,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotSelectedGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotSelectedGroupHeaderGradientDark
@@ -1920,7 +1920,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotSelectedGroupHeaderGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedGroupHeaderGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedGroupHeaderGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneHotSelectedGroupHeaderForecolor
@@ -1929,7 +1929,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneHotSelectedGroupHeaderForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedGroupHeaderForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedGroupHeaderForecolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneItemAreaBackcolor
@@ -1938,7 +1938,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneItemAreaBackcolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneItemAreaBackcolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneItemAreaBackcolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneOverflowButtonBackcolor
@@ -1947,7 +1947,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneOverflowButtonBackcolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneOverflowButtonBackcolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneOverflowButtonBackcolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPanePressedGroupHeaderGradientLight
@@ -1956,7 +1956,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPanePressedGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPanePressedGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPanePressedGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPanePressedGroupHeaderGradientDark
@@ -1965,7 +1965,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPanePressedGroupHeaderGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPanePressedGroupHeaderGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPanePressedGroupHeaderGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPanePressedGroupHeaderForecolor
@@ -1974,7 +1974,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPanePressedGroupHeaderForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPanePressedGroupHeaderForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPanePressedGroupHeaderForecolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPanePressedOverflowButtonGradientLight
@@ -1983,7 +1983,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPanePressedOverflowButtonGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPanePressedOverflowButtonGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPanePressedOverflowButtonGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPanePressedOverflowButtonGradientDark
@@ -1992,7 +1992,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPanePressedOverflowButtonGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPanePressedOverflowButtonGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPanePressedOverflowButtonGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSelectedGroupHeaderGradientLight
@@ -2001,7 +2001,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSelectedGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSelectedGroupHeaderGradientDark
@@ -2010,7 +2010,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSelectedGroupHeaderGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedGroupHeaderGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedGroupHeaderGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSelectedGroupHeaderForecolor
@@ -2019,7 +2019,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSelectedGroupHeaderForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedGroupHeaderForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedGroupHeaderForecolor, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSelectedOverflowButtonGradientLight
@@ -2028,7 +2028,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSelectedOverflowButtonGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedOverflowButtonGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedOverflowButtonGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSelectedOverflowButtonGradientDark
@@ -2037,7 +2037,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSelectedOverflowButtonGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSelectedOverflowButtonGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSelectedOverflowButtonGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSplitterGradientLight
@@ -2046,7 +2046,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSplitterGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSplitterGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSplitterGradientLight, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSplitterGradientDark
@@ -2055,7 +2055,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSplitterGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])outlookNavPaneSplitterGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(outlookNavPaneSplitterGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// OutlookNavPaneSplitterDarkSquare
@@ -2064,7 +2064,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSplitterDarkSquare
 		{
-			get { return this.GetColorAtIndex( (Color[])outlookNavPaneSplitterDarkSquare, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( outlookNavPaneSplitterDarkSquare, this.CurrentThemeIndex ); }
 		}
 
 		// OutlookNavPaneSplitterLightSquare
@@ -2073,7 +2073,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSplitterLightSquare
 		{
-			get { return this.GetColorAtIndex( (Color[])outlookNavPaneSplitterLightSquare, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( outlookNavPaneSplitterLightSquare, this.CurrentThemeIndex ); }
 		}
 
 		// OutlookNavPaneSplitterMiddleSquare
@@ -2082,7 +2082,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneSplitterMiddleSquare
 		{
-			get { return this.GetColorAtIndex( (Color[])outlookNavPaneSplitterMiddleSquare, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( outlookNavPaneSplitterMiddleSquare, this.CurrentThemeIndex ); }
 		}
 
 		// OutlookNavPaneLabelItemGradientLight
@@ -2091,7 +2091,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneLabelItemGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])outlookNavPaneLabelItemGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( outlookNavPaneLabelItemGradientLight, this.CurrentThemeIndex ); }
 		}
 		
 		// OutlookNavPaneLabelItemGradientDark
@@ -2100,7 +2100,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneLabelItemGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])outlookNavPaneLabelItemGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( outlookNavPaneLabelItemGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// OutlookNavPaneItemWithNoImageForeColor
@@ -2109,7 +2109,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color OutlookNavPaneItemWithNoImageForeColor
 		{
-			get { return this.GetColorAtIndex( (Color[])outlookNavPaneItemWithNoImageForeColor, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( outlookNavPaneItemWithNoImageForeColor, this.CurrentThemeIndex ); }
 		}
 
 		// PopupMenuBorder
@@ -2118,7 +2118,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color PopupMenuBorder
 		{
-			get { return this.GetColorAtIndex( (Color[])popupMenuBorder, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( popupMenuBorder, this.CurrentThemeIndex ); }
 		}
 
 		// PopupMenuToolOpenGradientLight
@@ -2127,7 +2127,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color PopupMenuToolOpenGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])popupMenuToolOpenGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( popupMenuToolOpenGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// PopupMenuToolOpenGradientDark
@@ -2136,7 +2136,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color PopupMenuToolOpenGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])popupMenuToolOpenGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( popupMenuToolOpenGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// PopupMenuToolOpenForecolor
@@ -2145,7 +2145,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color PopupMenuToolOpenForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])popupMenuToolOpenForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(popupMenuToolOpenForecolor, this.CurrentThemeIndex); }
 		}
 
 		// PressedGradientLight
@@ -2154,7 +2154,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color PressedGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])pressedGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( pressedGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// PressedGradientDark
@@ -2163,7 +2163,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color PressedGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])pressedGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( pressedGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// QuickCustomizeForecolor
@@ -2181,7 +2181,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color QuickCustomizeGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])quickCustomizeGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( quickCustomizeGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// QuickCustomizeGradientDark
@@ -2190,7 +2190,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color QuickCustomizeGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])quickCustomizeGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( quickCustomizeGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// QuickCustomizeOpenGradientLight
@@ -2199,7 +2199,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color QuickCustomizeOpenGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])quickCustomizeOpenGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( quickCustomizeOpenGradientLight, this.CurrentThemeIndex ); }
 		}
 
 		// QuickCustomizeOpenGradientDark
@@ -2208,7 +2208,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color QuickCustomizeOpenGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])quickCustomizeOpenGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( quickCustomizeOpenGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// QuickCustomizeOpenFloating
@@ -2217,7 +2217,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color QuickCustomizeOpenFloating
 		{
-			get { return this.GetColorAtIndex( (Color[])quickCustomizeOpenFloating, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( quickCustomizeOpenFloating, this.CurrentThemeIndex ); }
 		}
 
 		// SeparatorLight
@@ -2226,7 +2226,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color SeparatorLight
 		{
-			get { return this.GetColorAtIndex( (Color[])separatorLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( separatorLight, this.CurrentThemeIndex ); }
 		}
 		
 		// SeparatorDark
@@ -2235,7 +2235,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color SeparatorDark
 		{
-			get { return this.GetColorAtIndex( (Color[])separatorDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( separatorDark, this.CurrentThemeIndex ); }
 		}
 
 		// TaskPaneActiveCaptionLight
@@ -2244,7 +2244,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneActiveCaptionLight
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneActiveCaptionLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneActiveCaptionLight, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneActiveCaptionDark
@@ -2253,7 +2253,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneActiveCaptionDark
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneActiveCaptionDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneActiveCaptionDark, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneBorder
@@ -2262,7 +2262,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneBorder
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneBorder, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneBorder, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneContentArea
@@ -2271,7 +2271,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneContentArea
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneContentArea, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneContentArea, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneNavigationArea
@@ -2280,7 +2280,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneNavigationArea
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneNavigationArea, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneNavigationArea, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneNavigationToolSeparatorDark
@@ -2289,7 +2289,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneNavigationToolSeparatorDark
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneNavigationToolSeparatorDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneNavigationToolSeparatorDark, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneNavigationToolSeparatorLight
@@ -2298,7 +2298,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneNavigationToolSeparatorLight
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneNavigationToolSeparatorLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneNavigationToolSeparatorLight, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneScrollButton
@@ -2307,7 +2307,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneScrollButton
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneScrollButton, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneScrollButton, this.CurrentThemeIndex); }
 		}
 
 		// TaskPaneScrollButtonBorder
@@ -2316,7 +2316,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TaskPaneScrollButtonBorder
 		{
-			get { return this.GetColorAtIndex((Color[])taskPaneScrollButtonBorder, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(taskPaneScrollButtonBorder, this.CurrentThemeIndex); }
 		}
 
 		// TearawayStrip
@@ -2325,7 +2325,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color TearawayStrip
 		{
-			get { return this.GetColorAtIndex((Color[])tearawayStrip, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(tearawayStrip, this.CurrentThemeIndex); }
 		}
 
 		// ToolbarCornerShadowDark
@@ -2334,7 +2334,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolbarCornerShadowDark
 		{
-			get { return this.GetColorAtIndex( (Color[])toolbarCornerShadowDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolbarCornerShadowDark, this.CurrentThemeIndex ); }
 		}
 
 		// ToolbarCornerShadowLight
@@ -2343,7 +2343,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolbarCornerShadowLight
 		{
-			get { return this.GetColorAtIndex( (Color[])toolbarCornerShadowLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolbarCornerShadowLight, this.CurrentThemeIndex ); }
 		}
 
 		// ToolbarCornerShadowMedium
@@ -2352,7 +2352,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolbarCornerShadowMedium
 		{
-			get { return this.GetColorAtIndex( (Color[])toolbarCornerShadowMedium, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolbarCornerShadowMedium, this.CurrentThemeIndex ); }
 		}
 
 		// ToolbarGradientLight
@@ -2361,7 +2361,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolbarGradientLight
 		{
-			get { return this.GetColorAtIndex( (Color[])toolbarGradientLight, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolbarGradientLight, this.CurrentThemeIndex ); }
 		}
 		
 		// ToolbarGradientDark
@@ -2370,7 +2370,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolbarGradientDark
 		{
-			get { return this.GetColorAtIndex( (Color[])toolbarGradientDark, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolbarGradientDark, this.CurrentThemeIndex ); }
 		}
 
 		// ToolbarUnderline
@@ -2379,7 +2379,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolbarUnderline
 		{
-			get { return this.GetColorAtIndex( (Color[])toolbarUnderline, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolbarUnderline, this.CurrentThemeIndex ); }
 		}
 
 		// ToolBorder
@@ -2388,7 +2388,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolBorder
 		{
-			get { return this.GetColorAtIndex( (Color[])toolBorder, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolBorder, this.CurrentThemeIndex ); }
 		}
 
 		// ToolBorderHighlight
@@ -2397,7 +2397,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolBorderHighlight
 		{
-			get { return this.GetColorAtIndex( (Color[])toolBorder, this.CurrentThemeIndex ); }
+			get { return this.GetColorAtIndex( toolBorder, this.CurrentThemeIndex ); }
 		}
 
 		// ToolBorderMouseDown
@@ -2406,7 +2406,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolBorderMouseDown
 		{
-			get { return this.GetColorAtIndex((Color[])toolBorderMouseDown, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolBorderMouseDown, this.CurrentThemeIndex); }
 		}
 
 		// ToolDisabledForecolor
@@ -2415,7 +2415,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolDisabledForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])toolDisabledForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolDisabledForecolor, this.CurrentThemeIndex); }
 		}
 
 		// ToolForecolor
@@ -2424,7 +2424,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])toolForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolForecolor, this.CurrentThemeIndex); }
 		}
 
 		// ToolHighlightForecolor
@@ -2433,7 +2433,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolHighlightForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])toolHighlightForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolHighlightForecolor, this.CurrentThemeIndex); }
 		}
 
 		// ToolHighlightPressedForecolor
@@ -2442,7 +2442,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolHighlightPressedForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])toolHighlightPressedForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolHighlightPressedForecolor, this.CurrentThemeIndex); }
 		}
 
 		// ToolTipBorder
@@ -2451,7 +2451,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolTipBorder
 		{
-			get { return this.GetColorAtIndex((Color[])toolTipBorder, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolTipBorder, this.CurrentThemeIndex); }
 		}
 
 		// ToolTipForecolor
@@ -2460,7 +2460,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolTipForecolor
 		{
-			get { return this.GetColorAtIndex((Color[])toolTipForecolor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolTipForecolor, this.CurrentThemeIndex); }
 		}
 
 		// ToolTipGradientDark
@@ -2469,7 +2469,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolTipGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])toolTipGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolTipGradientDark, this.CurrentThemeIndex); }
 		}
 
 		// ToolTipGradientLight
@@ -2478,7 +2478,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public override Color ToolTipGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])toolTipGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolTipGradientLight, this.CurrentThemeIndex); }
 		}
 		#endregion Color Properties
 
@@ -2566,7 +2566,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxGroupHeaderBackColor
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxGroupHeaderBackColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxGroupHeaderBackColor, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2574,7 +2574,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxGroupHeaderGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxGroupHeaderGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxGroupHeaderGradientLight, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2582,7 +2582,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxItemAreaGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxItemAreaGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxItemAreaGradientDark, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2590,7 +2590,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxItemAreaGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxItemAreaGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxItemAreaGradientLight, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2598,7 +2598,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxItemCheckedBackColor
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxItemCheckedBackColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxItemCheckedBackColor, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2606,7 +2606,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxItemHotTrackingBackColor
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxItemHotTrackingBackColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxItemHotTrackingBackColor, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2614,7 +2614,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxItemHotTrackingAndCheckedBackColor
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxItemHotTrackingAndCheckedBackColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxItemHotTrackingAndCheckedBackColor, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2622,7 +2622,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color ToolboxItemBorderColor
 		{
-			get { return this.GetColorAtIndex((Color[])toolboxItemBorderColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(toolboxItemBorderColor, this.CurrentThemeIndex); }
 		}
 
 		#endregion Toolbox Pane Colors
@@ -2634,7 +2634,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerCaptionActiveGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerCaptionActiveGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerCaptionActiveGradientDark, this.CurrentThemeIndex); }
 		}
 	
 		/// <summary>
@@ -2642,7 +2642,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerCaptionActiveGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerCaptionActiveGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerCaptionActiveGradientLight, this.CurrentThemeIndex); }
 		}
 	
 		/// <summary>
@@ -2650,7 +2650,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerCaptionInactiveGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerCaptionInactiveGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerCaptionInactiveGradientDark, this.CurrentThemeIndex); }
 		}
 	
 		/// <summary>
@@ -2658,7 +2658,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerCaptionInactiveGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerCaptionInactiveGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerCaptionInactiveGradientLight, this.CurrentThemeIndex); }
 		}
 	
 		/// <summary>
@@ -2666,7 +2666,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerCaptionTextActive
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerCaptionTextActive, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerCaptionTextActive, this.CurrentThemeIndex); }
 		}
 		
 		/// <summary>
@@ -2674,7 +2674,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerCaptionTextInactive
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerCaptionTextInactive, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerCaptionTextInactive, this.CurrentThemeIndex); }
 		}
 	
 		/// <summary>
@@ -2682,7 +2682,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerTabAreaGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerTabAreaGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerTabAreaGradientDark, this.CurrentThemeIndex); }
 		}
 	
 		/// <summary>
@@ -2690,7 +2690,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public virtual System.Drawing.Color DockManagerTabAreaGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerTabAreaGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerTabAreaGradientLight, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2698,7 +2698,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color DockManagerTabBorder
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerTabBorder, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerTabBorder, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2706,7 +2706,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color DockManagerTabGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerTabGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerTabGradientDark, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2714,7 +2714,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color DockManagerTabGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])dockManagerTabGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dockManagerTabGradientLight, this.CurrentThemeIndex); }
 		}
 
 		#endregion //Dock Manager Colors
@@ -2726,7 +2726,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color TabGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])tabGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(tabGradientLight, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2734,7 +2734,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color TabGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])tabGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(tabGradientDark, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2742,7 +2742,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color TabBorderColor
 		{
-			get { return this.GetColorAtIndex((Color[])tabBorderColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(tabBorderColor, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2750,7 +2750,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color TabSelectedBorderColor
 		{
-			get { return this.GetColorAtIndex((Color[])tabSelectedBorderColor, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(tabSelectedBorderColor, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2758,7 +2758,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color DropDownButtonGradientLight
 		{
-			get { return this.GetColorAtIndex((Color[])dropdownButtonGradientLight, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dropdownButtonGradientLight, this.CurrentThemeIndex); }
 		}
 
 		/// <summary>
@@ -2766,7 +2766,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public System.Drawing.Color DropDownButtonGradientDark
 		{
-			get { return this.GetColorAtIndex((Color[])dropdownButtonGradientDark, this.CurrentThemeIndex); }
+			get { return this.GetColorAtIndex(dropdownButtonGradientDark, this.CurrentThemeIndex); }
 		}
 		#endregion //TabControl Colors
 	}

@@ -994,7 +994,7 @@ namespace Infragistics.Win.AppStyling
 
 							break;
 						case "office2007CustomBlendColor":
-							object blendColor = (object)parseInfo.ParseColor( reader.Value );
+							object blendColor = parseInfo.ParseColor( reader.Value );
 
 							// we check to determine if its a named color as some of the 
 							// color values (such as changes in the opacity) are properly

@@ -1072,7 +1072,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 				public bool CompleteComposition(bool cancelCompsition)
 				{
 					// Determine if the IME has a composition.
-					int size = (int)NativeWindowMethods.ImmGetCompositionString(this.hIMC, NativeWindowMethods.GCS_COMPSTR, new byte[0], 0);
+					int size = NativeWindowMethods.ImmGetCompositionString(this.hIMC, NativeWindowMethods.GCS_COMPSTR, new byte[0], 0);
 
 					if (size == 0)
 						return false;
@@ -1096,7 +1096,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 					byte[] value = new byte[0];
 
-					int bytesRequired = (int)NativeWindowMethods.ImmGetCompositionString(this.hIMC, index, value, 0);
+					int bytesRequired = NativeWindowMethods.ImmGetCompositionString(this.hIMC, index, value, 0);
 
 					value = new byte[bytesRequired];
 
@@ -1127,7 +1127,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 					byte[] value = new byte[0];
 
-					int bytesRequired = (int)NativeWindowMethods.ImmGetCompositionString(this.hIMC, index, value, 0);
+					int bytesRequired = NativeWindowMethods.ImmGetCompositionString(this.hIMC, index, value, 0);
 
 					value = new byte[bytesRequired];
 
@@ -1163,7 +1163,7 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 					byte[] value = new byte[0];
 
-					int bytesRequired = (int)NativeWindowMethods.ImmGetCompositionString(this.hIMC, index, value, 0);
+					int bytesRequired = NativeWindowMethods.ImmGetCompositionString(this.hIMC, index, value, 0);
 
 					value = new byte[bytesRequired];
 
@@ -1174,12 +1174,12 @@ namespace Infragistics.Win.FormattedLinkLabel
 
 				public int GetCursorPosition()
 				{
-					return (int)NativeWindowMethods.ImmGetCompositionString(this.hIMC, NativeWindowMethods.GCS_CURSORPOS, new byte[0], 0);
+					return NativeWindowMethods.ImmGetCompositionString(this.hIMC, NativeWindowMethods.GCS_CURSORPOS, new byte[0], 0);
 				}
 
 				public int GetDeltaStart()
 				{
-					return (int)NativeWindowMethods.ImmGetCompositionString(this.hIMC, NativeWindowMethods.GCS_DELTASTART, new byte[0], 0);
+					return NativeWindowMethods.ImmGetCompositionString(this.hIMC, NativeWindowMethods.GCS_DELTASTART, new byte[0], 0);
 				}
 
 				public void SendMouseMessageToIMEWindow(IntPtr wParam)

@@ -989,8 +989,8 @@ namespace Infragistics.Win.FormattedLinkLabel
                     {
                         this.graphics.TextRenderingHint =
                             (mode == Infragistics.Win.TextSmoothingMode.AntiAlias)
-                                ? (System.Drawing.Text.TextRenderingHint)System.Drawing.Text.TextRenderingHint.AntiAlias
-                                : (System.Drawing.Text.TextRenderingHint)this.origTextRenderingHint;
+                                ? System.Drawing.Text.TextRenderingHint.AntiAlias
+                                : this.origTextRenderingHint;
                     }
 
                 }
@@ -1003,7 +1003,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                 {
                     if (null != this.graphics)
                     {
-                        this.graphics.TextRenderingHint = (System.Drawing.Text.TextRenderingHint)this.origTextRenderingHint;
+                        this.graphics.TextRenderingHint = this.origTextRenderingHint;
                     }
                 }
             }

@@ -668,7 +668,7 @@ namespace Infragistics.Win.UltraActivityIndicator
         {
             get
             {
-                return (DefaultableBoolean)this.useOsThemes;
+                return this.useOsThemes;
             }
             set
             {

@@ -347,7 +347,7 @@ namespace Infragistics.Win.UltraWinEditors
 				{
 					// Draw the arrow by ourselves.
 					Rectangle arrowRect = this.RectInsideButtonBorders;
-					arrowRect = new Rectangle(arrowRect.Right - 10, arrowRect.Bottom - (arrowRect.Height / 2 + (int)5), 10, 10);
+					arrowRect = new Rectangle(arrowRect.Right - 10, arrowRect.Bottom - (arrowRect.Height / 2 + 5), 10, 10);
 					drawParams.DrawArrowIndicator( ScrollButton.Down, arrowRect, buttonState );
 				}
 
@@ -409,7 +409,7 @@ namespace Infragistics.Win.UltraWinEditors
 				}
 
 				Rectangle r = this.RectInsideButtonBorders;
-				Rectangle arrowRect = new Rectangle(r.Right - 10, r.Bottom - (r.Height / 2 + (int)5), 10, 10);
+				Rectangle arrowRect = new Rectangle(r.Right - 10, r.Bottom - (r.Height / 2 + 5), 10, 10);
 				drawParams.DrawArrowIndicator(ScrollButton.Down, arrowRect, this.ButtonState);
 			}
 		}

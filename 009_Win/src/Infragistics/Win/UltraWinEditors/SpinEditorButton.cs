@@ -579,7 +579,7 @@ namespace Infragistics.Win.UltraWinEditors
 			UIRole editorUIRole = editorButtonElem.UIRole;
 
 			UIElementButtonStyle roleButtonStyle = compRole != null
-				? (UIElementButtonStyle)editorUIRole.GetButtonStyle(compRole)
+				? editorUIRole.GetButtonStyle(compRole)
 				: UIElementButtonStyle.Default;
 
 			UIElementButtonStyle buttonStyle = StyleUtilities.CalculateResolvedValue(compRole, roleButtonStyle, this.ButtonStyle, UIElementButtonStyle.Default);

@@ -1001,7 +1001,7 @@ namespace Infragistics.Win.UltraWinEditors
                 if (this.TrackBarEditor.HasMidpoint)
                 {
                     int midpoint = (int)this.TrackBarEditor.MidpointSettings.Value;
-                    basePoint = this.GetPointFromValue((int)midpoint);
+                    basePoint = this.GetPointFromValue(midpoint);
                     if (x <= basePoint)
                         distancePerStep = this.StepDistanceStart;
                     else
@@ -1027,7 +1027,7 @@ namespace Infragistics.Win.UltraWinEditors
                 if (this.TrackBarEditor.HasMidpoint)
                 {
                     int midpoint = (int)this.TrackBarEditor.MidpointSettings.Value;
-                    basePoint = this.GetPointFromValue((int)midpoint);
+                    basePoint = this.GetPointFromValue(midpoint);
                     if (y <= basePoint)
                     {
                         y += basePoint;

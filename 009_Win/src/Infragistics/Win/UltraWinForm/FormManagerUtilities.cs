@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinForm
 			int lParamAsInt = lParam.ToInt32();
 
 			int x = (short)(lParamAsInt & 0xFFFF);
-			int y = (short)(((int)(lParamAsInt >> 16)) & 0xFFFF);
+			int y = (short)(((lParamAsInt >> 16)) & 0xFFFF);
 
 			return new Point(x, y);
 		}

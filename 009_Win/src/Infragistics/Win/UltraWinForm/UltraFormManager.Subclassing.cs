@@ -754,8 +754,8 @@ namespace Infragistics.Win.UltraWinForm
 
 		event EventHandler Infragistics.Win.UltraWinToolbars.IToolbarsManager.Disposed
 		{
-			add { this.Events.AddHandler(UltraFormManager.EVENT_DISPOSED, (EventHandler)value);}
-			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_DISPOSED, (EventHandler)value);}
+			add { this.Events.AddHandler(UltraFormManager.EVENT_DISPOSED, value);}
+			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_DISPOSED, value);}
 		}
 
 		#endregion //Disposed
@@ -764,8 +764,8 @@ namespace Infragistics.Win.UltraWinForm
 
 		event EventHandler Infragistics.Win.UltraWinToolbars.IToolbarsManager.FormDisplayStyleChanged
 		{
-			add { this.Events.AddHandler(UltraFormManager.EVENT_FORMDISPLAYSTYLECHANGED, (EventHandler)value);}
-			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_FORMDISPLAYSTYLECHANGED, (EventHandler)value);}
+			add { this.Events.AddHandler(UltraFormManager.EVENT_FORMDISPLAYSTYLECHANGED, value);}
+			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_FORMDISPLAYSTYLECHANGED, value);}
 		}		
 
 		#endregion //FormDisplayStyleChanged
@@ -773,8 +773,8 @@ namespace Infragistics.Win.UltraWinForm
 		#region FormActivationChanged
 		event EventHandler Infragistics.Win.UltraWinToolbars.IToolbarsManager.FormActivationChanged
 		{
-			add { this.Events.AddHandler(UltraFormManager.EVENT_FORMACTIVATIONCHANGED, (EventHandler)value);}
-			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_FORMACTIVATIONCHANGED, (EventHandler)value);}
+			add { this.Events.AddHandler(UltraFormManager.EVENT_FORMACTIVATIONCHANGED, value);}
+			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_FORMACTIVATIONCHANGED, value);}
 		}
 		#endregion 
 
@@ -878,8 +878,8 @@ namespace Infragistics.Win.UltraWinForm
 		#region ToolbarFormBorderStyleChanged
 		event EventHandler Infragistics.Win.UltraWinToolbars.IToolbarsManager.ToolbarFormBorderStyleChanged
 		{
-			add { this.Events.AddHandler(UltraFormManager.EVENT_TOOLBARFORMBORDERSTYLECHANGED, (EventHandler)value);}
-			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_TOOLBARFORMBORDERSTYLECHANGED, (EventHandler)value);}
+			add { this.Events.AddHandler(UltraFormManager.EVENT_TOOLBARFORMBORDERSTYLECHANGED, value);}
+			remove{ this.Events.RemoveHandler(UltraFormManager.EVENT_TOOLBARFORMBORDERSTYLECHANGED, value);}
 		}
 		#endregion ToolbarFormBorderStyleChanged
 

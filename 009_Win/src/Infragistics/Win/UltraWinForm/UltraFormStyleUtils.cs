@@ -89,7 +89,7 @@ namespace Infragistics.Win.UltraWinForm
             ComponentRole compRole = GetComponentRole(manager);
             if ( compRole != null )
             {
-                string propName = UltraFormStyleUtils.GetCustomPropertyName( (CustomProperty)prop );
+                string propName = UltraFormStyleUtils.GetCustomPropertyName( prop );
 
                 object styleVal = null;
                 if (compRole.HasProperty(propName))

@@ -4873,9 +4873,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 if (valType == typeof(DateTime))
                     maxDataVal = DateTime.MaxValue;
                 else if (valType == typeof(Int16))
-                    maxDataVal = (Int16) Int16.MaxValue;
+                    maxDataVal = Int16.MaxValue;
                 else if (valType == typeof(UInt16))
-                    maxDataVal = (UInt16) UInt16.MaxValue;
+                    maxDataVal = UInt16.MaxValue;
                 else if (valType == typeof(Int32))
                     maxDataVal = Int32.MaxValue;
                 else if (valType == typeof(UInt32))
@@ -4906,13 +4906,13 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             {
                 maxDataVal = Convert.ToDecimal(maxDataVal) < Int16.MaxValue ? 
 								maxDataVal :
-								(Int16) Int16.MaxValue;
+								Int16.MaxValue;
             }  
             else if (valType == typeof(UInt16))
             {
                 maxDataVal = Convert.ToDecimal(maxDataVal) < UInt16.MaxValue ? 
 								maxDataVal :
-								(UInt16) UInt16.MaxValue;
+								UInt16.MaxValue;
             }                         
             else if (valType == typeof(Int32))
             {
@@ -4942,13 +4942,13 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             {
                 maxDataVal = Convert.ToDecimal(maxDataVal) < Byte.MaxValue ? 
 								maxDataVal :
-								(Byte) Byte.MaxValue;
+								Byte.MaxValue;
             }  
             else if (valType == typeof(SByte))
             {
                 maxDataVal = Convert.ToDecimal(maxDataVal) < SByte.MaxValue ? 
 								maxDataVal :
-								(SByte) SByte.MaxValue;
+								SByte.MaxValue;
             }                        
             else if (valType == typeof(Single))
             {
@@ -4992,7 +4992,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 if (valType == typeof(DateTime))
                     minDataVal = DateTime.MinValue;
                 else if (valType == typeof(Int16))
-                    minDataVal = (Int16) Int16.MinValue;
+                    minDataVal = Int16.MinValue;
                 else if (valType == typeof(UInt16))
                     minDataVal = (UInt16) 0;
                 else if (valType == typeof(Int32))
@@ -5000,13 +5000,13 @@ namespace Infragistics.Win.UltraWinMaskedEdit
                 else if (valType == typeof(UInt32))
                     minDataVal = (UInt32) 0;
                 else if (valType == typeof(Int64))
-                    minDataVal = (Int64) Int64.MinValue;
+                    minDataVal = Int64.MinValue;
                 else if (valType == typeof(UInt64))
                     minDataVal = (UInt64) 0;
                 else if (valType == typeof(Byte))
                     minDataVal = (Byte) 0;
                 else if (valType == typeof(SByte))
-                    minDataVal = (SByte) SByte.MinValue;
+                    minDataVal = SByte.MinValue;
                 else if (valType == typeof(Single))
                     minDataVal = Single.MinValue;
                 else if (valType == typeof(Decimal))
@@ -5025,7 +5025,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             {                
                 minDataVal = Convert.ToDecimal(minDataVal) > Int16.MinValue ? 
 								minDataVal :
-								(Int16) Int16.MinValue;
+								Int16.MinValue;
             }              
             else if (valType == typeof(UInt16))
             { 
@@ -5049,7 +5049,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             {                
                 minDataVal = Convert.ToDecimal(minDataVal) > Int64.MinValue ? 
 								minDataVal :
-								(Int64) Int64.MinValue;
+								Int64.MinValue;
             }    
             else if (valType == typeof(UInt64))
             { 
@@ -5067,7 +5067,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             {                
                 minDataVal = Convert.ToDecimal(minDataVal) > SByte.MinValue ? 
 								minDataVal :
-								(SByte) SByte.MinValue;
+								SByte.MinValue;
             }              
             else if (valType == typeof(Single))
             {

@@ -954,7 +954,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 				for ( int i = 0; i < characterRanges.Count; i++ )
 				{
-					CharacterRange range = (CharacterRange)characterRanges[i];
+					CharacterRange range = characterRanges[i];
 					if ( range.First + range.Length <= str.Length )
 					{
 						string newStr = str.Substring( range.First, range.Length );

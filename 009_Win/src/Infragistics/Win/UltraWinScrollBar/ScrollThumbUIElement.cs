@@ -262,9 +262,9 @@ namespace Infragistics.Win.UltraWinScrollBar
 		    {
 				Color backColor = drawParams.AppearanceData.GetBackColor(this.Enabled);
 
-				int red	  = Math.Abs(backColor.R - (int)255);
-				int green = Math.Abs(backColor.G - (int)255);
-				int blue  = Math.Abs(backColor.B - (int)255);
+				int red	  = Math.Abs(backColor.R - 255);
+				int green = Math.Abs(backColor.G - 255);
+				int blue  = Math.Abs(backColor.B - 255);
 
 				Color negativeColor = Color.FromArgb(backColor.A, red, green, blue);
 				System.Drawing.Drawing2D.HatchBrush brush = drawParams.CreateHatchBrush( System.Drawing.Drawing2D.HatchStyle.Percent50, negativeColor, backColor );

@@ -477,7 +477,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 
 			if ( rowNumber <= this.FirstVisibleTabsOnRowArray.Count )
-				return (ITabItem) this.FirstVisibleTabsOnRowArray[ rowNumber - 1 ];
+				return this.FirstVisibleTabsOnRowArray[ rowNumber - 1 ];
 
 
 			int count = this.tabProvider.Tabs.Count;
@@ -527,7 +527,7 @@ namespace Infragistics.Win.UltraWinTabs
 			// 
 			if ( rowNumber < this.FirstVisibleTabsOnRowArray.Count )
 			{
-				lastTabItem = (ITabItem) this.FirstVisibleTabsOnRowArray[ rowNumber ];
+				lastTabItem = this.FirstVisibleTabsOnRowArray[ rowNumber ];
 				if ( null != lastTabItem )
 					return this.GetPreviousVisibleTabItem( lastTabItem );
 			}
