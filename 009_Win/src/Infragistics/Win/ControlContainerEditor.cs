@@ -516,9 +516,7 @@ namespace Infragistics.Win
 			if (prop == null)
 				throw new ArgumentException(SR.GetString("LE_ArgumentException_190", controlInfo.PropertyNameResolved, controlInfo.Control.GetType()));
 
-			object val = prop.GetValue(controlInfo.Control);
-
-			return val;
+			return prop.GetValue(controlInfo.Control);
 		}
 
 		#endregion GetControlValue
@@ -648,9 +646,7 @@ namespace Infragistics.Win
 				// ignore it. don't display it as it will be disruptive to the user's view
 				//
 				bool isDesignMode = renderingControl.Site != null ? renderingControl.Site.DesignMode : false;
-				bool shouldShowRenderingControl = !isDesignMode;
-
-				return shouldShowRenderingControl;
+				return !isDesignMode;
 			}
 		}
 

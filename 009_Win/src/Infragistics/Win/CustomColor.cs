@@ -72,8 +72,7 @@ namespace Infragistics.Win
         {
             get
             {
-                bool result = this.Color != Color.FromArgb( 16777215 );
-                return result;
+                return this.Color != Color.FromArgb( 16777215 );
             }
         }
     }

@@ -353,15 +353,13 @@ namespace Infragistics.Win
 					parameters.Format.FormatFlags &= ~StringFormatFlags.DirectionVertical;
 				}
 
-				SizeF retValue = DrawUtility.MeasureStringHorizontalFlowHelper( 
+				return DrawUtility.MeasureStringHorizontalFlowHelper( 
 					ref parameters, 
 					trackCharactersFitted, 
 					out charactersFitted, 
 					out linesFilled,
 					ref unrotatedLayoutArea,
 					out unrotatedTextSize );
-
-				return retValue;
 			}
 			finally
 			{

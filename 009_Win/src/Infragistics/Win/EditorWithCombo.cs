@@ -1074,8 +1074,7 @@ namespace Infragistics.Win
 		{ 
 			get
 			{
-				EditorWithTextUIElement noTextUI = this.ElementBeingEdited.GetDescendant(typeof(EditorWithTextUIElement)) as EditorWithTextUIElement;
-				return noTextUI;
+				return this.ElementBeingEdited.GetDescendant(typeof(EditorWithTextUIElement)) as EditorWithTextUIElement;
 			}
 		}
 
@@ -4180,8 +4179,7 @@ namespace Infragistics.Win
             // Use the owner's value when the element is not in edit mode.
             // 
 			object val = !embeddableElement.IsInEditMode ? owner.GetValue( ownerContext ) : this.EditorValue;
-			System.Collections.IList checkedValues = checkedListSettings.GetValues( checkedItemList, val ) ;
-			return checkedValues;
+			return checkedListSettings.GetValues( checkedItemList, val );
 		}
 
 		private static string GetCheckedItemListText( EditorCheckedListSettings checkedListSettings, ICheckedItemList checkedItemList,

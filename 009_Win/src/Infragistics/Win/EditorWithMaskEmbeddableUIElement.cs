@@ -100,8 +100,7 @@ namespace Infragistics.Win
 
 				if (owner != null)
 				{
-					EmbeddableElementDisplayStyle result = owner.GetDisplayStyle(ownerContext);
-					return result;
+					return owner.GetDisplayStyle(ownerContext);
 				}
 
 				return EmbeddableElementDisplayStyle.Standard;

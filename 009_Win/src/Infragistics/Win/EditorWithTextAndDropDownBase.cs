@@ -344,8 +344,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				EditorWithTextUIElement elem = this.ElementBeingEdited.GetDescendant( typeof( EditorWithTextUIElement ) ) as EditorWithTextUIElement;
-				return elem;
+				return this.ElementBeingEdited.GetDescendant( typeof( EditorWithTextUIElement ) ) as EditorWithTextUIElement;
 			}
 		}
 

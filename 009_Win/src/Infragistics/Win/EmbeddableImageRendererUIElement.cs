@@ -60,8 +60,7 @@ namespace Infragistics.Win
 
 				if (owner != null)
 				{
-					EmbeddableElementDisplayStyle style = owner.GetDisplayStyle(context );
-					return style;
+					return owner.GetDisplayStyle(context );
 				}
 
 				return EmbeddableElementDisplayStyle.Standard;

@@ -318,9 +318,7 @@ namespace Infragistics.Win
 
 			try
 			{
-				Font f = new Font( fontFamily, sizeInPoints, fontStyle, GraphicsUnit.Point );
-				
-				return f;
+				return new Font( fontFamily, sizeInPoints, fontStyle, GraphicsUnit.Point );
 			}
 			catch ( Exception )
 			{

@@ -793,9 +793,7 @@ namespace Infragistics.Win
 			if (valueState >= this.RowCount)
 				valueState = 0;
 
-			Rectangle rectStorage = GetStorageRect(valueState, visualState, this.GlyphSize);
-
-			return rectStorage;
+			return GetStorageRect(valueState, visualState, this.GlyphSize);
 		}
 		
 		// Added static method so it could be called from Combine method above

@@ -1157,8 +1157,7 @@ namespace Infragistics.Win
 										  TextPlacement textPlacement )
 		{
 			UIElementBorderWidths borders = DrawUtility.CalculateBorderWidths( borderStyle, borderSides );
-			Size size = InternalCalculateImageAndTextSize( imgSize, textSize, imagePadding, textPadding, padding, textPlacement, borders, false );
-			return size;
+			return InternalCalculateImageAndTextSize( imgSize, textSize, imagePadding, textPadding, padding, textPlacement, borders, false );
 		}
 
 		/// <summary>
@@ -1302,8 +1301,7 @@ namespace Infragistics.Win
 
 			UIElementBorderWidths borders = DrawUtility.CalculateButtonBorderWidths( buttonStyle, UIElementButtonState.Normal, borderSides, null, true );
 
-			Size size = InternalCalculateImageAndTextSize( imgSize, textSize, imagePadding, textPadding, padding, textPlacement, borders, false );
-			return size;
+			return InternalCalculateImageAndTextSize( imgSize, textSize, imagePadding, textPadding, padding, textPlacement, borders, false );
 		}
 
 		/// <summary>

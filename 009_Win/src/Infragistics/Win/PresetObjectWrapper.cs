@@ -108,10 +108,8 @@ namespace Infragistics.Win
 
             bool isLookProperty = IsInList(propertyDescriptor.Name, lookProps);
             bool isBehaviorProperty = IsInList(propertyDescriptor.Name, behaviorProps);
-            bool res = (includeLookProperties && isLookProperty) || (includeBehaviorProperties && isBehaviorProperty)||(includeOtherProperties && !isLookProperty && !isBehaviorProperty) ||
+            return (includeLookProperties && isLookProperty) || (includeBehaviorProperties && isBehaviorProperty)||(includeOtherProperties && !isLookProperty && !isBehaviorProperty) ||
                    ((!isLookProperty) && (!isBehaviorProperty) && includeOtherProperties);
-
-            return res;
         }
 
         /// <summary>

@@ -155,13 +155,11 @@ namespace Infragistics.Win
 					ref themeRECT,
 					ref contentRect );
 
-				Rectangle newRect = new Rectangle( 
+				return new Rectangle( 
 					contentRect.left, 
 					contentRect.top, 
 					contentRect.right - contentRect.left,
 					contentRect.bottom - contentRect.top );
-
-				return newRect;
 			}
 			catch( Exception )
 			{
@@ -254,13 +252,11 @@ namespace Infragistics.Win
 					ref RECTRect,
 					ref contentRECTRect );
 
-				Rectangle newRect = new Rectangle( 
+				return new Rectangle( 
 					contentRECTRect.left, 
 					contentRECTRect.top, 
 					contentRECTRect.right - contentRECTRect.left,
 					contentRECTRect.bottom - contentRECTRect.top );
-
-				return newRect;
 			}
 			catch( Exception )
 			{
@@ -1286,8 +1282,7 @@ namespace Infragistics.Win
 
                         // Create the renderer and set the rectangle.
                         VisualStyleRenderer renderer = new VisualStyleRenderer(element);
-                        Rectangle contentRect = renderer.GetBackgroundContentRectangle(grfx, bounds);
-                        return contentRect;
+                        return renderer.GetBackgroundContentRectangle(grfx, bounds);
                     }
                 }
                 catch (Exception ex)
@@ -1322,9 +1317,7 @@ namespace Infragistics.Win
                     {
                         // Create the renderer and compute the background extent.
                         VisualStyleRenderer renderer = new VisualStyleRenderer(element);
-                        Rectangle extentRect = renderer.GetBackgroundExtent(grfx, contentBounds);
-
-                        return extentRect;
+                        return renderer.GetBackgroundExtent(grfx, contentBounds);
                     }
                 }
                 catch (Exception ex)
@@ -1358,8 +1351,7 @@ namespace Infragistics.Win
                     if (VisualStyleRenderer.IsElementDefined(element))
                     {
                         ColorProperty prop = ColorPropertyFromThemeColorProperty(themeColorProperty);
-                        Color color = new VisualStyleRenderer(element).GetColor(prop);
-                        return color;
+                        return new VisualStyleRenderer(element).GetColor(prop);
                     }
                 }
                 catch (Exception ex)
@@ -1395,8 +1387,7 @@ namespace Infragistics.Win
                     // If it's valid, get the size of the item.
                     if (VisualStyleRenderer.IsElementDefined(element))
                     {
-                        Size itemSize = new VisualStyleRenderer(element).GetPartSize(grfx, ThemeSizeType.Draw);
-                        return itemSize;
+                        return new VisualStyleRenderer(element).GetPartSize(grfx, ThemeSizeType.Draw);
                     }
                 }
                 catch (Exception ex)

@@ -1164,14 +1164,12 @@ namespace Infragistics.Win
 
 				UltraWinEditors.TrackBarViewStyle defValue = value1 == UltraWinEditors.TrackBarViewStyle.Default ? UltraWinEditors.TrackBarViewStyle.Standard : value1;
 
-				UltraWinEditors.TrackBarViewStyle val2 = (UltraWinEditors.TrackBarViewStyle)StyleUtilities.CalculateResolvedValue(
+				return (UltraWinEditors.TrackBarViewStyle)StyleUtilities.CalculateResolvedValue(
 					ro,
 					val,
 					value1,
 					UltraWinEditors.TrackBarViewStyle.Default,
 					defValue );
-
-				return val2;
 			}
 		}
 

@@ -188,9 +188,7 @@ namespace Infragistics.Win
         {
             get 
             { 
-                System.Drawing.Graphics graphics = this.draw.GetGraphics(ref this);
-
-                return graphics;
+                return this.draw.GetGraphics(ref this);
             }
         }
 

@@ -2207,9 +2207,7 @@ namespace Infragistics.Win
 
 				if ( index >= 0 && index < childElements.Length )
 				{
-					AccessibleObject retVal = childElements[ index ].AccessibilityInstance;
-
-					return retVal;
+					return childElements[ index ].AccessibilityInstance;
 				}
 
 				return null;
@@ -2245,8 +2243,7 @@ namespace Infragistics.Win
 						arr.Add( childElem );
 				}
 
-				ValueListItemUIElement[] retArr = arr.ToArray( typeof( ValueListItemUIElement ) ) as ValueListItemUIElement[];
-				return retArr;
+				return arr.ToArray( typeof( ValueListItemUIElement ) ) as ValueListItemUIElement[];
 			}
 		}
 
@@ -2415,9 +2412,7 @@ namespace Infragistics.Win
             if ((selectionIndex + selectionLength) < itemText.Length)
                 boldString.Append(itemText.Substring(selectionIndex + selectionLength));
 
-            string boldText = boldString.ToString();
-
-            return boldText;
+            return boldString.ToString();
         }
 
         #endregion //FormatTextForSelection

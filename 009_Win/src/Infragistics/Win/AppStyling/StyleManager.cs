@@ -961,9 +961,7 @@ namespace Infragistics.Win.AppStyling
 
 			string styleLibraryName = component == null ? null : component.StyleLibraryName;
 
-			StyleManager style = StyleManager.FromName( componentStyle, styleLibraryName );
-
-			return style;
+			return StyleManager.FromName( componentStyle, styleLibraryName );
 		}
 		#endregion //FromComponentRole
 

@@ -1082,8 +1082,7 @@ namespace Infragistics.Win.AppStyling
 
 		internal static short ParseShort(string value)
 		{
-			short retVal = short.Parse(value, System.Globalization.NumberStyles.Integer, CultureInfo);
-			return retVal;
+			return short.Parse(value, System.Globalization.NumberStyles.Integer, CultureInfo);
 		}
 
 		internal static object ParseSerializedObject(string value)
@@ -1358,8 +1357,7 @@ namespace Infragistics.Win.AppStyling
 					serializer.Serialize(stream, value);
 					stream.Position = 0;
 					byte[] imageArray = stream.GetBuffer();
-					string encodedValue = Convert.ToBase64String(imageArray);
-					return encodedValue;
+					return Convert.ToBase64String(imageArray);
 				}
 				finally
 				{
@@ -1637,8 +1635,7 @@ namespace Infragistics.Win.AppStyling
 				if (componentRole != null)
 				{
 					object styleValue = componentRole.StyleManager.GetSharedObjectPropertyValue(componentRole, sharedObjectName, propertyName);
-					object retVal = StyleUtilities.CalculateResolvedValue(componentRole.ResolutionOrder, styleValue, editorValue, defaultValue, defaultResolvedValue);
-					return retVal;
+					return StyleUtilities.CalculateResolvedValue(componentRole.ResolutionOrder, styleValue, editorValue, defaultValue, defaultResolvedValue);
 				}
 			}
 

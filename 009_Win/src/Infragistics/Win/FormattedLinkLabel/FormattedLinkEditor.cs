@@ -2790,10 +2790,7 @@ namespace Infragistics.Win.FormattedLinkLabel
                     {
                         get
                         {
-                            AccessibleStates state =
-                                AccessibleStates.Selected | AccessibleStates.Selectable;
-
-                            return state;
+                            return AccessibleStates.Selected | AccessibleStates.Selectable;
                         }
                     }
                     #endregion //State

@@ -792,9 +792,7 @@ namespace Infragistics.Win.FormattedLinkLabel
         internal int GetFontHeight(NodeBase node)
         {
             Font font = this.GetFont(node);
-            int height = this.GetFontHeight(font);
-
-            return height;
+            return this.GetFontHeight(font);
         }
 		#endregion //Internal
 

@@ -604,15 +604,13 @@ namespace Infragistics.Win.Layout
                 }
             }
 
-            GridBagLayoutCache layoutCache = new GridBagLayoutCache(gccArrOrigOrder,
+            return new GridBagLayoutCache(gccArrOrigOrder,
                                             colWeights,
                                             rowWeights,
                                             rowHeightsPref,
                                             colWidthsPref,
                                             rowHeightsMin,
                                             colWidthsMin);
-
-            return layoutCache;
         }
 
 

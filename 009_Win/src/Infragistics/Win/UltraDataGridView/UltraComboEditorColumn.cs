@@ -128,9 +128,7 @@ namespace Infragistics.Win.UltraDataGridView
 		/// <returns>An <see cref="EmbeddableEditorBase"/> derived instance.</returns>
 		protected override EmbeddableEditorBase CreateEditor()
 		{
-			EditorWithCombo editor = new EditorWithCombo( this.Owner );
-
-			return editor;
+			return new EditorWithCombo( this.Owner );
 		}
 
 		#endregion CreateEditor

@@ -331,9 +331,7 @@ namespace Infragistics.Win.UltraDataGridView
 			valueArea.X = valueArea.X - cellDisplayRect.X;
 			valueArea.Y = valueArea.Y - cellDisplayRect.Y;
 
-			Rectangle errorIconBounds = new Rectangle( valueArea.Right - 4 - 12, valueArea.Y + (valueArea.Height - 11) / 2, 12, 11 );
-
-			return errorIconBounds;
+			return new Rectangle( valueArea.Right - 4 - 12, valueArea.Y + (valueArea.Height - 11) / 2, 12, 11 );
 
 		
 		}

@@ -55,9 +55,7 @@ namespace Infragistics.Win.UltraDataGridView
         /// <returns>An <see cref="EmbeddableEditorBase"/> derived instance.</returns>
         protected override EmbeddableEditorBase CreateEditor()
         {
-            DateTimeEditor editor = new DateTimeEditor( this.Owner );
-
-            return editor;
+            return new DateTimeEditor( this.Owner );
         }
         #endregion // CreateEditor
 

@@ -81,8 +81,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 		protected override EmbeddableEditorBase CreateEditor()
 		{
-			FontNameEditor fontNameEditor = new FontNameEditor(Owner);
-			return fontNameEditor;
+			return new FontNameEditor(Owner);
 		}
 
 		protected override void InitializeFrom(UltraColumnBase source)

@@ -125,8 +125,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 		protected override EmbeddableEditorBase CreateEditor()
 		{
-			EmbeddableImageRenderer embeddableImageRenderer = new EmbeddableImageRenderer(Owner);
-			return embeddableImageRenderer;
+			return new EmbeddableImageRenderer(Owner);
 		}
 
 		protected override void InitializeEditor()

@@ -54,9 +54,7 @@ namespace Infragistics.Win.UltraDataGridView
         /// <returns>An <see cref="EmbeddableEditorBase"/> derived instance.</returns>
         protected override EmbeddableEditorBase CreateEditor()
         {
-            EditorWithMask editor = new EditorWithMask( this.Owner );
-
-            return editor;
+            return new EditorWithMask( this.Owner );
         }
         #endregion CreateEditor
 

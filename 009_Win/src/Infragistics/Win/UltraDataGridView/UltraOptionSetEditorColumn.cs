@@ -236,8 +236,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 		private OptionSetEditor CreateEditorInternal()
 		{
-			OptionSetEditor optionSetEditor = new OptionSetEditor(Owner);
-			return optionSetEditor;
+			return new OptionSetEditor(Owner);
 		}
 	}
 }

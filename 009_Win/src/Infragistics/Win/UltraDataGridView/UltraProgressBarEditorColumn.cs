@@ -276,8 +276,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 		private Infragistics.Win.UltraWinProgressBar.ProgressBarEditor CreateEditorInternal()
 		{
-			Infragistics.Win.UltraWinProgressBar.ProgressBarEditor progressBarEditor = new Infragistics.Win.UltraWinProgressBar.ProgressBarEditor(Owner);
-			return progressBarEditor;
+			return new Infragistics.Win.UltraWinProgressBar.ProgressBarEditor(Owner);
 		}
 	}
 }

@@ -100,8 +100,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 		protected override EmbeddableEditorBase CreateEditor()
 		{
-			EditorWithText editorWithText = new EditorWithText(Owner);
-			return editorWithText;
+			return new EditorWithText(Owner);
 		}
 
 		protected override UltraColumnBase.ColumnOwner CreateOwner()

@@ -192,8 +192,7 @@ namespace Infragistics.Win.UltraDataGridView
         {
             get
             {
-                Type valuesType = typeof(string);
-                return valuesType;
+                return typeof(string);
             }
         }        
         #endregion //FormattedValueType

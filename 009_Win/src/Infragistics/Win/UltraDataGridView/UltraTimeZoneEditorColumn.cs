@@ -46,8 +46,7 @@ namespace Infragistics.Win.UltraDataGridView
 
 		protected override EmbeddableEditorBase CreateEditor()
 		{
-			TimeZoneEditor timeZoneEditor = new TimeZoneEditor(Owner);
-			return timeZoneEditor;
+			return new TimeZoneEditor(Owner);
 		}
 	}
 }

@@ -320,8 +320,7 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			get
 			{
-				IEditorDataFilter dataFilter = this.InternalEditor.DataFilter;
-				return dataFilter;
+				return this.InternalEditor.DataFilter;
 			}
 			set
 			{
@@ -1110,9 +1109,7 @@ namespace Infragistics.Win.UltraWinEditors
 				if (uiElement == null)
 					return null;
 
-                EmbeddableUIElementBase element = uiElement.GetDescendant(typeof(EmbeddableUIElementBase)) as EmbeddableUIElementBase;
-
-                return element;
+                return uiElement.GetDescendant(typeof(EmbeddableUIElementBase)) as EmbeddableUIElementBase;
 			}
             #endregion GetEditorElement
             #region DesignMode

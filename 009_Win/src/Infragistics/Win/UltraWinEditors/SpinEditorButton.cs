@@ -582,9 +582,7 @@ namespace Infragistics.Win.UltraWinEditors
 				? editorUIRole.GetButtonStyle(compRole)
 				: UIElementButtonStyle.Default;
 
-			UIElementButtonStyle buttonStyle = StyleUtilities.CalculateResolvedValue(compRole, roleButtonStyle, this.ButtonStyle, UIElementButtonStyle.Default);
-
-			return buttonStyle;
+			return StyleUtilities.CalculateResolvedValue(compRole, roleButtonStyle, this.ButtonStyle, UIElementButtonStyle.Default);
 		}
 
 		#endregion //GetButtonStyleHelper

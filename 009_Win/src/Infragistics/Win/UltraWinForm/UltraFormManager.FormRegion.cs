@@ -818,11 +818,9 @@ namespace Infragistics.Win.UltraWinForm
 			get
 			{
 				bool isOffice2000Style = this.StyleResolved == UltraFormStyle.Office2000;
-				int height = ( isOffice2000Style ) 
+				return ( isOffice2000Style ) 
 					? 14
 					: 16;
-
-				return height;
 			}
 		}
 

@@ -288,8 +288,7 @@ namespace Infragistics.Win.UltraWinForm {
                         else
                         {
                             int index = children - 1;
-                            AccessibleObject child = this.GetChild( index );
-                            return child;
+                            return this.GetChild( index );
                         }
                     default:
                         return null;

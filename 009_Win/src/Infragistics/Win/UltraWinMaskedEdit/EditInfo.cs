@@ -458,8 +458,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
         {
             get
             {
-                bool readOnly = this.MaskInfo.Owner.IsReadOnly(this.MaskInfo.OwnerContext);
-                return readOnly;
+                return this.MaskInfo.Owner.IsReadOnly(this.MaskInfo.OwnerContext);
             }
         }
        

@@ -99,11 +99,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				EditorWithMask.SetText( maskInfo.Sections, str, 
 					promptChar, padChar );
 
-			string result =
-				EditorWithMask.GetText( maskInfo.Sections,
+			return EditorWithMask.GetText( maskInfo.Sections,
 					maskMode, promptChar, padChar );
-
-			return result;
 		}
 	}
 }

@@ -53,8 +53,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		{
 			get
 			{
-				EmbeddableUIElementBase element = this.MaskedEditEmbeddableElement.HighestLevelEmbeddableElement;
-				return element;
+				return this.MaskedEditEmbeddableElement.HighestLevelEmbeddableElement;
 			}
 		}
 

@@ -309,9 +309,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 			if ( null == ps )
 				return 1;
 
-			int result = this.Percent.CompareTo( ps.Percent );
-
-			return result;
+			return this.Percent.CompareTo( ps.Percent );
 		}
 
 		#endregion Public Methods

@@ -61,9 +61,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 
                 decimal delta = this.ProgressInfo.Maximum - this.ProgressInfo.Minimum;
                 decimal percent = delta == 0 ? 0 : (decimal)(this.ProgressInfo.Value - this.ProgressInfo.Minimum) / delta;
-                int unusedPercent = (int)(percent * 100);
-
-                return unusedPercent;
+                return (int)(percent * 100);
             }
         }
 

@@ -335,9 +335,7 @@ namespace Infragistics.Win.UltraWinTabs
 				ColorMap map = new ColorMap( );
 				map.NewColor = Color.Transparent;
 				map.OldColor = transparentColor;
-				ColorMap[ ] cmap = new ColorMap[] { map };
-
-				return cmap;
+				return new ColorMap[] { map };
 			}
 					
 

@@ -243,9 +243,7 @@ namespace Infragistics.Win.WelviLia
 
 				NativeWindowMethods.GetWindowInfo( this.Handle, ref info );
 
-				Rectangle rect = info.rcClient.Rect;
-				
-				return rect;
+				return info.rcClient.Rect;
 			}
 		}
 

@@ -28,9 +28,7 @@ namespace Infragistics.Win.Xml.Schema
 			if (xsdValueName == null || xsdValueName.Length == 0)
 				return null;
 
-			XsdValueConstraint xsdValueConstraint = new XsdValueConstraint(xsdValueName, this);
-		
-			return xsdValueConstraint;
+			return new XsdValueConstraint(xsdValueName, this);
 		}
 		#endregion Public Methods
 
