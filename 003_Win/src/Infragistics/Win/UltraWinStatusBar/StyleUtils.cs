@@ -236,7 +236,7 @@ namespace Infragistics.Win.UltraWinStatusBar
         private static bool GetCachedPropertyVal( UltraStatusBar statusBar, int prop, out object val )
         {
             if ( statusBar?.ComponentRole != null )
-                return statusBar.ComponentRole.GetCachedProperty( (int)prop, out val );
+                return statusBar.ComponentRole.GetCachedProperty( prop, out val );
 
             val = null;
             return false;
