@@ -155,7 +155,7 @@ namespace Infragistics.Win.UltraWinGrid
 				UltraGridBand band = this.Band;
 				UIElementsCollection existingElements = this.childElementsCollection;
 				this.childElementsCollection = null;
-				LayoutContainerCardLabelArea labelArea = (LayoutContainerCardLabelArea)band.GetCachedLayoutContainerCardLabelArea();
+				LayoutContainerCardLabelArea labelArea = band.GetCachedLayoutContainerCardLabelArea();
 				// initialize the layout container for this element
 				labelArea.Initialize( band, Rect, this, existingElements );
 				// Position the elements by invoking the LayoutManager's LayoutCainer() method passing the element container

@@ -233,7 +233,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             if (null != this.childElementsCollection)
             {
-                embeddableElem = (EmbeddableUIElementBase)this.FindEmbeddableUIElement(true);
+                embeddableElem = this.FindEmbeddableUIElement(true);
 
                 if ( this.childElementsCollection.Count > 0 )
                 {

@@ -2258,7 +2258,7 @@ namespace Infragistics.Win.UltraWinGrid
                 cells.Add(cell);
             }
 
-            return (UltraGridCell[])cells.ToArray();
+            return cells.ToArray();
         }
         #endregion  // GetAllCellsFromPosition
 

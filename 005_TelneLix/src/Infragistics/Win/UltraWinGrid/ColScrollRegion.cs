@@ -1837,7 +1837,7 @@ namespace Infragistics.Win.UltraWinGrid
 			else
 			{
 				region.Y = this.Layout.RowScrollRegions.GetNextVisibleRegion( null, false ).Origin;;
-				RowScrollRegion last = (RowScrollRegion)this.Layout.RowScrollRegions.LastVisibleRegion;
+				RowScrollRegion last = this.Layout.RowScrollRegions.LastVisibleRegion;
 				region.Height = last.Origin + last.Extent - region.Y;
 			}
 

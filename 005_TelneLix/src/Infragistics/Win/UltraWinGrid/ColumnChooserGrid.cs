@@ -109,13 +109,13 @@ namespace Infragistics.Win.UltraWinGrid
 						UltraGridRow row = rowMapElem.Row;
 						UltraGridCell valueCell = row.Cells["Value"];
 						UltraGridCell visibleCell = row.Cells.Exists("Visible") ? row.Cells["Visible"] : null;
-						object wrapped = UltraGridColumnChooser.ColumnBandHolder.GetWrappedValue( (UltraGridCell)valueCell );
+						object wrapped = UltraGridColumnChooser.ColumnBandHolder.GetWrappedValue( valueCell );
 
 						UltraGridColumn wrappedColumn = wrapped as UltraGridColumn;
 
 						if (null != wrappedColumn )
 						{
-							headerElement = CreateNewGridHeaderElement( rowMapElem, ((UltraGridColumn)wrappedColumn).Header);
+							headerElement = CreateNewGridHeaderElement( rowMapElem, (wrappedColumn).Header);
 							
 							headerElement.Enabled = Activation.Disabled != valueCell.ActivationResolved;
 						}

@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			while (myEnum.MoveNext())
 			{
-				SerializationEntry entry = (SerializationEntry)myEnum.Current;
+				SerializationEntry entry = myEnum.Current;
 
                 switch (entry.Name)
 				{
@@ -616,7 +616,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
 
 
-            ValueList selValueList = (ValueList)grid.FilterDropDown;
+            ValueList selValueList = grid.FilterDropDown;
 
             IFilterUIProvider provider = this.Band == null ? null : this.Band.FilterUIProviderResolved;
 

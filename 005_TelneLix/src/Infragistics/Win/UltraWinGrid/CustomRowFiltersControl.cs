@@ -551,7 +551,7 @@ namespace Infragistics.Win.UltraWinGrid
 			displayLayout.ScrollBounds = ScrollBounds.ScrollToFill;
 
 			// Set up 1st column - represents the comparison descriptor.
-			UltraGridColumn conditionColumn = (UltraGridColumn)displayLayout.SortedBands[ 0 ].Columns.Add( "FilterColumn", columnName );
+			UltraGridColumn conditionColumn = displayLayout.SortedBands[ 0 ].Columns.Add( "FilterColumn", columnName );
 			conditionColumn.NullText = columnName;
 			conditionColumn.CellActivation = Activation.NoEdit;
 			conditionColumn.CellClickAction = CellClickAction.RowSelect;

@@ -172,8 +172,8 @@ namespace Infragistics.Win.UltraWinGrid
 			RowScrollRegion rsrPrevious = null;
 			ColScrollRegion csrPrevious = null;
 
-			RowScrollRegion lastVisibleRsr = (RowScrollRegion)layout.RowScrollRegions.LastVisibleRegion;
-			ColScrollRegion lastVisibleCsr = (ColScrollRegion)layout.ColScrollRegions.LastVisibleRegion;
+			RowScrollRegion lastVisibleRsr = layout.RowScrollRegions.LastVisibleRegion;
+			ColScrollRegion lastVisibleCsr = layout.ColScrollRegions.LastVisibleRegion;
 
 			// When printing, just add intersection between one row region and one column region.
 			// 
@@ -271,8 +271,8 @@ namespace Infragistics.Win.UltraWinGrid
 			if (null == this.childElementsCollection)
 			{
 				this.AddIntersectionHelper( oldElements,
-					(RowScrollRegion)layout.RowScrollRegions.FirstVisibleRegion, 
-					(ColScrollRegion)layout.ColScrollRegions.FirstVisibleRegion,
+					layout.RowScrollRegions.FirstVisibleRegion, 
+					layout.ColScrollRegions.FirstVisibleRegion,
 					null, 
 					null,
 					true, 

@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			for ( int i = 0; i < groups.Count; i++ )
 			{
-				UltraGridGroup group = (UltraGridGroup)groups[i];
+				UltraGridGroup group = groups[i];
 				if ( null != group && null != group.Header )
 					headerList.Add( group.Header );
 			}

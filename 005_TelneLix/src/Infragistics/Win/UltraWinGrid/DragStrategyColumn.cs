@@ -980,7 +980,7 @@ namespace Infragistics.Win.UltraWinGrid
 					
 					// Indicate that we are done with the drop operation
 					AfterColPosChangedEventArgs afterEvent = new AfterColPosChangedEventArgs( PosChanged.Moved, 
-						DragStrategy.ToColumnHeaderArray( (object[])( null == tmpCol.All ? movedCols.All : tmpCol.All ) ) ); 					
+						DragStrategy.ToColumnHeaderArray( ( null == tmpCol.All ? movedCols.All : tmpCol.All ) ) ); 					
 					
 					grid.FireAfterColPosChanged( afterEvent ); 
             

@@ -280,7 +280,7 @@ namespace Infragistics.Win.UltraWinGrid
 				HeaderUIElement headerUIElement = (HeaderUIElement)this.GetAncestor(typeof(HeaderUIElement));
 				if ( null != headerUIElement )
 				{
-					HeaderUIElement hue = (HeaderUIElement)headerUIElement;
+					HeaderUIElement hue = headerUIElement;
 					// send the control key state to show the filter row where relevant
 					bool ctrlKeyPressed = Keys.Control == (System.Windows.Forms.Control.ModifierKeys & Keys.Control);
 					header.OnClickFilterDropDown(hue, ctrlKeyPressed);

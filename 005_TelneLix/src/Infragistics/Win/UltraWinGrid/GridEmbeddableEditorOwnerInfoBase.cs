@@ -982,7 +982,7 @@ namespace Infragistics.Win.UltraWinGrid
 			// when editing.  This would prevent the actionable areas from being displayed.
 			//
 			CellUIElement cellElem = ownerContext as CellUIElement;
-			MergedCellUIElement mergedCellElem = cellElem == null ? null : (MergedCellUIElement)cellElem.MergedCellElement;
+			MergedCellUIElement mergedCellElem = cellElem == null ? null : cellElem.MergedCellElement;
 			if (mergedCellElem != null && !cellElem.IsInEditMode)
 			{
 				// if we're in a merged cell, ignore the whole looking at MouseOverCell

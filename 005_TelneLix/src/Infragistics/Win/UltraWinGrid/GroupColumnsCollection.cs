@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinGrid
 		/// <param name="context"></param>
 		protected GroupColumnsCollection(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			PropertyCategories includedCategories = context.Context is PropertyCategories ? (PropertyCategories)context.Context : (PropertyCategories)~PropertyCategories.None;
+			PropertyCategories includedCategories = context.Context is PropertyCategories ? (PropertyCategories)context.Context : ~PropertyCategories.None;
 
 			// only deserialize the Groups property if requested
 			if ( (includedCategories & PropertyCategories.Groups) == 0)

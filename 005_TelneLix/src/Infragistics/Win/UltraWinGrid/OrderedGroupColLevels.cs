@@ -81,7 +81,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			for(int i = 0 ; i < this.Levels.Count; i++)
 			{
-				List<ColumnHeader> headerList = (List<ColumnHeader>) this.Levels[i];
+				List<ColumnHeader> headerList = this.Levels[i];
 
 				if (headerList != null)
 				{

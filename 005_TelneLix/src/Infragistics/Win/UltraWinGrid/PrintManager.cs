@@ -725,7 +725,7 @@ namespace Infragistics.Win.UltraWinGrid
                 
                 for (int i = 0; i < totalBandsCount; i++)
 				{
-                    band = (UltraGridBand)this.grid.PrintLayout.SortedBands[i];
+                    band = this.grid.PrintLayout.SortedBands[i];
                     pageExtent = 0;
                     totalExtent = 0;
                     GetBandOverallWidth(ref pageExtent, ref totalExtent, band, false);

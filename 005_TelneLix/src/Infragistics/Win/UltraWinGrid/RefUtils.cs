@@ -481,7 +481,7 @@ namespace Infragistics.Win.UltraWinGrid
             if (!rows.IsGroupByRows)
                 throw new UltraCalcException("Specified rows collection does not contain group-by rows.");
 
-            foreach (UltraGridGroupByRow row in (RowsCollection)rows)
+            foreach (UltraGridGroupByRow row in rows)
             {
                 if (EqualValue(row, rows.GroupByColumn, index))
                     return row;

@@ -818,7 +818,7 @@ namespace Infragistics.Win.UltraWinGrid
 						    Rectangle insideRect = pUIElement.RectInsideBorders;
 
 						    if ( height > insideRect.Bottom - this.Origin )
-							    height = (int)( insideRect.Bottom - this.Origin );
+							    height = ( insideRect.Bottom - this.Origin );
 					    }
                     }
 					else
@@ -998,7 +998,7 @@ namespace Infragistics.Win.UltraWinGrid
                             Rectangle insideRect = pUIElement.RectInsideBorders;
 
                             if (height > insideRect.Bottom - this.SafeOrigin)
-                                height = (int)(insideRect.Bottom - this.Origin);
+                                height = (insideRect.Bottom - this.Origin);
                         }
                         else
                             height = 0;
@@ -1085,7 +1085,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (newHeight <= 0 || currHeight - newHeight <= newSplitterSize)
 			{
 				int saveCurrHeight = currHeight;
-				currHeight = (int)(currHeight - newSplitterSize) / 2;
+				currHeight = (currHeight - newSplitterSize) / 2;
 				newHeight = saveCurrHeight - (currHeight + newSplitterSize);
 			}
 			else if (newHeight < currHeight)
@@ -1725,7 +1725,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 regionRect.X = regions.GetNextVisibleRegion(null, false).Origin;
 
-                ColScrollRegion lastVisibleRegion = (ColScrollRegion)regions.LastVisibleRegion;
+                ColScrollRegion lastVisibleRegion = regions.LastVisibleRegion;
                 regionRect.Width = (lastVisibleRegion.Origin + lastVisibleRegion.Extent) - regionRect.X;
             }
 
@@ -1831,7 +1831,7 @@ namespace Infragistics.Win.UltraWinGrid
 							{
 								Rectangle scrollTipRect = this.ClonedFrom.scrollTipRect;
 								scrollTipRect.X = scrollbarRect.X;
-								scrollTipRect.Y = (int)Math.Max( pt.Y, scrollbarRect.Y );
+								scrollTipRect.Y = Math.Max( pt.Y, scrollbarRect.Y );
 								
 								scrollTipRect.Size = System.Drawing.Size.Empty;
 								this.ClonedFrom.scrollTipRect = scrollTipRect;

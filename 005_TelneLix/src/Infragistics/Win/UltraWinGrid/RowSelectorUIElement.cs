@@ -184,8 +184,8 @@ namespace Infragistics.Win.UltraWinGrid
 				drawRect = new Rectangle( rect.Location, origSz );
 			else
 			{
-				double scaleX = (double)rect.Width / (int)origSz.Width;
-				double scaleY = (double)rect.Height / (int)origSz.Height;
+				double scaleX = (double)rect.Width / origSz.Width;
+				double scaleY = (double)rect.Height / origSz.Height;
 				double scale = Math.Min( scaleX, scaleY );
 				drawRect = new Rectangle( rect.X, rect.Y, (int)( scale * origSz.Width ), (int)( scale * origSz.Height ) );
 			}

@@ -1142,7 +1142,7 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 
 			SortedColumnsCollection sortedColumns = this.Band.InternalSortedColumns;
-			bool groupByRows = ! ( null == ((SortedColumnsCollection)sortedColumns ) );
+			bool groupByRows = ! ( null == (sortedColumns ) );
 
 			// Short circuit method if we are in the middle of processing new sorted columns
 			//

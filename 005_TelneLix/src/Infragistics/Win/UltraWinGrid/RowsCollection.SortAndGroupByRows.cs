@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 				if ( this.SparseArray.Count > 1 )
 				{
-					UltraGridRow [] rows = (UltraGridRow [])this.SparseArray.ToArray( true );
+					UltraGridRow [] rows = this.SparseArray.ToArray( true );
 					if ( null != rows[0] && rows[0].IsGroupByRow )
 						return;
 
@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinGrid
 				}
 				else
 				{
-                    UltraGridRow[] newRows = (UltraGridRow[])rows.ToArray( true, false, object.ReferenceEquals( rows, fireInitializeRowOnTheseRows ) );
+                    UltraGridRow[] newRows = rows.ToArray( true, false, object.ReferenceEquals( rows, fireInitializeRowOnTheseRows ) );
 
                     if ( null != fireInitializeRowOnTheseRows )
                     {
@@ -497,7 +497,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                 this.ClearMergedCellCache();
 
-                UltraGridRow[] rows = (UltraGridRow[])this.UnSortedActualRows.ToArray( true, false );
+                UltraGridRow[] rows = this.UnSortedActualRows.ToArray( true, false );
 
                 // sort all the un sorted rows by all columns so we can 
                 // easily split them into collections

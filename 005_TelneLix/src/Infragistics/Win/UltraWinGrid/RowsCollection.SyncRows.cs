@@ -644,7 +644,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 			for ( int i = 0; i < this.VisibleRowCount; i++ )
 			{
-				UltraGridRow row = (UltraGridRow)this.GetRowAtVisibleIndex( i );
+				UltraGridRow row = this.GetRowAtVisibleIndex( i );
 
 				if ( null == row || row.HiddenInternal )
 					continue;
@@ -716,7 +716,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					for ( int i = 0; i < this.VisibleRowCount; i++ )
 					{
-						UltraGridRow row = (UltraGridRow)this.GetRowAtVisibleIndex( i );
+						UltraGridRow row = this.GetRowAtVisibleIndex( i );
 
 						if ( null == row )
 							continue;
@@ -745,14 +745,14 @@ namespace Infragistics.Win.UltraWinGrid
 					if ( ( CardStyle.VariableHeight == cardStyle ) &&
 						( ( maxCardHeight + heightOfFirstBand ) < cardAreaClientHeight ) )
 					{
-						height = (int)( maxCardHeight + heightOfFirstBand );
+						height = ( maxCardHeight + heightOfFirstBand );
 						return true;
 					}
 
 					// fits without vert sb
 					if ( tmpTotalNeededHeight < cardAreaClientHeight )
 					{
-						height = (int)tmpTotalNeededHeight;
+						height = tmpTotalNeededHeight;
 						return true;
 					}
 				}
@@ -762,7 +762,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal int GetTotalActualRowsInCardArea( int totalCardAreaHeight )
 		{
-			return (int)Math.Min( Band.GetTotalRowsInCardArea( totalCardAreaHeight ),
+			return Math.Min( Band.GetTotalRowsInCardArea( totalCardAreaHeight ),
 				Math.Max( 1, this.VisibleRowCount ) );
 		}
 

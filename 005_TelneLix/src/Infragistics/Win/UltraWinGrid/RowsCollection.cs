@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinGrid
 				if ( index < 0 || index >= this.SparseArray.Count )
 					throw new ArgumentOutOfRangeException( "index", index, SR.GetString( "LE_ArgumentOutOfRangeException_IndexOutOfRange" ) );
 
-				return (UltraGridRow)this.SparseArray.GetItem( index, true );
+				return this.SparseArray.GetItem( index, true );
 			}
 		}
 

@@ -157,7 +157,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if( this.Rows.IsGroupByRows && string.Compare( this.GroupByColumnReferenceName, name, true ) == 0 )
 			{
 				UltraGridRow row = RefUtils.FindGroupByRow( this.Rows, index );
-				return RefUtils.GetRowReference( (UltraGridRow)row );
+				return RefUtils.GetRowReference( row );
 			}
 
 			return this.FindItem( name );

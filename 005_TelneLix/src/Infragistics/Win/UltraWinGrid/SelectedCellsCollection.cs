@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					return null;
 				
-				return (UltraGrid)this.selected.Grid;
+				return this.selected.Grid;
 			}
 		}
 

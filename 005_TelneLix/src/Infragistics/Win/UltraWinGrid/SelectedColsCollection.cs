@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 					return null;
                 
-                return (UltraGrid)this.selected.Grid;
+                return this.selected.Grid;
 			}
 		}
 

@@ -721,7 +721,7 @@ namespace Infragistics.Win.UltraWinGrid
 				ret = dt.DayOfWeek;
 			}
 			else if ( typeof( int ) == type )
-				ret = (int)0;
+				ret = 0;
 			else if ( typeof( uint ) == type )
 				ret = (uint)0;
 			else if ( typeof( short ) == type )

@@ -226,9 +226,9 @@ namespace Infragistics.Win.UltraWinGrid
 				{
 					// check other bands not including us, that are visible (on the same level AND
 					// in the same chain of bands) 
-					if ( ((UltraGridBand)layout.SortedBands[i]) != this &&
-						((UltraGridBand)layout.SortedBands[i]).HiddenResolved == false &&
-						((UltraGridBand)layout.SortedBands[i]).ParentBand == this.parentBand )
+					if ( (layout.SortedBands[i]) != this &&
+						(layout.SortedBands[i]).HiddenResolved == false &&
+						(layout.SortedBands[i]).ParentBand == this.parentBand )
 					{
 						return true;	
 					}
@@ -590,7 +590,7 @@ namespace Infragistics.Win.UltraWinGrid
 					{
 						for ( int i = 0; i < this.layout.SortedBands.Count; i++ )
 						{
-							UltraGridBand oBand = (UltraGridBand)this.layout.SortedBands[i];
+							UltraGridBand oBand = this.layout.SortedBands[i];
 						
 							if (oBand != this &&
 								false == oBand.HiddenResolved )

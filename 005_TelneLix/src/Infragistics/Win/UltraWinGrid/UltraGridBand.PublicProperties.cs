@@ -972,7 +972,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if ( !this.checkStateCacheValidHashTable.ContainsKey( column ) )
 				return false;
 
-			return (bool)this.checkStateCacheValidHashTable[ column ];
+			return this.checkStateCacheValidHashTable[ column ];
 		}
 
 		internal void DirtyCheckStateCacheValidEntry( UltraGridColumn column )
@@ -1003,7 +1003,7 @@ namespace Infragistics.Win.UltraWinGrid
 			CheckState newState = state;
 			bool oldStatesContainsColumn = this.checkStateCache.ContainsKey( column );
 
-			if ( !oldStatesContainsColumn || (CheckState)this.checkStateCache[ column ] != newState )
+			if ( !oldStatesContainsColumn || this.checkStateCache[ column ] != newState )
 			{
 				// First fire BeforeHeaderCheckStateChanged even since this is the common
 				// code and is called for band, row and column colleciotn. 
@@ -1012,7 +1012,7 @@ namespace Infragistics.Win.UltraWinGrid
 				// we can preserve the old value.
 				//
 				CheckState oldCheckState = oldStatesContainsColumn 
-					  ? (CheckState)this.checkStateCache[ column ] 
+					  ? this.checkStateCache[ column ] 
 					  : CheckState.Indeterminate;
 				BeforeHeaderCheckStateChangedEventArgs e = 
 					new BeforeHeaderCheckStateChangedEventArgs( column, null, newState, oldCheckState, isCancelable );

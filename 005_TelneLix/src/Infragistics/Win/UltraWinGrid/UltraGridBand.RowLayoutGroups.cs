@@ -302,7 +302,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				AddRowEditNotificationInterface interfaces = (AddRowEditNotificationInterface)( this.HasOverride ? this.overrideObj.AddRowEditNotificationInterface : 0 );
+				AddRowEditNotificationInterface interfaces = ( this.HasOverride ? this.overrideObj.AddRowEditNotificationInterface : 0 );
 
 				if ( 0 == interfaces && this.layout.HasOverride )
 					interfaces = this.layout.Override.AddRowEditNotificationInterface;

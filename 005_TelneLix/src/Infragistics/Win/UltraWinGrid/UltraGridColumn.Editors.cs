@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinGrid
 			newColumn.editorOwnerInfo = null;
 		
 			
-			newColumn.header = (ColumnHeader)this.Header.Clone();
+			newColumn.header = this.Header.Clone();
 			newColumn.header.InitColumn(newColumn);
 			
 			// Set the clone data in the new column

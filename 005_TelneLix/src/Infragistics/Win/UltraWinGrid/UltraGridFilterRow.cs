@@ -128,7 +128,7 @@ namespace Infragistics.Win.UltraWinGrid
                 if ( UltraGridBand.FilterBlanks == buff || UltraGridBand.FilterNonBlanks == buff )
                 {
                     filterOperandValue = UltraGridBand.FilterBlanks == buff
-                        ? (object)FilterCondition.BlankCellValue
+                        ? FilterCondition.BlankCellValue
                         : FilterCondition.NonBlankCellValue;
 
                     // Blank comparision operator can only be Equals or NotEquals

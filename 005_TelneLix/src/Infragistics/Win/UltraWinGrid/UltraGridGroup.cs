@@ -958,7 +958,7 @@ namespace Infragistics.Win.UltraWinGrid
 			get
 			{
 				if ( null != this.header && this.header.proportionalResizeOverride != DefaultableBoolean.Default )
-					return DefaultableBoolean.True == (DefaultableBoolean)this.header.proportionalResizeOverride;
+					return DefaultableBoolean.True == this.header.proportionalResizeOverride;
 				
 				if ( this.Band.Layout.AutoFitAllColumns )
 				{
@@ -2508,7 +2508,7 @@ namespace Infragistics.Win.UltraWinGrid
 			UltraGridGroup parent = iProvideRowLayoutColumnInfo.RowLayoutColumnInfo.ParentGroup;
 			while ( null != parent && !toReturn )
 			{
-				if ( parent == (UltraGridGroup)group )
+				if ( parent == group )
 				{
 					toReturn = true;
 				}

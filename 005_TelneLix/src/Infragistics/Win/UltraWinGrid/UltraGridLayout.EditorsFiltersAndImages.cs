@@ -212,7 +212,7 @@ namespace Infragistics.Win.UltraWinGrid
 						symbolIcon = paddedIcon;
 					}
 						
-					returnValue = (Image)symbolIcon;
+					returnValue = symbolIcon;
 				}
 				else
 				{

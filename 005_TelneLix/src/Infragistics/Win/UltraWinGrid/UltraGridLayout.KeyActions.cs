@@ -767,7 +767,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             if ( col is UltraGridColumn && currentRow != null && !( currentRow is UltraGridGroupByRow ) )
             {
-                returnCell = (UltraGridCell)currentRow.Cells[(UltraGridColumn)col];
+                returnCell = currentRow.Cells[col];
 
                 if ( returnCell.IsDisabled || 
                      !grid.GetSelectionStrategy(returnCell).CanItemBeNavigatedTo(returnCell, shiftKeyDown, ctlKeyDown) )
@@ -995,11 +995,11 @@ namespace Infragistics.Win.UltraWinGrid
                         if (col != null)
                         {
                             returnCell =
-                                (UltraGridCell)currentRow.Cells[col];
+                                currentRow.Cells[col];
                         }
                         else
                         {
-                            returnCell = (UltraGridCell)currentRow.Cells[0];
+                            returnCell = currentRow.Cells[0];
                         }
 
                         // if we got the cell then check to see if we can navigate
@@ -1046,7 +1046,7 @@ namespace Infragistics.Win.UltraWinGrid
 
                             currentRow = row;
 
-                            returnCell = (UltraGridCell)currentRow.Cells[currentCell.Column] as UltraGridCell;
+                            returnCell = currentRow.Cells[currentCell.Column] as UltraGridCell;
 
                             // ensure the next cell can be navigated to
                             //

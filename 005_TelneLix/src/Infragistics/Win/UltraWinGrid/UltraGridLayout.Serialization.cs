@@ -516,7 +516,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 for (int i = 0; i < AssemblyRef.AllowedAssemblyPrefixes.Length; i++)
                 {
-                    string prefix = (string)AssemblyRef.AllowedAssemblyPrefixes[i];
+                    string prefix = AssemblyRef.AllowedAssemblyPrefixes[i];
 
                     if (assemblyName.StartsWith(String.Format("{0}.{1}.v", prefix, assemblySuffix)))
                     {

@@ -247,13 +247,13 @@ namespace Infragistics.Win.UltraWinGrid
 
 				long selectPivot = this.OverallSelectionPosition;
 			
-				long anchorPivot = (long) anchor.OverallSelectionPosition;
+				long anchorPivot = anchor.OverallSelectionPosition;
 
 				long rowPosition;
 
 				foreach(UltraGridRow row in initialSelection.Rows)
 				{
-					rowPosition = (long) row.OverallSelectionPosition;
+					rowPosition = row.OverallSelectionPosition;
 
 					// if shift selecting down...
 					//
@@ -494,7 +494,7 @@ namespace Infragistics.Win.UltraWinGrid
 						{
 							UltraGridColumn column = columns[i];
 
-							UltraGridCell sourceCell = column == null ? null : (UltraGridCell)source.GetCellIfAllocated( column );
+							UltraGridCell sourceCell = column == null ? null : source.GetCellIfAllocated( column );
 
 							if ( sourceCell != null )
 							{

@@ -1321,7 +1321,7 @@ namespace Infragistics.Win.UltraWinGrid
 				int right = rectInsideBorders.Right;
 				int level = column.GetDisplayLevel( );
 				int levelOffset = this.GetLevelOffset( level, true );
-				rectInsideBorders.Y = rectInsideBorders.Y + (int)( levelOffset );
+				rectInsideBorders.Y = rectInsideBorders.Y + ( levelOffset );
 				int hgt = rectInsideBorders.Bottom - rectInsideBorders.Top;
 				int offset = ( hgt + levelCount / 2 ) / levelCount;
 				rectInsideBorders.Height = offset - 1;

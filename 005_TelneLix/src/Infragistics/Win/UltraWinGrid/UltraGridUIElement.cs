@@ -530,7 +530,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			get
 			{
-				return (KeyActionMappingsBase)this.Grid.GetKeyActionMappings();
+				return this.Grid.GetKeyActionMappings();
 			}
 		}
 
