@@ -619,7 +619,7 @@ namespace Infragistics.Win.Misc
             //
             if (this.desktopAlert != null)
             {
-                DesktopAlertButtonsCollection mainCollection = (DesktopAlertButtonsCollection)this.desktopAlert.AlertButtons;
+                DesktopAlertButtonsCollection mainCollection = this.desktopAlert.AlertButtons;
 
                 // Go through the listed buttons and remove the ones that are no longer
                 // in the main collection and got hidden.

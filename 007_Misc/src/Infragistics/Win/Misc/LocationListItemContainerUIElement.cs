@@ -163,7 +163,7 @@ namespace Infragistics.Win.Misc
 
 			for (int loc = vertScrollPos; loc < numVisibleLocations; loc++)
 			{
-				UltraNavigationBarLocation childLocation = (UltraNavigationBarLocation)visibleLocations[loc];
+				UltraNavigationBarLocation childLocation = visibleLocations[loc];
 				bool isRoot = numRootSelectedLocations > 0 && loc < numRootSelectedLocations;
 				bool isaRootLastLocation = isRoot && loc == numRootSelectedLocations - 1;
 				

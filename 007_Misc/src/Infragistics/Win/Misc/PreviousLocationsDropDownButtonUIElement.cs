@@ -154,7 +154,7 @@ namespace Infragistics.Win.Misc
 		{
 			UltraNavigationBar navigationBar = this.NavigationBar;
 
-			ControlUIState controlState = (ControlUIState)(null != navigationBar ? navigationBar.State : 0);
+			ControlUIState controlState = (null != navigationBar ? navigationBar.State : 0);
 			NavigationBarAppearanceManager appearanceManager = null != navigationBar ? navigationBar.AppearanceManager : null;
 
 			if ( null != appearanceManager )

@@ -65,7 +65,7 @@ namespace Infragistics.Win.Misc
 
             if ( propChange.Source is AppearanceBase &&
                  this.HasAppearance &&
-                (object)propChange.Source == (object)this.appearanceHolder.RootAppearance )
+                propChange.Source == (object)this.appearanceHolder.RootAppearance )
                 propertyId = DesktopAlertPropertyIds.Appearance;
 
             else if ( propChange.PropId is DesktopAlertPropertyIds )

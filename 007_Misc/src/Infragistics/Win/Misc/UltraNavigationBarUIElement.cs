@@ -253,7 +253,7 @@ namespace Infragistics.Win.Misc
         /// <param name="drawParams"></param>
         protected override void DrawBorders(ref UIElementDrawParams drawParams)
         {
-            AppearanceData	appData	= (AppearanceData)drawParams.AppearanceData;
+            AppearanceData	appData	= drawParams.AppearanceData;
             Graphics		g		= drawParams.Graphics;
             Rectangle		rect	= this.Rect;
 
@@ -310,7 +310,7 @@ namespace Infragistics.Win.Misc
         /// <param name="drawParams">The <see cref="UIElementDrawParams"/> used to draw the element.</param>
         protected override void DrawBackColor(ref UIElementDrawParams drawParams)
 		{
-            AppearanceData appData = (AppearanceData)drawParams.AppearanceData;
+            AppearanceData appData = drawParams.AppearanceData;
             Rectangle rect = this.RectInsideBorders;
             rect.Inflate(1, 1);
 

@@ -201,7 +201,7 @@ namespace Infragistics.Win.Misc
 
 			foreach ( KeyValuePair<Control, ValidationSettings> entry in controls )
 			{
-				Control control = (Control)entry.Key;
+				Control control = entry.Key;
 
 				if ( unhookFirst )
 					this.HookEvents( control, false );

@@ -1096,7 +1096,7 @@ namespace Infragistics.Win.Misc
             if ( null == groups || ! groups.Exists( key ) )
                 return null;
 
-            return (ValidationGroup)groups[key];
+            return groups[key];
         }
 
         /// <summary>

@@ -750,13 +750,13 @@ namespace Infragistics.Win.Printing
 
 					if ( size.Height < textRect.Height )
 					{
-						textRect.Y += ( ( int )textRect.Height - ( int )size.Height ) / 2;
+						textRect.Y += ( textRect.Height - ( int )size.Height ) / 2;
 						textRect.Height = ( int )size.Height;
 					}
 
 					if ( size.Width < textRect.Width )
 					{
-						textRect.X += ( ( int )textRect.Width - ( int )size.Width ) / 2;
+						textRect.X += ( textRect.Width - ( int )size.Width ) / 2;
 						textRect.Width = ( int )size.Width;
 					}
 

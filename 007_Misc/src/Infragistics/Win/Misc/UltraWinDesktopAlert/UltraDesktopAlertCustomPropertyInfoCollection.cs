@@ -17,7 +17,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             get
             {
-                int propID = (int)UltraDesktopAlertCustomPropertyInfo.ToInteger(property);
+                int propID = UltraDesktopAlertCustomPropertyInfo.ToInteger(property);
                 return this.InnerList[propID] as UltraDesktopAlertCustomPropertyInfo;
             }
         }

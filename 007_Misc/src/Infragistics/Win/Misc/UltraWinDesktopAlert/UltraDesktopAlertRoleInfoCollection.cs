@@ -17,7 +17,7 @@ namespace Infragistics.Win.Misc.UltraWinDesktopAlert
         {
             get
             {
-                int roleId = (int)UltraDesktopAlertRoleInfo.ToInteger(role);
+                int roleId = UltraDesktopAlertRoleInfo.ToInteger(role);
                 return this.InnerList[roleId] as UltraDesktopAlertRoleInfo;
             }
         }
