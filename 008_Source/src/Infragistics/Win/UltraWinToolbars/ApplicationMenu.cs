@@ -748,10 +748,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void DisconnectMergedItems( )
 		{
 			if(this.HasToolAreaLeft)
-				((ApplicationMenuArea)this.ToolAreaLeft).DisconnectMergedItems();
+				(this.ToolAreaLeft).DisconnectMergedItems();
 
 			if(this.HasToolAreaRight)
-				((ApplicationMenuArea)this.ToolAreaRight).DisconnectMergedItems();
+				(this.ToolAreaRight).DisconnectMergedItems();
 
 			if(this.HasFooterToolbar)
 				this.FooterToolbar.DisconnectMergedItems();

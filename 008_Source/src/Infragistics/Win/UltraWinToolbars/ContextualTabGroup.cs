@@ -268,7 +268,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns>A boolean that indicates if the group settings should be serialized</returns>
 		public bool ShouldSerializeGroupSettings()
 		{
-			return this.groupSettings != null && (object)this.groupSettings.Owner == this && this.groupSettings.ShouldSerialize( );
+			return this.groupSettings != null && this.groupSettings.Owner == this && this.groupSettings.ShouldSerialize( );
 		}
 
 		/// <summary>
@@ -405,7 +405,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns>A boolean that indicates if the tab settings should be serialized.</returns>
 		public bool ShouldSerializeTabSettings()
 		{
-			return (null != this.tabSettings) && ((object)this.tabSettings.Owner == this) && this.tabSettings.ShouldSerialize();
+			return (null != this.tabSettings) && (this.tabSettings.Owner == this) && this.tabSettings.ShouldSerialize();
 		}
 
 		/// <summary>

@@ -464,7 +464,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else
 				{
 					AppearanceData appData = new AppearanceData();
-					AppearancePropFlags requestedProps = (AppearancePropFlags)(
+					AppearancePropFlags requestedProps = (
 						AppearancePropFlags.FontData |
 						AppearancePropFlags.FontSize);
 					this.ResolveAppearance(false, ref appData, ref requestedProps, drawAsActive, false);

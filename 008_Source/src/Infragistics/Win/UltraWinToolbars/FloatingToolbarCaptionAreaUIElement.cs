@@ -444,7 +444,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( roleResolutionOrder.UseStyleBefore || roleResolutionOrder.UseStyleAfter )
 				{
 					Infragistics.Win.AppStyling.UIRole role = this.UIRole;
-					UIElementButtonStyle buttonStyleToUse = (Infragistics.Win.UIElementButtonStyle)role.GetButtonStyle(null );
+					UIElementButtonStyle buttonStyleToUse = role.GetButtonStyle(null );
 
 					if ( buttonStyleToUse != UIElementButtonStyle.Default )
 						return buttonStyleToUse;
@@ -464,7 +464,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (this.ShouldDrawRoundedBorders == true && this.ButtonStyle == UIElementButtonStyle.WindowsVistaToolbarButton)
 			{
-				Corners corners = (Corners)( Corners.BottomLeft | Corners.BottomRight | Corners.TopLeft | Corners.TopRight );
+				Corners corners = ( Corners.BottomLeft | Corners.BottomRight | Corners.TopLeft | Corners.TopRight );
 				DrawUtility.DrawWindowsVistaToolbarButtonBorders(ref drawParams, corners );
 			}	
 			else

@@ -859,17 +859,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				NativeWindowMethods.SetWindowPosApi(
 					this.Handle,
-					(IntPtr)NativeWindowMethods.HWND_TOPMOST,
+					NativeWindowMethods.HWND_TOPMOST,
 					this.Location.X, this.Location.Y, 0, 0,
-					(int)NativeWindowMethods.SWP_NOSIZE |
-					(int)NativeWindowMethods.SWP_NOACTIVATE);
+					NativeWindowMethods.SWP_NOSIZE |
+					NativeWindowMethods.SWP_NOACTIVATE);
 
 					NativeWindowMethods.SetWindowPosApi(
 					this.Handle,
-					(IntPtr)NativeWindowMethods.HWND_NOTOPMOST,
+					NativeWindowMethods.HWND_NOTOPMOST,
 					this.Location.X, this.Location.Y, 0, 0,
-					(int)NativeWindowMethods.SWP_NOSIZE |
-					(int)NativeWindowMethods.SWP_NOACTIVATE);
+					NativeWindowMethods.SWP_NOSIZE |
+					NativeWindowMethods.SWP_NOACTIVATE);
 			}
 			catch( Exception )
 			{
@@ -1010,7 +1010,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						this.Handle,
 						IntPtr.Zero,
 						this.Location.X, this.Location.Y, 0, 0,
-						(int) NativeWindowMethods.SWP_NOSIZE | (int) NativeWindowMethods.SWP_NOACTIVATE);
+						NativeWindowMethods.SWP_NOSIZE | NativeWindowMethods.SWP_NOACTIVATE);
 
 					NativeWindowMethods.ShowWindowApi(this.Handle, 8); // SW_SHOWNA
 				}

@@ -241,7 +241,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="index"></param>
         public void RemoveAt(int index)
         {
-            GalleryToolItemGroupFilter filter = (GalleryToolItemGroupFilter)this[index];
+            GalleryToolItemGroupFilter filter = this[index];
 
             if (filter != null)
                 this.InternalRemove(filter);

@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			SerializationInfoEnumerator en = info.GetEnumerator( );
 			while ( en.MoveNext( ) )
 			{
-				SerializationEntry e = (SerializationEntry)en.Current;
+				SerializationEntry e = en.Current;
 				switch ( e.Name )
 				{
 					case "IconAreaAppearance":

@@ -738,58 +738,58 @@ namespace Infragistics.Win.UltraWinToolbars
 				case RoleState.Normal:
 				{
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 					{
 						appearance.ImageBackground = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Back, false, false, true );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+						requestedProps &= ~( AppearancePropFlags.ImageBackground );
 					}
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackgroundDisabled)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackgroundDisabled & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackgroundDisabled & requestedProps ) )
 					{
 						appearance.ImageBackgroundDisabled = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Back, false, false, false );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackgroundDisabled );
+						requestedProps &= ~( AppearancePropFlags.ImageBackgroundDisabled );
 					}
 					break;
 				}
 				case RoleState.HotTracked:
 				{
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 					{
 						appearance.ImageBackground = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Back, true, false, true );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+						requestedProps &= ~( AppearancePropFlags.ImageBackground );
 					}
 					break;
 				}
 				case RoleState.Pressed:
 				{
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 					{
 						appearance.ImageBackground = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Back, false, true, true );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+						requestedProps &= ~( AppearancePropFlags.ImageBackground );
 					}
 					break;
 				}
 			}
 
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BackColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
 				appearance.BackColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BackColor );
+				requestedProps &= ~( AppearancePropFlags.BackColor );
 			}
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BorderColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BorderColor & requestedProps ) )
 			{
 				appearance.BorderColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BorderColor );
+				requestedProps &= ~( AppearancePropFlags.BorderColor );
 			}
 		}
 
@@ -825,58 +825,58 @@ namespace Infragistics.Win.UltraWinToolbars
 				case RoleState.Normal:
 				{
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 					{
 						appearance.ImageBackground = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Forward, false, false, true );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+						requestedProps &= ~( AppearancePropFlags.ImageBackground );
 					}
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackgroundDisabled)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackgroundDisabled & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackgroundDisabled & requestedProps ) )
 					{
 						appearance.ImageBackgroundDisabled = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Forward, false, false, false );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackgroundDisabled );
+						requestedProps &= ~( AppearancePropFlags.ImageBackgroundDisabled );
 					}
 					break;
 				}
 				case RoleState.HotTracked:
 				{
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 					{
 						appearance.ImageBackground = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Forward, true, false, true );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+						requestedProps &= ~( AppearancePropFlags.ImageBackground );
 					}
 					break;
 				}
 				case RoleState.Pressed:
 				{
 					if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-						&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+						&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 					{
 						appearance.ImageBackground = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.Forward, false, true, true );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+						requestedProps &= ~( AppearancePropFlags.ImageBackground );
 					}
 					break;
 				}
 			}
 
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BackColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
 				appearance.BackColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BackColor );
+				requestedProps &= ~( AppearancePropFlags.BackColor );
 			}
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BorderColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BorderColor & requestedProps ) )
 			{
 				appearance.BorderColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BorderColor );
+				requestedProps &= ~( AppearancePropFlags.BorderColor );
 			}
 		}
 
@@ -896,7 +896,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == this.backHistory )
 				return;
 
-			for ( int i = (int)( currentItems - this.maximumNavigationItems ); i > 0 && this.backHistory.Count > 0; i-- )
+			for ( int i = ( currentItems - this.maximumNavigationItems ); i > 0 && this.backHistory.Count > 0; i-- )
 				this.backHistory.RemoveAt( 0 );
 		}
 
@@ -1107,25 +1107,25 @@ namespace Infragistics.Win.UltraWinToolbars
 				role.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BackColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
 				appearance.BackColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BackColor );
+				requestedProps &= ~( AppearancePropFlags.BackColor );
 			}
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BorderColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BorderColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BorderColor & requestedProps ) )
 			{
 				appearance.BorderColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BorderColor );
+				requestedProps &= ~( AppearancePropFlags.BorderColor );
 			}
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.ImageBackground)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.ImageBackground & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.ImageBackground & requestedProps ) )
 			{
 				appearance.ImageBackground = this.ToolbarsManager.NavigationToolbarButtonAreaImage;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.ImageBackground );
+				requestedProps &= ~( AppearancePropFlags.ImageBackground );
 			}
 		}
 		#endregion // ResolveNavigationButtonAreaAppearance
@@ -1164,27 +1164,27 @@ namespace Infragistics.Win.UltraWinToolbars
 				role.ResolveAppearance( ref appearance, ref requestedProps, state );
 
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackColor)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BackColor & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BackColor & requestedProps ) )
 			{
 				appearance.BackColor = Color.Transparent;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BackColor );
+				requestedProps &= ~( AppearancePropFlags.BackColor );
 			}
 
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.Image)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.Image & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.Image & requestedProps ) )
 			{
 				appearance.Image = this.ToolbarsManager.GetNavigationButtonImage( NavigationToolbarButtonType.RecentHistory, state == RoleState.HotTracked, state == RoleState.Pressed, enabled );
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.Image );
+				requestedProps &= ~( AppearancePropFlags.Image );
 			}
 
 			if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.BackGradientStyle)
-				&& 0 != ( (AppearancePropFlags)AppearancePropFlags.BackGradientStyle & requestedProps ) )
+				&& 0 != ( AppearancePropFlags.BackGradientStyle & requestedProps ) )
 			{
 				appearance.BackGradientStyle = GradientStyle.None;
 
-				requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.BackGradientStyle );
+				requestedProps &= ~( AppearancePropFlags.BackGradientStyle );
 			}
 		}
 		#endregion // ResolveRecentHistoryButtonAppearance
@@ -1233,20 +1233,20 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( active )
 			{
 				if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.Image)
-					&& 0 != ( (AppearancePropFlags)AppearancePropFlags.Image & requestedProps )
+					&& 0 != ( AppearancePropFlags.Image & requestedProps )
 					&& null != this.ToolbarsManager )
 				{
 					if ( back )
 					{
 						appearance.Image = this.ToolbarsManager.GetRecentHistoryImage( RecentHistoryImageType.Back );
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.Image );
+						requestedProps &= ~( AppearancePropFlags.Image );
 					}
 					else if ( forward )
 					{
 						appearance.Image = this.ToolbarsManager.GetRecentHistoryImage( RecentHistoryImageType.Forward	);
 
-						requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.Image );
+						requestedProps &= ~( AppearancePropFlags.Image );
 					}
 				}
 
@@ -1257,12 +1257,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( selected )
 			{
 				if ( ! appearance.HasPropertyBeenSet(AppearancePropFlags.Image)
-					&& 0 != ( (AppearancePropFlags)AppearancePropFlags.Image & requestedProps )
+					&& 0 != ( AppearancePropFlags.Image & requestedProps )
 					&& null != this.ToolbarsManager )
 				{
 					appearance.Image = this.ToolbarsManager.GetRecentHistoryImage( RecentHistoryImageType.Selected );
 
-					requestedProps &= ~( (AppearancePropFlags)AppearancePropFlags.Image );
+					requestedProps &= ~( AppearancePropFlags.Image );
 				}
 
 				if ( null != this.menuSettings && this.menuSettings.HasPressedAppearance )

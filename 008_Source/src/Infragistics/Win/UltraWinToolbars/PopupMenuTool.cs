@@ -491,7 +491,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get 
 			{
 				UltraToolbarsManager manager = this.ToolbarsManagerInControl;
-                return null != manager ? (UIRole)StyleUtils.GetRole( manager, StyleUtils.Role.PopupMenu ) : null;
+                return null != manager ? StyleUtils.GetRole( manager, StyleUtils.Role.PopupMenu ) : null;
 			}
 		}
 
@@ -1358,7 +1358,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 get
                 {
                     UltraToolbarsManager manager = this.ToolbarsManagerInControl;
-                    return null != manager ? (UIRole)StyleUtils.GetRole( manager, StyleUtils.Role.RibbonGroupItemPopupMenu ) : null;
+                    return null != manager ? StyleUtils.GetRole( manager, StyleUtils.Role.RibbonGroupItemPopupMenu ) : null;
                 }
             }
 
@@ -1379,7 +1379,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     UltraToolbarsManager manager = this.ToolbarsManagerInControl;
                     return null != manager
-                         ? (UIRole)StyleUtils.GetRole( manager, this.IsVertical ? StyleUtils.Role.ToolbarItemPopupMenuVertical : StyleUtils.Role.ToolbarItemPopupMenu )
+                         ? StyleUtils.GetRole( manager, this.IsVertical ? StyleUtils.Role.ToolbarItemPopupMenuVertical : StyleUtils.Role.ToolbarItemPopupMenu )
                          : null;
                 }
             }
@@ -1400,7 +1400,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 get
                 {
                     UltraToolbarsManager manager = this.ToolbarsManagerInControl;
-                    return null != manager ? (UIRole)StyleUtils.GetRole( manager, StyleUtils.Role.MenuItemPopupMenu ) : null;
+                    return null != manager ? StyleUtils.GetRole( manager, StyleUtils.Role.MenuItemPopupMenu ) : null;
                 }
             }
 

@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     y = rect.Top;
 
                 points[i] = new Point(x, y);
-                pointsTypes[i] = (byte)(i == 0 ? (byte)0 : (byte)1);
+                pointsTypes[i] = (i == 0 ? (byte)0 : (byte)1);
             }
 
             if (!isBorderPath)

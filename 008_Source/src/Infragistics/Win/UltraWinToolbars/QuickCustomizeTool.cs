@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		protected internal override System.Drawing.Size CalculateLogicalSizeOfToolInstance()
         {
-            Image bitmap = (Image)this.ToolbarsManager.GetChevronBitmap(true, this.IsVertical, this.UseLargeImagesOnToolbarResolved);
+            Image bitmap = this.ToolbarsManager.GetChevronBitmap(true, this.IsVertical, this.UseLargeImagesOnToolbarResolved);
 
             int width;
             int height;

@@ -617,7 +617,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					UIElement elem = ExtractExistingElement( oldElements, systemMenu.GetToolbarUIElementType( ), 
 						true, systemMenu ) as UIElement;
-					elem = (UIElement)systemMenu.GetToolbarUIElement( this, elem,
+					elem = systemMenu.GetToolbarUIElement( this, elem,
 						systemMenu.DrawAsActive, systemMenu.IsPressed );
 					elem.Rect = systemMenuRect;
 					this.ChildElements.Add( elem );

@@ -302,7 +302,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public override int GetHashCode()
         {
-            return (int)this.itemType.GetHashCode();
+            return this.itemType.GetHashCode();
         }
 
         public override bool Equals(object obj)

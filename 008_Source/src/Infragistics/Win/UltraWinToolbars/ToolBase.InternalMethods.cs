@@ -180,7 +180,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
             AppearanceData appearance = new AppearanceData();
 
-			AppearancePropFlags flags = (AppearancePropFlags)( 
+			AppearancePropFlags flags = ( 
 				AppearancePropFlags.FontData | 
 				AppearancePropFlags.FormattingApplied |
 				AppearancePropFlags.TextOrientation );

@@ -649,7 +649,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					UltraToolbarsManager tbarsManager = this.ToolbarsManager;
 					if ( null != tbarsManager && tbarsManager.StyleResolved == ToolbarStyle.ScenicRibbon )
 					{
-						if ( 0 != ( (AppearancePropFlags)Infragistics.Win.AppearancePropFlags.BackColor & requestedProps )
+						if ( 0 != ( Infragistics.Win.AppearancePropFlags.BackColor & requestedProps )
 							&& ! appearance.HasPropertyBeenSet( Infragistics.Win.AppearancePropFlags.BackColor ) )
 						{
 							appearance.BorderColor = SystemColors.ControlDark;

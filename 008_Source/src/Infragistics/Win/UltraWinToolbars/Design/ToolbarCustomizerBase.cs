@@ -1270,7 +1270,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
                     {
                         if (ShouldDisplayToolbarList)
                         {
-                            this.toolbarListAgent = new ToolbarListMenuAgent((UltraToolbarsManager)this.InternalManager);
+                            this.toolbarListAgent = new ToolbarListMenuAgent(this.InternalManager);
                         }
                     }
                 }
