@@ -515,11 +515,9 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal static FilterComparisionOperator GetFilterComparisonOperator(object operatorValue)
         {
-            FilterComparisionOperator filterCompairsonOperator = operatorValue is FilterComparisionOperator 
+            return operatorValue is FilterComparisionOperator 
                 ? (FilterComparisionOperator)operatorValue 
                 : FilterComparisionOperator.Custom;
-
-            return filterCompairsonOperator;
         }
 
 

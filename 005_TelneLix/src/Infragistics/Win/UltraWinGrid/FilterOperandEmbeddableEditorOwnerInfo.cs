@@ -345,10 +345,8 @@ namespace Infragistics.Win.UltraWinGrid
             if (EmbeddableEditorArea.Default == area || EmbeddableEditorArea.Text == area)
                 this.Column.ResolveFilterOperatorAppearance(ref appearance, ref requestedProps);
 
-            bool retVal = base.ResolveAppearance(
+            return base.ResolveAppearance(
                 ownerContext, ref appearance, ref requestedProps, area, hotTracking, customArea);
-
-            return retVal;
         }
 
         #endregion //ResolveAppearance

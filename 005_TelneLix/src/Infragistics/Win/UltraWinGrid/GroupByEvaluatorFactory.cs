@@ -389,11 +389,9 @@ namespace Infragistics.Win.UltraWinGrid
 			object IGroupByEvaluator.GetGroupByValue(UltraGridGroupByRow groupByRow, UltraGridRow row)
 			{
 				DateTime cellDate = DateEvaluator.GetGroupByValueHelper(groupByRow, row);
-				DateTime monthDateTime = new DateTime(cellDate.Year,
-													  cellDate.Month,
-													  1);
-
-				return monthDateTime;
+				return new DateTime(cellDate.Year,
+									cellDate.Month,
+									1);
 			}
 
 			bool IGroupByEvaluator.DoesGroupContainRow(UltraGridGroupByRow groupByRow, UltraGridRow row)
@@ -906,11 +904,9 @@ namespace Infragistics.Win.UltraWinGrid
 			object IGroupByEvaluator.GetGroupByValue(UltraGridGroupByRow groupByRow, UltraGridRow row)
 			{
 				DateTime cellDate = DateEvaluator.GetGroupByValueHelper(groupByRow, row);
-				DateTime yearDateTime = new DateTime(cellDate.Year,
-													 1,
-													 1);
-
-				return yearDateTime;
+				return new DateTime(cellDate.Year,
+									1,
+									1);
 			}
 
 			bool IGroupByEvaluator.DoesGroupContainRow(UltraGridGroupByRow groupByRow, UltraGridRow row)

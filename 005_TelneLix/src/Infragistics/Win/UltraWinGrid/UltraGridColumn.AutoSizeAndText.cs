@@ -672,8 +672,7 @@ namespace Infragistics.Win.UltraWinGrid
 				strAddonVal = null != cellVal ? this.FormatDisplayText( cellVal ) : null;
 
 
-			string strRet = null == strAddonVal ? this.NullTextResolved : strAddonVal;
-			return strRet;
+			return null == strAddonVal ? this.NullTextResolved : strAddonVal;
 		}
 
 		internal string GetCellText( UltraGridRow row )
