@@ -1154,10 +1154,8 @@ namespace Infragistics.Win.Misc
 				if ( navBarElement == null )
 					return null;
 				
-				LocationUIElement locationElement = navBarElement.GetDescendant(
+				return navBarElement.GetDescendant(
 					typeof( LocationUIElement ), this ) as LocationUIElement;
-	
-				return locationElement;
 			}
 		}		
 

@@ -1224,14 +1224,11 @@ namespace Infragistics.Win.Misc
                 Control control = this.Control;
                 EmbeddableEditorBase editor = null == control ? this.Editor : null;
 
-                bool focused = 
-                        null != control 
+                return null != control 
                         ? control.Focused 
                         : null != editor 
                           ? editor.Focused 
                           : false;
-
-                return focused;
             }
         }
 

@@ -4129,10 +4129,8 @@ namespace Infragistics.Win.Printing
 				verticalScrollValue += ( rowHeight - size.Height ) / 2;
 			}
 
-			Rectangle rect = new Rectangle( horizontalScrollValue, verticalScrollValue, 
+			return new Rectangle( horizontalScrollValue, verticalScrollValue, 
 				size.Width, size.Height );
-
-			return rect;
 		}
 		#endregion GetPageRectangle
 

@@ -96,9 +96,8 @@ namespace Infragistics.Win.Misc.UltraWinNavigationBar
 		{
             get
             {
-                UltraLocationsDropDownListControlUIElement element = this.mainElement == null ?
+                return this.mainElement == null ?
 				    this.ControlUIElement as UltraLocationsDropDownListControlUIElement : this.mainElement;
-			    return element;
             }
 		}
 
