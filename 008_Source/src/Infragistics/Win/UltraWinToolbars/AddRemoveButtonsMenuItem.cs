@@ -655,9 +655,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				get
 				{ 
-					AccessibleStates states = AccessibleStates.Selectable; 
-
-					return states;
+					return AccessibleStates.Selectable;
 				}
 			}
 		}

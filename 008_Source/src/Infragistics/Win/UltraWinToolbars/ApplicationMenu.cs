@@ -561,13 +561,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( rectToolAreaOwner.IsEmpty )
 					return Rectangle.Empty; 
 						
-				Rectangle RectLeftAreaMenuDropDown = new Rectangle( 
+				return new Rectangle( 
 					rectToolAreaOwner.Left - 1, 
 					rectToolAreaOwner.Top + 1, 
 					rectToolAreaOwner.Width - 3, 
 					rectToolAreaOwner.Height - 5);
-
-				return RectLeftAreaMenuDropDown;
 			}
 		}
 

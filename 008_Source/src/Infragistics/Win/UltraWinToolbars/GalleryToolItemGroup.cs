@@ -820,8 +820,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( galleryToolItemSize.Width == 0 )
 				return 1;
 
-			int itemColumns = Math.Max( width / galleryToolItemSize.Width, 1 );
-			return itemColumns;
+			return Math.Max( width / galleryToolItemSize.Width, 1 );
 		}
 
 		private UIElement GetUIElementInDropDown( PopupGalleryTool galleryInstance )

@@ -2797,8 +2797,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					case Keys.Enter:
 						if (this.activeMenuItem != null && this.activeMenuItem.Enabled)
 						{
-							bool enterKeyHandled = this.activeMenuItem.ProcessEnterKey();
-							return enterKeyHandled;
+							return this.activeMenuItem.ProcessEnterKey();
 						}
 						break;
 

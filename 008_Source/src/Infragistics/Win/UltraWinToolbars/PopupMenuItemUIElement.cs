@@ -1939,18 +1939,14 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Try to not obscure this menu.
                 //
                 Rectangle rect = this.GetMenuDropDownExclusionRect();
-                Point p = new Point( rect.Left, this.Rect.Top );
-
-                return p;
+                return new Point( rect.Left, this.Rect.Top );
             }
             else
             {
                 // Try to not obscure this menu.
                 //
                 Rectangle rect = this.GetMenuDropDownExclusionRect();
-                Point p = new Point( rect.Right, this.Rect.Top );
-
-                return p;
+                return new Point( rect.Right, this.Rect.Top );
             }
         }
         #endregion // GetMenuDropDownPoint

@@ -1692,9 +1692,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (null == this.ToolbarsManager)
 					return null;
 
-				UltraPagerContentControl control = this.ToolbarsManager.GetToolbarPagerControl( this );
-
-				return control;
+				return this.ToolbarsManager.GetToolbarPagerControl( this );
 			}
 		}
 

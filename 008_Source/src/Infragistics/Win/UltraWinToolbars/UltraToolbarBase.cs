@@ -1653,8 +1653,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						ToolAreaInformation toolAreaInfo = ToolAreaInformation.FromToolbar( 
 							this, dockArea.ClientAreaRect );
 
-						int h = toolAreaInfo.ToolbarMetrics.Size.Height;
-						return h;
+						return toolAreaInfo.ToolbarMetrics.Size.Height;
 					}
 				}
 
@@ -1822,9 +1821,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( false == this.ToolsHaveBeenBumped )
 					return null;
 
-				UltraToolbar bumpToolbar = new UltraToolbar( this, new UltraToolbarBase[] {this} );
-
-				return bumpToolbar;
+				return new UltraToolbar( this, new UltraToolbarBase[] {this} );
 			}
 			else
 			{
