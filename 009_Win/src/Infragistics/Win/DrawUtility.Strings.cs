@@ -537,7 +537,7 @@ namespace Infragistics.Win
 					sizeF.Height <= layoutArea.Height )
 				{
 					charactersFitted = text.Length;
-					int fittedHeight = ( Size.Ceiling( sizeF ).Height );
+					int fittedHeight = Size.Ceiling( sizeF ).Height;
 					linesFilled = fittedHeight / height;
 					return sizeF; // return the width
 				}
@@ -572,7 +572,7 @@ namespace Infragistics.Win
 						{
 							charactersFitted = mid;
 
-							int fittedHeight2 = ( Size.Ceiling( sizeF ).Height );
+							int fittedHeight2 = Size.Ceiling( sizeF ).Height;
 							linesFilled = fittedHeight2 / height;
 							return sizeF;
 						}

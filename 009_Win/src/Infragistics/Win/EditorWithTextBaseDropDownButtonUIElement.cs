@@ -69,7 +69,7 @@ namespace Infragistics.Win
 			{
                 ISupportsActiveBorders instance = this.editorElement as ISupportsActiveBorders;
 
-				EmbeddableElementDisplayStyle displayStyle = (instance).DisplayStyle;
+				EmbeddableElementDisplayStyle displayStyle = instance.DisplayStyle;
 				if (EmbeddableElementDisplayStyle.WindowsVista == displayStyle)
 					return UIElementButtonStyle.WindowsVistaButton;
 

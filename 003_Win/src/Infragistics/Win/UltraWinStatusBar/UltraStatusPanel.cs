@@ -147,7 +147,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			UIElement uiElement = this.UIElement;
 
 			if ( null != uiElement )
-				(uiElement.ControlElement).DirtyChildElements( true );
+				uiElement.ControlElement.DirtyChildElements( true );
 		}
 
         internal void DirtyImage() 
@@ -160,7 +160,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 			UIElement uiElement = this.UIElement;
 
 			if ( null != uiElement )
-				(uiElement.ControlElement).DirtyChildElements( true );
+				uiElement.ControlElement.DirtyChildElements( true );
 		}
 
         /// <summary>

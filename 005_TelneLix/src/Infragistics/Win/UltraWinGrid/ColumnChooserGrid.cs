@@ -115,7 +115,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 						if (null != wrappedColumn )
 						{
-							headerElement = CreateNewGridHeaderElement( rowMapElem, (wrappedColumn).Header);
+							headerElement = CreateNewGridHeaderElement( rowMapElem, wrappedColumn.Header);
 							
 							headerElement.Enabled = Activation.Disabled != valueCell.ActivationResolved;
 						}

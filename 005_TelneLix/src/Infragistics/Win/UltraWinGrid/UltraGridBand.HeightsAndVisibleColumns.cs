@@ -227,8 +227,8 @@ namespace Infragistics.Win.UltraWinGrid
 					// check other bands not including us, that are visible (on the same level AND
 					// in the same chain of bands) 
 					if ( (layout.SortedBands[i]) != this &&
-						(layout.SortedBands[i]).HiddenResolved == false &&
-						(layout.SortedBands[i]).ParentBand == this.parentBand )
+						layout.SortedBands[i].HiddenResolved == false &&
+						layout.SortedBands[i].ParentBand == this.parentBand )
 					{
 						return true;	
 					}

@@ -746,10 +746,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void DisconnectMergedItems( )
 		{
 			if(this.HasToolAreaLeft)
-				(this.ToolAreaLeft).DisconnectMergedItems();
+				this.ToolAreaLeft.DisconnectMergedItems();
 
 			if(this.HasToolAreaRight)
-				(this.ToolAreaRight).DisconnectMergedItems();
+				this.ToolAreaRight.DisconnectMergedItems();
 
 			if(this.HasFooterToolbar)
 				this.FooterToolbar.DisconnectMergedItems();

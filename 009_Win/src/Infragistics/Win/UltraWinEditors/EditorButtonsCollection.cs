@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinEditors
 				System.IDisposable disposable = (object)enumerator as IDisposable;
 
 				if (disposable != null)
-					(disposable).Dispose();
+					disposable.Dispose();
 			}
 
 			this.InternalClear();
@@ -403,7 +403,7 @@ namespace Infragistics.Win.UltraWinEditors
 				System.IDisposable disposable = (object)enumerator as IDisposable;
 
 				if (disposable != null)
-					(disposable).Dispose();
+					disposable.Dispose();
 			}
 		}
 

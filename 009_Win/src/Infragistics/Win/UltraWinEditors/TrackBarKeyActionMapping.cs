@@ -119,7 +119,7 @@ namespace Infragistics.Win.UltraWinEditors
         /// Initializes a new instance of the <see cref="TrackBarKeyActionMappings"/> class.
         /// </summary>
         public TrackBarKeyActionMappings()
-            : base((Enum.GetValues(typeof(TrackBarAction)).Length))
+            : base(Enum.GetValues(typeof(TrackBarAction)).Length)
         {
         }
         #endregion //Constructor
