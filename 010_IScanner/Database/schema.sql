@@ -193,7 +193,7 @@ BEGIN
     SET NOCOUNT ON;
     SELECT s.ID, s.Sys2kNum, s.DealerName, s.Password, s.SpaceAllowed, s.Street, s.City, s.State, s.Zip,
            s.PhoneNumber, s.ContactPerson, s.EmailAddress, s.onHold, s.Sys2kBillingNumber,
-           (SELECT ISNULL(SUM(d.ImageFileSize), 0) FROM Doc_Scan d WHERE d.Sys2kNum = s.Sys2kNum) AS Size
+           (SELECT ISNULL(SUM(CAST(d.ImageFileSize AS bigint)), 0) FROM Doc_Scan d WHERE d.Sys2kNum = s.Sys2kNum) AS Size
     FROM Sys2kNumbers s ORDER BY s.Sys2kNum;
 END
 GO

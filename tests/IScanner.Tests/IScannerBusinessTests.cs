@@ -117,6 +117,11 @@ namespace IScanner.Tests
             AddDocument(scans, account, "Sales", "b.jpg", new byte[4]);
             scans.Save();
             Assert.Equal(7, Doc_SpaceUsed.GetDoc_SpaceUsed(account).Size);
+            // sizes that add up past 32 bits
+            Doc_Scans more = Doc_Scans.NewDoc_Scans();
+            AddDocument(more, account, "Sales", "c.jpg", new byte[1]).ImageFileSize = int.MaxValue;
+            more.Save();
+            Assert.Equal(int.MaxValue + 7L, Doc_SpaceUsed.GetDoc_SpaceUsed(account).Size);
 
             // an account with no space allowed (the schema's default) and nothing stored: its window (frmSpace) opens
             myAccount empty = myAccount.NewmyAccount();

@@ -521,7 +521,7 @@ namespace IScanner
 			mEmailAddress = dr.GetString("EmailAddress");
 			mOnHold = dr.GetInt16("onHold") != 0 ? true : false;
 			mSys2kBillingNumber = dr.GetString("Sys2kBillingNumber");
-			mSize = dr.GetInt32("Size");
+			mSize = dr.GetInt64("Size");
         }
 
         private void FetchChildren(SafeDataReader dr)

@@ -10,7 +10,7 @@ namespace IScanner
     {
         #region Business Methods
         private string mSys2kNum;
-        private int mSize;
+        private long mSize;
 
         [System.ComponentModel.DataObjectField(true, false)]
         public string Sys2kNum
@@ -23,7 +23,7 @@ namespace IScanner
             }
         }
 
-        public int Size
+        public long Size
         {
             get
             {
@@ -99,7 +99,7 @@ namespace IScanner
             {
                 cm.Transaction = tr;
                 cm.CommandType = CommandType.Text;
-                cm.CommandText = "SELECT Sys2kNum, SUM(ImageFileSize) AS Size FROM dbo.Doc_Scan GROUP BY Sys2kNum having sys2knum = @Sys2kNum";
+                cm.CommandText = "SELECT Sys2kNum, SUM(CAST(ImageFileSize AS bigint)) AS Size FROM dbo.Doc_Scan GROUP BY Sys2kNum having sys2knum = @Sys2kNum";
                 cm.Parameters.AddWithValue("@Sys2kNum", criteria.Sys2kNum ?? string.Empty);
                 
                 using (var dr = new Csla.Data.SafeDataReader(cm.ExecuteReader()))
@@ -119,7 +119,7 @@ namespace IScanner
             {
 
                 mSys2kNum = dr.GetString("Sys2kNum");
-                mSize = dr.GetInt32("Size");
+                mSize = dr.GetInt64("Size");
             }
         }
 

@@ -41,6 +41,12 @@ namespace Csla.Data
             return mDataReader.IsDBNull(i) ? 0 : Convert.ToInt32(mDataReader.GetValue(i));
         }
 
+        public long GetInt64(string name)
+        {
+            int i = mDataReader.GetOrdinal(name);
+            return mDataReader.IsDBNull(i) ? 0 : Convert.ToInt64(mDataReader.GetValue(i));
+        }
+
         public short GetInt16(string name)
         {
             int i = mDataReader.GetOrdinal(name);
