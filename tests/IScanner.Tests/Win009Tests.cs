@@ -170,6 +170,21 @@ namespace IScanner.Tests
             Assert.DoesNotContain("x", sections[1].GetText());
         }
 
+        [Fact]
+        public void DisposedDisplayCharsAreEmptyAfterTheyWereRead()
+        {
+            SectionsCollection sections;
+            InputMaskParser.Parse("###", out sections, CultureInfo.GetCultureInfo("en-US"));
+
+            DisplayCharsCollection chars = sections[0].DisplayChars;
+            Assert.Equal(3, chars.Count);
+            Assert.NotNull(chars[2]);
+
+            // disposing clears the collection, also when its items were read before
+            chars.Dispose();
+            Assert.Equal(0, chars.Count);
+        }
+
         #endregion // Masked edit parse
 
         #region Value list lookup

@@ -103,11 +103,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal void Clear( )
 		{
-			cachedArray = null;
-
 			for ( int i = 0, count = this.Count; i < count; i++ )
 				this[i].SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
+			cachedArray = null;
 			this.InternalClear( );
 		}
 
