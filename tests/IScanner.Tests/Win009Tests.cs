@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinProgressBar;
 using Xunit;
@@ -253,5 +254,29 @@ namespace IScanner.Tests
         }
 
         #endregion // Value list lookup
+
+        #region Named components
+
+        [Fact]
+        public void ControlContainerEditorIsFoundInTheFormItIsGivenAtRunTime()
+        {
+            using (Form form = new Form())
+            using (Form other = new Form())
+            using (UltraControlContainerEditor editor = new UltraControlContainerEditor())
+            {
+                editor.Name = "stockEditor";
+                editor.ContainingControl = form;
+
+                Assert.Same(editor, NamedComponentManager.GetNamedComponent(form, "stockEditor"));
+
+                // moved to another form, it is found there only
+                editor.ContainingControl = other;
+
+                Assert.Same(editor, NamedComponentManager.GetNamedComponent(other, "stockEditor"));
+                Assert.Null(NamedComponentManager.GetNamedComponent(form, "stockEditor"));
+            }
+        }
+
+        #endregion // Named components
     }
 }

@@ -404,14 +404,14 @@ namespace Infragistics.Win.UltraWinEditors
                     if (this.containingControl != null)
                         NamedComponentManager.UnRegisterNamedComponent(this);
 
+                    this.containingControl = value;
+
                     // Register components only when not initializing and not in design mode since
                     // the serialization code will take care of ensuring that the ContainingControl
                     // property is always initialized properly in design mode.
                     //
-                    if (!this.initializing && !this.DesignMode)
+                    if (!this.initializing && !this.DesignMode && null != value)
                         NamedComponentManager.RegisterNamedComponent(this);
-
-                    this.containingControl = value;
                 }
             }
         }
