@@ -215,14 +215,14 @@ namespace Infragistics.Win
 						if (enabled == false)
 							appData.BorderColor = appData.BackColor;
 						else
-							appData.BorderColor = Office2003Colors.ToolBorder;
+							appData.BorderColor = XPItemColor.HighlightBorder;
 					}
 					else
 					{
 						if (enabled == false)
 							appData.BorderColor = appData.BackColor;
 						else
-							appData.BorderColor = XPItemColor.HighlightBorder;
+							appData.BorderColor = Office2003Colors.ToolBorder;
 					}
 					flags &= ~AppearancePropFlags.BorderColor;
 				}
