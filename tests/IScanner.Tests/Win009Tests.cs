@@ -125,6 +125,32 @@ namespace IScanner.Tests
             }
         }
 
+        private class StyledDialog : Infragistics.Win.AppStyling.AppStyledDialogBase
+        {
+            public void LeaveUnstyled(Control control)
+            {
+                this.NonAppStyledControls[control] = null;
+            }
+        }
+
+        [Fact]
+        public void StyledDialogPassesItsStyleSetOnToAllButTheControlsItLeavesUnstyled()
+        {
+            using (StyledDialog dialog = new StyledDialog())
+            {
+                UltraProgressBar styled = new UltraProgressBar();
+                UltraProgressBar plain = new UltraProgressBar();
+                dialog.Controls.Add(styled);
+                dialog.Controls.Add(plain);
+                dialog.LeaveUnstyled(plain);
+
+                dialog.StyleSetName = "Blue";
+
+                Assert.Equal("Blue", styled.StyleSetName);
+                Assert.Equal(string.Empty, plain.StyleSetName);
+            }
+        }
+
         #endregion // Appearance resolution and merging
 
         #region Masked edit parse

@@ -1176,14 +1176,15 @@ namespace Infragistics.Win.AppStyling
 		//applies the style settings to the child controls of the dialog
         private void SynchronizeAppStyling()
         {
+            Control[] notStyledControls = null;
             if (this.nonAppStyledControls != null && this.nonAppStyledControls.Count > 0)
             {
-                Control[] notStyledControls = new Control[this.nonAppStyledControls.Count];
+                notStyledControls = new Control[this.nonAppStyledControls.Count];
                 this.nonAppStyledControls.Keys.CopyTo(notStyledControls, 0);
             }
 
             // Pass the form so that all the child controls contained by it are synchronized.
-            StyleUtilities.SynchronizeComponentRoleSettingsOnChildren(this, this.UseAppStyling, this.styleSetName, true, this.StyleLibraryName);
+            StyleUtilities.SynchronizeComponentRoleSettingsOnChildren(this, this.UseAppStyling, this.styleSetName, true, this.StyleLibraryName, notStyledControls);
         }
 
         #endregion //Private Methods
