@@ -160,9 +160,9 @@ namespace Infragistics.Win.UltraWinForm
                         focusedForm.Size = oldSize;
                     }
                 }
-
-				focusedForm.ResumeLayout( true );
 			}
+
+			focusedForm.ResumeLayout( true );
 
 			this.SynchronizeToolbarFormBorderStyle();
 
