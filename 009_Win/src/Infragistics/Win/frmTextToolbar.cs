@@ -323,6 +323,9 @@ namespace Infragistics.Win
 
 			if ( null != cmb && cmb == this.cboFontSize )
 			{
+				if ( this.cboFontSize.Text.Length == 0 )
+					return;
+
 				try
 				{
 					float size = float.Parse( this.cboFontSize.Text );
