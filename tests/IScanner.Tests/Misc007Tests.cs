@@ -96,6 +96,23 @@ namespace IScanner.Tests
             }
         }
 
+        [Fact]
+        public void ValidatorJudgesAnUnchangedValueByTheSettingsInForceNow()
+        {
+            using (UltraValidator validator = new UltraValidator())
+            using (TextBox box = new TextBox())
+            {
+                ValidationSettings settings = validator.GetValidationSettings(box);
+                IUltraValidator check = validator;
+
+                // an empty value is valid until a value is required
+                Assert.True(check.IsValueValid(box, string.Empty, false));
+
+                settings.IsRequired = true;
+                Assert.False(check.IsValueValid(box, string.Empty, false));
+            }
+        }
+
         private static int CountLightPixels(Bitmap bitmap, int fromX, int toX)
         {
             int count = 0;

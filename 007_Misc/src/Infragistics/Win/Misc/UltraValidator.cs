@@ -39,7 +39,8 @@ namespace Infragistics.Win.Misc
 		private ValidationTrigger validationTrigger = ValidationTrigger.Default;
 		private bool isInitializing;
 
-		// The last verdict on the value of each validated control, used when its editor is drawn.
+		// The last verdict on the value of each validated control, used when its editor is drawn while a
+		// validation is in progress and no new verdict can be made.
 		private Dictionary<ValidationSettings, KeyValuePair<object, bool>> lastResults =
 			new Dictionary<ValidationSettings, KeyValuePair<object, bool>>();
 
@@ -564,7 +565,7 @@ namespace Infragistics.Win.Misc
 
 			KeyValuePair<object, bool> last;
 
-			if ( this.lastResults.TryGetValue( settings, out last ) && object.Equals( last.Key, value ) )
+			if ( this.validationInProgress && this.lastResults.TryGetValue( settings, out last ) && object.Equals( last.Key, value ) )
 				return last.Value;
 
 			bool valid = ValidationManager.IsValid( this, value, settings );
