@@ -159,5 +159,12 @@ namespace IScanner.Tests
                 AssertSameMenus(loaded);
             }
         }
+
+        [Fact]
+        public void BackHistoryIsEmptyBeforeAnyNavigation()
+        {
+            using (Form form = new Form())
+                Assert.Empty(CreateManager(form).NavigationToolbar.BackHistory);
+        }
     }
 }

@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.backHistory;
+				return this.BackHistoryInternal;
 			}
 		}
 
