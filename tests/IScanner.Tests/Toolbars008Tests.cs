@@ -161,10 +161,14 @@ namespace IScanner.Tests
         }
 
         [Fact]
-        public void BackHistoryIsEmptyBeforeAnyNavigation()
+        public void NavigationHistoriesAreEmptyBeforeAnyNavigation()
         {
             using (Form form = new Form())
-                Assert.Empty(CreateManager(form).NavigationToolbar.BackHistory);
+            {
+                NavigationToolbar navigation = CreateManager(form).NavigationToolbar;
+                Assert.Empty(navigation.BackHistory);
+                Assert.Empty(navigation.ForwardHistory);
+            }
         }
     }
 }

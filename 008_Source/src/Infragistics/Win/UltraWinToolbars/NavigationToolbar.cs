@@ -454,7 +454,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.forwardHistory;
+				return this.ForwardHistoryInternal;
 			}
 		}
 
