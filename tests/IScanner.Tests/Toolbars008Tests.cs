@@ -161,6 +161,28 @@ namespace IScanner.Tests
         }
 
         [Fact]
+        public void NavigationLimitSavedAsBinaryLoadsBack()
+        {
+            MemoryStream stream = new MemoryStream();
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager manager = CreateManager(form);
+                manager.NavigationToolbar.MaximumNavigationItems = 5;
+                manager.SaveAsBinary(stream, true);
+            }
+
+            stream.Position = 0;
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager loaded = new UltraToolbarsManager();
+                loaded.DockWithinContainer = form;
+                loaded.LoadFromBinary(stream);
+
+                Assert.Equal(5, loaded.NavigationToolbar.MaximumNavigationItems);
+            }
+        }
+
+        [Fact]
         public void NavigationHistoriesAreEmptyBeforeAnyNavigation()
         {
             using (Form form = new Form())

@@ -98,6 +98,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "Visible":
 						this.Visible = (bool)Utils.DeserializeProperty( entry, typeof(bool), false );
 						break;
+					case "MaximumNavigationItems":
+						this.maximumNavigationItems = (int)Utils.DeserializeProperty( entry, typeof(int), this.maximumNavigationItems );
+						break;
 				}
 			}	// end of foreach...
 		}
@@ -1679,6 +1682,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				Utils.SerializeProperty( info, "Settings", this.settings );
 			if ( this.ShouldSerializeVisible() )
 				Utils.SerializeProperty( info, "Visible", this.visible );
+			if ( this.maximumNavigationItems != NavigationToolbar.DefaultMaximumNavigationItems )
+				Utils.SerializeProperty( info, "MaximumNavigationItems", this.maximumNavigationItems );
 
 			base.GetObjectData( info, context );
 		}
