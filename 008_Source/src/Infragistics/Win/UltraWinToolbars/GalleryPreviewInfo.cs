@@ -74,10 +74,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void BringIntoView(GalleryToolItem item)
 		{
+			this.VerifyPreviewItems();
+
 			if (!this.items.Contains(item))
 				throw new InvalidOperationException(SR.GetString("BringIntoViewItemNotInPreview"));
-
-			this.VerifyPreviewItems();
 
 			int col = 0, row = 0;
 
