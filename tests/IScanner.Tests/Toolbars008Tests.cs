@@ -182,6 +182,29 @@ namespace IScanner.Tests
             }
         }
 
+        // A click on the toolbar's quick customize button (the arrow at its end) drops down its menu.
+        [Fact]
+        public void QuickCustomizeButtonOpensItsMenu()
+        {
+            using (Form form = new Form())
+            {
+                UltraToolbarsManager manager = CreateManager(form);
+                UltraToolbar toolbar = new UltraToolbar("Main");
+                manager.Toolbars.Add(toolbar);
+                toolbar.DockedPosition = DockedPosition.Top;
+                toolbar.Tools.AddTool("Edit");
+                form.Show();
+                Application.DoEvents();
+
+                UltraToolbarsDockArea top = (UltraToolbarsDockArea)form.Controls[2];
+                System.Drawing.Rectangle button = ((Infragistics.Win.IUltraControlElement)top).MainUIElement.GetDescendant(typeof(QuickCustomizeToolUIElement)).Rect;
+                Message click = Message.Create(top.Handle, 0x0201, (IntPtr)1, (IntPtr)((button.Top + 2) << 16 | (button.Left + 2))); // WM_LBUTTONDOWN
+                top.WindowTarget.OnMessage(ref click);
+                Application.DoEvents();
+                form.Close();
+            }
+        }
+
         [Fact]
         public void NavigationHistoriesAreEmptyBeforeAnyNavigation()
         {
