@@ -1960,8 +1960,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( null != form && form.IsMdiContainer )
 			{
-				this.lastActiveMdiChild = null;
 				this.VerifyActiveMdiChildHasChanged( null );
+				this.lastActiveMdiChild = null;
 			}
 		}
 
