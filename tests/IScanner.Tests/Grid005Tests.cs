@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
@@ -115,6 +117,33 @@ namespace IScanner.Tests
                 loadedColumns["Name"].Header.Caption = "changed";
                 loaded.DisplayLayout.CopyFrom(clone);
                 Assert.Equal("Document", loadedColumns["Name"].Header.Caption);
+            }
+        }
+
+        // An object a layout is not made of; counts the times it is created from a stream.
+        [Serializable]
+        public class NotALayout : ISerializable
+        {
+            public static int Created;
+
+            public NotALayout() { }
+
+            protected NotALayout(SerializationInfo info, StreamingContext context) { Created++; }
+
+            void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) { }
+        }
+
+        // The layout file frmScanList loads comes from the user's folder: a stream of other objects is
+        // refused before any of them is created.
+        [Fact]
+        public void LayoutLoadRefusesAStreamOfOtherObjects()
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, new NotALayout());
+                stream.Position = 0;
+                Assert.Throws<SerializationException>(() => new UltraGridLayout().Load(stream));
+                Assert.Equal(0, NotALayout.Created);
             }
         }
 

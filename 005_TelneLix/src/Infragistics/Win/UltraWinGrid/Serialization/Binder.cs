@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinGrid.Serialization
 			// to resolve is not one of ours.
 			//
 			if (null == assemblyName || false == assemblyName.StartsWith("Infragistics.Win.UltraWinGrid"))
-				return base.BindToType(assemblyName, typeName);
+				return Binder.VerifyLayoutType(base.BindToType(assemblyName, typeName), typeName);
 
 			Type retValue = null;
 
@@ -40,12 +40,37 @@ namespace Infragistics.Win.UltraWinGrid.Serialization
 			retValue = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 
 			if (null == retValue)
-				return base.BindToType(assemblyName, typeName);
+				return Binder.VerifyLayoutType(base.BindToType(assemblyName, typeName), typeName);
 
 			else
-				return retValue;
+				return Binder.VerifyLayoutType(retValue, typeName);
 		}
 
 		#endregion BindToType
+
+		#region VerifyLayoutType
+
+		// A layout holds only the objects of the grid, Win and Shared assemblies and the plain values, 
+		// enums, drawing types (colors, sizes, fonts, images) and cursors they keep; no other type is 
+		// created from a layout stream.
+		//
+		private static Type VerifyLayoutType(Type type, string typeName)
+		{
+			Type elementType = null != type && type.IsArray ? type.GetElementType() : type;
+
+			if (null != elementType &&
+				(elementType.IsEnum || Infragistics.Shared.Serialization.Utils.IsSimpleType(elementType) ||
+				elementType == typeof(Guid) || elementType.FullName == "System.UnitySerializationHolder" ||
+				elementType.Assembly == typeof(UltraGridBase).Assembly ||
+				elementType.Assembly == typeof(Infragistics.Win.Appearance).Assembly ||
+				elementType.Assembly == typeof(Infragistics.Shared.SubObjectBase).Assembly ||
+				(elementType.Assembly == typeof(System.Drawing.Color).Assembly && elementType.Namespace == "System.Drawing") ||
+				elementType == typeof(System.Windows.Forms.Cursor)))
+				return type;
+
+			throw new System.Runtime.Serialization.SerializationException(typeName);
+		}
+
+		#endregion VerifyLayoutType
 	}
 }
