@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
+using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Xunit;
@@ -168,6 +169,17 @@ namespace IScanner.Tests
             Assert.Equal("Account 1001", loaded.Text);
             Assert.Equal(ChildPropId.Text, loaded.Kind);
             Assert.Equal(42, loaded.Tag);
+        }
+
+        // Appearance.Cursor is written with SerializeProperty and read back with DeserializeProperty.
+        [Fact]
+        public void CursorPropertyReadsBackAsTheCursorItWasWrittenAs()
+        {
+            SerializationInfo info = new SerializationInfo(typeof(Child), new FormatterConverter());
+            Utils.SerializeProperty(info, "Cursor", Cursors.Hand);
+
+            foreach (SerializationEntry entry in info)
+                Assert.Same(Cursors.Hand, Utils.DeserializeProperty(entry, typeof(Cursor), null));
         }
 
         [Fact]

@@ -541,7 +541,7 @@ namespace Infragistics.Shared.Serialization
 				else if ( entry.Value is CursorWrapper
 					&& destinationType == typeof(System.Windows.Forms.Cursor) )
 				{
-					deserializedValue = entry.Value;
+					deserializedValue = ((CursorWrapper)entry.Value).Cursor;
 				}
 				else
 				{
