@@ -83,6 +83,19 @@ namespace IScanner.Tests
         }
 
         [Fact]
+        public void NeedleCloneKeepsItsShadowAndDragging()
+        {
+            RadialGaugeNeedle needle = new RadialGaugeNeedle();
+            needle.Shadow.Depth = 9;
+            needle.AllowDrag = true;
+
+            RadialGaugeNeedle clone = needle.Clone();
+
+            Assert.Equal(9, clone.Shadow.Depth);
+            Assert.True(clone.AllowDrag);
+        }
+
+        [Fact]
         public void PresetSaveAndLoadKeepsTheGaugeSetup()
         {
             StringWriter writer = new StringWriter();

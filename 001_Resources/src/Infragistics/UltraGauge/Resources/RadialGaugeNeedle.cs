@@ -292,6 +292,11 @@ namespace Infragistics.UltraGauge.Resources
 			
 			if ( this.StrokeElement != null ) n.StrokeElement = this.StrokeElement.Clone();
 
+			if ( null != this.Shadow )
+				n.Shadow = this.Shadow.Clone();
+
+			n.AllowDrag = this.AllowDrag;
+
 			n.Visible = this.Visible;
 
             n.WidthMeasure = this.WidthMeasure;
