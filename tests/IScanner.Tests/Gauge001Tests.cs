@@ -96,6 +96,19 @@ namespace IScanner.Tests
         }
 
         [Fact]
+        public void PathCloneKeepsEveryBrushLayer()
+        {
+            Infragistics.UltraGauge.Resources.Path path = new Infragistics.UltraGauge.Resources.Path();
+            path.BrushElements.Add(new SolidFillBrushElement(Color.Red));
+            path.BrushElements.Add(new SolidFillBrushElement(Color.Blue));
+
+            Infragistics.UltraGauge.Resources.Path clone = path.Clone();
+
+            Assert.Equal(2, clone.BrushElements.Count);
+            Assert.Equal(Color.Blue, ((SolidFillBrushElement)clone.BrushElements[1]).Color);
+        }
+
+        [Fact]
         public void PresetSaveAndLoadKeepsTheGaugeSetup()
         {
             StringWriter writer = new StringWriter();

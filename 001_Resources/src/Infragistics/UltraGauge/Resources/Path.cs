@@ -40,8 +40,8 @@ namespace Infragistics.UltraGauge.Resources {
         public virtual Path Clone() {
             Path pathClone = new Path();
 
-            if (this.BrushElement != null) {
-                pathClone.BrushElement = this.BrushElement.OnClone() as BrushElement;
+            foreach (BrushElement brushElement in this.BrushElements) {
+                pathClone.BrushElements.Add(brushElement.OnClone() as BrushElement);
             }
             pathClone.Element = this.Element;
             pathClone.SetComponent(this.GaugeComponent);
