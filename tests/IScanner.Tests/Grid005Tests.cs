@@ -186,6 +186,51 @@ namespace IScanner.Tests
             }
         }
 
+        // A document whose edits the list takes back through IEditableObject.
+        public class EditableDoc : Doc, IEditableObject
+        {
+            public void BeginEdit() { }
+            public void EndEdit() { }
+            public void CancelEdit() { }
+        }
+
+        // A row being added whose changes were taken back is active and unchanged: its row selector shows
+        // the image for the active row being added, not the one for the active row.
+        [Fact]
+        public void RowSelectorOfTheActiveNewRowShowsTheActiveAddNewRowImage()
+        {
+            using (Form form = new Form())
+            {
+                UltraGrid grid = ShowGrid(form, new BindingList<EditableDoc>());
+                grid.DisplayLayout.Override.RowSelectors = DefaultableBoolean.True;
+                grid.DisplayLayout.Override.AllowAddNew = AllowAddNew.Yes;
+                grid.DisplayLayout.Override.AddRowEditNotificationInterface = AddRowEditNotificationInterface.IEditableObject;
+                grid.DisplayLayout.RowSelectorImages.ActiveRowImage = Filled(Color.Red);
+                grid.DisplayLayout.RowSelectorImages.ActiveAndAddNewRowImage = Filled(Color.Blue);
+
+                UltraGridRow row = grid.DisplayLayout.Bands[0].AddNew();
+                row.CancelUpdate();
+                Application.DoEvents();
+                Assert.True(row.IsActiveRow && row.IsAddRow && !row.DataChanged);
+
+                Rectangle selector = row.GetUIElement(grid.ActiveRowScrollRegion, grid.ActiveColScrollRegion, true).GetDescendant(typeof(RowSelectorUIElement)).Rect;
+                using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
+                {
+                    grid.DrawToBitmap(bitmap, new Rectangle(0, 0, grid.Width, grid.Height));
+                    Color center = bitmap.GetPixel(selector.Left + selector.Width / 2, selector.Top + selector.Height / 2);
+                    Assert.Equal(Color.Blue.ToArgb(), center.ToArgb());
+                }
+            }
+        }
+
+        private static Bitmap Filled(Color color)
+        {
+            Bitmap image = new Bitmap(32, 32);
+            using (Graphics g = Graphics.FromImage(image))
+                g.Clear(color);
+            return image;
+        }
+
         // The back color the text of the cell is drawn with (EditorWithText asks its owner for the Text area).
         private static Color TextBackColor(UltraGridCell cell)
         {

@@ -94,7 +94,6 @@ namespace Infragistics.Win.UltraWinGrid
 			switch ( altState )
 			{
 				case RowSelectorImageInfo.RowState.Active:
-				case RowSelectorImageInfo.RowState.Active | RowSelectorImageInfo.RowState.AddNewRow:
 					if ( layout.HasRowSelectorImages )
 					{
 						image = layout.RowSelectorImages.ActiveRowImageResolved;
@@ -135,6 +134,7 @@ namespace Infragistics.Win.UltraWinGrid
 						icon = grid.RowAddedIcon;
 					break;
 
+				case RowSelectorImageInfo.RowState.Active | RowSelectorImageInfo.RowState.AddNewRow:
 				case RowSelectorImageInfo.RowState.DataChanged | RowSelectorImageInfo.RowState.Active | RowSelectorImageInfo.RowState.AddNewRow:
 					if ( layout.HasRowSelectorImages )
 					{
